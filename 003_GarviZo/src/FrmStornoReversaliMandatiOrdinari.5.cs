@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace GarviZo
+{
+    public partial class FrmStornoReversaliMandatiOrdinari : childForm
+    {
+    }
+}
