@@ -25,7 +25,7 @@ namespace DataAccessTier
 					stringaConnessione = @"\Connection.config";
 	
 				XmlDocument xmlDoc=new XmlDocument();
-				xmlDoc.Load(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase )+stringaConnessione);
+				xmlDoc.Load(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location )+stringaConnessione);
 				XmlNode xmlNode=xmlDoc.DocumentElement.SelectSingleNode("connectionStrings");
 
 				foreach(XmlNode app in xmlNode)

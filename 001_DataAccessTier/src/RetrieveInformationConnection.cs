@@ -30,7 +30,7 @@ namespace DataAccessTier
 		public void RetrieveInformation()
 		{
 			XmlDocument Doc = new XmlDocument();
-			Doc.Load(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase ) +  @"\Connection.config");
+			Doc.Load(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location ) +  @"\Connection.config");
 			XmlNode NodeName = Doc.DocumentElement.SelectSingleNode("connectionStrings");
 
 			foreach(XmlNode app in NodeName)

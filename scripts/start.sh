@@ -1,0 +1,13 @@
+#!/usr/bin/env bash
+# Comando di avvio del README: compila se serve e avvia GarviZo.exe sotto Mono
+# (sotto Xvfb quando non c'e' un display).
+set -euo pipefail
+. "$(dirname "$0")/common.sh"
+installa_dipendenze
+[ -f "$BIN/GarviZo.exe" ] || compila
+cd "$BIN"
+if [ -n "${DISPLAY:-}" ]; then
+  exec mono GarviZo.exe "$@"
+else
+  exec xvfb-run -a -s "-screen 0 1280x1024x24" mono GarviZo.exe "$@"
+fi
