@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace DataEntityThier
 {
-    public class AnagraficaPersona: ITable
+    public class AnagraficaPersona
     {
         private UtilitiesSupport util = new UtilitiesSupport();
         private Algorithms algol = new Algorithms();

@@ -5,7 +5,7 @@ using DataAccessTier;
 
 namespace DataEntityThier
 {
-    public partial class AnagraficaPersonaTiIscritti : ITable
+    public partial class AnagraficaPersonaTiIscritti
     {
         UtilitiesSupport util = new UtilitiesSupport();
         Algorithms algol = new Algorithms();

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace DataEntityThier
 {
-    public class AnnullamentoAccImpResidui : ITable
+    public class AnnullamentoAccImpResidui
     {
         private UtilitiesSupport util = new UtilitiesSupport();
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace DataEntityThier
 {
-    public class CancellazFornCorrispNonMovimentati : ITable
+    public class CancellazFornCorrispNonMovimentati
     {
         UtilitiesSupport util = new UtilitiesSupport();
         DataInterface _dataInterface = new DataInterface();

@@ -63,7 +63,7 @@ namespace DataEntityThier
             }
         }
 
-        public DataTable returnData(string itemName, string tableName, string whereCond, string orderBy)
+        public DataTable returnData(string itemName, string tableName, string whereCond, string orderBy = "")
         {
             try
             {

@@ -11,7 +11,7 @@ namespace DataEntityThier
     /// command documents that insert, update or delete a record, together with its linked rows in
     /// UtentiEnte.
     /// </summary>
-    public class DatiEnte : ITable
+    public class DatiEnte
     {
         UtilitiesSupport util = new UtilitiesSupport();
         DataInterface _dataInterface = new DataInterface();

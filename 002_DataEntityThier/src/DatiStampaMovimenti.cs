@@ -5,7 +5,7 @@ using System.Xml.Linq;
 
 namespace DataEntityThier
 {
-   public partial class DatiStampaMovimenti:ITable
+   public partial class DatiStampaMovimenti
     {
          private UtilitiesSupport util = new UtilitiesSupport();
          private DataInterface _dataInterface = new DataInterface();

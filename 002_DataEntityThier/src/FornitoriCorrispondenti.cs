@@ -5,7 +5,7 @@ using System.Xml.Linq;
 
 namespace DataEntityThier
 {
-    public partial class FornitoriCorrispondenti : ITable
+    public partial class FornitoriCorrispondenti
     {
         /// <summary>
         /// Used only to normalize field values into the text and type expected by the XML commands.

@@ -223,7 +223,7 @@ namespace DataEntityThier
         /// ones use their plain value (digits 0-9, letters A=0 to Z=25), and the sum mod 26 picks
         /// the letter, so a sum of 27 gives 'B'.
         /// </summary>
-        private char CodFiscControl(string strVal)
+        internal char CodFiscControl(string strVal)
         {
             int iVal = 0;
             // Indexes 0-9 are for digits and 10-35 for letters A-Z, so digits and letters that

@@ -9,7 +9,7 @@ namespace DataEntityThier
     /// Fiscal-year (EsercizioContabile) table logic: validates form values and builds the XML
     /// commands and grid query for the selected body.
     /// </summary>
-    public class GestioneEsercizi : ITable
+    public class GestioneEsercizi
     {
         private DataInterface _dataInterface = new DataInterface();
         private UtilitiesSupport util = new UtilitiesSupport();

@@ -7,7 +7,7 @@ using System.Xml.Linq;
 
 namespace DataEntityThier
 {
-    public class Utenti:ITable
+    public class Utenti
     {
         UtilitiesSupport util = new UtilitiesSupport(); 
 

@@ -5,7 +5,6 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Win32;
-using XSDObjectType;
 using Column = Microsoft.Office.Interop.Word.Column;
 
 namespace DataEntityThier

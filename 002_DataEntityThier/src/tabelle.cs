@@ -9,7 +9,7 @@ namespace DataEntityThier
     /// Table-driven handling of the lookup tables. Each operation switches on the table name and
     /// builds either a validation result, an XML command or a grid query.
     /// </summary>
-    public class Tabelle : ITable
+    public class Tabelle
     {
         /// <summary>
         /// Shared helpers for normalization, numeric and date checks and masked-input parsing, used

@@ -1,5 +1,6 @@
 #region Librerie
 using System;
+using DataEntityThier;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;

@@ -324,7 +324,7 @@ namespace GarviZo
 
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["closeToolStripButton"].Enabled = true;
 
-            UserRole ur = new DataEntityThier.LevelSecurityUser("banche", Program.userRoles, false);
+            LevelSecurityUser ur = new DataEntityThier.LevelSecurityUser("banche", Program.userRoles, false);
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["saveToolStripButton"].Enabled = ur.UserEnable;
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["printToolStripButton"].Enabled = true;
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["deletetoolstripbutton"].Enabled = ur.UserEnable;

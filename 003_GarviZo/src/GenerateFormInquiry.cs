@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using DataEntityThier;
-using ReportTier;
+using ReportThier;
 
 
 namespace GarviZo

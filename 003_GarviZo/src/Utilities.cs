@@ -1,5 +1,5 @@
-using ReportTier;
-using DataEntityTier;
+using ReportThier;
+using DataEntityThier;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

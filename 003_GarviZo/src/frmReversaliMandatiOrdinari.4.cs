@@ -5,7 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ReportTier;
+using ReportThier;
 using System.Runtime.ExceptionServices;
 using System.Security;
 namespace GarviZo

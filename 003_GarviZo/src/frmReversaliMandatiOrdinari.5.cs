@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DataEntityThier;
-using ReportTier;
+using ReportThier;
 using System.Drawing;
 using GarviZo;
 
