@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using CrystalDecisions.Windows.Forms;
 
 namespace GarviZo
 {
