@@ -96,6 +96,12 @@ namespace GarviZo
             TreeNode funzioni = nodoGruppo("Funzioni");
             nodoFunzione(funzioni, "Cancellazione fornitori/corrispondenti non movimentati", () => new FrmCancellazFornCorrispNonMovimentati());
 
+            TreeNode stampe = nodoGruppo("Stampe");
+            nodoFunzione(stampe, "Stampa dettaglio contabile fornitori/corrispondenti", () => new FrmStampaContabileFornCorrisp());
+            nodoFunzione(stampe, "Stampa conto economico/stato patrimoniale", () => new FrmStampaContoEconomicoPatrimoniale());
+            nodoFunzione(stampe, "Stampa libro giornale", () => new FrmStampaLibroGiornale());
+            nodoFunzione(stampe, "Stampa lista ritenute mensili", () => new FrmStampaListaRitenute());
+
             TreeNode amministrazione = nodoGruppo("Amministrazione");
             nodoLista(amministrazione, "Dati ente");
             nodoLista(amministrazione, "Gestione esercizi");

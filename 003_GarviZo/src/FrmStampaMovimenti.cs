@@ -10,6 +10,7 @@ using ReportThier;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using System.Drawing.Printing;
+using PaperSize = CrystalDecisions.Shared.PaperSize;
 
 namespace GarviZo
 {
