@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace GarviZo
 {
     // Avvio del programma e dati della sessione di lavoro (impostati dal login)
-    static class Program
+    public static class Program
     {
         // Sessione
         public static int annoAccesso;

@@ -1,0 +1,37 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using System.Windows.Forms;
+using GarviZo;
+
+namespace GarviZo.Tests
+{
+    // Accesso come lo fa l'utente: FrmLogin con l'amministratore di GarviZoDati.sql, poi la
+    // finestra principale
+    public static class Sessione
+    {
+        public static FrmLogin Login(string utente, string password, object idEnte)
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            FrmLogin login = new FrmLogin();
+            login.Show();
+            ((TextBox)login.Controls["utente"]).Text = utente;
+            ((TextBox)login.Controls["password"]).Text = password;
+            ((ComboBox)login.Controls["cboSedi"]).SelectedValue = idEnte;
+            return login;
+        }
+
+        public static FrmPrincipale Apri()
+        {
+            using (FrmLogin login = Login("admin", "garvizo", 1))
+            using (new Messaggi())
+            {
+                if (!login.Accedi())
+                    throw new InvalidOperationException("accesso non riuscito");
+            }
+            FrmPrincipale principale = new FrmPrincipale();
+            principale.Show();
+            return principale;
+        }
+    }
+}
