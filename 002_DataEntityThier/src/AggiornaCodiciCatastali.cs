@@ -237,7 +237,9 @@ namespace DataEntityThier
         }
         private void releaseObject(Object obj)
         {
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
+            // Il sostituto di Excel non e' un oggetto COM, e ReleaseComObject rifiuta cio' che non lo e'
+            if (System.Runtime.InteropServices.Marshal.IsComObject(obj))
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);
             obj = null;
             GC.Collect();
         }
