@@ -4,7 +4,6 @@
 // mostra una finestra con il modello, i campi unione e il testo (vedi WordDocumento.cs).
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 
 namespace Microsoft.Office.Interop.Word
