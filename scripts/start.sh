@@ -1,10 +1,15 @@
 #!/usr/bin/env bash
-# Comando di avvio del README: compila se serve e avvia GarviZo.exe sotto Mono
+# Comando di avvio del README: compila se serve, avvia PostgreSQL e lo stand-in di SQL Server se
+# non sono gia' avviati (creando il database la prima volta) e avvia GarviZo.exe sotto Mono
 # (sotto Xvfb quando non c'e' un display).
 set -euo pipefail
 . "$(dirname "$0")/common.sh"
 installa_dipendenze
 [ -f "$BIN/GarviZo.exe" ] || compila
+[ -f "$STANDIN" ] || compila_standin
+avvia_database
+database_esiste || crea_database
+avvia_standin
 cd "$BIN"
 if [ -n "${DISPLAY:-}" ]; then
   exec mono GarviZo.exe "$@"

@@ -1,10 +1,17 @@
 #!/usr/bin/env bash
-# Comando di test del README: installa cio' che manca, compila la soluzione ed esegue i test
-# sotto Mono e Xvfb; l'ultima riga e' "N passed, N failed".
+# Comando di test del README: installa cio' che manca, compila la soluzione, avvia PostgreSQL e lo
+# stand-in di SQL Server su un database nuovo, esegue i test sotto Mono e Xvfb e ferma entrambi;
+# l'ultima riga e' "N passed, N failed".
 set -euo pipefail
 . "$(dirname "$0")/common.sh"
 installa_dipendenze
 compila
+compila_standin
+trap ferma_servizi EXIT
+ferma_servizi
+avvia_database
+crea_database
+avvia_standin
 TEST_BIN="$RADICE/tests/GarviZo.Tests/bin/Debug/net48"
 RUNNER=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 RISULTATI="$TEST_BIN/risultati.xml"
