@@ -67,6 +67,8 @@ namespace SqlServerStandIn
 			["isnull"] = "coalesce", ["newid"] = "gen_random_uuid", ["len"] = "length", ["datalength"] = "octet_length",
 		};
 
+		static readonly HashSet<string> FunzioniTesto = new HashSet<string> { "substring", "left", "right", "rtrim", "ltrim", "upper", "lower", "len", "replace" };
+
 		readonly Func<string, List<string>> colonneInserimento;
 		readonly Dictionary<string, int> parametri;
 
@@ -482,7 +484,7 @@ namespace SqlServerStandIn
 			// elementi del FROM: (tabella, alias, tipo di join, condizione ON)
 			var elementi = new List<(List<Token> tab, string alias, string join, List<Token> on)>();
 			int prof = 0, j = from + 1;
-			string tipoJoin = ",";
+			string tipoJoin = "inner";
 			var corrente = new List<Token>();
 			var cond = new List<Token>();
 			bool inOn = false;
@@ -652,7 +654,7 @@ namespace SqlServerStandIn
 							i--;
 							continue;
 						}
-						if (ParoleChiave.Contains(min))
+						if (ParoleChiave.Contains(min) && !((min == "left" || min == "right") && succ != null && succ.Simbolo("(")))
 						{
 							if (min == "like")
 							{
@@ -662,7 +664,20 @@ namespace SqlServerStandIn
 							else k.Pg = k.Testo.ToUpperInvariant();
 						}
 						else if (succ != null && succ.Simbolo("(") && !(prec != null && (prec.E("into") || prec.E("table") || prec.E("view") || prec.E("references") || prec.E("update") || (createIndex && prec.E("on")))))
+						{
 							k.Pg = Funzioni.TryGetValue(min, out var f) ? f : min;
+							if (FunzioniTesto.Contains(min))
+							{	// SQL Server converte da se' il primo argomento in testo (date, numeri)
+								int c = Chiusa(t, i + 1), fine = i + 2, prof = 0;
+								for (; fine < c; fine++)
+								{
+									if (t[fine].Simbolo("(")) prof++; else if (t[fine].Simbolo(")")) prof--;
+									else if (prof == 0 && t[fine].Simbolo(",")) break;
+								}
+								t.Insert(fine, Fisso("AS text )"));
+								t.Insert(i + 2, Fisso("CAST ("));
+							}
+						}
 						else k.Pg = Quota(k.Testo);
 						break;
 				}
