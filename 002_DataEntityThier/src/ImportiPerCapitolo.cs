@@ -6,5 +6,7 @@ namespace DataEntityThier
         public string IdCapitolo { get; set; }
         public string CodCapitolo { get; set; }
         public decimal Importo { get; set; }
+        // quante righe sono confluite nell'importo raggruppato
+        public int Occorrenze { get; set; }
     }
 }
