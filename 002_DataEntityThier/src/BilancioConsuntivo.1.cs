@@ -237,8 +237,10 @@ namespace DataEntityThier
             {
                 if (_esercizio == 0 || string.IsNullOrEmpty(_idEnte))
                     throw new Exception("Valorizzare l'esercizio di riferimento e l'identificativo dell'Ente");
-                if (_mese < 2 || _mese > 12)
-                    throw new Exception("Impossibile aprire il mese contabile " + _mese);
+                if (_mese == 1)
+                    throw new Exception("Impossibile aprire il mese contabile di Gennaio, mese già aperto");
+                if (_mese < 1 || _mese > 12)
+                    throw new Exception("Mese contabile " + _mese + " non valido");
 
                 int meseChiuso = _mese - 1;
                 string idEnte = IdEnteSql();

@@ -95,6 +95,9 @@ namespace GarviZo
 
             TreeNode funzioni = nodoGruppo("Funzioni");
             nodoFunzione(funzioni, "Cancellazione fornitori/corrispondenti non movimentati", () => new FrmCancellazFornCorrispNonMovimentati());
+            nodoFunzione(funzioni, "Chiusura mensile consuntivo", () => new FrmChiusuraMensileConsuntivo());
+            nodoFunzione(funzioni, "Creazione preventivo nuovo esercizio", () => new FrmCreazionePreventivo());
+            nodoFunzione(funzioni, "Importazione bilancio di previsione", () => new FrmImportazioneBilancioPrevisione());
 
             TreeNode amministrazione = nodoGruppo("Amministrazione");
             nodoLista(amministrazione, "Dati ente");
