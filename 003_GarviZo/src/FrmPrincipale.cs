@@ -99,6 +99,12 @@ namespace GarviZo
             nodoFunzione(funzioni, "Creazione preventivo nuovo esercizio", () => new FrmCreazionePreventivo());
             nodoFunzione(funzioni, "Importazione bilancio di previsione", () => new FrmImportazioneBilancioPrevisione());
 
+            TreeNode stampe = nodoGruppo("Stampe");
+            nodoFunzione(stampe, "Stampa dettaglio contabile fornitori/corrispondenti", () => new FrmStampaContabileFornCorrisp());
+            nodoFunzione(stampe, "Stampa conto economico/stato patrimoniale", () => new FrmStampaContoEconomicoPatrimoniale());
+            nodoFunzione(stampe, "Stampa libro giornale", () => new FrmStampaLibroGiornale());
+            nodoFunzione(stampe, "Stampa lista ritenute mensili", () => new FrmStampaListaRitenute());
+
             TreeNode amministrazione = nodoGruppo("Amministrazione");
             nodoLista(amministrazione, "Dati ente");
             nodoLista(amministrazione, "Gestione esercizi");
