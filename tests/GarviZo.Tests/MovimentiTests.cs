@@ -1,0 +1,218 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Globalization;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DataAccessTier;
+using DataEntityThier;
+using Xunit;
+
+namespace GarviZo.Tests
+{
+    // Movimenti (issue 13-15): accertamenti/impegni ordinari, reversali/mandati e storni, scritti
+    // dalle entità con la Hashtable e la griglia di dettaglio come le preparano i form
+    public class MovimentiTests
+    {
+        private static readonly GetTable Lettura = new GetTable();
+
+        public MovimentiTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            GlobalEnvironment.IdEnteSelezionato = Lettura.GetDatiTable("Id", "DatiEnte", "SeSedeCentrale = 1", "").Tables[0].Rows[0]["Id"].ToString();
+            GlobalEnvironment.EsercizioSelezionato = DateTime.Today.Year;
+            GlobalEnvironment.DataAccesso = DateTime.Today;
+        }
+
+        [Fact]
+        public void Impegno_DueRigheSuDueCapitoli_NumeratoEScrittoConICapitoliMossi()
+        {
+            int cap1 = CreaCapitolo("U", 1000);
+            int cap2 = CreaCapitolo("U", 1000);
+            int ultimo = Intero("UltimoImpegnoDef", "EsercizioContabile", DoveEsercizio());
+            decimal riepilogo = Importo("MovimentiStanziatiDef", "DatiRiepilogoFin", DoveEsercizio() + " And Mastro = 'U' And Mese = " + Mese());
+
+            DataGridView dgv = GrigliaAccImp();
+            AggiungiRiga(dgv, "Acquisto carta", 100, cap1, 22, 0);
+            AggiungiRiga(dgv, "Manutenzione", 300, cap2, 0, 0);
+            Hashtable item = Testata("I", dgv, 422);
+
+            int idAccImp = Salva(new AccertamentiImpegni(), item, "AccertamentiImpegni");
+
+            DataRow testa = Lettura.GetDatiTable("TipoMovimento, Numero, Esercizio", "AccertamentiImpegni", "IdAccImp = " + idAccImp, "").Tables[0].Rows[0];
+            Assert.Equal("I", testa["TipoMovimento"].ToString().Trim());
+            Assert.Equal(ultimo + 1, Convert.ToInt32(testa["Numero"]));
+            Assert.Equal(ultimo + 1, Intero("UltimoImpegnoDef", "EsercizioContabile", DoveEsercizio()));
+            DataTable dettagli = Lettura.GetDatiTable("D.Totale, D.RimanenzaIva, P.IdPianoContiFinCompetenzaMov", "DettaglioAccertamentiImpegni D Inner Join PianoContiEsercizioAccImp P On P.IdDettAccImp = D.IdDettAccImp",
+                "D.IdAccImp = " + idAccImp, "D.IdDettAccImp").Tables[0];
+            Assert.Equal(2, dettagli.Rows.Count);
+            Assert.Equal(122m, Convert.ToDecimal(dettagli.Rows[0]["Totale"]));
+            Assert.Equal(22m, Convert.ToDecimal(dettagli.Rows[0]["RimanenzaIva"]));
+            Assert.Equal(cap2, Convert.ToInt32(dettagli.Rows[1]["IdPianoContiFinCompetenzaMov"]));
+            // L'iva senza capitolo proprio va sul capitolo dell'imponibile
+            Assert.Equal(122m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap1 + " And Mese = " + Mese()));
+            Assert.Equal(300m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap2 + " And Mese = " + Mese()));
+            Assert.Equal(riepilogo + 422m, Importo("MovimentiStanziatiDef", "DatiRiepilogoFin", DoveEsercizio() + " And Mastro = 'U' And Mese = " + Mese()));
+
+            // L'elenco di frmGrid mostra le due righe con il fornitore vuoto e nulla stornato
+            MovimentiAccertamentiImpegni elenco = new MovimentiAccertamentiImpegni { Esercizio = DateTime.Today.Year, IdEnte = GlobalEnvironment.IdEnteSelezionato };
+            DataTable griglia = elenco.ElencoAccertamentiImpegni("AccertamentiImpegni", "I", (ultimo + 1).ToString(), "", false);
+            Assert.Equal("EntityAccertamentoImpegno", griglia.TableName);
+            Assert.Equal(2, griglia.Rows.Count);
+            Assert.Equal(0m, Convert.ToDecimal(griglia.Rows[0]["TotaleStornato"]));
+        }
+
+        [Fact]
+        public void Impegno_OltreLaDisponibilitaDelCapitolo_Rifiutato()
+        {
+            int cap = CreaCapitolo("U", 100);
+            DataGridView dgv = GrigliaAccImp();
+            AggiungiRiga(dgv, "Fornitura", 150, cap, 0, 0);
+            Hashtable item = Testata("I", dgv, 150);
+
+            string messaggio, campo;
+            bool avviso;
+            Assert.False(new AccertamentiImpegni().controlloDati(item, out messaggio, out campo, out avviso));
+            Assert.StartsWith("Disponibilità insufficiente sul capitolo", messaggio);
+        }
+
+        // ---------------------------------------------------------------- preparazione
+
+        private static string DoveEsercizio()
+        {
+            return "Esercizio = " + DateTime.Today.Year + " And IdEnte = " + GlobalEnvironment.IdEnteSelezionato;
+        }
+
+        private static int Mese()
+        {
+            return DateTime.Today.Month;
+        }
+
+        private static int Intero(string colonna, string tabella, string dove)
+        {
+            return Convert.ToInt32(Lettura.GetDatiTable(colonna, tabella, dove, "").Tables[0].Rows[0][0]);
+        }
+
+        private static decimal Importo(string colonna, string tabella, string dove)
+        {
+            return Convert.ToDecimal(Lettura.GetDatiTable(colonna, tabella, dove, "").Tables[0].Rows[0][0]);
+        }
+
+        private static void Esegui(params string[] comandi)
+        {
+            XElement row = new XElement("row");
+            for (int i = 0; i < comandi.Length; i++)
+                row.Add(new XElement("table" + (i + 1), new XAttribute("name", "Test"), new XAttribute("action", ""), new XAttribute("value", comandi[i])));
+            Assert.True(new ModifyTable().ModifyAction(new XDocument(row), Guid.Empty, false, false, GlobalEnvironment.IdEnteSelezionato));
+        }
+
+        // Un capitolo nuovo dell'esercizio con la previsione data nel mese aperto (e i totali di
+        // riepilogo del mese, se mancano)
+        private static int CreaCapitolo(string mastro, decimal previsione)
+        {
+            int anno = DateTime.Today.Year;
+            int numero = new Random().Next(100000, 999999);
+            string codice = "9" + numero;
+            Esegui("Insert Into PianoContiFin (Esercizio, Mastro, Codice, Descrizione, DescrizioneBreve, Titolo, Categoria, Capitolo, Partitaria, IdEnte) Values (" +
+                anno + ", '" + mastro + "', '" + codice + "', 'CAPITOLO DI PROVA', 'PROVA', 9, 9, " + numero + ", null, " + GlobalEnvironment.IdEnteSelezionato + ")");
+            int id = Intero("IdPianoContiFin", "PianoContiFin", "Codice = '" + codice + "' And Mastro = '" + mastro + "'");
+            Esegui("Insert Into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, PrevisioniInizialiCassa) Values (" +
+                anno + ", " + Mese() + ", '" + mastro + "', " + id + ", " + previsione.ToString(CultureInfo.InvariantCulture) + ", " + previsione.ToString(CultureInfo.InvariantCulture) + ")");
+            if (Lettura.GetDatiTable("IdDatiRiepilogoFin", "DatiRiepilogoFin", DoveEsercizio() + " And Mastro = '" + mastro + "' And Mese = " + Mese(), "").Tables[0].Rows.Count == 0)
+                Esegui("Insert Into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte) Values (" + anno + ", '" + mastro + "', " + Mese() + ", " + GlobalEnvironment.IdEnteSelezionato + ")");
+            return id;
+        }
+
+        // La griglia di dettaglio come la carica FrmAccertamentiImpegniOrdinari (query del
+        // dettaglio senza righe), dentro un form perché le celle abbiano valori
+        private static DataGridView GrigliaAccImp()
+        {
+            GridDetailsQuery q = new GridDetailsQuery();
+            q.AccertamentiImpegniOrdinariGridDetail("0");
+            DataTable dt = Lettura.GetDatiTable(q.itemName, q.tableName, q.whereCond, q.orderBy).Tables[0];
+            Form f = new Form();
+            DataGridView dgv = new DataGridView();
+            f.Controls.Add(dgv);
+            dgv.AllowUserToAddRows = false;
+            dgv.BindingContext = new BindingContext();
+            dgv.DataSource = dt;
+            return dgv;
+        }
+
+        private static void AggiungiRiga(DataGridView dgv, string causale, decimal competenza, int idCapitolo, decimal iva, decimal spese)
+        {
+            DataTable dt = (DataTable)dgv.DataSource;
+            DataRow r = dt.NewRow();
+            r[0] = 0;
+            r["IdCodificaDelibera"] = 0;
+            r["TipoDelibera"] = "";
+            r["NumeroDelibera"] = 0;
+            r["Contratto"] = "";
+            r["Causale"] = causale;
+            r["Competenza"] = competenza;
+            r["IdPianoContiFinCompetenzaMov"] = idCapitolo;
+            r["CompetenzaCapitoli"] = Lettura.GetDatiTable("Codice", "PianoContiFin", "IdPianoContiFin = " + idCapitolo, "").Tables[0].Rows[0][0].ToString();
+            r["DescCompetenzaCapitoli"] = "";
+            r["AliquotaPercentualeCassa"] = 0;
+            r["PercentualeCassa"] = 0;
+            r["IdPianoContiFinPercentualeCassa"] = 0;
+            r["PercentualeCapitoli"] = "";
+            r["DescPercentualeCapitoli"] = "";
+            r["AliquotaPercentualeIva"] = iva == 0 ? 0 : 22;
+            r["Iva"] = iva;
+            r["IdPianoContiFinIva"] = 0;
+            r["IvaCapitoli"] = "";
+            r["DescIvaCapitoli"] = "";
+            r["Spese"] = spese;
+            r["IdPianoContiFinSpese"] = 0;
+            r["SpeseCapitoli"] = "";
+            r["DescSpeseCapitoli"] = "";
+            r["Totale"] = competenza + iva + spese;
+            r["AliquotaPercentualeRitenutaFiscale"] = 0;
+            r["AliquotaPercentualeRitenutaPrevidenziale"] = 0;
+            dt.Rows.Add(r);
+        }
+
+        // Le chiavi che impostaHashTableCampi del form passa all'entità
+        private static Hashtable Testata(string tipo, DataGridView dgv, decimal totale)
+        {
+            Hashtable item = new Hashtable();
+            item.Add("Tab", "DettaglioAccertamentiImpegni");
+            item.Add("mIdAccImp", "0");
+            item.Add("mIdFornCorrisp", "0");
+            item.Add("mListaCap", null);
+            item.Add("IdTipoMovimento", tipo);
+            item.Add("Modalità", "nuovo");
+            item.Add("AnnoMovimento", DateTime.Today.Year.ToString());
+            item.Add("MeseAperto", Mese().ToString());
+            item.Add("dataemissione", DateTime.Today.ToShortDateString());
+            item.Add("DataEmissCaricata", "");
+            item.Add("dataemissRR", "");
+            item.Add("IdCodificaDelibera", "0");
+            item.Add("numerodelibera", "");
+            item.Add("datadelibera", "  /  /");
+            item.Add("contratto", "");
+            item.Add("codicericercafornitore", "");
+            item.Add("DGVDettaglio", dgv);
+            item.Add("TotaleMovimento", totale.ToString());
+            item.Add("bSalvataggio", "1");
+            return item;
+        }
+
+        // Come Salva dei form: controllo, comandi XML, ModifyTable e id della testata
+        private static int Salva(AccertamentiImpegni entita, Hashtable item, string tabella)
+        {
+            string messaggio, campo;
+            bool avviso;
+            Assert.True(entita.controlloDati(item, out messaggio, out campo, out avviso), messaggio);
+            item["mIdFornCorrisp"] = entita.IdFornCorrisp.ToString();
+            item["mListaCap"] = entita.ListaCapitoli;
+            XDocument xml;
+            Assert.True(new AccertamentiImpegni().generaXmlInsert(item, out xml, out messaggio), messaggio);
+            DataInterface dati = new DataInterface();
+            Assert.True(dati.ModifyTable(xml, Guid.Empty, tabella));
+            return dati.DictInt["table1"];
+        }
+    }
+}
