@@ -77,6 +77,63 @@ namespace GarviZo.Tests
             Assert.StartsWith("Disponibilità insufficiente sul capitolo", messaggio);
         }
 
+        [Fact]
+        public void Mandato_DaImpegno_NumeratoERimanenzaRidotta_OltreLaRimanenzaRifiutato()
+        {
+            int cap = CreaCapitolo("U", 1000);
+            DataGridView dgv = GrigliaAccImp();
+            AggiungiRiga(dgv, "Servizio", 500, cap, 0, 0);
+            int idAccImp = Salva(new AccertamentiImpegni(), Testata("I", dgv, 500), "AccertamentiImpegni");
+            int ultimo = Intero("UltimoMandato", "EsercizioContabile", DoveEsercizio());
+
+            // Oltre la rimanenza
+            DataGridView righe = GrigliaMandatoDaImpegno(idAccImp);
+            righe.Rows[0].Cells["Competenza"].Value = 600m;
+            Hashtable item = TestataMandato(idAccImp, righe, 600);
+            string messaggio = "", campo = "";
+            bool ricalcola = false;
+            Assert.False(new ReversaliMandati().controlloDati(item, ref messaggio, ref campo, ref ricalcola));
+            Assert.StartsWith("Importo imponibile maggiore della rimanenza", messaggio);
+
+            righe.Rows[0].Cells["Competenza"].Value = 200m;
+            righe.Rows[0].Cells["Totale"].Value = 200m;
+            int idMandato = SalvaMandato(TestataMandato(idAccImp, righe, 200));
+
+            DataRow testa = Lettura.GetDatiTable("TipoMovimento, Numero, IdAccImp", "ReversaliMandati", "IdRevMand = " + idMandato, "").Tables[0].Rows[0];
+            Assert.Equal(ultimo + 1, Convert.ToInt32(testa["Numero"]));
+            Assert.Equal(idAccImp, Convert.ToInt32(testa["IdAccImp"]));
+            Assert.Equal(300m, Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = " + idAccImp));
+            // Lo stanziato passa all'ordinato
+            Assert.Equal(300m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + Mese()));
+            Assert.Equal(200m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + Mese()));
+        }
+
+        [Fact]
+        public void Mandato_ConRitenuta_ProduceLaReversaleCollegata()
+        {
+            int cap = CreaCapitolo("U", 1000);
+            int capRitenuta = CreaCapitolo("E", 0);
+            DataGridView dgv = GrigliaAccImp();
+            AggiungiRiga(dgv, "Consulenza", 1000, cap, 0, 0);
+            int idAccImp = Salva(new AccertamentiImpegni(), Testata("I", dgv, 1000), "AccertamentiImpegni");
+
+            Hashtable item = TestataMandato(idAccImp, GrigliaMandatoDaImpegno(idAccImp), 1000);
+            item["ImpRitenuta"] = "200";
+            item["mIdCapitoloRitenuta"] = capRitenuta.ToString();
+            item["RitenutaCapitolo"] = "x";
+            item["CausaleRitenuta"] = "Ritenuta d'acconto";
+            item["AliquotaPercRitenutaFisc"] = "20";
+            int idMandato = SalvaMandato(item);
+
+            DataRow reversale = Lettura.GetDatiTable("R.TipoMovimento, D.Competenza, D.Causale, A.TipoMovimento As TipoAcc", "ReversaliMandati M Inner Join ReversaliMandati R On R.IdRevMand = M.IdRevMandRitenuta Inner Join DettaglioReversaliMandati D On D.IdRevMand = R.IdRevMand Inner Join AccertamentiImpegni A On A.IdAccImp = R.IdAccImp",
+                "M.IdRevMand = " + idMandato, "").Tables[0].Rows[0];
+            Assert.Equal("R", reversale["TipoMovimento"].ToString().Trim());
+            Assert.Equal("A", reversale["TipoAcc"].ToString().Trim());
+            Assert.Equal(200m, Convert.ToDecimal(reversale["Competenza"]));
+            Assert.Equal("Ritenuta d'acconto", reversale["Causale"].ToString());
+            Assert.Equal(200m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + capRitenuta + " And Mese = " + Mese()));
+        }
+
         // ---------------------------------------------------------------- preparazione
 
         private static string DoveEsercizio()
@@ -198,6 +255,61 @@ namespace GarviZo.Tests
             item.Add("TotaleMovimento", totale.ToString());
             item.Add("bSalvataggio", "1");
             return item;
+        }
+
+        // La griglia del mandato da impegno (ReversaliMandatiOrdinariDaAccImpOrdinariGridDetail)
+        private static DataGridView GrigliaMandatoDaImpegno(int idAccImp)
+        {
+            GridDetailsQuery q = new GridDetailsQuery();
+            q.ReversaliMandatiOrdinariDaAccImpOrdinariGridDetail(idAccImp.ToString());
+            DataGridView dgv = new DataGridView();
+            dgv.AllowUserToAddRows = false;
+            dgv.BindingContext = new BindingContext();
+            dgv.DataSource = Lettura.GetDatiTable(q.itemName, q.tableName, q.whereCond, q.orderBy).Tables[0];
+            return dgv;
+        }
+
+        // Le chiavi di impostaHashTableCampi di FrmReversaliMandatiOrdinari, mandato da impegno
+        private static Hashtable TestataMandato(int idAccImp, DataGridView dgv, decimal totale)
+        {
+            Hashtable item = Testata("M", dgv, totale);
+            item["Tab"] = "DettaglioReversaliMandati";
+            item.Add("mIdRevMand", "0");
+            item["mIdAccImp"] = idAccImp.ToString();
+            item.Add("TipoProcedura", "Da_AccImp_Ordinari");
+            item.Add("TipoMovAccImp", "I");
+            item.Add("AnnoMovAccImp", DateTime.Today.Year.ToString());
+            item.Add("NumeroAccImp", "1");
+            item.Add("mIdFormePagRisc", "TES");
+            item.Add("DescFormaPagRisc", "Tesoreria");
+            item.Add("CausaleRitenuta", "");
+            item.Add("mIdCapitoloRitenuta", "0");
+            item.Add("RitenutaCapitolo", "");
+            item.Add("AliquotaPercRitenutaFisc", "");
+            item.Add("ImpRitenuta", "0");
+            item.Add("mIdMovRitenuta", "0");
+            item.Add("CausaleSplitIVA", "");
+            item.Add("mIdCapitoloSplitIVA", "0");
+            item.Add("SplitIVACapitolo", "");
+            item.Add("ImpSplitIVA", "0");
+            item.Add("mIdMovSplitIVA", "0");
+            return item;
+        }
+
+        // Come InsertReversaliMandati del form: controllo, comandi e id del primo "ReversaliMandati"
+        private static int SalvaMandato(Hashtable item)
+        {
+            ReversaliMandati entita = new ReversaliMandati();
+            string messaggio = "", campo = "";
+            bool ricalcola = false;
+            Assert.True(entita.controlloDati(item, ref messaggio, ref campo, ref ricalcola), messaggio);
+            item["mIdFornCorrisp"] = entita.IdFornCorrisp.ToString();
+            item["mListaCap"] = entita.ListaCapitoli;
+            XDocument xml;
+            Assert.True(new ReversaliMandati().generaXmlInsert(item, out xml, out messaggio), messaggio);
+            DataInterface dati = new DataInterface();
+            Assert.True(dati.ModifyTable(xml, Guid.Empty, "ReversaliMandati"));
+            return dati.DictInt["table1"];
         }
 
         // Come Salva dei form: controllo, comandi XML, ModifyTable e id della testata

@@ -1,0 +1,438 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+
+namespace DataEntityThier
+{
+    /// <summary>
+    /// Controlli e comandi XML delle reversali (R) e dei mandati (M) ordinari. Il mandato nasce da
+    /// un impegno esistente ("Da_AccImp_Ordinari", ne riduce le rimanenze riga per riga) o
+    /// direttamente ("Normale": il form inserisce prima l'impegno con AccertamentiImpegni e il
+    /// mandato lo esaurisce). La ritenuta fiscale e lo split IVA del mandato producono ciascuno un
+    /// accertamento e una reversale collegati (IdRevMandRitenuta, LinkMandRevSplitIVA).
+    /// </summary>
+    public class ReversaliMandati
+    {
+        private UtilitiesSupport util = new UtilitiesSupport();
+        private DataInterface _dataInterface = new DataInterface();
+
+        private int _idFornCorrisp;
+        private List<ImportiPerCapitolo> _listaCapitoli;
+
+        public int IdFornCorrisp
+        {
+            get { return _idFornCorrisp; }
+            set { _idFornCorrisp = value; }
+        }
+
+        public List<ImportiPerCapitolo> ListaCapitoli
+        {
+            get { return _listaCapitoli; }
+            set { _listaCapitoli = value; }
+        }
+
+        private static decimal Decimale(object valore)
+        {
+            string v = valore == null || valore == DBNull.Value ? "" : valore.ToString().Trim();
+            return v == "" ? 0 : Convert.ToDecimal(v);
+        }
+
+        /// <summary>
+        /// Con la tab "DettaglioAccertamentiImpegni" controlla l'impegno/accertamento del mandato
+        /// diretto (AccertamentiImpegni); con "DettaglioReversaliMandati" la reversale/mandato.
+        /// </summary>
+        public bool controlloDati(Hashtable item, ref string message, ref string focusname, ref bool warning)
+        {
+            try
+            {
+                if (item["Tab"].ToString().Trim() == "DettaglioAccertamentiImpegni")
+                {
+                    AccertamentiImpegni accImp = new AccertamentiImpegni();
+                    string m, f;
+                    bool w;
+                    bool esito = accImp.controlloDati(item, out m, out f, out w);
+                    message = m;
+                    focusname = f;
+                    warning = w;
+                    _idFornCorrisp = accImp.IdFornCorrisp;
+                    _listaCapitoli = accImp.ListaCapitoli;
+                    return esito;
+                }
+
+                string modalita = item["Modalità"].ToString();
+                if (!util.IsDate(item["dataemissione"].ToString(), true))
+                {
+                    message = "Data emissione mancante o non corretta";
+                    focusname = "dataemissione";
+                    return false;
+                }
+                if (modalita == "modifica")
+                {
+                    DateTime datax = Convert.ToDateTime(item["dataemissione"]);
+                    DateTime datay = Convert.ToDateTime(item["DataEmissCaricata"]);
+                    if (datax.Year != datay.Year || datax.Month != datay.Month)
+                    {
+                        message = "L'anno o il mese della data emissione è stato variato." + Environment.NewLine + "Si può variare solo il giorno.";
+                        focusname = "dataemissione";
+                        return false;
+                    }
+                }
+                if (item["mIdFormePagRisc"].ToString().Trim() == "" || item["mIdFormePagRisc"].ToString() == "0")
+                {
+                    message = "Selezionare la forma di pagamento/riscossione";
+                    focusname = "cboFormePagamento";
+                    return false;
+                }
+
+                DataGridView dgv = (DataGridView)item["DGVDettaglio"];
+                if (dgv.Rows.Count == 0)
+                {
+                    message = "Inserire almeno un elemento nella griglia di dettaglio";
+                    return false;
+                }
+                if (modalita != "nuovo")
+                    return true;
+
+                decimal totale = Decimale(item["TotaleMovimento"]);
+                if (totale <= 0)
+                {
+                    message = "Il totale del movimento è zero" + Environment.NewLine + "Salvataggio non possibile";
+                    return false;
+                }
+
+                // Da un accertamento/impegno: ogni parte non può superare la rimanenza della riga.
+                if (item["TipoProcedura"].ToString() == "Da_AccImp_Ordinari")
+                {
+                    string[,] parti = { { "Competenza", "RimanenzaCompetenza", item["IdTipoMovimento"].ToString() == "M" ? "imponibile" : "importo" },
+                                        { "PercentualeCassa", "RimanenzaPercentuale", "percentuale" },
+                                        { "Iva", "RimanenzaIva", "iva" }, { "Spese", "RimanenzaSpese", "spese" } };
+                    foreach (DataGridViewRow dr in dgv.Rows)
+                        for (int i = 0; i < parti.GetLength(0); i++)
+                            if (Decimale(dr.Cells[parti[i, 0]].Value) > Decimale(dr.Cells[parti[i, 1]].Value))
+                            {
+                                message = "Importo " + parti[i, 2] + " maggiore della rimanenza" + Environment.NewLine + "riga " + (dr.Index + 1);
+                                return false;
+                            }
+                }
+
+                decimal ritenuta = Decimale(item["ImpRitenuta"]);
+                decimal splitIva = Decimale(item["ImpSplitIVA"]);
+                if (ritenuta > 0 && item["RitenutaCapitolo"].ToString().Trim() == "")
+                {
+                    message = "Manca il capitolo della ritenuta";
+                    focusname = "ritenutacapitoli";
+                    return false;
+                }
+                if (splitIva > 0 && item["SplitIVACapitolo"].ToString().Trim() == "")
+                {
+                    message = "Manca il capitolo dello split IVA";
+                    focusname = "SplitIVACapitoli";
+                    return false;
+                }
+                if (ritenuta + splitIva > totale)
+                {
+                    message = "Ritenuta e split IVA superano il totale del movimento";
+                    return false;
+                }
+
+                _idFornCorrisp = 0;
+                string codice = item["codicericercafornitore"].ToString().Trim();
+                if (codice != "")
+                {
+                    DataTable dt = _dataInterface.returnData("IdFornCorrisp", "FornitoriCorrispondenti",
+                        "CodiceRicerca = '" + codice.Replace("'", "''") + "' And Esercizio = " + util.normalize(item["AnnoMovimento"].ToString(), "int32") +
+                        " And IdEnte = " + util.normalize(GlobalEnvironment.IdEnteSelezionato, "int32ID"), "");
+                    if (dt == null || dt.Rows.Count == 0)
+                    {
+                        message = "Fornitore/corrispondente non trovato";
+                        focusname = "codicericercafornitore";
+                        return false;
+                    }
+                    _idFornCorrisp = Convert.ToInt32(dt.Rows[0]["IdFornCorrisp"]);
+                }
+
+                CreaListaCapitoliImporti(dgv);
+                return true;
+            }
+            catch (Exception err)
+            {
+                message = err.Message;
+                focusname = "";
+                warning = false;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Controllo della riga di dettaglio: causale, importo e capitolo sono obbligatori.
+        /// </summary>
+        public bool controlloDatiTab(Hashtable item, out string message, out string focusname, out bool warning)
+        {
+            return new AccertamentiImpegni().controlloDatiTab(item, out message, out focusname, out warning);
+        }
+
+        private void CreaListaCapitoliImporti(DataGridView dgv)
+        {
+            _listaCapitoli = new List<ImportiPerCapitolo>();
+            foreach (DataGridViewRow dr in dgv.Rows)
+            {
+                decimal importo = Decimale(dr.Cells["Competenza"].Value);
+                string[,] parti = { { "PercentualeCassa", "PercentualeCapitoli", "IdPianoContiFinPercentualeCassa" }, { "Iva", "IvaCapitoli", "IdPianoContiFinIva" }, { "Spese", "SpeseCapitoli", "IdPianoContiFinSpese" } };
+                for (int i = 0; i < 3; i++)
+                {
+                    if (dr.Cells[parti[i, 1]].Value.ToString().Trim() == "")
+                        importo += Decimale(dr.Cells[parti[i, 0]].Value);
+                    else
+                        _listaCapitoli.Add(new ImportiPerCapitolo { IdCapitolo = dr.Cells[parti[i, 2]].Value.ToString().Trim(), CodCapitolo = dr.Cells[parti[i, 1]].Value.ToString().Trim(), Importo = Decimale(dr.Cells[parti[i, 0]].Value) });
+                }
+                _listaCapitoli.Add(new ImportiPerCapitolo { IdCapitolo = dr.Cells["IdPianoContiFinCompetenzaMov"].Value.ToString().Trim(), CodCapitolo = dr.Cells["CompetenzaCapitoli"].Value.ToString().Trim(), Importo = importo });
+            }
+        }
+
+        /// <summary>
+        /// Documento del nuovo movimento: table1 è la reversale/mandato (il form ne prende l'id dal
+        /// primo elemento "ReversaliMandati"), poi il dettaglio, le rimanenze
+        /// dell'accertamento/impegno, ritenuta e split IVA, i contatori e gli aggiornamenti di
+        /// bilancio.
+        /// </summary>
+        public bool generaXmlInsert(Hashtable item, out XDocument xsql, out string message)
+        {
+            xsql = null;
+            message = "";
+            try
+            {
+                string tipo = item["IdTipoMovimento"].ToString().Trim().ToUpper();
+                string mastro = tipo == "R" ? "E" : "U";
+                string anno = GlobalEnvironment.EsercizioSelezionato.ToString();
+                string idEnte = util.normalize(GlobalEnvironment.IdEnteSelezionato, "int32ID");
+                string meseAperto = util.normalize(item["MeseAperto"].ToString(), "int32");
+                string idAccImp = util.normalize(item["mIdAccImp"].ToString(), "int32ID");
+                bool daAccImp = item["TipoProcedura"].ToString() == "Da_AccImp_Ordinari";
+                DataGridView dgv = (DataGridView)item["DGVDettaglio"];
+                if (item.ContainsKey("mListaCap") && item["mListaCap"] is List<ImportiPerCapitolo>)
+                    _listaCapitoli = (List<ImportiPerCapitolo>)item["mListaCap"];
+                if (_listaCapitoli == null)
+                    CreaListaCapitoliImporti(dgv);
+                if (_idFornCorrisp == 0)
+                    _idFornCorrisp = Convert.ToInt32(Decimale(item["mIdFornCorrisp"]));
+
+                DataRow contatori = _dataInterface.returnData("UltimaReversale, UltimoMandato, UltimoAccertamentoDef", "EsercizioContabile",
+                    "Esercizio = " + anno + " And IdEnte = " + idEnte, "").Rows[0];
+                int ultimaReversale = Convert.ToInt32(contatori["UltimaReversale"]);
+                int ultimoMandato = Convert.ToInt32(contatori["UltimoMandato"]);
+                int ultimoAccertamento = Convert.ToInt32(contatori["UltimoAccertamentoDef"]);
+                int numero;
+                if (tipo == "R") numero = ++ultimaReversale; else numero = ++ultimoMandato;
+
+                XElement row = new XElement("row");
+                xsql = new XDocument(row);
+                int count = 1;
+                row.Add(new XElement("table" + count++,
+                    new XAttribute("name", "ReversaliMandati"), new XAttribute("action", "insert"),
+                    new XAttribute("primarykeyname", "IdRevMand"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
+                    new XAttribute("values", "([Esercizio],[TipoMovimento],[Numero],[IdEnte],[DataEmissione],[IdFormePagRisc],[IdFornCorrisp],[IdAccImp],[IdRevMandRitenuta])"),
+                    Valore("Esercizio", util.normalize(item["AnnoMovimento"].ToString(), "int32"), "int32"),
+                    Valore("TipoMovimento", tipo, "string"),
+                    Valore("Numero", numero.ToString(), "int32"),
+                    Valore("IdEnte", idEnte, "int32"),
+                    Valore("DataEmissione", util.normalize(item["dataemissione"].ToString(), "datenull"), "int32"),
+                    Valore("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim(), "string"),
+                    Valore("IdFornCorrisp", _idFornCorrisp == 0 ? "null" : _idFornCorrisp.ToString(), "int32"),
+                    Valore("IdAccImp", idAccImp, "int32"),
+                    Valore("IdRevMandRitenuta", "null", "int32")));
+
+                string[] parti = { "Competenza", "PercentualeCassa", "Iva", "Spese" };
+                string[] rimanenze = { "RimanenzaCompetenza", "RimanenzaPercentuale", "RimanenzaIva", "RimanenzaSpese" };
+                string[] capitoli = { "IdPianoContiFinCompetenzaMov", "IdPianoContiFinPercentualeCassa", "IdPianoContiFinIva", "IdPianoContiFinSpese" };
+                foreach (DataGridViewRow dr in dgv.Rows)
+                {
+                    // Da accertamento/impegno la riga porta il suo IdDettAccImp (colonna
+                    // IdDettRevMand); col mandato diretto è il primo dettaglio dell'impegno appena
+                    // inserito non ancora collegato, perché le righe seguono lo stesso ordine.
+                    string idDettAccImp = daAccImp
+                        ? util.normalize(dr.Cells["IdDettRevMand"].Value.ToString(), "int32ID")
+                        : "(Select Min(IdDettAccImp) From DettaglioAccertamentiImpegni Where IdAccImp = " + idAccImp +
+                          " And IdDettAccImp Not In (Select IdDettAccImp From DettaglioReversaliMandati Where IdDettAccImp Is Not Null))";
+                    XElement dett = new XElement("table" + count++,
+                        new XAttribute("name", "DettaglioReversaliMandati"), new XAttribute("action", "insert"),
+                        new XAttribute("primarykeyname", "IdDettRevMand"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
+                        new XAttribute("values", "([IdRevMand],[IdDettAccImp],[IdCodificaDelibera],[DataDelibera],[NumeroDelibera],[Contratto],[Causale],[Competenza],[IdPianoContiFinCompetenzaMov],[PercentualeCassa],[IdPianoContiFinPercentualeCassa],[Iva],[IdPianoContiFinIva],[Spese],[IdPianoContiFinSpese],[Totale],[AliquotaPercentualeIva],[AliquotaPercentualeCassa],[AliquotaPercentualeRitenutaFiscale],[AliquotaPercentualeRitenutaPrevidenziale],[RimanenzaCompetenza],[RimanenzaPercentuale],[RimanenzaIva],[RimanenzaSpese])"),
+                        new XElement("itemvalue", new XAttribute("itemname", "IdRevMand"), new XAttribute("value", "autogenerate"), new XAttribute("type", "int32"), new XAttribute("table", "table1")),
+                        Valore("IdDettAccImp", idDettAccImp, "int32"),
+                        Valore("IdCodificaDelibera", util.normalize(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID"), "int32"),
+                        Valore("DataDelibera", util.normalize(item["datadelibera"].ToString(), "datenull"), "int32"),
+                        Valore("NumeroDelibera", util.normalize(item["numerodelibera"].ToString(), "int32"), "int32"),
+                        Valore("Contratto", util.normalize(item["contratto"].ToString(), "string"), "string"),
+                        Valore("Causale", util.normalize(dr.Cells["Causale"].Value.ToString(), "string"), "string"));
+                    for (int i = 0; i < 4; i++)
+                    {
+                        dett.Add(Valore(parti[i], Importo(dr.Cells[parti[i]].Value), "float"));
+                        string id = dr.Cells[capitoli[i]].Value.ToString().Trim();
+                        dett.Add(Valore(capitoli[i], id == "" || id == "0" ? "null" : util.normalize(id, "int32ID"), "int32"));
+                    }
+                    dett.Add(Valore("Totale", Importo(dr.Cells["Totale"].Value), "float"));
+                    foreach (string a in new[] { "AliquotaPercentualeIva", "AliquotaPercentualeCassa", "AliquotaPercentualeRitenutaFiscale", "AliquotaPercentualeRitenutaPrevidenziale" })
+                        dett.Add(Valore(a, Importo(dr.Cells[a].Value), "float"));
+                    // Le rimanenze del mandato sono quello che uno storno può ancora togliere.
+                    for (int i = 0; i < 4; i++)
+                        dett.Add(Valore(rimanenze[i], Importo(dr.Cells[parti[i]].Value), "float"));
+                    row.Add(dett);
+
+                    if (daAccImp)
+                    {
+                        row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set " +
+                            string.Join(", ", Enumerable.Range(0, 4).Select(i => rimanenze[i] + " = " + rimanenze[i] + " - " + Importo(dr.Cells[parti[i]].Value))) +
+                            " Where IdDettAccImp = " + idDettAccImp));
+                    }
+                }
+                // Il mandato diretto esaurisce l'impegno inserito per lui.
+                if (!daAccImp)
+                    row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set " +
+                        string.Join(", ", rimanenze.Select(r => r + " = 0")) + " Where IdAccImp = " + idAccImp));
+
+                // Competenza o residui secondo l'anno dell'accertamento/impegno e la data di
+                // riaccertamento/reimpegno, come negli storni; l'importo passa allo stanziato
+                // all'ordinato, e l'ordinato di cassa cresce.
+                int annoAccImp = daAccImp ? Convert.ToInt32(item["AnnoMovAccImp"]) : GlobalEnvironment.EsercizioSelezionato;
+                bool competenza = annoAccImp == GlobalEnvironment.EsercizioSelezionato && item["dataemissRR"].ToString().Replace("/", "").Trim() == "";
+                BilancioConsuntivo bc = new BilancioConsuntivo();
+                bc.Esercizio = GlobalEnvironment.EsercizioSelezionato;
+                bc.IdEnte = GlobalEnvironment.IdEnteSelezionato;
+                foreach (var c in from l in _listaCapitoli group l by l.IdCapitolo into g select new { IdCapitolo = g.Key, Importo = g.Sum(x => x.Importo) })
+                {
+                    string set = Ordinato(competenza, util.normalize(c.Importo.ToString(), "float"));
+                    List<string> ids = new List<string> { c.IdCapitolo };
+                    string idPartitaria = bc.GetIdCapitoloDaPartitaria(c.IdCapitolo);
+                    if (idPartitaria != "0") ids.Add(idPartitaria);
+                    foreach (string id in ids)
+                        row.Add(Sql(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + set + " Where Esercizio = " + anno + " And Mese = " + meseAperto + " And IdPianoContiFin = " + util.normalize(id, "int32ID")));
+                }
+                row.Add(Sql(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + Ordinato(competenza, util.normalize(item["TotaleMovimento"].ToString(), "float")) +
+                    " Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And Mastro = '" + mastro + "' And Mese = " + meseAperto));
+
+                // Ritenuta e split IVA del mandato: accertamento e reversale di entrata sul loro
+                // capitolo, già ordinati; la ritenuta è collegata al mandato, lo split IVA con
+                // LinkMandRevSplitIVA.
+                if (tipo == "M")
+                {
+                    string[,] trattenute = { { "ImpRitenuta", "mIdCapitoloRitenuta", "CausaleRitenuta", "ritenuta" }, { "ImpSplitIVA", "mIdCapitoloSplitIVA", "CausaleSplitIVA", "split" } };
+                    for (int t = 0; t < 2; t++)
+                    {
+                        decimal importo = Decimale(item[trattenute[t, 0]]);
+                        if (importo <= 0)
+                            continue;
+                        int numAcc = ++ultimoAccertamento;
+                        int numRev = ++ultimaReversale;
+                        string imp = util.normalize(importo.ToString(), "float");
+                        string idCap = util.normalize(item[trattenute[t, 1]].ToString(), "int32ID");
+                        string causale = util.normalize(item[trattenute[t, 2]].ToString(), "string").Replace("'", "''");
+                        string accertamento = "(Select IdAccImp From AccertamentiImpegni Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And TipoMovimento = 'A' And Numero = " + numAcc + ")";
+                        string reversale = "(Select IdRevMand From ReversaliMandati Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And TipoMovimento = 'R' And Numero = " + numRev + ")";
+                        string mandato = "(Select IdRevMand From ReversaliMandati Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And TipoMovimento = 'M' And Numero = " + numero + ")";
+                        string data = util.normalize(item["dataemissione"].ToString(), "datenull");
+                        string forn = _idFornCorrisp == 0 ? "null" : _idFornCorrisp.ToString();
+                        row.Add(Sql(count++, "AccertamentiImpegni", "Insert Into AccertamentiImpegni (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp, SeChiuso, SeAttivoContabIscritti, EsercizioContabile) Values (" +
+                            anno + ", 'A', " + numAcc + ", " + idEnte + ", " + data + ", " + forn + ", 0, 0, " + anno + ")"));
+                        row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Insert Into DettaglioAccertamentiImpegni (IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza) Values (" +
+                            accertamento + ", '" + causale + "', " + imp + ", " + imp + ", 0)"));
+                        row.Add(Sql(count++, "PianoContiEsercizioAccImp", "Insert Into PianoContiEsercizioAccImp (IdDettAccImp, Esercizio, IdPianoContiFinCompetenzaMov, IdEnte) Select Max(IdDettAccImp), " +
+                            anno + ", " + idCap + ", " + idEnte + " From DettaglioAccertamentiImpegni Where IdAccImp = " + accertamento));
+                        row.Add(Sql(count++, "ReversaliMandati", "Insert Into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdFornCorrisp, IdAccImp) Values (" +
+                            anno + ", 'R', " + numRev + ", " + idEnte + ", " + data + ", '" + item["mIdFormePagRisc"].ToString().Trim().Replace("'", "''") + "', " + forn + ", " + accertamento + ")"));
+                        row.Add(Sql(count++, "DettaglioReversaliMandati", "Insert Into DettaglioReversaliMandati (IdRevMand, IdDettAccImp, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale, AliquotaPercentualeRitenutaFiscale, RimanenzaCompetenza) Select " +
+                            reversale + ", Max(IdDettAccImp), '" + causale + "', " + imp + ", " + idCap + ", " + imp + ", " + util.normalize(t == 0 ? item["AliquotaPercRitenutaFisc"].ToString() : "", "float") + ", " + imp +
+                            " From DettaglioAccertamentiImpegni Where IdAccImp = " + accertamento));
+                        row.Add(Sql(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + "Ordinativi = Ordinativi + " + imp + ", OrdinatoCassa = OrdinatoCassa + " + imp +
+                            " Where Esercizio = " + anno + " And Mese = " + meseAperto + " And IdPianoContiFin = " + idCap));
+                        row.Add(Sql(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + "Ordinativi = Ordinativi + " + imp + ", OrdinatoCassa = OrdinatoCassa + " + imp +
+                            " Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And Mastro = 'E' And Mese = " + meseAperto));
+                        if (trattenute[t, 3] == "ritenuta")
+                            row.Add(Sql(count++, "ReversaliMandati", "Update ReversaliMandati Set IdRevMandRitenuta = " + reversale + " Where IdRevMand = " + mandato));
+                        else
+                            row.Add(Sql(count++, "LinkMandRevSplitIVA", "Insert Into LinkMandRevSplitIVA (IdRevMand, IdRevSplitIVA) Select " + mandato + ", " + reversale));
+                    }
+                }
+
+                row.Add(Sql(count++, "EsercizioContabile", "Update EsercizioContabile Set UltimaReversale = " + ultimaReversale + ", UltimoMandato = " + ultimoMandato +
+                    ", UltimoAccertamentoDef = " + ultimoAccertamento + " Where Esercizio = " + anno + " And IdEnte = " + idEnte));
+                return true;
+            }
+            catch (Exception err)
+            {
+                message = err.Message;
+                xsql = null;
+                return false;
+            }
+        }
+
+        private static string Ordinato(bool competenza, string importo)
+        {
+            if (competenza)
+                return "MovimentiStanziatiDef = MovimentiStanziatiDef - " + importo + ", Ordinativi = Ordinativi + " + importo + ", OrdinatoCassa = OrdinatoCassa + " + importo;
+            return "StanziatoResiduiDef = StanziatoResiduiDef - " + importo + ", OrdinatoResidui = OrdinatoResidui + " + importo + ", OrdinatoCassa = OrdinatoCassa + " + importo;
+        }
+
+        /// <summary>
+        /// La variazione riscrive data emissione e forma di pagamento della testata, delibera,
+        /// contratto e causale delle righe e la causale della reversale di ritenuta.
+        /// </summary>
+        public bool generaXmlUpdate(Hashtable item, DataRow dataRow, out XDocument xsql, out string message)
+        {
+            xsql = null;
+            message = "";
+            try
+            {
+                XElement row = new XElement("row",
+                    new XElement("table1",
+                        new XAttribute("name", "ReversaliMandati"), new XAttribute("action", "update"), new XAttribute("nkeyaggiuntive", "0"),
+                        new XAttribute("primarykeyname", "IdRevMand"), new XAttribute("primarykeytype", "int32"),
+                        new XAttribute("primarykeyvalue", item["mIdRevMand"].ToString()),
+                        Valore("DataEmissione", util.normalize(item["dataemissione"].ToString(), "datenull"), "int32"),
+                        Valore("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim(), "string")));
+                xsql = new XDocument(row);
+                int count = 2;
+                foreach (DataGridViewRow dr in ((DataGridView)item["DGVDettaglio"]).Rows)
+                {
+                    row.Add(new XElement("table" + count++,
+                        new XAttribute("name", "DettaglioReversaliMandati"), new XAttribute("action", "update"), new XAttribute("nkeyaggiuntive", "0"),
+                        new XAttribute("primarykeyname", "IdDettRevMand"), new XAttribute("primarykeytype", "int32"),
+                        new XAttribute("primarykeyvalue", dr.Cells["IdDettRevMand"].Value.ToString()),
+                        Valore("IdCodificaDelibera", util.normalize(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID"), "int32"),
+                        Valore("DataDelibera", util.normalize(item["datadelibera"].ToString(), "datenull"), "int32"),
+                        Valore("NumeroDelibera", util.normalize(item["numerodelibera"].ToString(), "int32"), "int32"),
+                        Valore("Contratto", util.normalize(item["contratto"].ToString(), "string"), "string"),
+                        Valore("Causale", util.normalize(dr.Cells["Causale"].Value.ToString(), "string"), "string")));
+                }
+                if (item["mIdMovRitenuta"].ToString() != "0" && item["mIdMovRitenuta"].ToString() != "")
+                    row.Add(Sql(count++, "DettaglioReversaliMandati", "Update DettaglioReversaliMandati Set Causale = '" +
+                        util.normalize(item["CausaleRitenuta"].ToString(), "string").Replace("'", "''") + "' Where IdRevMand = " + util.normalize(item["mIdMovRitenuta"].ToString(), "int32ID")));
+                return true;
+            }
+            catch (Exception err)
+            {
+                message = err.Message;
+                xsql = null;
+                return false;
+            }
+        }
+
+        private static XElement Valore(string nome, string valore, string tipo)
+        {
+            return new XElement("itemvalue", new XAttribute("itemname", nome), new XAttribute("value", valore), new XAttribute("type", tipo));
+        }
+
+        private static XElement Sql(int numero, string tabella, string comando)
+        {
+            return new XElement("table" + numero, new XAttribute("name", tabella), new XAttribute("action", ""), new XAttribute("value", comando));
+        }
+
+        private string Importo(object valore)
+        {
+            return util.normalize(valore == null || valore == DBNull.Value ? "" : valore.ToString(), "float");
+        }
+    }
+}
