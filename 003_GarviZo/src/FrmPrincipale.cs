@@ -209,6 +209,19 @@ namespace GarviZo
                 _utilities.closeActiveForm();
                 return;
             }
+            if (nomePulsante == "ricercaPersonaToolStripButton")
+            {
+                // una sola ricerca persona aperta
+                FrmRicercaPersona ricerca = new FrmRicercaPersona();
+                if (_utilities.formExistInParent(ricerca))
+                {
+                    _utilities.getFormObject(ricerca).Activate();
+                    ricerca.Dispose();
+                }
+                else if (!ShowNewForm(ricerca))
+                    ricerca.Dispose();
+                return;
+            }
             if (attiva == null)
                 return;
             switch (nomePulsante)
