@@ -155,7 +155,7 @@ namespace GarviZo
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["saveToolStripButton"].Enabled =
                 new LevelSecurityUser("albo fornitori", Program.userRoles, false).UserEnable;
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["printToolStripButton"].Enabled = true;
-            ((mdiForm)MdiParent).ToolStripPrincipale.Items["deletetoolstripbutton"].Enabled =
+            ((mdiForm)MdiParent).ToolStripPrincipale.Items["deleteToolStripButton"].Enabled =
                 new LevelSecurityUser("albo fornitori", Program.userRoles, false).UserEnable;
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["helpToolStripButton"].Enabled = true;
         }

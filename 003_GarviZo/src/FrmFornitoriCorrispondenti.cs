@@ -213,7 +213,7 @@ namespace GarviZo
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["closeToolStripButton"].Enabled = true;
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["saveToolStripButton"].Enabled = abilitato;
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["printToolStripButton"].Enabled = true;
-            ((mdiForm)MdiParent).ToolStripPrincipale.Items["deletetoolstripbutton"].Enabled = abilitato && mIdFornCorrisp != 0;
+            ((mdiForm)MdiParent).ToolStripPrincipale.Items["deleteToolStripButton"].Enabled = abilitato && mIdFornCorrisp != 0;
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["helpToolStripButton"].Enabled = true;
         }
 

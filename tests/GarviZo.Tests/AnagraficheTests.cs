@@ -1,0 +1,304 @@
+using System;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DataEntityThier;
+using Xunit;
+
+namespace GarviZo.Tests
+{
+    // Issue 11: anagrafica persone, fornitori/corrispondenti, albo fornitori e ricerca persona,
+    // aperti come li apre frmGrid (GridChoice, Modalita, ShowNewForm, Modifica della riga)
+    public class AnagraficheTests : IDisposable
+    {
+        private readonly DataInterface _dati = new DataInterface();
+        private readonly FrmPrincipale _principale;
+
+        public AnagraficheTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            // accesso dell'amministratore alla sede centrale dalla finestra di login
+            object idEnte = _dati.returnData("Id", "DatiEnte", "SeSedeCentrale = 1", "").Rows[0]["Id"];
+            using (FrmLogin login = new FrmLogin())
+            {
+                login.Show();
+                login.Controls.Find("utente", true)[0].Text = "admin";
+                login.Controls.Find("password", true)[0].Text = "garvizo";
+                ((ComboBox)login.Controls.Find("cboSedi", true)[0]).SelectedValue = idEnte;
+                Assert.True(login.Accedi());
+            }
+            _principale = new FrmPrincipale();
+            _principale.Show();
+        }
+
+        public void Dispose()
+        {
+            _principale.Dispose();
+        }
+
+        [Fact]
+        public void Anagrafica_PersonaConCodiceFiscaleCalcolatoSalvataConIndirizzoENellaLista()
+        {
+            using (var m = new Messaggi())
+            {
+                FrmAnagraficaPersona f = ApriAnagrafica();
+                Scrivi(f, "cognome", "ROSSI"); Scrivi(f, "nome", "MARIO"); Scrivi(f, "sesso", "M");
+                Scrivi(f, "datanascita", "15/03/1980"); Scrivi(f, "comunenascita", "ROMA"); Scrivi(f, "provincianascita", "RM");
+                Scrivi(f, "email", "mario.rossi@example.org");
+                Premi(f, "btnCalcolaCodiceFiscale");
+                Scrivi(f, "denominazione", "VIA APPIA"); Scrivi(f, "numerocivico", "10"); Scrivi(f, "cap", "00100");
+                Scrivi(f, "comune", "ROMA"); Scrivi(f, "provincia", "RM"); Scrivi(f, "codicebelfiore", "H501");
+                Premi(f, "btnAggiungiIndirizzo");
+
+                string cf = Controllo(f, "codicefiscale").Text;
+                Assert.StartsWith("RSSMRA80C15H501", cf);
+                Assert.True(new UtilitiesSupport().CheckCodiceFiscale(cf));
+                f.Salva();
+
+                Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
+                generaQuery gq = new AnagraficaPersona().generaQueryGrid("gestione anagrafica");
+                DataRow riga = _dati.returnData(gq.itemName, gq.tableName, "CodiceFiscale = '" + cf + "'", "").Rows.Cast<DataRow>().Single();
+                Assert.Equal("SI", riga["SePersonaFisica"].ToString());
+                Assert.Equal(new DateTime(1980, 3, 15), Convert.ToDateTime(riga["DataNascita"]));
+                Assert.Equal("H501", riga["BelfioreNascita"].ToString().Trim());
+                string id = riga["IdAnagrafica"].ToString();
+                Assert.Equal("VIA APPIA", _dati.returnData("Denominazione", "Indirizzi", "IdAnagrafica = " + id, "").Rows.Cast<DataRow>().Single()[0].ToString().Trim());
+                Assert.Equal("mario.rossi@example.org", _dati.returnData("email", "Contatti", "IdAnagraficaCnt = " + id, "").Rows[0][0].ToString().Trim());
+            }
+        }
+
+        [Fact]
+        public void Anagrafica_CodiceFiscaleErratoOCortoRifiutatoConIlMessaggioDellEntita()
+        {
+            using (var m = new Messaggi())
+            {
+                // carattere di controllo sbagliato: l'entita' avvisa, l'utente non conferma
+                m.Risposta = DialogResult.No;
+                FrmAnagraficaPersona f = ApriAnagrafica();
+                CompilaPersona(f, "VERDI", "LUCA", "VRDLCU75A01F205X");
+                f.Salva();
+                Assert.Contains(m.Testi, t => t.StartsWith("Codice Fiscale non validato ma accettato"));
+                Assert.False(f.IsDisposed);
+
+                // meno di 16 caratteri: errore bloccante
+                Scrivi(f, "codicefiscale", "VRDLCU75A01F205");
+                f.Salva();
+                Assert.Equal("Valorizzare il campo Codice Fiscale", m.Ultimo);
+                Assert.False(f.IsDisposed);
+                Assert.Equal(0, _dati.returnData("IdAnagrafica", "AnagraficaPersona", "Cognome = 'VERDI'", "").Rows.Count);
+                f.Dispose();
+            }
+        }
+
+        [Fact]
+        public void Anagrafica_DatiDiNascitaRicavatiDalCodiceFiscaleDiUnaDonna()
+        {
+            var genera = new GeneraCodiceFiscale { Cognome = "BIANCHI", Nome = "LAURA", Sesso = false, Data_Nascita = new DateTime(1985, 7, 22), Belfiore = "F205" };
+            using (new Messaggi())
+            {
+                FrmAnagraficaPersona f = ApriAnagrafica();
+                Scrivi(f, "codicefiscale", genera.Codice_Fiscale);
+                Premi(f, "btnDatiDaCodiceFiscale");
+
+                Assert.Equal("F", Controllo(f, "sesso").Text);
+                Assert.Equal("22/07/1985", Controllo(f, "datanascita").Text);
+                Assert.Equal("MILANO", Controllo(f, "comunenascita").Text);
+                Assert.Equal("MI", Controllo(f, "provincianascita").Text);
+                Assert.Equal("F205", Controllo(f, "belfiorenascita").Text);
+                f.Dispose();
+            }
+        }
+
+        [Fact]
+        public void Fornitore_DaUnaPersonaDellAnagraficaConCategoriaEPoiModificato()
+        {
+            string idCategoria = InserisciCategoria("PROFESSIONISTI");
+            using (var m = new Messaggi())
+            {
+                int idPersona = SalvaPersona("NERI", "GIULIA", "F", "05/11/1990");
+                string cf = _dati.returnData("CodiceFiscale", "AnagraficaPersona", "IdAnagrafica = " + idPersona, "").Rows[0][0].ToString();
+
+                // menu "Nuovo Fornitore/Corrispondente" della lista "gestione anagrafica"
+                FrmFornitoriCorrispondenti f = ApriFornitore(new FrmFornitoriCorrispondenti(true, false, false), "gestione anagrafica", Riga("IdAnagrafica", idPersona));
+                Assert.Equal(cf, Controllo(f, "codicefiscale").Text);
+                f.Salva();
+                Assert.Equal("Selezionare una categoria", m.Ultimo);
+                ((ComboBox)Controllo(f, "cboCategorie")).SelectedValue = idCategoria;
+                f.Salva();
+                Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
+
+                DataRow forn = _dati.returnData("IdFornCorrisp, Categoria, Denominazione, IdCategoriaFornCorrisp", "ViewFornitoriCorrisp",
+                    "CodiceFiscale = '" + cf + "' And Esercizio = " + GlobalEnvironment.EsercizioSelezionato, "").Rows.Cast<DataRow>().Single();
+                Assert.Equal(idCategoria, forn["IdCategoriaFornCorrisp"].ToString());
+                Assert.Equal("NERI GIULIA", forn["Denominazione"].ToString().Trim());
+                generaQuery gq = new FornitoriCorrispondenti().generaQueryGrid("");
+                Assert.Contains(_dati.returnData(gq.itemName, gq.tableName, gq.whereCond, gq.orderBy).Rows.Cast<DataRow>(),
+                    r => r["CodiceFiscale"].ToString() == cf && r["Categoria"].ToString().Trim() == "PROFESSIONISTI");
+
+                // la stessa persona una seconda volta: codice fiscale gia' presente, l'utente non conferma
+                m.Risposta = DialogResult.No;
+                FrmFornitoriCorrispondenti doppio = ApriFornitore(new FrmFornitoriCorrispondenti(true, false, false), "gestione anagrafica", Riga("IdAnagrafica", idPersona));
+                ((ComboBox)Controllo(doppio, "cboCategorie")).SelectedValue = idCategoria;
+                doppio.Salva();
+                Assert.StartsWith("Codice fiscale fornitore già presente in archivio", m.Testi.First(t => t.StartsWith("Codice fiscale fornitore")));
+                Assert.False(doppio.IsDisposed);
+                doppio.Dispose();
+                m.Risposta = DialogResult.Yes;
+
+                // modifica dalla lista "gestione fornitori/corrispondenti"
+                FrmFornitoriCorrispondenti modifica = ApriFornitore(new FrmFornitoriCorrispondenti(false, false, false), "gestione fornitori/corrispondenti", Riga("IdFornCorrisp", forn["IdFornCorrisp"]));
+                Assert.Equal(idCategoria, ((ComboBox)Controllo(modifica, "cboCategorie")).SelectedValue);
+                Scrivi(modifica, "partitaiva", "01234567890");
+                ((CheckBox)Controllo(modifica, "SeSoggettoIVA")).Checked = true;
+                modifica.Salva();
+                Assert.True(modifica.IsDisposed, string.Join(" | ", m.Testi));
+                DataRow dopo = _dati.returnData("PartitaIVA, SeSoggettoIVA", "FornitoriCorrispondenti", "IdFornCorrisp = " + forn["IdFornCorrisp"], "").Rows[0];
+                Assert.Equal("01234567890", dopo["PartitaIVA"].ToString().Trim());
+                Assert.True(Convert.ToBoolean(dopo["SeSoggettoIVA"]));
+            }
+        }
+
+        [Fact]
+        public void Albo_RigaSalvataEPoiModificata()
+        {
+            using (var m = new Messaggi())
+            {
+                FrmAlboFornitori f = new FrmAlboFornitori();
+                f.GridChoice = "gestione albo fornitori";
+                f.Modalita = "nuovo";
+                Assert.True(_principale.ShowNewForm(f));
+                Scrivi(f, "ragionesociale", "EDILIZIA ALFA SRL");
+                Scrivi(f, "cap", "0010");
+                f.Salva();
+                Assert.Equal("Classi merceologiche mancanti", m.Ultimo);
+                Scrivi(f, "categoriemerceologiche", "LAVORI EDILI");
+                f.Salva();
+                Assert.Equal("Il CAP deve essere di 5 caratteri", m.Ultimo);
+                Scrivi(f, "cap", "00100");
+                Scrivi(f, "datanascitarapp", "01/02/1970");
+                f.Salva();
+                Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
+
+                generaQuery gq = new AlboFornitori().generaQueryGrid("");
+                DataRow riga = _dati.returnData(gq.itemName, gq.tableName, "RagioneSociale = 'EDILIZIA ALFA SRL'", "").Rows.Cast<DataRow>().Single();
+                Assert.Equal(DateTime.Today, Convert.ToDateTime(riga["DataIscrizione"]));
+
+                FrmAlboFornitori modifica = new FrmAlboFornitori();
+                modifica.GridChoice = "gestione albo fornitori";
+                modifica.Modalita = "modifica";
+                Assert.True(_principale.ShowNewForm(modifica));
+                Assert.True(modifica.Modifica(Riga("Id", riga["Id"])));
+                Assert.Equal("01/02/1970", Controllo(modifica, "datanascitarapp").Text);
+                Scrivi(modifica, "pec", "alfa@pec.example.org");
+                Scrivi(modifica, "datasospensione", "30/06/" + DateTime.Today.Year);
+                modifica.Salva();
+                Assert.True(modifica.IsDisposed, string.Join(" | ", m.Testi));
+                DataRow dopo = _dati.returnData("PEC, DataSospensione, CategorieMerceologiche", "AlboFornitori", "Id = " + riga["Id"], "").Rows[0];
+                Assert.Equal("alfa@pec.example.org", dopo["PEC"].ToString().Trim());
+                Assert.Equal(new DateTime(DateTime.Today.Year, 6, 30), Convert.ToDateTime(dopo["DataSospensione"]));
+                Assert.Equal("LAVORI EDILI", dopo["CategorieMerceologiche"].ToString().Trim());
+            }
+        }
+
+        [Fact]
+        public void RicercaPersona_DalPulsanteDellaFinestraPrincipale()
+        {
+            using (var m = new Messaggi())
+            {
+                int idPersona = SalvaPersona("GIALLI", "PAOLO", "M", "20/12/1960");
+                _principale.EseguiPulsante("ricercaPersonaToolStripButton");
+                FrmRicercaPersona f = _principale.MdiChildren.OfType<FrmRicercaPersona>().Single();
+                Scrivi(f, "cognome", "GIAL");
+                Premi(f, "btnRicerca");
+
+                DataGridView griglia = (DataGridView)Controllo(f, "DgvPersone");
+                DataGridViewRow trovata = griglia.Rows.Cast<DataGridViewRow>().Single();
+                Assert.Equal("PAOLO", trovata.Cells["Nome"].Value.ToString().Trim());
+                Assert.Equal("F", trovata.Cells["TipoAnagrafica"].Value.ToString());
+                f.Dispose();
+            }
+        }
+
+        #region Aiuti
+
+        private FrmAnagraficaPersona ApriAnagrafica()
+        {
+            FrmAnagraficaPersona f = new FrmAnagraficaPersona(false);
+            f.GridChoice = "gestione anagrafica";
+            f.Modalita = "nuovo";
+            Assert.True(_principale.ShowNewForm(f));
+            return f;
+        }
+
+        private void CompilaPersona(FrmAnagraficaPersona f, string cognome, string nome, string codiceFiscale)
+        {
+            Scrivi(f, "cognome", cognome); Scrivi(f, "nome", nome); Scrivi(f, "sesso", "M");
+            Scrivi(f, "datanascita", "01/01/1975"); Scrivi(f, "comunenascita", "MILANO"); Scrivi(f, "provincianascita", "MI");
+            Scrivi(f, "belfiorenascita", "F205"); Scrivi(f, "codicefiscale", codiceFiscale);
+        }
+
+        // Persona fisica nata a Roma salvata dal form, con il codice fiscale calcolato
+        private int SalvaPersona(string cognome, string nome, string sesso, string dataNascita)
+        {
+            FrmAnagraficaPersona f = ApriAnagrafica();
+            Scrivi(f, "cognome", cognome); Scrivi(f, "nome", nome); Scrivi(f, "sesso", sesso);
+            Scrivi(f, "datanascita", dataNascita); Scrivi(f, "comunenascita", "ROMA"); Scrivi(f, "provincianascita", "RM");
+            Premi(f, "btnCalcolaCodiceFiscale");
+            string cf = Controllo(f, "codicefiscale").Text;
+            f.Salva();
+            return Convert.ToInt32(_dati.returnData("IdAnagrafica", "AnagraficaPersona", "CodiceFiscale = '" + cf + "'", "").Rows[0][0]);
+        }
+
+        private FrmFornitoriCorrispondenti ApriFornitore(FrmFornitoriCorrispondenti f, string lista, DataGridViewRow riga)
+        {
+            f.GridChoice = lista;
+            f.Modalita = "modifica";
+            Assert.True(_principale.ShowNewForm(f));
+            Assert.True(f.Modifica(riga));
+            return f;
+        }
+
+        private string InserisciCategoria(string descrizione)
+        {
+            XDocument xml = new XDocument(new XElement("row", new XElement("table1",
+                new XAttribute("name", "TabellaCategorieFornCorrisp"), new XAttribute("action", "insert"),
+                new XAttribute("primarykeyname", "Id"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
+                new XAttribute("values", "([Categoria],[Esercizio],[Descrizione],[IdEnte])"),
+                new XElement("itemvalue", new XAttribute("itemname", "Categoria"), new XAttribute("value", "PR"), new XAttribute("type", "string")),
+                new XElement("itemvalue", new XAttribute("itemname", "Esercizio"), new XAttribute("value", GlobalEnvironment.EsercizioSelezionato), new XAttribute("type", "int32")),
+                new XElement("itemvalue", new XAttribute("itemname", "Descrizione"), new XAttribute("value", descrizione), new XAttribute("type", "string")),
+                new XElement("itemvalue", new XAttribute("itemname", "IdEnte"), new XAttribute("value", GlobalEnvironment.IdEnteSelezionato), new XAttribute("type", "int32")))));
+            Assert.True(_dati.ModifyTable(xml, Guid.Empty, "TabellaCategorieFornCorrisp"));
+            return _dati.DictInt["table1"].ToString();
+        }
+
+        // La riga della lista che frmGrid passa a Modifica
+        private static DataGridViewRow Riga(string colonna, object valore)
+        {
+            DataGridView griglia = new DataGridView();
+            griglia.Columns.Add(colonna, colonna);
+            griglia.Rows.Add(valore);
+            return griglia.Rows[0];
+        }
+
+        private static Control Controllo(Form f, string nome)
+        {
+            return f.Controls.Find(nome, true)[0];
+        }
+
+        private static void Scrivi(Form f, string nome, string testo)
+        {
+            Controllo(f, nome).Text = testo;
+        }
+
+        private static void Premi(Form f, string nome)
+        {
+            ((Button)Controllo(f, nome)).PerformClick();
+        }
+
+        #endregion
+    }
+}
