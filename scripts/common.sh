@@ -27,10 +27,10 @@ compila() {
 
 # Database: PostgreSQL (pacchetto Debian, eseguito come utente postgres) con davanti lo stand-in
 # di SQL Server (stubs/SqlServer), in ascolto dove dice Connection.config, con il suo login
-PG_DATI=/tmp/garvizo-postgresql
+PG_DATI=${PG_DATI:-/tmp/garvizo-postgresql}
 PG_PORTA=${PG_PORTA:-54330}
 STANDIN="$RADICE/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll"
-STANDIN_PID=/tmp/garvizo-standin.pid
+STANDIN_PID=$PG_DATI.standin.pid
 CONNESSIONE=$(grep -o 'connectionString="[^"]*"' "$RADICE/001_DataAccessTier/Connection.config")
 campo_connessione() { echo "$CONNESSIONE" | sed -E "s/.*[\";]$1=([^;\"]*).*/\1/"; }
 SORGENTE=$(campo_connessione "Data Source")
@@ -73,16 +73,20 @@ compila_standin() {
   dotnet build "$RADICE/stubs/SqlServer/SqlServerStandIn.csproj" -nologo -v q
 }
 
-# Avvia lo stand-in in background e attende che la porta sia aperta
+# Avvia lo stand-in in background e attende che la porta sia aperta; con "nuovo" non usa uno
+# stand-in gia' in ascolto (di un'altra copia del progetto) ma attende che la porta si liberi
 avvia_standin() {
+  if [ "${1:-}" = nuovo ]; then
+    for _ in $(seq 300); do porta_aperta "$SQLSERVER_INDIRIZZO" "$SQLSERVER_PORTA" || break; sleep 1; done
+  fi
   porta_aperta "$SQLSERVER_INDIRIZZO" "$SQLSERVER_PORTA" && return 0
-  nohup dotnet "$STANDIN" >/tmp/garvizo-standin.log 2>&1 &
+  nohup dotnet "$STANDIN" >"$PG_DATI.standin.log" 2>&1 &
   echo $! >"$STANDIN_PID"
   for _ in $(seq 60); do
     porta_aperta "$SQLSERVER_INDIRIZZO" "$SQLSERVER_PORTA" && return 0
     sleep 0.5
   done
-  cat /tmp/garvizo-standin.log >&2
+  cat "$PG_DATI.standin.log" >&2
   return 1
 }
 

@@ -11,7 +11,7 @@ trap ferma_servizi EXIT
 ferma_servizi
 avvia_database
 crea_database
-avvia_standin
+avvia_standin nuovo
 TEST_BIN="$RADICE/tests/GarviZo.Tests/bin/Debug/net48"
 RUNNER=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 RISULTATI="$TEST_BIN/risultati.xml"

@@ -8,6 +8,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Npgsql;
 using NpgsqlTypes;
 
@@ -24,6 +25,8 @@ namespace SqlServerStandIn
 		readonly NpgsqlConnection pg;
 		NpgsqlTransaction tx;
 		long descrittore;
+		volatile bool attenzione;
+		volatile NpgsqlCommand comandoInCorso;
 		public string UltimoErrore;
 
 		public Sessione(Impostazioni imp)
@@ -44,18 +47,33 @@ namespace SqlServerStandIn
 
 		// ------------------------------------------------------------ protocollo
 
+		// Un thread legge i messaggi del client, cosi' un'attention arriva anche durante un'esecuzione:
+		// annulla il comando in corso su PostgreSQL e la risposta di quella richiesta non si invia
 		public void Servi(Stream flusso)
 		{
 			var canale = new CanaleTds(flusso);
-			while (true)
+			var coda = new BlockingCollection<Messaggio>();
+			new Thread(() =>
 			{
-				var m = canale.Leggi();
-				if (m == null) return;
-				var r = new Risposta();
-				if (m.Reimposta)
-				{	// connessione ripresa dal pool: si annulla cio' che era aperto
-					AnnullaTransazione();
+				try
+				{
+					for (var m = canale.Leggi(); m != null; m = canale.Leggi())
+					{
+						if (m.Tipo == TipoPacchetto.Attenzione)
+						{
+							attenzione = true;
+							try { comandoInCorso?.Cancel(); } catch (Exception) { }
+						}
+						coda.Add(m);
+					}
 				}
+				catch (Exception) { }
+				coda.CompleteAdding();
+			}) { IsBackground = true }.Start();
+			foreach (var m in coda.GetConsumingEnumerable())
+			{
+				var r = new Risposta();
+				if (m.Reimposta) AnnullaTransazione(); // connessione ripresa dal pool: si annulla cio' che era aperto
 				switch (m.Tipo)
 				{
 					case TipoPacchetto.PreLogin:
@@ -75,9 +93,13 @@ namespace SqlServerStandIn
 					}
 					case TipoPacchetto.Rpc: Rpc(m.Dati, r); break;
 					case TipoPacchetto.Transazione: Transazione(m.Dati, r); break;
-					case TipoPacchetto.Attenzione: r.Done(0xFD, Risposta.Attenzione, 0, 0); break;
+					case TipoPacchetto.Attenzione:
+						attenzione = false;
+						r.Done(0xFD, Risposta.Attenzione, 0, 0);
+						break;
 					default: return;
 				}
+				if (attenzione) continue; // risposta annullata dal client
 				if (r.Vuota) r.Done(0xFD, 0, 0, 0);
 				r.ChiudiUltimo();
 				canale.Invia(TipoPacchetto.Risposta, r.Dati);
@@ -215,6 +237,7 @@ namespace SqlServerStandIn
 			catch (Exception e) { return Errore(r, 102, e.Message, inProc); }
 			foreach (var istruzione in istruzioni)
 			{
+				if (attenzione) return false;
 				Traduzione tr;
 				try { tr = traduttore.Traduci(istruzione); }
 				catch (Exception e) { return Errore(r, 137, e.Message, inProc); }
@@ -308,6 +331,7 @@ namespace SqlServerStandIn
 				using (var cmd = new NpgsqlCommand(sql, pg, tx))
 				{
 					foreach (var v in valori) cmd.Parameters.Add(Parametro(v));
+					comandoInCorso = cmd;
 					using var rd = cmd.ExecuteReader();
 					bool risultati = false;
 					do
@@ -335,11 +359,13 @@ namespace SqlServerStandIn
 						r.Done(token, (ushort)(Risposta.Altro | (conta ? Risposta.Conteggio : 0)), cmdTds, conta ? rd.RecordsAffected : 0);
 					}
 				}
+				comandoInCorso = null;
 				if (savepoint) Comando("RELEASE SAVEPOINT sqlserver_istruzione");
 				return true;
 			}
 			catch (Exception e) when (e is NpgsqlException || e is InvalidCastException || e is InvalidOperationException || e is OverflowException)
 			{
+				comandoInCorso = null;
 				if (savepoint && tx != null) try { Comando("ROLLBACK TO SAVEPOINT sqlserver_istruzione"); } catch (Exception) { }
 				var pe = e as PostgresException;
 				return Errore(r, pe != null ? NumeroErrore(pe.SqlState) : 50000, pe != null ? pe.MessageText : e.Message, inProc);
