@@ -74,30 +74,38 @@ namespace SqlServerStandIn
 			{
 				var r = new Risposta();
 				if (m.Reimposta) AnnullaTransazione(); // connessione ripresa dal pool: si annulla cio' che era aperto
-				switch (m.Tipo)
+				try
 				{
-					case TipoPacchetto.PreLogin:
-						canale.Invia(TipoPacchetto.Risposta, PreLogin());
-						continue;
-					case TipoPacchetto.Login7:
-						if (!Login(m.Dati, r, out int dimensione)) { canale.Invia(TipoPacchetto.Risposta, r.Dati); return; }
-						canale.Invia(TipoPacchetto.Risposta, r.Dati);
-						canale.DimensionePacchetto = dimensione;
-						continue;
-					case TipoPacchetto.Batch:
+					switch (m.Tipo)
 					{
-						var l = new Lettore(m.Dati);
-						l.SaltaIntestazioni();
-						EseguiTesto(l.Testo((m.Dati.Length - l.Pos) / 2), new List<(string, object)>(), r, false);
-						break;
+						case TipoPacchetto.PreLogin:
+							canale.Invia(TipoPacchetto.Risposta, PreLogin());
+							continue;
+						case TipoPacchetto.Login7:
+							if (!Login(m.Dati, r, out int dimensione)) { canale.Invia(TipoPacchetto.Risposta, r.Dati); return; }
+							canale.Invia(TipoPacchetto.Risposta, r.Dati);
+							canale.DimensionePacchetto = dimensione;
+							continue;
+						case TipoPacchetto.Batch:
+						{
+							var l = new Lettore(m.Dati);
+							l.SaltaIntestazioni();
+							EseguiTesto(l.Testo((m.Dati.Length - l.Pos) / 2), new List<(string, object)>(), r, false);
+							break;
+						}
+						case TipoPacchetto.Rpc: Rpc(m.Dati, r); break;
+						case TipoPacchetto.Transazione: Transazione(m.Dati, r); break;
+						case TipoPacchetto.Attenzione:
+							attenzione = false;
+							r.Done(0xFD, Risposta.Attenzione, 0, 0);
+							break;
+						default: return;
 					}
-					case TipoPacchetto.Rpc: Rpc(m.Dati, r); break;
-					case TipoPacchetto.Transazione: Transazione(m.Dati, r); break;
-					case TipoPacchetto.Attenzione:
-						attenzione = false;
-						r.Done(0xFD, Risposta.Attenzione, 0, 0);
-						break;
-					default: return;
+				}
+				catch (Exception e) when (!(e is IOException))
+				{	// una richiesta che lo stand-in non sa leggere diventa un errore, la connessione resta
+					r = new Risposta();
+					Errore(r, 50000, e.Message, false);
 				}
 				if (attenzione) continue; // risposta annullata dal client
 				if (r.Vuota) r.Done(0xFD, 0, 0, 0);

@@ -177,7 +177,7 @@ namespace SqlServerStandIn
 					if (nuova) { ris.Add(cur); cur = new List<Token>(); tipo = null; haSelect = haSet = false; }
 				}
 				if (cur.Count == 0) tipo = k.Min;
-				if (prof == 0 && k.E("select")) haSelect = true;
+				if (prof == 0 && (k.E("select") || k.E("values"))) haSelect = true;
 				if (prof == 0 && k.E("set")) haSet = true;
 				cur.Add(k);
 			}
