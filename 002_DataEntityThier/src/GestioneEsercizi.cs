@@ -331,8 +331,7 @@ namespace DataEntityThier
         }
 
         /// <summary>
-        /// The delete sends only the Esercizio key with no extra keys, so it does not restrict by
-        /// IdEnte.
+        /// The delete is keyed on Esercizio and the session's body, like the update.
         /// </summary>
         public bool generaXmlDelete(Hashtable item, out XDocument xsql, out string message)
         {
@@ -343,10 +342,13 @@ namespace DataEntityThier
                     new XElement("table1",
                         new XAttribute("name", "EsercizioContabile"),
                         new XAttribute("action", "delete"),
-                        new XAttribute("nkeyaggiuntive", "0"),
+                        new XAttribute("nkeyaggiuntive", "1"),
                         new XAttribute("primarykeyname", "Esercizio"),
                         new XAttribute("primarykeyvalue", item["mEsercizio"].ToString()),
-                        new XAttribute("primarykeytype", "int32")
+                        new XAttribute("primarykeytype", "int32"),
+                        new XAttribute("primarykeyname1", "IdEnte"),
+                        new XAttribute("primarykeyvalue1", GlobalEnvironment.IdEnteSelezionato),
+                        new XAttribute("primarykeytype1", "int32")
                     )
                 )
                 );
