@@ -1,0 +1,352 @@
+using System;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using DataEntityThier;
+using Xunit;
+
+namespace GarviZo.Tests
+{
+    // Amministrazione (issue 10): utenti e abilitazioni, gestione esercizi, apertura nuovo anno e
+    // riallineamento residui, aperti come li apre frmGrid dentro la finestra principale
+    public class AmministrazioneTests
+    {
+        private readonly DataInterface dati = new DataInterface();
+
+        public AmministrazioneTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+        }
+
+        [Fact]
+        public void Utenti_NuovoConDueAbilitazioniCollegatoAllEnte_AccedeConQuelleAbilitazioni()
+        {
+            FrmPrincipale principale = SessioneAmministratore();
+            string nome = "prova" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Guid idUtente = NuovoUtente(principale, nome, "utente", "codifica delibere", "banche");
+
+            // l'amministratore collega l'utente all'ente da "dati ente"
+            var ente = new FrmDatiEnte();
+            ente.Modalita = "modifica";
+            principale.ShowNewForm(ente);
+            using (new Messaggi())
+            {
+                Assert.True(ente.Modifica(Riga(IdSedeCentrale())));
+                DataGridView utenti = Trova<DataGridView>(ente, "DgvUtenti");
+                utenti.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["UserId"].Value.ToString() == idUtente.ToString()).Cells["Associato"].Value = true;
+                ente.Salva();
+            }
+
+            Assert.True(Accedi(nome, "segreta1", IdSedeCentrale()));
+            Assert.Equal("utente", GlobalEnvironment.UserRole);
+            Assert.True(new LevelSecurityUser("codifica delibere", GlobalEnvironment.UserRole).UserEnable);
+            Assert.True(new LevelSecurityUser("banche", GlobalEnvironment.UserRole).UserEnable);
+            Assert.False(new LevelSecurityUser("aliquote iva", GlobalEnvironment.UserRole).UserEnable);
+            principale.Dispose();
+        }
+
+        [Fact]
+        public void Utenti_ModificaAbilitazioniERuolo_SalvateSulleRigheDellUtente()
+        {
+            FrmPrincipale principale = SessioneAmministratore();
+            string nome = "prova" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Guid idUtente = NuovoUtente(principale, nome, "utente", "codifica delibere");
+
+            var f = new FrmUtenti();
+            f.Modalita = "modifica";
+            principale.ShowNewForm(f);
+            using (var m = new Messaggi())
+            {
+                Assert.True(f.Modifica(Riga(idUtente.ToString())));
+                Assert.Equal(nome, Trova<TextBox>(f, "UserName").Text);
+                ImpostaAbilitazione(f, "codifica delibere", false);
+                ImpostaAbilitazione(f, "aliquote iva", true);
+                Trova<ComboBox>(f, "RoleId").SelectedValue = IdRuolo("guest");
+                Trova<CheckBox>(f, "UtenteBloccato").Checked = true;
+                f.Salva();
+                Assert.DoesNotContain(m.Testi, t => t.Contains("rrore"));
+            }
+
+            DataTable diritti = dati.returnData("Descrizione, AbilitatoScrittura", "LinkUserFunzioni inner join TabellaFunzioniProcedura on TabellaFunzioniProcedura.IdFunzione = LinkUserFunzioni.IdFunzione", "UserId = '" + idUtente + "'", "");
+            Assert.False(Convert.ToBoolean(diritti.Select("Descrizione = 'codifica delibere'")[0]["AbilitatoScrittura"]));
+            Assert.True(Convert.ToBoolean(diritti.Select("Descrizione = 'aliquote iva'")[0]["AbilitatoScrittura"]));
+            Assert.Equal(IdRuolo("guest").ToString(), dati.returnData("RoleId", "UsersInRoles", "UserId = '" + idUtente + "'", "").Rows[0][0].ToString());
+            DataRow utente = dati.returnData("UtenteBloccato, UltimoBloccoUtente", "Utenti", "UserId = '" + idUtente + "'", "").Rows[0];
+            Assert.True(Convert.ToBoolean(utente["UtenteBloccato"]));
+            Assert.NotEqual(DBNull.Value, utente["UltimoBloccoUtente"]);
+            principale.Dispose();
+        }
+
+        [Fact]
+        public void Utenti_SenzaNomeUtenteOPasswordCorta_RifiutatoConIlMessaggioDellEntita()
+        {
+            FrmPrincipale principale = SessioneAmministratore();
+            int prima = dati.returnData("UserId", "Utenti", "", "").Rows.Count;
+            var f = new FrmUtenti();
+            f.Modalita = "nuovo";
+            principale.ShowNewForm(f);
+            using (var m = new Messaggi())
+            {
+                CompilaUtente(f, "", "segreta1");
+                f.Salva();
+                Assert.Equal("Valorizzare il campo", m.Ultimo);
+
+                CompilaUtente(f, "prova" + Guid.NewGuid().ToString("N").Substring(0, 8), "corta");
+                f.Salva();
+                Assert.Equal("La password deve contenere almeno 6 caratteri", m.Ultimo);
+                Assert.DoesNotContain("Conferma salvataggio?", m.Testi);
+            }
+            Assert.Equal(prima, dati.returnData("UserId", "Utenti", "", "").Rows.Count);
+            principale.Dispose();
+        }
+
+        [Fact]
+        public void GestioneEsercizi_ParametriModificati_RilettiSoloPerLEnteDellaSessione()
+        {
+            FrmPrincipale principale = SessioneAmministratore();
+            int anno = GlobalEnvironment.EsercizioSelezionato;
+            string altroEnte = IdAltroEnte();
+            DataRow prima = Esercizio(anno, altroEnte);
+            try
+            {
+                var f = ApriEsercizio(principale, anno);
+                using (var m = new Messaggi())
+                {
+                    Trova<Control>(f, "dataapertura").Text = "02/01/" + anno;
+                    Trova<TextBox>(f, "ultimomandato").Text = "7";
+                    Trova<TextBox>(f, "ultimareversale").Text = "5";
+                    f.Salva();
+                    Assert.DoesNotContain(m.Testi, t => t.Contains("rrore"));
+                }
+
+                DataRow riga = Esercizio(anno, IdSedeCentrale());
+                Assert.Equal(new DateTime(anno, 1, 2), Convert.ToDateTime(riga["DataApertura"]));
+                Assert.Equal(7, Convert.ToInt32(riga["UltimoMandato"]));
+                Assert.Equal(5, Convert.ToInt32(riga["UltimaReversale"]));
+                Assert.Equal(prima["UltimoMandato"].ToString(), Esercizio(anno, altroEnte)["UltimoMandato"].ToString());
+
+                // chiusura prima dell'apertura: rifiutata, la riga resta com'era
+                f = ApriEsercizio(principale, anno);
+                using (var m = new Messaggi())
+                {
+                    Trova<Control>(f, "datachiusura").Text = "01/01/" + anno;
+                    Trova<TextBox>(f, "ultimomandato").Text = "9";
+                    f.Salva();
+                    Assert.Equal("La data chiusura non può essere antecedente alla data apertura", m.Ultimo);
+                }
+                Assert.Equal(7, Convert.ToInt32(Esercizio(anno, IdSedeCentrale())["UltimoMandato"]));
+                f.Dispose();
+            }
+            finally
+            {
+                var f = ApriEsercizio(principale, anno);
+                using (new Messaggi())
+                {
+                    Trova<TextBox>(f, "ultimomandato").Text = "0";
+                    Trova<TextBox>(f, "ultimareversale").Text = "0";
+                    f.Salva();
+                }
+                principale.Dispose();
+            }
+        }
+
+        [Fact]
+        public void GestioneEsercizi_EliminaTogliESoloLAnnoDellEnte_PoiSiReinserisce()
+        {
+            FrmPrincipale principale = SessioneAmministratore();
+            int anno = GlobalEnvironment.EsercizioSelezionato;
+            string altroEnte = IdAltroEnte();
+            DataRow originale = Esercizio(anno, altroEnte);
+            GlobalEnvironment.IdEnteSelezionato = altroEnte;
+
+            var f = ApriEsercizio(principale, anno);
+            using (new Messaggi())
+                f.Elimina();
+            Assert.Empty(dati.returnData("Esercizio", "EsercizioContabile", "IdEnte = " + altroEnte, "").Rows);
+            Assert.NotNull(Esercizio(anno, IdSedeCentrale()));
+
+            // un ente senza esercizi può inserirne uno, uno che ne ha già no
+            var nuovo = new FrmGestioneEsercizi();
+            nuovo.Modalita = "nuovo";
+            principale.ShowNewForm(nuovo);
+            using (var m = new Messaggi())
+            {
+                Trova<TextBox>(nuovo, "esercizio").Text = anno.ToString();
+                Trova<Control>(nuovo, "dataapertura").Text = Convert.ToDateTime(originale["DataApertura"]).ToString("dd/MM/yyyy");
+                Trova<TextBox>(nuovo, "ultimomesechiuso").Text = originale["UltimoMeseChiuso"].ToString();
+                nuovo.Salva();
+                Assert.DoesNotContain(m.Testi, t => t.Contains("rrore"));
+            }
+            Assert.Equal(originale["UltimoMeseChiuso"].ToString(), Esercizio(anno, altroEnte)["UltimoMeseChiuso"].ToString());
+
+            GlobalEnvironment.IdEnteSelezionato = IdSedeCentrale();
+            nuovo = new FrmGestioneEsercizi();
+            nuovo.Modalita = "nuovo";
+            principale.ShowNewForm(nuovo);
+            using (var m = new Messaggi())
+            {
+                Trova<TextBox>(nuovo, "esercizio").Text = (anno + 1).ToString();
+                Trova<Control>(nuovo, "dataapertura").Text = "01/01/" + (anno + 1);
+                nuovo.Salva();
+                Assert.Equal("Salvataggio non abilitato" + Environment.NewLine + "(esercizio già disponibile)", m.Ultimo);
+            }
+            Assert.Empty(dati.returnData("Esercizio", "EsercizioContabile", "Esercizio = " + (anno + 1), "").Rows);
+            nuovo.Dispose();
+            principale.Dispose();
+        }
+
+        [Fact]
+        public void AperturaNuovoAnno_DallEsercizioDellaSessione_CopiaLeTabelleSoloPerLEnteScelto()
+        {
+            FrmPrincipale principale = SessioneAmministratore();
+            int anno = GlobalEnvironment.EsercizioSelezionato;
+            var f = ApriEsercizio(principale, anno);
+            DataGridView sedi = Trova<DataGridView>(f, "DgvSedi");
+            foreach (DataGridViewRow r in sedi.Rows)
+                r.Cells["Seleziona"].Value = r.Cells["Id"].Value.ToString() == IdSedeCentrale();
+            using (var m = new Messaggi())
+            {
+                Trova<Button>(f, "btnAperturaNuovoAnno").PerformClick();
+                Assert.Equal("Apertura dell'esercizio " + (anno + 1) + " eseguita con successo", m.Ultimo);
+            }
+
+            Assert.Equal(dati.returnData("IdFormePagamento", "TabellaFormePagamento", "Esercizio = " + anno + " and IdEnte = " + IdSedeCentrale(), "").Rows.Count,
+                dati.returnData("IdFormePagamento", "TabellaFormePagamento", "Esercizio = " + (anno + 1) + " and IdEnte = " + IdSedeCentrale(), "").Rows.Count);
+            Assert.Empty(dati.returnData("IdFormePagamento", "TabellaFormePagamento", "Esercizio = " + (anno + 1) + " and IdEnte = " + IdAltroEnte(), "").Rows);
+            f.Dispose();
+            principale.Dispose();
+        }
+
+        [Fact]
+        public void RiallineamentoEsercizi_DallaListaDiControllo_EseguitoPerGliEntiSelezionati()
+        {
+            FrmPrincipale principale = SessioneAmministratore();
+            var f = new FrmRiallineamentoEsercizi();
+            f.Modalita = "nuovo";
+            principale.ShowNewForm(f);
+            Assert.Contains(Trova<DataGridView>(f, "DgvSedi").Rows.Cast<DataGridViewRow>(), r => Convert.ToBoolean(r.Cells["Seleziona"].Value));
+            using (var m = new Messaggi())
+            {
+                Trova<Button>(f, "btnElaborazione").PerformClick();
+                Assert.Equal("Riallineamento dei residui eseguito con successo", m.Ultimo);
+            }
+            // l'elaborazione libera l'ambiente riservato
+            Assert.True(dati.ModifyTable(null, Guid.Empty, "LocXBilancio", false));
+            dati.ModifyTable(null, Guid.Empty, "UnlocX", false);
+            f.Dispose();
+            principale.Dispose();
+        }
+
+        #region Aiuti
+
+        // accesso dell'amministratore dal form di login, poi la finestra principale
+        private FrmPrincipale SessioneAmministratore()
+        {
+            Assert.True(Accedi("admin", "garvizo", IdSedeCentrale()));
+            var principale = new FrmPrincipale();
+            principale.Show();
+            return principale;
+        }
+
+        private bool Accedi(string utente, string password, string idSede)
+        {
+            using (var login = new FrmLogin())
+            using (var m = new Messaggi())
+            {
+                login.Show();
+                Trova<TextBox>(login, "utente").Text = utente;
+                Trova<TextBox>(login, "password").Text = password;
+                ComboBox sedi = Trova<ComboBox>(login, "cboSedi");
+                sedi.SelectedIndex = sedi.Items.Cast<MyCollection>().ToList().FindIndex(s => s.getKey.ToString() == idSede);
+                Trova<Control>(login, "dataAccesso").Text = DateTime.Today.ToString("dd/MM/yyyy");
+                return login.Accedi();
+            }
+        }
+
+        // nuovo utente dal form come lo apre frmGrid, con le abilitazioni in scrittura indicate
+        private Guid NuovoUtente(FrmPrincipale principale, string nome, string ruolo, params string[] abilitazioni)
+        {
+            var f = new FrmUtenti();
+            f.Modalita = "nuovo";
+            principale.ShowNewForm(f);
+            using (var m = new Messaggi())
+            {
+                CompilaUtente(f, nome, "segreta1");
+                Trova<ComboBox>(f, "RoleId").SelectedValue = IdRuolo(ruolo);
+                foreach (string funzione in abilitazioni)
+                    ImpostaAbilitazione(f, funzione, true);
+                f.Salva();
+                Assert.Contains("Conferma salvataggio?", m.Testi);
+                Assert.DoesNotContain(m.Testi, t => t.Contains("rrore"));
+            }
+            Assert.True(f.IsDisposed);
+            DataTable dt = dati.returnData("UserId", "Utenti", "UserName = '" + nome + "'", "");
+            Assert.Single(dt.Rows);
+            return new Guid(dt.Rows[0][0].ToString());
+        }
+
+        private static void CompilaUtente(Form f, string nome, string password)
+        {
+            Trova<TextBox>(f, "UserName").Text = nome;
+            Trova<TextBox>(f, "Password").Text = password;
+            Trova<TextBox>(f, "Cognome").Text = "ROSSI";
+            Trova<TextBox>(f, "Nome").Text = "MARIO";
+            Trova<TextBox>(f, "Email").Text = "mario.rossi@ente.esempio";
+        }
+
+        private static void ImpostaAbilitazione(Form f, string funzione, bool abilitato)
+        {
+            DataGridView grid = Trova<DataGridView>(f, "dataGridAbilitazioni");
+            grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Descrizione"].Value.ToString() == funzione).Cells["AbilitatoScrittura"].Value = abilitato;
+        }
+
+        private FrmGestioneEsercizi ApriEsercizio(FrmPrincipale principale, int anno)
+        {
+            var f = new FrmGestioneEsercizi();
+            f.Modalita = "modifica";
+            principale.ShowNewForm(f);
+            using (new Messaggi())
+                Assert.True(f.Modifica(Riga(anno)));
+            return f;
+        }
+
+        private DataRow Esercizio(int anno, string idEnte)
+        {
+            DataTable dt = dati.returnData("*", "EsercizioContabile", "Esercizio = " + anno + " and IdEnte = " + idEnte, "");
+            return dt.Rows.Count == 1 ? dt.Rows[0] : null;
+        }
+
+        // la riga selezionata della lista: la prima cella porta la chiave
+        private static DataGridViewRow Riga(object chiave)
+        {
+            var grid = new DataGridView();
+            grid.Columns.Add("chiave", "chiave");
+            grid.Rows.Add(chiave);
+            return grid.Rows[0];
+        }
+
+        private static T Trova<T>(Control contenitore, string nome) where T : Control
+        {
+            return (T)contenitore.Controls.Find(nome, true)[0];
+        }
+
+        private object IdRuolo(string ruolo)
+        {
+            return dati.returnData("RoleId", "Roles", "LoweredRoleName = '" + ruolo + "'", "").Rows[0][0];
+        }
+
+        private string IdSedeCentrale()
+        {
+            return dati.returnData("Id", "DatiEnte", "SeSedeCentrale = 1", "").Rows[0][0].ToString();
+        }
+
+        private string IdAltroEnte()
+        {
+            return dati.returnData("Id", "DatiEnte", "SeSedeCentrale = 0", "Id").Rows[0][0].ToString();
+        }
+
+        #endregion
+    }
+}
