@@ -101,6 +101,10 @@ namespace GarviZo
             nodoFunzione(stampe, "Stampa conto economico/stato patrimoniale", () => new FrmStampaContoEconomicoPatrimoniale());
             nodoFunzione(stampe, "Stampa libro giornale", () => new FrmStampaLibroGiornale());
             nodoFunzione(stampe, "Stampa lista ritenute mensili", () => new FrmStampaListaRitenute());
+            nodoFunzione(stampe, "Stampa movimenti contabili", () => new FrmStampaMovimenti());
+            nodoFunzione(stampe, "Stampa partitario contabile", () => new FrmStampaPartitario());
+            nodoFunzione(stampe, "Stampa tabelle", () => new FrmStampaTabelle());
+            nodoFunzione(stampe, "Stampa varianti al bilancio", () => new FrmStampaVariantiBilancio());
 
             TreeNode amministrazione = nodoGruppo("Amministrazione");
             nodoLista(amministrazione, "Dati ente");
