@@ -105,6 +105,8 @@ namespace GarviZo
             nodoFunzione(stampe, "Stampa partitario contabile", () => new FrmStampaPartitario());
             nodoFunzione(stampe, "Stampa tabelle", () => new FrmStampaTabelle());
             nodoFunzione(stampe, "Stampa varianti al bilancio", () => new FrmStampaVariantiBilancio());
+            nodoFunzione(stampe, "Prospetto quadratura partite di giro", () => new FrmStampaControlloPartiteGiro());
+            nodoFunzione(stampe, "Prospetto riconciliazione bilancio consuntivo", () => new FrmStampaRiconciliazioneBilancioConsuntivo());
 
             TreeNode amministrazione = nodoGruppo("Amministrazione");
             nodoLista(amministrazione, "Dati ente");
