@@ -18,6 +18,8 @@ namespace GarviZo.Tests
         [Fact]
         public void ChiusuraMensile_DalloAlberoRiportaIDatiNelMeseNuovoEAvanzaUltimoMeseChiuso()
         {
+            using (Messaggi m = new Messaggi())
+            {
             string ente = Sessione(new DateTime(2091, 3, 10));
             Sql("Insert into EsercizioContabile (Esercizio, IdEnte, DataApertura, UltimoMeseChiuso) values (2091, " + ente + ", '2091-01-01', 1)");
             int cap = PianoConti(2091, ente, "E")[2];
@@ -26,7 +28,6 @@ namespace GarviZo.Tests
 
             FrmPrincipale principale = new FrmPrincipale();
             principale.Show();
-            using (Messaggi m = new Messaggi())
             {
                 principale.ApriNodo(Nodo(principale, "Chiusura mensile consuntivo"));
                 Form f = principale.MdiChildren.Single(x => x.GetType().Name == "FrmChiusuraMensileConsuntivo");
@@ -48,6 +49,7 @@ namespace GarviZo.Tests
                 Assert.Single(Leggi("IdDatiContabiliFin", "DatiContabiliFin", "Esercizio = 2091 and Mese = 3").Rows);
             }
             principale.Dispose();
+            }
         }
 
         [Fact]
@@ -163,7 +165,7 @@ namespace GarviZo.Tests
             XElement row = new XElement("row");
             for (int i = 0; i < comandi.Length; i++)
                 row.Add(new XElement("table" + (i + 1), new XAttribute("name", "Test"), new XAttribute("action", ""), new XAttribute("value", comandi[i])));
-            Assert.True(new DataInterface().ModifyTable(new XDocument(row), Guid.Empty, "Test", false));
+            Assert.True(new DataInterface().ModifyTable(new XDocument(row), Guid.Empty, "TestBilancio", false));
         }
 
         internal static DataTable Leggi(string colonne, string tabella, string where)
