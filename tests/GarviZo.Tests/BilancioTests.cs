@@ -106,6 +106,33 @@ namespace GarviZo.Tests
             }
         }
 
+        [Fact]
+        public void CreazionePreventivo_DalloAlberoCopiaPianoEPrevisioniDefinitiveNelNuovoEsercizio()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                string ente = Sessione(new DateTime(2094, 6, 1));
+                int[] id = PianoConti(2094, ente, "E");
+                Sql("Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, VariazioniPrevisioniPiù, VariazioniPrevisioniMeno, PrevisioniInizialiCassa) values (2094, 0, 'E', " + id[2] + ", 1000, 200, 50, 800)",
+                    "Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali) values (2094, 0, 'E', " + id[4] + ", 100)");
+
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+                principale.ApriNodo(Nodo(principale, "Creazione preventivo nuovo esercizio"));
+                Form f = principale.MdiChildren.Single(x => x.GetType().Name == "FrmCreazionePreventivo");
+                ((Button)f.Controls.Find("btnElaborazione", true)[0]).PerformClick();
+                Assert.Equal("Creazione del preventivo eseguita con successo", m.Ultimo);
+                principale.Dispose();
+
+                Assert.Equal(5, Leggi("IdPianoContiFin", "PianoContiFin", "Esercizio = 2095 and IdEnte = " + ente).Rows.Count);
+                DataTable cap = Leggi("PrevisioniIniziali, VariazioniPrevisioniPiù, PrevisioniInizialiCassa", "DatiContabiliFin inner join PianoContiFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin",
+                    "DatiContabiliFin.Esercizio = 2095 and DatiContabiliFin.Mese = 0 and PianoContiFin.Codice = '91001' and PianoContiFin.IdEnte = " + ente);
+                Assert.Equal(new decimal[] { 1150, 0, 800 }, cap.Rows[0].ItemArray.Select(Convert.ToDecimal).ToArray());
+                // il riepilogo somma i capitoli: la partitaria e' gia' compresa nel suo capitolo
+                Assert.Equal(1150m, Convert.ToDecimal(Leggi("PrevisioniIniziali", "DatiRiepilogoFin", "Esercizio = 2095 and Mese = 0 and Mastro = 'E' and IdEnte = " + ente).Rows[0][0]));
+            }
+        }
+
         #region supporto
 
         // Sessione come dopo FrmLogin.Accedi: amministratore, sede centrale, data di accesso
