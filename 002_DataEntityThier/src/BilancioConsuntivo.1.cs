@@ -272,9 +272,11 @@ namespace DataEntityThier
                             " Select Esercizio, Mastro, " + _mese + ", IdEnte, " + importi +
                             " From DatiRiepilogoFin Where Esercizio = " + _esercizio + " and Mese = " + meseChiuso + " and IdEnte = " + idEnte)),
                     new XElement("table3", new XAttribute("name", "EsercizioContabile"), new XAttribute("action", ""),
-                        new XAttribute("value", "Update EsercizioContabile set UltimoMeseChiuso = " + meseChiuso + " Where Esercizio = " + _esercizio + " and IdEnte = " + idEnte))));
+                        new XAttribute("value", "Update EsercizioContabile set UltimoMeseChiuso = " + meseChiuso + " Where Esercizio = " + _esercizio + " and IdEnte = " + idEnte)),
+                    new XElement("table4", new XAttribute("name", "LockEnvironment"), new XAttribute("action", ""),
+                        new XAttribute("value", "Update LockEnvironment set Item = 'u'"))));
 
-                // l'ultimo comando conferma la transazione aperta dalla riserva dell'ambiente
+                // il comando conferma la transazione aperta dalla riserva dell'ambiente, che torna libero ('u')
                 if (!_dataInterface.ModifyTable(xDoc, _userId, "DatiContabiliFin", false))
                     throw new Exception("Chiusura interrotta per errato aggiornamento della base dati");
                 seLock = false;
