@@ -18,6 +18,8 @@ namespace GarviZo.Tests
         [Fact]
         public void ChiusuraMensile_DalloAlberoRiportaIDatiNelMeseNuovoEAvanzaUltimoMeseChiuso()
         {
+            using (Messaggi m = new Messaggi())
+            {
             string ente = Sessione(new DateTime(2091, 3, 10));
             Sql("Insert into EsercizioContabile (Esercizio, IdEnte, DataApertura, UltimoMeseChiuso) values (2091, " + ente + ", '2091-01-01', 1)");
             int cap = PianoConti(2091, ente, "E")[2];
@@ -26,7 +28,6 @@ namespace GarviZo.Tests
 
             FrmPrincipale principale = new FrmPrincipale();
             principale.Show();
-            using (Messaggi m = new Messaggi())
             {
                 principale.ApriNodo(Nodo(principale, "Chiusura mensile consuntivo"));
                 Form f = principale.MdiChildren.Single(x => x.GetType().Name == "FrmChiusuraMensileConsuntivo");
@@ -48,6 +49,7 @@ namespace GarviZo.Tests
                 Assert.Single(Leggi("IdDatiContabiliFin", "DatiContabiliFin", "Esercizio = 2091 and Mese = 3").Rows);
             }
             principale.Dispose();
+            }
         }
 
         [Fact]
@@ -101,6 +103,33 @@ namespace GarviZo.Tests
                 ((Button)f.Controls.Find("btnCerca", true)[0]).PerformClick();
                 ((Button)f.Controls.Find("btnSeleziona", true)[0]).PerformClick();
                 Assert.Equal("E91002", f.Capitolo);
+            }
+        }
+
+        [Fact]
+        public void CreazionePreventivo_DalloAlberoCopiaPianoEPrevisioniDefinitiveNelNuovoEsercizio()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                string ente = Sessione(new DateTime(2094, 6, 1));
+                int[] id = PianoConti(2094, ente, "E");
+                Sql("Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, VariazioniPrevisioniPiù, VariazioniPrevisioniMeno, PrevisioniInizialiCassa) values (2094, 0, 'E', " + id[2] + ", 1000, 200, 50, 800)",
+                    "Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali) values (2094, 0, 'E', " + id[4] + ", 100)");
+
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+                principale.ApriNodo(Nodo(principale, "Creazione preventivo nuovo esercizio"));
+                Form f = principale.MdiChildren.Single(x => x.GetType().Name == "FrmCreazionePreventivo");
+                ((Button)f.Controls.Find("btnElaborazione", true)[0]).PerformClick();
+                Assert.Equal("Creazione del preventivo eseguita con successo", m.Ultimo);
+                principale.Dispose();
+
+                Assert.Equal(5, Leggi("IdPianoContiFin", "PianoContiFin", "Esercizio = 2095 and IdEnte = " + ente).Rows.Count);
+                DataTable cap = Leggi("PrevisioniIniziali, VariazioniPrevisioniPiù, PrevisioniInizialiCassa", "DatiContabiliFin inner join PianoContiFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin",
+                    "DatiContabiliFin.Esercizio = 2095 and DatiContabiliFin.Mese = 0 and PianoContiFin.Codice = '91001' and PianoContiFin.IdEnte = " + ente);
+                Assert.Equal(new decimal[] { 1150, 0, 800 }, cap.Rows[0].ItemArray.Select(Convert.ToDecimal).ToArray());
+                // il riepilogo somma i capitoli: la partitaria e' gia' compresa nel suo capitolo
+                Assert.Equal(1150m, Convert.ToDecimal(Leggi("PrevisioniIniziali", "DatiRiepilogoFin", "Esercizio = 2095 and Mese = 0 and Mastro = 'E' and IdEnte = " + ente).Rows[0][0]));
             }
         }
 
@@ -163,7 +192,7 @@ namespace GarviZo.Tests
             XElement row = new XElement("row");
             for (int i = 0; i < comandi.Length; i++)
                 row.Add(new XElement("table" + (i + 1), new XAttribute("name", "Test"), new XAttribute("action", ""), new XAttribute("value", comandi[i])));
-            Assert.True(new DataInterface().ModifyTable(new XDocument(row), Guid.Empty, "Test", false));
+            Assert.True(new DataInterface().ModifyTable(new XDocument(row), Guid.Empty, "TestBilancio", false));
         }
 
         internal static DataTable Leggi(string colonne, string tabella, string where)
