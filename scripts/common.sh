@@ -90,3 +90,31 @@ ferma_servizi() {
   if [ -f "$STANDIN_PID" ]; then kill "$(cat "$STANDIN_PID")" 2>/dev/null || true; rm -f "$STANDIN_PID"; fi
   [ -f "$PG_DATI/postmaster.pid" ] && come_postgres "$(pg_bin)/pg_ctl" -D "$PG_DATI" -m fast -w -s stop || true
 }
+
+# Stand-in del servizio web dell'albo fornitori (stubs/ServizioWeb), all'indirizzo dell'endpoint di
+# 003_GarviZo/app.config; salva i file caricati in $SERVIZIOWEB_CARTELLA
+SERVIZIOWEB="$RADICE/stubs/ServizioWeb/bin/Debug/net10.0/ServizioWebStandIn.dll"
+SERVIZIOWEB_PID=/tmp/garvizo-servizioweb.pid
+export SERVIZIOWEB_INDIRIZZO=$(grep -o 'address="[^"]*"' "$RADICE/003_GarviZo/app.config" | head -1 | sed -E 's/address="(.*)"/\1/')
+export SERVIZIOWEB_CARTELLA="${SERVIZIOWEB_CARTELLA:-/tmp/garvizo-servizioweb}"
+
+compila_servizioweb() {
+  dotnet build "$RADICE/stubs/ServizioWeb/ServizioWebStandIn.csproj" -nologo -v q
+}
+
+avvia_servizioweb() {
+  local host_porta=$(echo "$SERVIZIOWEB_INDIRIZZO" | sed -E 's#^[a-z]+://([^/]+).*#\1#')
+  porta_aperta "${host_porta%:*}" "${host_porta##*:}" && return 0
+  nohup dotnet "$SERVIZIOWEB" >/tmp/garvizo-servizioweb.log 2>&1 &
+  echo $! >"$SERVIZIOWEB_PID"
+  for _ in $(seq 60); do
+    porta_aperta "${host_porta%:*}" "${host_porta##*:}" && return 0
+    sleep 0.5
+  done
+  cat /tmp/garvizo-servizioweb.log >&2
+  return 1
+}
+
+ferma_servizioweb() {
+  if [ -f "$SERVIZIOWEB_PID" ]; then kill "$(cat "$SERVIZIOWEB_PID")" 2>/dev/null || true; rm -f "$SERVIZIOWEB_PID"; fi
+}

@@ -7,9 +7,11 @@ set -euo pipefail
 installa_dipendenze
 [ -f "$BIN/GarviZo.exe" ] || compila
 [ -f "$STANDIN" ] || compila_standin
+[ -f "$SERVIZIOWEB" ] || compila_servizioweb
 avvia_database
 database_esiste || crea_database
 avvia_standin
+avvia_servizioweb
 cd "$BIN"
 if [ -n "${DISPLAY:-}" ]; then
   exec mono GarviZo.exe "$@"

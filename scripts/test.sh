@@ -7,11 +7,14 @@ set -euo pipefail
 installa_dipendenze
 compila
 compila_standin
-trap ferma_servizi EXIT
+compila_servizioweb
+trap 'ferma_servizi; ferma_servizioweb' EXIT
 ferma_servizi
+ferma_servizioweb
 avvia_database
 crea_database
 avvia_standin
+avvia_servizioweb
 TEST_BIN="$RADICE/tests/GarviZo.Tests/bin/Debug/net48"
 RUNNER=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 RISULTATI="$TEST_BIN/risultati.xml"

@@ -116,10 +116,10 @@ namespace DataEntityThier
                         // up in the inserted row.
                         codice = ExcelToImport.ActiveCell.FormulaR1C1.Trim().ToString();
                         DataSheet.Range["D" + i, "D" + i].Select();
-                        // Apostrophes in the name and province are doubled, but the code is not.
-                        comune = ExcelToImport.ActiveCell.FormulaR1C1.Trim().ToString().Replace("'", "''");
+                        // Gli apostrofi li raddoppia ModifyTable: raddoppiati qui finivano doppi in BELFIORE
+                        comune = ExcelToImport.ActiveCell.FormulaR1C1.Trim().ToString();
                         DataSheet.Range["C" + i, "C" + i].Select();
-                        provincia = ExcelToImport.ActiveCell.FormulaR1C1.Trim().ToString().Replace("'", "''");
+                        provincia = ExcelToImport.ActiveCell.FormulaR1C1.Trim().ToString();
                         innerXML1.Add(new XElement("itemvalue",
                                        new XAttribute("itemname", "Catastale"),
                                        new XAttribute("value", codice),
@@ -190,7 +190,7 @@ namespace DataEntityThier
                         DataSheet.Range["D" + i, "D" + i].Select();
                         codice = ExcelToImport.ActiveCell.FormulaR1C1.Trim().ToString();
                         DataSheet.Range["C" + i, "C" + i].Select();
-                        comune = ExcelToImport.ActiveCell.FormulaR1C1.Trim().ToString().Replace("'", "''");
+                        comune = ExcelToImport.ActiveCell.FormulaR1C1.Trim().ToString();
                         // Every foreign entry gets the fixed province "EE".
                         provincia = "EE";
                         innerXML1.Add(new XElement("itemvalue",

@@ -95,6 +95,7 @@ namespace GarviZo
 
             TreeNode funzioni = nodoGruppo("Funzioni");
             nodoFunzione(funzioni, "Cancellazione fornitori/corrispondenti non movimentati", () => new FrmCancellazFornCorrispNonMovimentati());
+            nodoFunzione(funzioni, "Generazione albo fornitori", () => new FrmGenerazioneAlboFornitori());
 
             TreeNode stampe = nodoGruppo("Stampe");
             nodoFunzione(stampe, "Stampa dettaglio contabile fornitori/corrispondenti", () => new FrmStampaContabileFornCorrisp());

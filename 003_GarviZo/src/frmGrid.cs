@@ -2203,6 +2203,8 @@ namespace GarviZo
 
         private void functionStrip(object sender, EventArgs e)
         {
+            // L'aggiornamento dei codici catastali non parte da una riga: dopo, la lista si ricarica
+            if (sender.ToString() == "Aggiorna codici catastali") { if (new gridMenuStrip().AggiornamentoCodiciCatastali()) AggiornaGrid(_nomeTabella); return; }
             // Every context action needs at least one selected row. The checks below read the row
             // through CurrentRow.
             if (dataGridView1.SelectedRows.Count > 0)

@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
+using DataEntityThier;
 
 namespace GarviZo
 {
@@ -178,11 +181,59 @@ namespace GarviZo
                     consolidamentoVarianteEsercizioCorrente.Name = "ConsolidamentoVarianteBilancio";
                     consolidamentoVarianteEsercizioCorrente.Text = "Consolidamento Variante al Bilancio";
                     break;
+
+                // I codici catastali si aggiornano dai file ISTAT dei comuni e degli stati esteri.
+                case "codici catastali":
+                    gridMenu.Name = "contextMenuStripFunzioni";
+                    gridMenu.Size = new Size(153, 48);
+                    ToolStripMenuItem AggiornaCodiciCatastaliToolStripMenuItem = new ToolStripMenuItem();
+                    gridMenu.Items.Add(AggiornaCodiciCatastaliToolStripMenuItem);
+                    AggiornaCodiciCatastaliToolStripMenuItem.Name = "AggiornaCodiciCatastali";
+                    AggiornaCodiciCatastaliToolStripMenuItem.Text = "Aggiorna codici catastali";
+                    break;
             
             }
         }
-        
-    
 
+        /// <summary>
+        /// Sostituisce BELFIORE con i codici dei file ISTAT scelti dall'utente (.xls, anche
+        /// zippati): prima i comuni italiani, poi gli stati esteri, nella stessa cartella. True se
+        /// la tabella e' stata aggiornata.
+        /// </summary>
+        public bool AggiornamentoCodiciCatastali()
+        {
+            const string titolo = "Aggiorna codici catastali";
+            OpenFileDialog dialogo = new OpenFileDialog();
+            dialogo.Filter = "File ISTAT (*.xls, *.zip)|*.xls;*.XLS;*.zip;*.ZIP";
+            dialogo.Title = "Selezionare il file dei comuni italiani";
+            if (dialogo.ShowDialog() != DialogResult.OK) return false;
+            string fileItalia = dialogo.FileName;
+            dialogo.Title = "Selezionare il file degli stati esteri";
+            dialogo.InitialDirectory = Path.GetDirectoryName(fileItalia);
+            if (dialogo.ShowDialog() != DialogResult.OK) return false;
+            // La classe apre i due file da una sola cartella
+            if (Path.GetDirectoryName(dialogo.FileName) != Path.GetDirectoryName(fileItalia))
+            {
+                MessageBox.Show("I due file devono essere nella stessa cartella.", titolo, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
+            if (MessageBox.Show("Sostituire i codici catastali con quelli dei file scelti?", "Conferma", MessageBoxButtons.YesNo) != DialogResult.Yes) return false;
+            try
+            {
+                AggiornaCodiciCatastali aggiorna = new AggiornaCodiciCatastali();
+                aggiorna.Path = Path.GetDirectoryName(fileItalia);
+                aggiorna.FileItalia = Path.GetFileName(fileItalia);
+                aggiorna.FileEstero = Path.GetFileName(dialogo.FileName);
+                aggiorna.Utente = Program.idutente;
+                aggiorna.EseguiAggiornamento();
+                MessageBox.Show("Codici catastali aggiornati.", titolo, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, titolo, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+        }
     }
 }
