@@ -74,7 +74,7 @@ namespace GarviZo
             // deleteToolStripButton
             // 
             this.deleteToolStripButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.deleteToolStripButton.Name = "deleteToolStripButton";
+            this.deleteToolStripButton.Name = "deletetoolstripbutton";
             this.deleteToolStripButton.Text = "Elimina";
             // 
             // searchToolStripButton

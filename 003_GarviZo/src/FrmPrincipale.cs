@@ -223,7 +223,7 @@ namespace GarviZo
                 case "newToolStripButton": attiva.NuovoRecord(); break;
                 case "openToolStripButton": ApriInModifica(attiva); break;
                 case "saveToolStripButton": attiva.Salva(); break;
-                case "deleteToolStripButton": attiva.Elimina(); break;
+                case "deletetoolstripbutton": attiva.Elimina(); break;
                 case "searchToolStripButton": attiva.Search(); break;
                 case "printToolStripButton": attiva.Stampa(); break;
                 case "copyToolStripButton1": attiva.Copy(); break;

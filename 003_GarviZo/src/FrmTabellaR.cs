@@ -298,9 +298,9 @@ namespace GarviZo
 				
 				// A code of "etichette" (trimmed, any case) merges from the label view, with
 				// columns renamed to Indirizzo, Localita, CAP and PR. Every other code merges all
-				// columns of ViewListaAnagrafica. The template path is lower-cased before the
-				// call.
-				if (codicemodello.Text.Trim().ToLower() == "etichette") wordmerge.CreaMailmerge("0=1", pathnamemodello.Text.ToLower(), true, true, true, false, "ViewListaAnagraficaEtichette", "Nominativo,IndirizzoResidenza as Indirizzo, ComuneResidenza as Localita, CapResidenza as CAP, ProvinciaResidenza as PR", ""); else wordmerge.CreaMailmerge("0=1", pathnamemodello.Text.ToLower(), true, true, true, false, "ViewListaAnagrafica", "*", "");                
+				// columns of ViewListaAnagrafica. The template path is passed as it is (on Linux
+				// paths are case-sensitive).
+				if (codicemodello.Text.Trim().ToLower() == "etichette") wordmerge.CreaMailmerge("0=1", pathnamemodello.Text, true, true, true, false, "ViewListaAnagraficaEtichette", "Nominativo,IndirizzoResidenza as Indirizzo, ComuneResidenza as Localita, CapResidenza as CAP, ProvinciaResidenza as PR", ""); else wordmerge.CreaMailmerge("0=1", pathnamemodello.Text, true, true, true, false, "ViewListaAnagrafica", "*", "");                
 			} catch (System.IO.IOException a) {
 				MessageBox.Show(a.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			} catch (Exception f) {

@@ -164,7 +164,7 @@ namespace GarviZo
             if (documento)
                 tmpPath = Path.GetTempPath() + "\\" + dataOraProg.ToString("yyyyMMddHHmmssffff") + ".txt";
             else
-                tmpPath = pathModello.Trim().ToLower().Replace(".dot", ".txt"); 
+                tmpPath = Path.ChangeExtension(pathModello.Trim(), ".txt"); // senza ToLower: su Linux i percorsi distinguono le maiuscole
 
             
             // Uses the non-short-circuit &, which is fine here because both sides are plain bools.
