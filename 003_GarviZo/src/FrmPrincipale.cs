@@ -98,6 +98,7 @@ namespace GarviZo
             nodoFunzione(funzioni, "Chiusura mensile consuntivo", () => new FrmChiusuraMensileConsuntivo());
             nodoFunzione(funzioni, "Creazione preventivo nuovo esercizio", () => new FrmCreazionePreventivo());
             nodoFunzione(funzioni, "Importazione bilancio di previsione", () => new FrmImportazioneBilancioPrevisione());
+            nodoFunzione(funzioni, "Generazione albo fornitori", () => new FrmGenerazioneAlboFornitori());
 
             TreeNode stampe = nodoGruppo("Stampe");
             nodoFunzione(stampe, "Stampa dettaglio contabile fornitori/corrispondenti", () => new FrmStampaContabileFornCorrisp());
