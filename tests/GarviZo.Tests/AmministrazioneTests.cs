@@ -23,7 +23,7 @@ namespace GarviZo.Tests
         [Fact]
         public void Utenti_NuovoConDueAbilitazioniCollegatoAllEnte_AccedeConQuelleAbilitazioni()
         {
-            FrmPrincipale principale = SessioneAmministratore();
+            FrmPrincipale principale = Sessione.Apri();
             string nome = "prova" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Guid idUtente = NuovoUtente(principale, nome, "utente", "codifica delibere", "banche");
 
@@ -50,7 +50,7 @@ namespace GarviZo.Tests
         [Fact]
         public void Utenti_ModificaAbilitazioniERuolo_SalvateSulleRigheDellUtente()
         {
-            FrmPrincipale principale = SessioneAmministratore();
+            FrmPrincipale principale = Sessione.Apri();
             string nome = "prova" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Guid idUtente = NuovoUtente(principale, nome, "utente", "codifica delibere");
 
@@ -82,7 +82,7 @@ namespace GarviZo.Tests
         [Fact]
         public void Utenti_SenzaNomeUtenteOPasswordCorta_RifiutatoConIlMessaggioDellEntita()
         {
-            FrmPrincipale principale = SessioneAmministratore();
+            FrmPrincipale principale = Sessione.Apri();
             int prima = dati.returnData("UserId", "Utenti", "", "").Rows.Count;
             var f = new FrmUtenti();
             f.Modalita = "nuovo";
@@ -105,7 +105,7 @@ namespace GarviZo.Tests
         [Fact]
         public void GestioneEsercizi_ParametriModificati_RilettiSoloPerLEnteDellaSessione()
         {
-            FrmPrincipale principale = SessioneAmministratore();
+            FrmPrincipale principale = Sessione.Apri();
             int anno = GlobalEnvironment.EsercizioSelezionato;
             string altroEnte = IdAltroEnte();
             DataRow prima = Esercizio(anno, altroEnte);
@@ -155,7 +155,7 @@ namespace GarviZo.Tests
         [Fact]
         public void GestioneEsercizi_EliminaTogliESoloLAnnoDellEnte_PoiSiReinserisce()
         {
-            FrmPrincipale principale = SessioneAmministratore();
+            FrmPrincipale principale = Sessione.Apri();
             int anno = GlobalEnvironment.EsercizioSelezionato;
             string altroEnte = IdAltroEnte();
             DataRow originale = Esercizio(anno, altroEnte);
@@ -200,7 +200,7 @@ namespace GarviZo.Tests
         [Fact]
         public void AperturaNuovoAnno_DallEsercizioDellaSessione_CopiaLeTabelleSoloPerLEnteScelto()
         {
-            FrmPrincipale principale = SessioneAmministratore();
+            FrmPrincipale principale = Sessione.Apri();
             int anno = GlobalEnvironment.EsercizioSelezionato;
             var f = ApriEsercizio(principale, anno);
             DataGridView sedi = Trova<DataGridView>(f, "DgvSedi");
@@ -222,7 +222,7 @@ namespace GarviZo.Tests
         [Fact]
         public void RiallineamentoEsercizi_DallaListaDiControllo_EseguitoPerGliEntiSelezionati()
         {
-            FrmPrincipale principale = SessioneAmministratore();
+            FrmPrincipale principale = Sessione.Apri();
             var f = new FrmRiallineamentoEsercizi();
             f.Modalita = "nuovo";
             principale.ShowNewForm(f);
@@ -241,28 +241,11 @@ namespace GarviZo.Tests
 
         #region Aiuti
 
-        // accesso dell'amministratore dal form di login, poi la finestra principale
-        private FrmPrincipale SessioneAmministratore()
-        {
-            Assert.True(Accedi("admin", "garvizo", IdSedeCentrale()));
-            var principale = new FrmPrincipale();
-            principale.Show();
-            return principale;
-        }
-
         private bool Accedi(string utente, string password, string idSede)
         {
-            using (var login = new FrmLogin())
-            using (var m = new Messaggi())
-            {
-                login.Show();
-                Trova<TextBox>(login, "utente").Text = utente;
-                Trova<TextBox>(login, "password").Text = password;
-                ComboBox sedi = Trova<ComboBox>(login, "cboSedi");
-                sedi.SelectedIndex = sedi.Items.Cast<MyCollection>().ToList().FindIndex(s => s.getKey.ToString() == idSede);
-                Trova<Control>(login, "dataAccesso").Text = DateTime.Today.ToString("dd/MM/yyyy");
+            using (FrmLogin login = Sessione.Login(utente, password, Convert.ToInt32(idSede)))
+            using (new Messaggi())
                 return login.Accedi();
-            }
         }
 
         // nuovo utente dal form come lo apre frmGrid, con le abilitazioni in scrittura indicate
