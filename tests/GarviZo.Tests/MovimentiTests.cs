@@ -134,6 +134,98 @@ namespace GarviZo.Tests
             Assert.Equal(200m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + capRitenuta + " And Mese = " + Mese()));
         }
 
+        [Fact]
+        public void StornoImpegno_ParteDellaRimanenza_AbbassaImpegnoECapitolo_OltreRifiutato()
+        {
+            int cap = CreaCapitolo("U", 1000);
+            DataGridView dgv = GrigliaAccImp();
+            AggiungiRiga(dgv, "Servizio", 500, cap, 0, 0);
+            int idAccImp = Salva(new AccertamentiImpegni(), Testata("I", dgv, 500), "AccertamentiImpegni");
+            int ultimo = Intero("UltimoImpegnoDef", "EsercizioContabile", DoveEsercizio());
+
+            // La griglia di FrmStornoAccertamentiImpegniOrdinari propone la rimanenza
+            DataGridView righe = Griglia(q => q.AccertamentiImpegniOrdinariPerStornoGridDetail(idAccImp.ToString()));
+            righe.Rows[0].Cells["Competenza"].Value = 600m;
+            righe.Rows[0].Cells["Totale"].Value = 600m;
+            Hashtable item = TestataStornoAccImp(idAccImp, righe, 600);
+            string messaggio, campo;
+            bool avviso;
+            Assert.False(new StornoAccertamentiImpegni().controlloDati(item, out messaggio, out campo, out avviso));
+            Assert.StartsWith("Storno imponibile maggiore della rimanenza", messaggio);
+
+            righe.Rows[0].Cells["Competenza"].Value = 200m;
+            righe.Rows[0].Cells["Totale"].Value = 200m;
+            item = TestataStornoAccImp(idAccImp, righe, 200);
+            Assert.True(new StornoAccertamentiImpegni().controlloDati(item, out messaggio, out campo, out avviso), messaggio);
+            XDocument xml;
+            Assert.True(new StornoAccertamentiImpegni().generaXmlInsert(item, out xml, out messaggio), messaggio);
+            DataInterface dati = new DataInterface();
+            Assert.True(dati.ModifyTable(xml, Guid.Empty, "AccertamentiImpegniStorno"));
+            int idStorno = dati.DictInt["table1"];
+
+            DataRow testa = Lettura.GetDatiTable("TipoMovimento, Numero, IdAccImp", "AccertamentiImpegniStorno", "IdAccImpStorno = " + idStorno, "").Tables[0].Rows[0];
+            Assert.Equal("SI", testa["TipoMovimento"].ToString().Trim());
+            Assert.Equal(ultimo + 1, Convert.ToInt32(testa["Numero"]));
+            Assert.Equal(-200m, Importo("Totale", "DettaglioAccertamentiImpegniStorno", "IdAccImpStorno = " + idStorno));
+            Assert.Equal(300m, Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = " + idAccImp));
+            Assert.Equal(300m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + Mese()));
+        }
+
+        [Fact]
+        public void StornoMandato_ConRitenuta_RestituisceAllImpegnoEStornaLaReversaleDiRitenuta()
+        {
+            int cap = CreaCapitolo("U", 1000);
+            int capRitenuta = CreaCapitolo("E", 0);
+            DataGridView dgv = GrigliaAccImp();
+            AggiungiRiga(dgv, "Consulenza", 1000, cap, 0, 0);
+            int idAccImp = Salva(new AccertamentiImpegni(), Testata("I", dgv, 1000), "AccertamentiImpegni");
+            Hashtable mandato = TestataMandato(idAccImp, GrigliaMandatoDaImpegno(idAccImp), 1000);
+            mandato["ImpRitenuta"] = "200";
+            mandato["mIdCapitoloRitenuta"] = capRitenuta.ToString();
+            mandato["RitenutaCapitolo"] = "x";
+            mandato["CausaleRitenuta"] = "Ritenuta d'acconto";
+            mandato["AliquotaPercRitenutaFisc"] = "20";
+            int idMandato = SalvaMandato(mandato);
+            DataRow ritenuta = Lettura.GetDatiTable("R.IdRevMand, D.IdDettRevMand, D.IdDettAccImp", "ReversaliMandati M Inner Join ReversaliMandati R On R.IdRevMand = M.IdRevMandRitenuta Inner Join DettaglioReversaliMandati D On D.IdRevMand = R.IdRevMand",
+                "M.IdRevMand = " + idMandato, "").Tables[0].Rows[0];
+
+            // La griglia di FrmStornoReversaliMandatiOrdinari (rimanenze del mandato)
+            DataGridView righe = Griglia(q => q.ReversaliMandatiOrdinariPerStornoGridDetail(idMandato.ToString()));
+            Hashtable item = TestataStornoMandato(idMandato, righe, 1000);
+            item["ImpRitenuta"] = "250";
+            item["RimanenzaRitenuta"] = "200";
+            string messaggio, campo;
+            bool avviso;
+            Assert.False(new StornoReversaliMandati().controlloDati(item, out messaggio, out campo, out avviso));
+            Assert.StartsWith("Storno ritenuta maggiore della rimanenza", messaggio);
+
+            item["ImpRitenuta"] = "200";
+            item["mIdMovRitenuta"] = ritenuta["IdRevMand"].ToString();
+            item["mIdDettMovRitenuta"] = ritenuta["IdDettRevMand"].ToString();
+            item["mIdDettAccImpRitenuta"] = ritenuta["IdDettAccImp"].ToString();
+            item["mIdCapitoloRitenuta"] = capRitenuta.ToString();
+            Assert.True(new StornoReversaliMandati().controlloDati(item, out messaggio, out campo, out avviso), messaggio);
+            XDocument xml;
+            Assert.True(new StornoReversaliMandati().generaXmlInsert(item, out xml, out messaggio), messaggio);
+            DataInterface dati = new DataInterface();
+            Assert.True(dati.ModifyTable(xml, Guid.Empty, "ReversaliMandatiStorno"));
+            int idStorno = dati.DictInt["table1"];
+
+            Assert.Equal(-1000m, Importo("Totale", "DettaglioReversaliMandatiStorno", "IdRevMandStorno = " + idStorno));
+            Assert.Equal(0m, Importo("RimanenzaCompetenza", "DettaglioReversaliMandati", "IdRevMand = " + idMandato));
+            // L'importo torna all'impegno e l'ordinato allo stanziato
+            Assert.Equal(1000m, Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = " + idAccImp));
+            Assert.Equal(0m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + Mese()));
+            Assert.Equal(1000m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + Mese()));
+            // Lo storno della reversale di ritenuta è collegato a quello del mandato
+            DataRow sr = Lettura.GetDatiTable("R.TipoMovimento, R.IdRevMand, D.Competenza", "ReversaliMandatiStorno S Inner Join ReversaliMandatiStorno R On R.IdRevMandStorno = S.IdRevMandRitenutaStorno Inner Join DettaglioReversaliMandatiStorno D On D.IdRevMandStorno = R.IdRevMandStorno",
+                "S.IdRevMandStorno = " + idStorno, "").Tables[0].Rows[0];
+            Assert.Equal("SR", sr["TipoMovimento"].ToString().Trim());
+            Assert.Equal(Convert.ToInt32(ritenuta["IdRevMand"]), Convert.ToInt32(sr["IdRevMand"]));
+            Assert.Equal(-200m, Convert.ToDecimal(sr["Competenza"]));
+            Assert.Equal(0m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + capRitenuta + " And Mese = " + Mese()));
+        }
+
         // ---------------------------------------------------------------- preparazione
 
         private static string DoveEsercizio()
@@ -293,6 +385,56 @@ namespace GarviZo.Tests
             item.Add("SplitIVACapitolo", "");
             item.Add("ImpSplitIVA", "0");
             item.Add("mIdMovSplitIVA", "0");
+            return item;
+        }
+
+        // Una griglia di dettaglio caricata con la query che il form usa
+        private static DataGridView Griglia(Action<GridDetailsQuery> query)
+        {
+            GridDetailsQuery q = new GridDetailsQuery();
+            query(q);
+            DataGridView dgv = new DataGridView();
+            dgv.AllowUserToAddRows = false;
+            dgv.BindingContext = new BindingContext();
+            dgv.DataSource = Lettura.GetDatiTable(q.itemName, q.tableName, q.whereCond, q.orderBy).Tables[0];
+            return dgv;
+        }
+
+        // Le chiavi di impostaHashTableCampi di FrmStornoAccertamentiImpegniOrdinari
+        private static Hashtable TestataStornoAccImp(int idAccImp, DataGridView dgv, decimal totale)
+        {
+            Hashtable item = Testata("SI", dgv, totale);
+            item["Tab"] = "DettaglioAccertamentiImpegniStorno";
+            item["mIdAccImp"] = idAccImp.ToString();
+            item.Add("mIdAccImpStorno", 0);
+            item.Add("AnnoMovAccImp", DateTime.Today.Year.ToString());
+            return item;
+        }
+
+        // Le chiavi di impostaHashTableCampi di FrmStornoReversaliMandatiOrdinari, senza split IVA
+        private static Hashtable TestataStornoMandato(int idMandato, DataGridView dgv, decimal totale)
+        {
+            Hashtable item = Testata("SM", dgv, totale);
+            item["Tab"] = "DettaglioReversaliMandatiStorno";
+            item.Add("mIdRevMandStorno", 0);
+            item.Add("mIdRevMand", idMandato.ToString());
+            item.Add("AnnoMovAccImp", DateTime.Today.Year.ToString());
+            item.Add("mIdFormePagRisc", "TES");
+            item.Add("CausaleRitenuta", "Storno ritenuta");
+            item.Add("mIdCapitoloRitenuta", "0");
+            item.Add("AliquotaPercRitenutaFisc", "20");
+            item.Add("ImpRitenuta", "0");
+            item.Add("RimanenzaRitenuta", "0");
+            item.Add("mIdMovRitenuta", "0");
+            item.Add("mIdDettMovRitenuta", "0");
+            item.Add("mIdDettAccImpRitenuta", "0");
+            item.Add("CausaleSplitIVA", "");
+            item.Add("mIdCapitoloSplitIVA", "0");
+            item.Add("ImpSplitIVA", "0");
+            item.Add("RimanenzaSplitIVA", "0");
+            item.Add("mIdMovSplitIVA", "0");
+            item.Add("mIdDettMovSplitIVA", "0");
+            item.Add("mIdDettAccImpSplitIVA", "0");
             return item;
         }
 
