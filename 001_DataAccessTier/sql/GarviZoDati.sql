@@ -131,6 +131,15 @@ INSERT INTO TabellaFormePagamento (IdFormePagamento, Esercizio, Descrizione, IdE
 SELECT 'P', YEAR(GETDATE()), 'CONTO CORRENTE POSTALE', Id, 1, 0 FROM DatiEnte
 GO
 
+-- Tipi delibera dell'anno corrente per ogni ente: i form dei movimenti leggono sempre il tipo
+-- scelto (la voce vuota, se nessuno), e senza righe la loro lista resta senza voci
+INSERT INTO TabellaCodificaDelibere (CodiceDelibera, Esercizio, Descrizione, IdEnte)
+SELECT 'DG', YEAR(GETDATE()), 'DELIBERA DI GIUNTA', Id FROM DatiEnte
+GO
+INSERT INTO TabellaCodificaDelibere (CodiceDelibera, Esercizio, Descrizione, IdEnte)
+SELECT 'DD', YEAR(GETDATE()), 'DETERMINA DIRIGENZIALE', Id FROM DatiEnte
+GO
+
 -- Aliquote in vigore oggi: una riga per tabella (IVA con split payment)
 INSERT INTO TabellaAliquoteIVA (DataDecorrenza, DataTermine, Aliquota, SeSplitIVA)
 VALUES ('2015-01-01', '2099-12-31', 22.00, 1)

@@ -228,22 +228,22 @@ namespace GarviZo.Tests
 
         // ---------------------------------------------------------------- preparazione
 
-        private static string DoveEsercizio()
+        internal static string DoveEsercizio()
         {
             return "Esercizio = " + DateTime.Today.Year + " And IdEnte = " + GlobalEnvironment.IdEnteSelezionato;
         }
 
-        private static int Mese()
+        internal static int Mese()
         {
             return DateTime.Today.Month;
         }
 
-        private static int Intero(string colonna, string tabella, string dove)
+        internal static int Intero(string colonna, string tabella, string dove)
         {
             return Convert.ToInt32(Lettura.GetDatiTable(colonna, tabella, dove, "").Tables[0].Rows[0][0]);
         }
 
-        private static decimal Importo(string colonna, string tabella, string dove)
+        internal static decimal Importo(string colonna, string tabella, string dove)
         {
             return Convert.ToDecimal(Lettura.GetDatiTable(colonna, tabella, dove, "").Tables[0].Rows[0][0]);
         }
@@ -258,7 +258,7 @@ namespace GarviZo.Tests
 
         // Un capitolo nuovo dell'esercizio con la previsione data nel mese aperto (e i totali di
         // riepilogo del mese, se mancano)
-        private static int CreaCapitolo(string mastro, decimal previsione)
+        internal static int CreaCapitolo(string mastro, decimal previsione)
         {
             int anno = DateTime.Today.Year;
             int numero = new Random().Next(100000, 999999);
