@@ -80,13 +80,7 @@ namespace GarviZo
             try
             {
                 CaricaPianoConti();
-                string id = Convert.ToInt32(recordDaModificare.Cells[0].Value).ToString();
-                foreach (TreeNode n in Tutti(treeViewPconti.Nodes))
-                    if (n.Name.Split(';')[0] == id)
-                    {
-                        treeViewPconti.SelectedNode = n;
-                        break;
-                    }
+                Seleziona(Convert.ToInt32(recordDaModificare.Cells[0].Value));
             }
             catch (Exception except)
             {
@@ -316,8 +310,9 @@ namespace GarviZo
 
         private void Seleziona(int id)
         {
+            // il nodo del tipo porta l'id della prima voce: si cerca tra gruppi, conti e sottoconti
             foreach (TreeNode n in Tutti(treeViewPconti.Nodes))
-                if (n.Name.Split(';')[0] == id.ToString())
+                if (n.Name.Split(';')[0] == id.ToString() && n.Name.Split(';')[1] != "M")
                 {
                     treeViewPconti.SelectedNode = n;
                     return;
