@@ -28,6 +28,7 @@ namespace GarviZo
             this.lblMese = new System.Windows.Forms.Label();
             this.cboMeseBilancio = new System.Windows.Forms.ComboBox();
             this.btnNuovo = new System.Windows.Forms.Button();
+            this.btnSituazione = new System.Windows.Forms.Button();
             this.lblStato = new System.Windows.Forms.Label();
             this.treeViewPconti = new System.Windows.Forms.TreeView();
             this.gbConto = new System.Windows.Forms.GroupBox();
@@ -116,9 +117,18 @@ namespace GarviZo
             this.btnNuovo.Click += new System.EventHandler(this.btnNuovo_Click);
             this.btnNuovo.UseVisualStyleBackColor = true;
             // 
+            // btnSituazione
+            // 
+            this.btnSituazione.Location = new System.Drawing.Point(510, 10);
+            this.btnSituazione.Name = "btnSituazione";
+            this.btnSituazione.Size = new System.Drawing.Size(170, 24);
+            this.btnSituazione.Text = "Situazione amministrativa";
+            this.btnSituazione.Click += new System.EventHandler(this.btnSituazione_Click);
+            this.btnSituazione.UseVisualStyleBackColor = true;
+            // 
             // lblStato
             // 
-            this.lblStato.Location = new System.Drawing.Point(515, 15);
+            this.lblStato.Location = new System.Drawing.Point(690, 15);
             this.lblStato.Name = "lblStato";
             this.lblStato.AutoSize = true;
             this.lblStato.Text = "";
@@ -495,6 +505,7 @@ namespace GarviZo
             this.Controls.Add(this.lblMese);
             this.Controls.Add(this.cboMeseBilancio);
             this.Controls.Add(this.btnNuovo);
+            this.Controls.Add(this.btnSituazione);
             this.Controls.Add(this.lblStato);
             this.Controls.Add(this.treeViewPconti);
             this.Controls.Add(this.gbConto);
@@ -518,6 +529,7 @@ namespace GarviZo
         private System.Windows.Forms.Label lblMese;
         protected System.Windows.Forms.ComboBox cboMeseBilancio;
         private System.Windows.Forms.Button btnNuovo;
+        private System.Windows.Forms.Button btnSituazione;
         private System.Windows.Forms.Label lblStato;
         private System.Windows.Forms.TreeView treeViewPconti;
         private System.Windows.Forms.GroupBox gbConto;

@@ -133,6 +133,37 @@ namespace GarviZo.Tests
             }
         }
 
+        [Fact]
+        public void ImportazionePrevisione_DalFoglioDiEsempioScriveLeVariazioniEIlRiepilogo()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                // il preventivo importato e' quello dell'esercizio successivo alla sessione
+                string ente = Sessione(new DateTime(2088, 11, 5));
+                int[] id = PianoConti(2089, ente, "E");
+                Sql("Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, PrevisioniInizialiCassa) values (2089, 0, 'E', " + id[2] + ", 1000, 1000)",
+                    "Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, PrevisioniInizialiCassa) values (2089, 0, 'E', " + id[3] + ", 300, 300)");
+
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+                principale.ApriNodo(Nodo(principale, "Importazione bilancio di previsione"));
+                Form f = principale.MdiChildren.Single(x => x.GetType().Name == "FrmImportazioneBilancioPrevisione");
+                Assert.Equal("2089", f.Controls.Find("esercizio", true)[0].Text);
+                // il foglio di esempio del README: E91001 competenza 1200 e cassa 900, E91002 300 e 300
+                f.Controls.Find("txtPath", true)[0].Text = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Modelli", "PrevisioneEsempio.xlsx");
+                ((Button)f.Controls.Find("btnElaborazione", true)[0]).PerformClick();
+                Assert.Equal("Importazione del preventivo eseguita con successo", m.Ultimo);
+                principale.Dispose();
+
+                DataTable primo = Leggi("PrevisioniIniziali, VariazioniPrevisioniPiù, VariazioniPrevisioniMeno, VariazioniPrevisioniCassaPiù, VariazioniPrevisioniCassaMeno", "DatiContabiliFin", "Esercizio = 2089 and Mese = 0 and IdPianoContiFin = " + id[2]);
+                Assert.Equal(new decimal[] { 1000, 200, 0, 0, 100 }, primo.Rows[0].ItemArray.Select(Convert.ToDecimal).ToArray());
+                DataTable secondo = Leggi("VariazioniPrevisioniPiù, VariazioniPrevisioniMeno", "DatiContabiliFin", "Esercizio = 2089 and Mese = 0 and IdPianoContiFin = " + id[3]);
+                Assert.Equal(new decimal[] { 0, 0 }, secondo.Rows[0].ItemArray.Select(Convert.ToDecimal).ToArray());
+                DataTable riepilogo = Leggi("PrevisioniIniziali, VariazioniPrevisioniPiù", "DatiRiepilogoFin", "Esercizio = 2089 and Mese = 0 and Mastro = 'E' and IdEnte = " + ente);
+                Assert.Equal(new decimal[] { 1300, 200 }, riepilogo.Rows[0].ItemArray.Select(Convert.ToDecimal).ToArray());
+            }
+        }
+
         #region supporto
 
         // Sessione come dopo FrmLogin.Accedi: amministratore, sede centrale, data di accesso
