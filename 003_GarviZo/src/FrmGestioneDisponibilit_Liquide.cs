@@ -503,6 +503,7 @@ namespace GarviZo
             // Rebuilt from the form's controls before each validation and save, so it holds the
             // current field values.
             item = this.utilitiesSupport.setHashTableItem(item, this.Controls, false);
+            item.Add("DGVDettaglio", DgvDett);
         }
 
         private void savetoolStripDett_Click(object sender, EventArgs e)
@@ -987,7 +988,7 @@ namespace GarviZo
             // savetoolStripDett
             // 
             this.savetoolStripDett.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.savetoolStripDett.Image = ((System.Drawing.Image)(resources.GetObject("savetoolStripDett.Image")));
+            this.savetoolStripDett.Image = global::GarviZo.Properties.Resources.imageButton;
             this.savetoolStripDett.ImageTransparentColor = System.Drawing.Color.Black;
             this.savetoolStripDett.Name = "savetoolStripDett";
             this.savetoolStripDett.Size = new System.Drawing.Size(23, 22);

@@ -84,6 +84,7 @@ namespace GarviZo
             nodoLista(movimenti, "Reversali/mandati ordinari");
             nodoLista(movimenti, "Storno reversali/mandati ordinari");
             nodoLista(movimenti, "Partite di giro a compensazione");
+            nodoFunzione(movimenti, "Gestione disponibilità liquide", () => new FrmGestioneDisponibilitàLiquide());
 
             TreeNode tabelle = nodoGruppo("Tabelle");
             foreach (string voce in _utilities.elencoTabelleDB())
@@ -99,6 +100,8 @@ namespace GarviZo
             nodoFunzione(funzioni, "Creazione preventivo nuovo esercizio", () => new FrmCreazionePreventivo());
             nodoFunzione(funzioni, "Importazione bilancio di previsione", () => new FrmImportazioneBilancioPrevisione());
             nodoFunzione(funzioni, "Generazione albo fornitori", () => new FrmGenerazioneAlboFornitori());
+            nodoFunzione(funzioni, "Importazione comunicazioni PDF albo fornitori", () => new FrmImportazioneAlboFornitoriPDF());
+            nodoFunzione(funzioni, "Certificazione unica", () => new FrmCertificazioneUnica());
 
             TreeNode stampe = nodoGruppo("Stampe");
             nodoFunzione(stampe, "Stampa dettaglio contabile fornitori/corrispondenti", () => new FrmStampaContabileFornCorrisp());

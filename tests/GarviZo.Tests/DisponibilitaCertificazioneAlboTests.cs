@@ -1,0 +1,197 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using iTextSharp.text.pdf;
+using Xunit;
+using static GarviZo.Tests.BilancioTests;
+
+namespace GarviZo.Tests
+{
+    // Issue 18: gestione delle disponibilità liquide, Certificazione Unica e importazione dei
+    // moduli PDF dell'albo fornitori, aperti dall'albero della finestra principale
+    public class DisponibilitaCertificazioneAlboTests
+    {
+        [Fact]
+        public void DisponibilitaLiquide_GirocontoTraDueForme_CambiaEntrambiISaldi()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                string ente = Sessione(new DateTime(2097, 4, 10));
+                Sql("Insert into TabellaFormePagamento (IdFormePagamento, Esercizio, Descrizione, IdEnte, SeAttiva, SePredefinita) values ('1', 2097, 'BANCA', " + ente + ", 1, 1)",
+                    "Insert into TabellaFormePagamento (IdFormePagamento, Esercizio, Descrizione, IdEnte, SeAttiva, SePredefinita) values ('C', 2097, 'CASSA', " + ente + ", 1, 0)",
+                    "Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, Ordinativi) values (2097, 'E', 4, " + ente + ", 0)",
+                    "Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, Ordinativi) values (2097, 'U', 4, " + ente + ", 0)");
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+                principale.ApriNodo(Nodo(principale, "Gestione disponibilità liquide"));
+                childForm f = (childForm)principale.MdiChildren.Single(x => x.GetType().Name == "FrmGestioneDisponibilitàLiquide");
+
+                // saldo iniziale della banca, poi giroconto di 150 dalla banca alla cassa
+                Movimento(f, "I", 0, "1", "Saldo iniziale banca", "1000");
+                Movimento(f, "E", "1", "C", "Prelievo per la cassa", "150");
+                // la stessa forma da entrambe le parti e' rifiutata e non entra nel dettaglio
+                Movimento(f, "E", "C", "C", "Giroconto errato", "10");
+                Assert.Equal("Le forme di pagamento di partenza e di arrivo devono essere diverse", m.Ultimo);
+                Assert.Equal(2, Trova<DataGridView>(f, "DgvDett").Rows.Count);
+
+                Assert.True(f.Salva());
+                Assert.Equal(850m, Saldo(ente, "1"));
+                Assert.Equal(150m, Saldo(ente, "C"));
+                DataTable movimenti = Leggi("IdFormePagamento, TipoMovimento, ImportoMovimento", "MovimentiFormePagamento", "Esercizio = 2097 and IdEnte = " + ente + " order by Id");
+                Assert.Equal(new[] { "1 I 1000,00", "1 M -150,00", "C M 150,00" },
+                    movimenti.Rows.Cast<DataRow>().Select(r => r[0].ToString().Trim() + " " + r[1].ToString().Trim() + " " + Convert.ToDecimal(r[2]).ToString("0.00")).ToArray());
+                // il form riporta i saldi per forma e il saldo finale
+                DataGridView codici = Trova<DataGridView>(f, "dataGridCodici");
+                Assert.Equal(150m, Convert.ToDecimal(codici.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Codice"].Value.ToString().Trim() == "C").Cells["SaldoFinale"].Value));
+                Assert.Equal("1.000,00", Trova<TextBox>(f, "saldoFinale").Text);
+                principale.Dispose();
+            }
+        }
+
+        [Fact]
+        public void CertificazioneUnica_PercipienteConRitenuta_PdfConGliImportiEFlussoConIRecord()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                // accesso nel 2026: modello CU_2026_mod.pdf e ParmsCU2026.xml, redditi del 2025
+                string ente = Sessione(new DateTime(2026, 3, 1));
+                string cf = "VRDGPP80A01A944K";
+                Sql("Insert into AnagraficaPersona (Cognome, Nome, SePersonaFisica, CodiceFiscale, IdEnte, Esercizio) values ('VERDI', 'GIUSEPPE', 1, '" + cf + "', " + ente + ", 2025)",
+                    "Insert into TabellaCausali770CU (CodiceCausale, Esercizio, CausaleModello, Descrizione, IdEnte) values ('LA', 2025, 'A', 'Lavoro autonomo', " + ente + ")");
+                string anagrafica = Leggi("max(IdAnagrafica)", "AnagraficaPersona", "CodiceFiscale = '" + cf + "'").Rows[0][0].ToString();
+                string causale = Leggi("max(Id)", "TabellaCausali770CU", "Esercizio = 2025").Rows[0][0].ToString();
+                Sql("Insert into FornitoriCorrispondenti (Esercizio, IdCategoriaFornCorrisp, Codice, IdAnagraficaPersona, Idcausali770CU, SeSoggettoRitenutaFiscale, SeSoggetto770CU, IdEnte) values (2025, 1, 9001, " + anagrafica + ", " + causale + ", 1, 1, " + ente + ")");
+                string fornitore = Leggi("max(IdFornCorrisp)", "FornitoriCorrispondenti", "Codice = 9001").Rows[0][0].ToString();
+                // reversale della ritenuta (20% di 1040) e mandato di 1000 + 40 di cassa + iva
+                Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp) values (2025, 'R', 9001, " + ente + ", '2025-05-10', " + fornitore + ")");
+                string reversale = Leggi("max(IdRevMand)", "ReversaliMandati", "Numero = 9001").Rows[0][0].ToString();
+                Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp, IdRevMandRitenuta) values (2025, 'M', 9002, " + ente + ", '2025-05-10', " + fornitore + ", " + reversale + ")");
+                string mandato = Leggi("max(IdRevMand)", "ReversaliMandati", "Numero = 9002").Rows[0][0].ToString();
+                Sql("Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, Totale) values (" + reversale + ", 'Ritenuta', 208, 208)",
+                    "Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, PercentualeCassa, Iva, Totale) values (" + mandato + ", 'Consulenza', 1000, 40, 228.80, 1268.80)");
+
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+                principale.ApriNodo(Nodo(principale, "Certificazione unica"));
+                Form f = principale.MdiChildren.Single(x => x.GetType().Name == "FrmCertificazioneUnica");
+                Assert.Equal("2025", Trova<TextBox>(f, "AnnoElaborazione").Text);
+                Trova<Button>(f, "btnStampaControllo").PerformClick();
+                Assert.True(Trova<Button>(f, "btnAvvia").Visible, m.Ultimo);
+
+                string cartella = Path.Combine(Path.GetTempPath(), "cu-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(cartella);
+                Trova<TextBox>(f, "txtFolder").Text = cartella;
+                Trova<Button>(f, "btnAvvia").PerformClick();
+                Assert.StartsWith("File generati :", m.Ultimo);
+
+                PdfReader pdf = new PdfReader(Path.Combine(cartella, cf + ".PDF"));
+                AcroFields campi = pdf.AcroFields;
+                Assert.Equal("2025", campi.GetField("AnnoRedditi"));
+                Assert.Equal("VERDI", campi.GetField("CognomePercipiente"));
+                Assert.Equal("A", campi.GetField("Causale"));
+                Assert.Equal("1.040,00", campi.GetField("AmmontareLordo"));
+                Assert.Equal("1.040,00", campi.GetField("Imponibile"));
+                Assert.Equal("208,00", campi.GetField("Ritenute"));
+                pdf.Close();
+
+                // flusso: record A e B dal file scelto, poi D e H del percipiente e Z
+                string testa = Path.Combine(cartella, "testa.txt");
+                File.WriteAllLines(testa, new[] { "A".PadRight(1897) + "A", "B".PadRight(1897) + "A" });
+                OpenFileDialog dialogo = (OpenFileDialog)f.GetType().GetField("openFileDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                dialogo.FileName = testa;
+                using (ChiudiDialoghi())
+                    Trova<Button>(f, "btnEsportaFlusso").PerformClick();
+                Assert.StartsWith("Record complessivi inseriti nel flusso", m.Ultimo);
+                string[] righe = File.ReadAllLines(Path.Combine(cartella, "CU2025.txt"));
+                Assert.All(righe, r => Assert.Equal(1898, r.Length));
+                string h = righe.Single(r => r.StartsWith("H") && r.Substring(25, 16) == cf);
+                Assert.Contains("AU001001A", h);
+                Assert.Contains("AU001004" + "1040,00".PadLeft(16), h);
+                Assert.Contains("AU001009" + "208,00".PadLeft(16), h);
+                Assert.Contains(righe, r => r.StartsWith("D") && r.Substring(25, 16) == cf && r.Contains("DA001001VERDI"));
+                Assert.StartsWith("Z", righe.Last());
+                principale.Dispose();
+            }
+        }
+
+        [Fact]
+        public void AlboFornitoriPdf_ImportaIlModuloDiEsempio_PoiLoRiconosceGiaAcquisito()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                string ente = Sessione(new DateTime(2026, 3, 1));
+                string cartella = Path.Combine(Path.GetTempPath(), "albo-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(cartella);
+                File.Copy(Path.Combine("Esempi", "RichiestaIscrizioneAlbo.pdf"), Path.Combine(cartella, "RichiestaIscrizioneAlbo.pdf"));
+
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+                principale.ApriNodo(Nodo(principale, "Importazione comunicazioni PDF albo fornitori"));
+                Form f = principale.MdiChildren.Single(x => x.GetType().Name == "FrmImportazioneAlboFornitoriPDF");
+                Trova<TextBox>(f, "txtPath").Text = cartella;
+                Trova<Button>(f, "btnElaborazione").PerformClick();
+                Assert.Equal("Ok", Esito(f));
+
+                DataTable albo = Leggi("RagioneSociale, PartitaIVA, CAP, DataNascitaRapp, CategorieMerceologiche, SeCategoriaFornitori, SeCategoriaConsulenti, IBAN",
+                    "AlboFornitori", "DocumentoAssociato like '%RichiestaIscrizioneAlbo.pdf'");
+                Assert.Single(albo.Rows);
+                DataRow r = albo.Rows[0];
+                Assert.Equal("Cartoleria Esempio srl", r["RagioneSociale"]);
+                Assert.Equal("01234567890", r["PartitaIVA"]);
+                Assert.Equal(new DateTime(1970, 3, 15), Convert.ToDateTime(r["DataNascitaRapp"]));
+                Assert.Equal("Cancelleria Materiale informatico Arredi per ufficio", r["CategorieMerceologiche"]);
+                Assert.True(Convert.ToBoolean(r["SeCategoriaFornitori"]));
+                Assert.False(Convert.ToBoolean(r["SeCategoriaConsulenti"]));
+
+                Trova<Button>(f, "btnElaborazione").PerformClick();
+                Assert.Equal("Modello già acquisito", Esito(f));
+                Assert.Single(Leggi("Id", "AlboFornitori", "DocumentoAssociato like '%RichiestaIscrizioneAlbo.pdf'").Rows);
+                principale.Dispose();
+            }
+        }
+
+        private static void Movimento(Form f, string tipo, object da, string a, string causale, string importo)
+        {
+            ComboBox cboTipo = Trova<ComboBox>(f, "cboTipoMovimento");
+            cboTipo.SelectedValue = tipo;
+            Trova<ComboBox>(f, "cboFormaDa").SelectedValue = da;
+            Trova<ComboBox>(f, "cboFormaA").SelectedValue = a;
+            Trova<TextBox>(f, "causale").Text = causale;
+            Trova<TextBox>(f, "importomovimento").Text = importo;
+            ToolStrip barra = Trova<ToolStrip>(f, "toolStripDett");
+            barra.Items["savetoolStripDett"].PerformClick();
+        }
+
+        private static decimal Saldo(string ente, string forma)
+        {
+            return Convert.ToDecimal(Leggi("isnull(sum(Totale), 0)", "ViewRiepilogoFormePagamento", "Esercizio = 2097 and IdEnte = " + ente + " and Codice = '" + forma + "'").Rows[0][0]);
+        }
+
+        private static string Esito(Form f)
+        {
+            return ((DataTable)Trova<DataGridView>(f, "dataGridResults").DataSource).Rows.Cast<DataRow>().Single()["Segnalazione"].ToString();
+        }
+
+        // Chiude con Annulla la finestra di scelta del file (il nome resta quello impostato)
+        private static IDisposable ChiudiDialoghi()
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form d in Application.OpenForms.Cast<Form>().ToList())
+                    if (d.Visible && d.Modal && d.GetType().Name != "MessageBoxForm")
+                        d.DialogResult = DialogResult.Cancel;
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static T Trova<T>(Control contenitore, string nome) where T : Control
+        {
+            return (T)contenitore.Controls.Find(nome, true)[0];
+        }
+    }
+}
