@@ -120,6 +120,8 @@ namespace DataEntityThier
         public void GenerateDocument(int anno, string modelloPdf, string parmsXml, string folder)
         {
             _fileCreati = 0;
+            modelloPdf = Percorso(modelloPdf);
+            folder = Percorso(folder);
             DataTable dati = Percipienti(anno);
             List<XElement> campi = Parametri(parmsXml).Elements("Modello").Elements("Campo").ToList();
             foreach (DataRow r in dati.Rows)
@@ -140,6 +142,8 @@ namespace DataEntityThier
         public void GenerateFlow(int anno, string modelloPdf, string parmsXml, string folder, string nomeFileFlusso)
         {
             _fileCreati = 0;
+            folder = Percorso(folder);
+            nomeFileFlusso = Percorso(nomeFileFlusso);
             DataTable dati = Percipienti(anno);
             XElement flusso = Parametri(parmsXml).Element("Flusso");
             if (nomeFileFlusso == null || nomeFileFlusso.Trim() == "" || !File.Exists(nomeFileFlusso))
@@ -201,6 +205,7 @@ namespace DataEntityThier
 
         private XElement Parametri(string parmsXml)
         {
+            parmsXml = Percorso(parmsXml);
             if (!File.Exists(parmsXml))
                 throw new Exception("File dei parametri della CU non trovato: " + parmsXml);
             return XDocument.Load(parmsXml).Root;
@@ -214,6 +219,12 @@ namespace DataEntityThier
             if (valore is decimal)
                 return ((decimal)valore).ToString(flusso ? "0.00" : "#,##0.00", italiano);
             return flusso ? valore.ToString().ToUpper() : valore.ToString();
+        }
+
+        // I percorsi composti dal form con '\' valgono anche dove il separatore e' '/'
+        private string Percorso(string percorso)
+        {
+            return percorso == null ? null : percorso.Replace('\\', Path.DirectorySeparatorChar);
         }
 
         private string Fisso(string valore, int lunghezza)

@@ -80,7 +80,7 @@ namespace GarviZo
                 {
                     // Lists only the top level of the folder. On Windows the pattern match ignores
                     // case, so ".pdf" files are picked up too.
-                    string[] files = Directory.GetFiles(txtPath.Text, "*.PDF");
+                    string[] files = Directory.GetFiles(txtPath.Text).Where(x => x.EndsWith(".PDF", StringComparison.OrdinalIgnoreCase)).ToArray();
                     foreach (String file in files)
                     {
                         try

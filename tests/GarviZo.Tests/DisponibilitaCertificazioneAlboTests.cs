@@ -59,25 +59,14 @@ namespace GarviZo.Tests
                 // accesso nel 2026: modello CU_2026_mod.pdf e ParmsCU2026.xml, redditi del 2025
                 string ente = Sessione(new DateTime(2026, 3, 1));
                 string cf = "VRDGPP80A01A944K";
-                Sql("Insert into AnagraficaPersona (Cognome, Nome, SePersonaFisica, CodiceFiscale, IdEnte, Esercizio) values ('VERDI', 'GIUSEPPE', 1, '" + cf + "', " + ente + ", 2025)",
-                    "Insert into TabellaCausali770CU (CodiceCausale, Esercizio, CausaleModello, Descrizione, IdEnte) values ('LA', 2025, 'A', 'Lavoro autonomo', " + ente + ")");
-                string anagrafica = Leggi("max(IdAnagrafica)", "AnagraficaPersona", "CodiceFiscale = '" + cf + "'").Rows[0][0].ToString();
-                string causale = Leggi("max(Id)", "TabellaCausali770CU", "Esercizio = 2025").Rows[0][0].ToString();
-                Sql("Insert into FornitoriCorrispondenti (Esercizio, IdCategoriaFornCorrisp, Codice, IdAnagraficaPersona, Idcausali770CU, SeSoggettoRitenutaFiscale, SeSoggetto770CU, IdEnte) values (2025, 1, 9001, " + anagrafica + ", " + causale + ", 1, 1, " + ente + ")");
-                string fornitore = Leggi("max(IdFornCorrisp)", "FornitoriCorrispondenti", "Codice = 9001").Rows[0][0].ToString();
-                // reversale della ritenuta (20% di 1040) e mandato di 1000 + 40 di cassa + iva
-                Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp) values (2025, 'R', 9001, " + ente + ", '2025-05-10', " + fornitore + ")");
-                string reversale = Leggi("max(IdRevMand)", "ReversaliMandati", "Numero = 9001").Rows[0][0].ToString();
-                Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp, IdRevMandRitenuta) values (2025, 'M', 9002, " + ente + ", '2025-05-10', " + fornitore + ", " + reversale + ")");
-                string mandato = Leggi("max(IdRevMand)", "ReversaliMandati", "Numero = 9002").Rows[0][0].ToString();
-                Sql("Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, Totale) values (" + reversale + ", 'Ritenuta', 208, 208)",
-                    "Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, PercentualeCassa, Iva, Totale) values (" + mandato + ", 'Consulenza', 1000, 40, 228.80, 1268.80)");
+                // mandato di 1000 + 40 di cassa + iva, ritenuta del 20% su 1040
+                Percipiente(ente, cf, "VERDI", 9001, true, 1000, 208);
 
                 FrmPrincipale principale = new FrmPrincipale();
                 principale.Show();
                 principale.ApriNodo(Nodo(principale, "Certificazione unica"));
                 Form f = principale.MdiChildren.Single(x => x.GetType().Name == "FrmCertificazioneUnica");
-                Assert.Equal("2025", Trova<TextBox>(f, "AnnoElaborazione").Text);
+                Assert.Equal("2025", Trova<Control>(f, "AnnoElaborazione").Text);
                 Trova<Button>(f, "btnStampaControllo").PerformClick();
                 Assert.True(Trova<Button>(f, "btnAvvia").Visible, m.Ultimo);
 
@@ -151,6 +140,68 @@ namespace GarviZo.Tests
                 Assert.Single(Leggi("Id", "AlboFornitori", "DocumentoAssociato like '%RichiestaIscrizioneAlbo.pdf'").Rows);
                 principale.Dispose();
             }
+        }
+
+        [Fact]
+        public void CertificazioneUnica_SoloRegimeForfettario_LordoTraLeSommeNonSoggetteColCodice()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                string ente = Sessione(new DateTime(2026, 3, 1));
+                Percipiente(ente, "BNCLRA75C41A944X", "BIANCHI", 9101, false, 500, 0);
+                Percipiente(ente, "NRILCU70A01A944Q", "NERI", 9201, true, 300, 60);
+
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+                principale.ApriNodo(Nodo(principale, "Certificazione unica"));
+                Form f = principale.MdiChildren.Single(x => x.GetType().Name == "FrmCertificazioneUnica");
+                Trova<CheckBox>(f, "ckEsentiDaRitenFisc").Checked = true;
+                Trova<Control>(f, "txtCodice").Text = "8";
+                Trova<Button>(f, "btnStampaControllo").PerformClick();
+                string cartella = Path.Combine(Path.GetTempPath(), "cu-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(cartella);
+                Trova<TextBox>(f, "txtFolder").Text = cartella;
+                Trova<Button>(f, "btnAvvia").PerformClick();
+
+                // il percipiente con ritenuta resta fuori
+                Assert.False(File.Exists(Path.Combine(cartella, "NRILCU70A01A944Q.PDF")));
+                PdfReader pdf = new PdfReader(Path.Combine(cartella, "BNCLRA75C41A944X.PDF"));
+                Assert.Equal("520,00", pdf.AcroFields.GetField("AmmontareLordo"));
+                Assert.Equal("8", pdf.AcroFields.GetField("CodiceSommeNonSoggette"));
+                Assert.Equal("520,00", pdf.AcroFields.GetField("AltreSommeNonSoggette"));
+                Assert.Equal("0,00", pdf.AcroFields.GetField("Imponibile"));
+                pdf.Close();
+                principale.Dispose();
+            }
+        }
+
+        // Percipiente del 2025 soggetto a CU con un mandato (competenza + 4% di cassa + iva al 22%)
+        // e, se c'e' ritenuta, la reversale collegata
+        private static void Percipiente(string ente, string cf, string cognome, int numero, bool ritenuta, decimal competenza, decimal importoRitenuta)
+        {
+            Sql("Insert into AnagraficaPersona (Cognome, Nome, SePersonaFisica, CodiceFiscale, IdEnte, Esercizio) values ('" + cognome + "', 'GIUSEPPE', 1, '" + cf + "', " + ente + ", 2025)",
+                "Insert into TabellaCausali770CU (CodiceCausale, Esercizio, CausaleModello, Descrizione, IdEnte) values ('LA', 2025, 'A', 'Lavoro autonomo', " + ente + ")");
+            string anagrafica = Leggi("max(IdAnagrafica)", "AnagraficaPersona", "CodiceFiscale = '" + cf + "'").Rows[0][0].ToString();
+            string causale = Leggi("max(Id)", "TabellaCausali770CU", "Esercizio = 2025").Rows[0][0].ToString();
+            Sql("Insert into FornitoriCorrispondenti (Esercizio, IdCategoriaFornCorrisp, Codice, IdAnagraficaPersona, Idcausali770CU, SeSoggettoRitenutaFiscale, SeSoggetto770CU, IdEnte) values (2025, 1, " + numero + ", " + anagrafica + ", " + causale + ", " + (ritenuta ? 1 : 0) + ", 1, " + ente + ")");
+            string fornitore = Leggi("max(IdFornCorrisp)", "FornitoriCorrispondenti", "Codice = " + numero).Rows[0][0].ToString();
+            string reversale = "null";
+            if (ritenuta)
+            {
+                Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp) values (2025, 'R', " + numero + ", " + ente + ", '2025-05-10', " + fornitore + ")");
+                reversale = Leggi("max(IdRevMand)", "ReversaliMandati", "Numero = " + numero).Rows[0][0].ToString();
+                Sql("Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, Totale) values (" + reversale + ", 'Ritenuta', " + Cifra(importoRitenuta) + ", " + Cifra(importoRitenuta) + ")");
+            }
+            Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp, IdRevMandRitenuta) values (2025, 'M', " + (numero + 1) + ", " + ente + ", '2025-05-10', " + fornitore + ", " + reversale + ")");
+            string mandato = Leggi("max(IdRevMand)", "ReversaliMandati", "Numero = " + (numero + 1)).Rows[0][0].ToString();
+            decimal cassa = competenza * 0.04m, iva = (competenza + cassa) * 0.22m;
+            Sql("Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, PercentualeCassa, Iva, Totale) values (" + mandato + ", 'Consulenza', "
+                + Cifra(competenza) + ", " + Cifra(cassa) + ", " + Cifra(iva) + ", " + Cifra(competenza + cassa + iva) + ")");
+        }
+
+        private static string Cifra(decimal importo)
+        {
+            return importo.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private static void Movimento(Form f, string tipo, object da, string a, string causale, string importo)
