@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DataEntityThier;
+using DocumentFormat.OpenXml.Packaging;
+using Cell = DocumentFormat.OpenXml.Spreadsheet.Cell;
+using ReportThier;
+using Xunit;
+
+namespace GarviZo.Tests
+{
+    // Stampe (issue 17): i dati che ricevono i report e i prospetti Excel, su movimenti scritti
+    // dal test nell'anno corrente dell'ente 1 e cancellati alla fine
+    public class StampeTests : IDisposable
+    {
+        private readonly int anno = DateTime.Today.Year;
+        private readonly List<string> cancellazioni = new List<string>();
+        private readonly FrmPrincipale principale;
+        // gli errori SQL arrivano come MessageBox: chiusi e annotati invece di bloccare il test
+        private readonly Messaggi messaggi;
+
+        public StampeTests()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("it-IT");
+            principale = Sessione.Apri();
+            messaggi = new Messaggi();
+        }
+
+        public void Dispose()
+        {
+            foreach (string sql in Enumerable.Reverse(cancellazioni))
+                Esegui(sql, false);
+            messaggi.Dispose();
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is ReportViewer).ToList())
+                f.Close();
+            principale.Close();
+        }
+
+        // una riga scritta con l'insertSQL di ModifyTable; restituisce l'identity
+        private int Inserisci(string tabella, string chiave, string colonne, string valori)
+        {
+            int id = Esegui("Insert into " + tabella + " (" + colonne + ") values (" + valori + ")", true);
+            cancellazioni.Add("Delete from " + tabella + " where " + chiave + " = " + id);
+            return id;
+        }
+
+        private int Esegui(string sql, bool identity)
+        {
+            DataInterface dati = new DataInterface();
+            XElement t = new XElement("table1", new XAttribute("name", "Test"), new XAttribute("action", identity ? "insertSQL" : ""),
+                new XAttribute("value", sql), new XAttribute("auto", identity ? "yes" : "no"), new XAttribute("primarykeytype", "int32"));
+            Assert.True(dati.ModifyTable(new XDocument(new XElement("row", t)), Program.idutente, "Movimenti"), string.Join(" | ", messaggi.Testi));
+            return identity ? dati.DictInt["table1"] : 0;
+        }
+
+        private int Capitolo(string mastro, string codice, int titolo, int categoria)
+        {
+            return Inserisci("PianoContiFin", "IdPianoContiFin", "Esercizio, Mastro, Codice, Descrizione, DescrizioneBreve, Titolo, Categoria, Capitolo, Partitaria, IdEnte",
+                anno + ", '" + mastro + "', '" + codice + "', 'CAPITOLO " + codice + "', '" + codice + "', " + titolo + ", " + categoria + ", " + codice + ", null, 1");
+        }
+
+        // accertamento/impegno con un dettaglio sul capitolo, imputato all'anno corrente
+        private int[] AccImp(string tipo, int numero, decimal importo, int idCapitolo, int esercizio = 0)
+        {
+            int id = Inserisci("AccertamentiImpegni", "IdAccImp", "Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, SeChiuso, SeAttivoContabIscritti",
+                (esercizio == 0 ? anno : esercizio) + ", '" + tipo + "', " + numero + ", 1, '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 0, 0");
+            string imp = importo.ToString(CultureInfo.InvariantCulture);
+            int idDett = Inserisci("DettaglioAccertamentiImpegni", "IdDettAccImp", "IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza",
+                id + ", 'CAUSALE " + tipo + numero + "', " + imp + ", " + imp + ", " + imp);
+            Inserisci("PianoContiEsercizioAccImp", "Id", "IdDettAccImp, Esercizio, IdPianoContiFinCompetenzaMov, IdEnte", idDett + ", " + anno + ", " + idCapitolo + ", 1");
+            return new[] { id, idDett };
+        }
+
+        private int RevMand(string tipo, int numero, decimal importo, int idCapitolo, int[] accImp)
+        {
+            int id = Inserisci("ReversaliMandati", "IdRevMand", "Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdAccImp",
+                anno + ", '" + tipo + "', " + numero + ", 1, '" + DateTime.Today.ToString("yyyy-MM-dd") + "', '1', " + accImp[0]);
+            string imp = importo.ToString(CultureInfo.InvariantCulture);
+            Inserisci("DettaglioReversaliMandati", "IdDettRevMand", "IdRevMand, IdDettAccImp, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale",
+                id + ", " + accImp[1] + ", 'CAUSALE " + tipo + numero + "', " + imp + ", " + idCapitolo + ", " + imp);
+            return id;
+        }
+
+        private static DataTable TabellaDelVisualizzatore(ReportViewer viewer, string nome)
+        {
+            return Controlli(viewer).OfType<DataGridView>().Select(g => g.DataSource as DataTable).Single(t => t != null && t.TableName == nome);
+        }
+
+        private static IEnumerable<Control> Controlli(Control c)
+        {
+            foreach (Control figlio in c.Controls)
+            {
+                yield return figlio;
+                foreach (Control nipote in Controlli(figlio))
+                    yield return nipote;
+            }
+        }
+
+        [Fact]
+        public void StampaMovimenti_DallaMaschera_IlReportRiceveSoloIMandatiDellIntervallo()
+        {
+            int capitolo = Capitolo("U", "9901", 9, 9);
+            int[] impegno = AccImp("I", 9001, 500m, capitolo);
+            RevMand("M", 9001, 120.50m, capitolo, impegno);
+            RevMand("M", 9002, 80m, capitolo, impegno);
+
+            {
+                var f = new FrmStampaMovimenti();
+                principale.ShowNewForm(f);
+                Assert.True(f.Edit());
+                ((ComboBox)f.Controls.Find("cboTipoMovimento", true)[0]).SelectedValue = "M";
+                f.Controls.Find("annoesercizioiniziale", true)[0].Text = anno.ToString();
+                f.Controls.Find("annoeserciziofinale", true)[0].Text = anno.ToString();
+                f.Controls.Find("numeroiniziale", true)[0].Text = "9001";
+                f.Controls.Find("numerofinale", true)[0].Text = "9001";
+                ((CheckBox)f.Controls.Find("ckInvioStampa", true)[0]).Checked = false;
+                ((Button)f.Controls.Find("btnElaborazione", true)[0]).PerformClick();
+                Assert.Empty(messaggi.Testi);
+            }
+
+            ReportViewer viewer = Application.OpenForms.OfType<ReportViewer>().Single();
+            Assert.Equal("MANDATI", viewer.Text);
+            DataTable movimenti = TabellaDelVisualizzatore(viewer, "Movimenti");
+            DataRow mandato = Assert.Single(movimenti.Rows.Cast<DataRow>());
+            Assert.Equal(9001, Convert.ToInt32(mandato["Numero"]));
+            Assert.Equal("BANCA - CONTO DI TESORERIA", mandato["DescrizioneFPag"].ToString());
+            DataRow dettaglio = Assert.Single(TabellaDelVisualizzatore(viewer, "DettaglioMovimenti").Rows.Cast<DataRow>());
+            Assert.Equal("U9901", dettaglio["CapitoloComp"].ToString());
+            Assert.Equal(120.50m, Convert.ToDecimal(dettaglio["Totale"]));
+            Assert.Single(TabellaDelVisualizzatore(viewer, "Fornitori").Rows.Cast<DataRow>());
+        }
+
+        [Fact]
+        public void StampaMovimenti_DateEAccertamentiSuiCapitoliDellEsercizio()
+        {
+            int capitolo = Capitolo("E", "9901", 9, 9);
+            AccImp("A", 9001, 300m, capitolo);
+            AccImp("A", 9002, 40m, capitolo);
+
+            StampaMovimenti sm = new StampaMovimenti { EsercizioCorrente = anno, IdEnte = "1", TipoMovimento = "A", NumeroDal = 9001, NumeroAl = 9002 };
+            sm.DataMovimentoDal = sm.DataMovimentoAl = DateTime.Today;
+            DataSet ds = sm.EstraiDati();
+            Assert.Equal(2, ds.Tables["Movimenti"].Rows.Count);
+            Assert.Equal(new[] { "E9901", "E9901" }, ds.Tables["DettaglioMovimenti"].Rows.Cast<DataRow>().Select(r => r["CapitoloComp"].ToString()));
+
+            // un giorno dopo non c'e' niente, ma le tre tabelle ci sono (i chiamanti vi fanno Merge)
+            sm.DataMovimentoDal = sm.DataMovimentoAl = DateTime.Today.AddDays(1);
+            ds = sm.EstraiDati();
+            Assert.Equal(0, ds.Tables["Movimenti"].Rows.Count);
+            Assert.Equal(0, ds.Tables["DettaglioMovimenti"].Rows.Count);
+            Assert.NotNull(ds.Tables["Fornitori"]);
+
+            // l'accertamento e' stampato solo nell'esercizio contabile a cui e' imputato
+            sm.DataMovimentoDal = sm.DataMovimentoAl = DateTime.MinValue;
+            sm.EsercizioCorrente = anno + 1;
+            Assert.Equal(0, sm.EstraiDati().Tables["DettaglioMovimenti"].Rows.Count);
+        }
+
+        [Fact]
+        public void StampaPartitario_TotaliPerCapitoloNellIntervalloDiCapitoli()
+        {
+            int cap1 = Capitolo("U", "9901", 9, 9);
+            int cap2 = Capitolo("U", "9902", 9, 9);
+            int fuori = Capitolo("U", "9903", 9, 9);
+            int[] imp1 = AccImp("I", 9001, 500m, cap1);
+            RevMand("M", 9001, 200m, cap1, imp1);
+            RevMand("M", 9002, 50m, cap1, imp1);
+            AccImp("I", 9002, 70m, cap2);
+            int[] residuo = AccImp("I", 9003, 90m, cap2, anno - 1);
+            RevMand("M", 9003, 30m, cap2, residuo);
+            AccImp("I", 9004, 999m, fuori);
+
+            StampaPartitario sp = new StampaPartitario
+            {
+                EsercizioCorrente = anno, IdEnte = "1", Mastro = "U", CapitoloDal = "9901", CapitoloAl = "9902",
+                MeseIn = 1, MeseFin = 12, CkCompetenza = true, CkResidui = true, CkMaggMin = true
+            };
+            DataSet ds = sp.EstraiDati();
+            DataTable capitoli = ds.Tables["Capitoli"];
+            Assert.Equal(new[] { "U9901", "U9902" }, capitoli.Rows.Cast<DataRow>().Select(r => r["Capitolo"].ToString()));
+            Assert.Equal(500m, (decimal)capitoli.Rows[0]["Competenza"]);
+            Assert.Equal(250m, (decimal)capitoli.Rows[0]["OrdinatoCompetenza"]);
+            Assert.Equal(70m, (decimal)capitoli.Rows[1]["Competenza"]);
+            Assert.Equal(90m, (decimal)capitoli.Rows[1]["Residui"]);
+            Assert.Equal(30m, (decimal)capitoli.Rows[1]["OrdinatoResidui"]);
+            Assert.DoesNotContain(ds.Tables["Movimenti"].Rows.Cast<DataRow>(), r => r["Capitolo"].ToString() == "U9903");
+
+            // solo competenza: i residui restano fuori; quadratura mensile: dei residui solo gli ordinativi
+            sp.CkResidui = false;
+            Assert.Equal(0m, (decimal)sp.EstraiDati().Tables["Capitoli"].Rows[1]["Residui"]);
+            sp.CkResidui = true;
+            sp.CkQuadraturaMensile = true;
+            DataRow cap = sp.EstraiDati().Tables["Capitoli"].Rows[1];
+            Assert.Equal(0m, (decimal)cap["Residui"]);
+            Assert.Equal(30m, (decimal)cap["OrdinatoResidui"]);
+        }
+
+        [Fact]
+        public void ProspettoQuadraturaPartiteGiro_CelleConGliImportiCalcolati()
+        {
+            int entrata = Capitolo("E", "9901", 9, 99);
+            int uscita = Capitolo("U", "9902", 7, 99);
+            int[] acc = AccImp("A", 9001, 100m, entrata);
+            RevMand("R", 9001, 60m, entrata, acc);
+            AccImp("I", 9001, 80m, uscita);
+
+            string modello = Path.Combine(Path.GetDirectoryName(typeof(FrmPrincipale).Assembly.Location), "Modelli", "Prospetto quadratura partite di giro.xltx");
+            ProspettoQuadraturaPartitediGiro prospetto = new ProspettoQuadraturaPartitediGiro();
+            prospetto.ElaboraProspetto(modello, anno.ToString(), "12", DateTime.Today, "999", "799", "9902");
+            try
+            {
+                using (SpreadsheetDocument doc = SpreadsheetDocument.Open(prospetto.FileGenerato, false))
+                {
+                    Dictionary<string, string> celle = doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>()
+                        .ToDictionary(c => c.CellReference.Value, c => c.InlineString != null ? c.InlineString.InnerText : c.CellValue?.Text);
+                    Assert.Equal("PROSPETTO QUADRATURA PARTITE DI GIRO", celle["A1"]);
+                    string riga = celle.Single(c => c.Value == "E9901").Key.Substring(1);
+                    Assert.Equal(100m, decimal.Parse(celle["C" + riga], CultureInfo.InvariantCulture));
+                    Assert.Equal(60m, decimal.Parse(celle["D" + riga], CultureInfo.InvariantCulture));
+                    string differenza = celle.Single(c => c.Value == "Differenza entrate - uscite").Key.Substring(1);
+                    Assert.Equal(20m, decimal.Parse(celle["C" + differenza], CultureInfo.InvariantCulture));
+                    Assert.Equal(60m, decimal.Parse(celle["D" + differenza], CultureInfo.InvariantCulture));
+                }
+            }
+            finally
+            {
+                File.Delete(prospetto.FileGenerato);
+            }
+        }
+    }
+}
