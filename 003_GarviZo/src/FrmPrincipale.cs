@@ -95,6 +95,9 @@ namespace GarviZo
 
             TreeNode funzioni = nodoGruppo("Funzioni");
             nodoFunzione(funzioni, "Cancellazione fornitori/corrispondenti non movimentati", () => new FrmCancellazFornCorrispNonMovimentati());
+            nodoFunzione(funzioni, "Chiusura mensile consuntivo", () => new FrmChiusuraMensileConsuntivo());
+            nodoFunzione(funzioni, "Creazione preventivo nuovo esercizio", () => new FrmCreazionePreventivo());
+            nodoFunzione(funzioni, "Importazione bilancio di previsione", () => new FrmImportazioneBilancioPrevisione());
 
             TreeNode stampe = nodoGruppo("Stampe");
             nodoFunzione(stampe, "Stampa dettaglio contabile fornitori/corrispondenti", () => new FrmStampaContabileFornCorrisp());
@@ -221,6 +224,19 @@ namespace GarviZo
                 _utilities.closeActiveForm();
                 return;
             }
+            if (nomePulsante == "ricercaPersonaToolStripButton")
+            {
+                // una sola ricerca persona aperta
+                FrmRicercaPersona ricerca = new FrmRicercaPersona();
+                if (_utilities.formExistInParent(ricerca))
+                {
+                    _utilities.getFormObject(ricerca).Activate();
+                    ricerca.Dispose();
+                }
+                else if (!ShowNewForm(ricerca))
+                    ricerca.Dispose();
+                return;
+            }
             if (attiva == null)
                 return;
             switch (nomePulsante)
@@ -228,7 +244,7 @@ namespace GarviZo
                 case "newToolStripButton": attiva.NuovoRecord(); break;
                 case "openToolStripButton": ApriInModifica(attiva); break;
                 case "saveToolStripButton": attiva.Salva(); break;
-                case "deleteToolStripButton": attiva.Elimina(); break;
+                case "deletetoolstripbutton": attiva.Elimina(); break;
                 case "searchToolStripButton": attiva.Search(); break;
                 case "printToolStripButton": attiva.Stampa(); break;
                 case "copyToolStripButton1": attiva.Copy(); break;
