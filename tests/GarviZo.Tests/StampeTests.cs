@@ -109,6 +109,8 @@ namespace GarviZo.Tests
             int[] impegno = AccImp("I", 9001, 500m, capitolo);
             RevMand("M", 9001, 120.50m, capitolo, impegno);
             RevMand("M", 9002, 80m, capitolo, impegno);
+            // la maschera carica le categorie dei fornitori dell'anno
+            Inserisci("TabellaCategorieFornCorrisp", "Id", "Categoria, Esercizio, Descrizione, IdEnte, SeAssociatoIscritti", "'T9', " + anno + ", 'CATEGORIA DI PROVA', 1, 0");
 
             {
                 var f = new FrmStampaMovimenti();
