@@ -11,6 +11,7 @@ using DataEntityThier;
 using DocumentFormat.OpenXml.Packaging;
 using Cell = DocumentFormat.OpenXml.Spreadsheet.Cell;
 using ReportThier;
+using iTextSharp.text.pdf;
 using Xunit;
 
 namespace GarviZo.Tests
@@ -66,10 +67,10 @@ namespace GarviZo.Tests
         }
 
         // accertamento/impegno con un dettaglio sul capitolo, imputato all'anno corrente
-        private int[] AccImp(string tipo, int numero, decimal importo, int idCapitolo, int esercizio = 0)
+        private int[] AccImp(string tipo, int numero, decimal importo, int idCapitolo, int esercizio = 0, string data = null)
         {
             int id = Inserisci("AccertamentiImpegni", "IdAccImp", "Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, SeChiuso, SeAttivoContabIscritti",
-                (esercizio == 0 ? anno : esercizio) + ", '" + tipo + "', " + numero + ", 1, '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 0, 0");
+                (esercizio == 0 ? anno : esercizio) + ", '" + tipo + "', " + numero + ", 1, '" + (data ?? DateTime.Today.ToString("yyyy-MM-dd")) + "', 0, 0");
             string imp = importo.ToString(CultureInfo.InvariantCulture);
             int idDett = Inserisci("DettaglioAccertamentiImpegni", "IdDettAccImp", "IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza",
                 id + ", 'CAUSALE " + tipo + numero + "', " + imp + ", " + imp + ", " + imp);
@@ -234,6 +235,96 @@ namespace GarviZo.Tests
             {
                 File.Delete(prospetto.FileGenerato);
             }
+        }
+    
+        // il testo delle pagine di un PDF: le stringhe dei suoi operatori di testo
+        private static string TestoPdf(string file)
+        {
+            PdfReader pdf = new PdfReader(file);
+            System.Text.StringBuilder testo = new System.Text.StringBuilder();
+            for (int pagina = 1; pagina <= pdf.NumberOfPages; pagina++)
+            {
+                PrTokeniser token = new PrTokeniser(pdf.GetPageContent(pagina));
+                while (token.NextToken())
+                    if (token.TokenType == PrTokeniser.TK_STRING)
+                        testo.Append(token.StringValue).Append(' ');
+                testo.Append('\n');
+            }
+            pdf.Close();
+            return testo.ToString();
+        }
+
+        private Form ApriDallAlbero(string voce)
+        {
+            TreeView albero = (TreeView)principale.Controls.Find("treeFunzioni", true)[0];
+            principale.ApriNodo(albero.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).First(n => n.Text == voce));
+            return principale.ActiveMdiChild;
+        }
+
+        // PRN-08: il PDF del libro giornale ha i movimenti del periodo scelto e non gli altri
+        [Fact]
+        public void LibroGiornale_PdfEsportatoConISoliMovimentiDelPeriodo()
+        {
+            int capitolo = Capitolo("E", "9908", 9, 9);
+            AccImp("A", 9101, 100m, capitolo, 0, anno + "-01-10");
+            AccImp("A", 9102, 200m, capitolo, 0, anno + "-01-20");
+            string cartella = Path.Combine(Path.GetTempPath(), "libro" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(cartella);
+            try
+            {
+                Form f = ApriDallAlbero("Stampa libro giornale");
+                f.Controls.Find("datamovimentoda", true)[0].Text = "01/01/" + anno;
+                f.Controls.Find("datamovimentoa", true)[0].Text = "15/01/" + anno;
+                ((CheckBox)f.Controls.Find("ckEsportaPDF", true)[0]).Checked = true;
+                f.Controls.Find("txtPdfFolder", true)[0].Text = cartella;
+                ((Button)f.Controls.Find("btnElaborazione", true)[0]).PerformClick();
+                Assert.Equal("Esportazione eseguita con successo", messaggi.Ultimo);
+
+                string testo = TestoPdf(Path.Combine(cartella, "Libro giornale movimenti dal 01_01_" + anno + " al 15_01_" + anno + ".PDF"));
+                Assert.Contains("LIBRO GIORNALE MOVIMENTI DAL 01/01/" + anno + " AL 15/01/" + anno, testo);
+                // la causale puo' andare a capo nella sua colonna
+                Assert.Contains("A9101", testo);
+                Assert.DoesNotContain("A9102", testo);
+            }
+            finally
+            {
+                Directory.Delete(cartella, true);
+            }
+        }
+
+        // PRN-09: la lista delle ritenute del mese riceve il mandato del mese con la sua ritenuta,
+        // non quello di un altro mese
+        [Fact]
+        public void ListaRitenute_IlReportRiceveIMandatiDelMeseConLaRitenuta()
+        {
+            int capitolo = Capitolo("U", "9909", 9, 9);
+            int ritenutaFiscale = Inserisci("TabellaRitenuteFiscali", "Id", "CodiceRitenuta, Esercizio, Descrizione, IdEnte", "'Z09', " + anno + ", 'RITENUTA PRN09', 1");
+            int categoria = Inserisci("TabellaCategorieFornCorrisp", "Id", "Categoria, Esercizio, Descrizione, IdEnte, SeAssociatoIscritti", "'T9', " + anno + ", 'CATEGORIA PRN09', 1, 0");
+            int fornitore = Inserisci("FornitoriCorrispondenti", "IdFornCorrisp", "Esercizio, IdCategoriaFornCorrisp, IdEnte, CodiceRicerca, IdRitenuteFiscali, SeSoggettoRitenutaFiscale",
+                anno + ", " + categoria + ", 1, 'PRN09', " + ritenutaFiscale + ", 1");
+            DateTime oggi = DateTime.Today;
+            DateTime altroMese = new DateTime(anno, oggi.Month == 1 ? 2 : 1, 10);
+            foreach (var mandato in new[] { new { Numero = 9201, Data = oggi }, new { Numero = 9202, Data = altroMese } })
+            {
+                int reversale = Inserisci("ReversaliMandati", "IdRevMand", "Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc",
+                    anno + ", 'R', " + mandato.Numero + ", 1, '" + mandato.Data.ToString("yyyy-MM-dd") + "', '1'");
+                Inserisci("DettaglioReversaliMandati", "IdDettRevMand", "IdRevMand, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale", reversale + ", 'RITENUTA', 20, " + capitolo + ", 20");
+                int id = Inserisci("ReversaliMandati", "IdRevMand", "Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdFornCorrisp, IdRevMandRitenuta",
+                    anno + ", 'M', " + mandato.Numero + ", 1, '" + mandato.Data.ToString("yyyy-MM-dd") + "', '1', " + fornitore + ", " + reversale);
+                Inserisci("DettaglioReversaliMandati", "IdDettRevMand", "IdRevMand, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale", id + ", 'COMPENSO " + mandato.Numero + "', 100, " + capitolo + ", 100");
+            }
+
+            Form f = ApriDallAlbero("Stampa lista ritenute mensili");
+            ((Button)f.Controls.Find("btnElaborazione", true)[0]).PerformClick();
+            Assert.Empty(messaggi.Testi);
+
+            ReportViewer viewer = Application.OpenForms.OfType<ReportViewer>().Single();
+            DataTable righe = Controlli(viewer).OfType<DataGridView>().Select(g => g.DataSource as DataTable).Single(t => t != null);
+            DataRow riga = Assert.Single(righe.Rows.Cast<DataRow>(), r => r["CodiceRicerca"].ToString().Trim() == "PRN09");
+            Assert.Equal(9201, Convert.ToInt32(riga["NumeroMandato"]));
+            Assert.Equal("Z09", riga["CodiceRitenuta"].ToString().Trim());
+            Assert.Equal(100m, Convert.ToDecimal(riga["Competenza"]));
+            Assert.Equal(20m, Convert.ToDecimal(riga["Ritenuta"]));
         }
     }
 }
