@@ -88,7 +88,7 @@ namespace GarviZo.Tests
                 f.Salva();
                 Assert.Equal("Valorizzare il campo Codice Fiscale", m.Ultimo);
                 Assert.False(f.IsDisposed);
-                Assert.Equal(0, _dati.returnData("IdAnagrafica", "AnagraficaPersona", "Cognome = 'VERDI'", "").Rows.Count);
+                Assert.Equal(0, _dati.returnData("IdAnagrafica", "AnagraficaPersona", "Cognome = 'VERDI' and Nome = 'LUCA'", "").Rows.Count);
                 f.Dispose();
             }
         }

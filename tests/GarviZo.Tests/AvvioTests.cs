@@ -131,7 +131,7 @@ namespace GarviZo.Tests
         private int Capitolo(int esercizio, string mastro, string codice)
         {
             return Inserisci("PianoContiFin", "Esercizio, Mastro, Codice, Descrizione, DescrizioneBreve, Titolo, Categoria, Capitolo, IdEnte",
-                esercizio + ", '" + mastro + "', '" + codice + "', 'CAPITOLO " + codice + "', '" + codice + "', 9, 9, " + codice + ", 1");
+                esercizio + ", '" + mastro + "', '" + codice + "', 'CAPITOLO " + codice + "', '" + codice + "', 9, 9, " + codice + ", " + Program.idEnteAccessoLogIn);
         }
 
         [Fact]
@@ -182,7 +182,7 @@ namespace GarviZo.Tests
         [InlineData("Aliquote percentuale", "datadecorrenza=01/01/2100|datatermine=31/12/2100|aliquota=03,50", "3,50", "aliquota=", "Valorizzare il campo")]
         [InlineData("Aliquote ritenuta fiscale", "datadecorrenza=01/01/2100|datatermine=31/12/2100|aliquota=19,50", "19,50", "aliquota=", "Valorizzare il campo")]
         [InlineData("Modelli Word", "codicemodello=ZTAB13|pathnamemodello=Modelli/tab13.docx", "ZTAB13", "pathnamemodello=", "Valorizzare il campo")]
-        [InlineData("Codici catastali", "catastale=Z999|comune=COMUNE TAB14|provincia=ZZ", "COMUNE TAB14", "catastale=9999", "Codice Catastale mancante o errato")]
+        [InlineData("Codici catastali", "catastale=Y998|comune=COMUNE TAB14|provincia=ZZ", "COMUNE TAB14", "catastale=9999", "Codice Catastale mancante o errato")]
         public void Tabelle_NuovaRigaNellaLista_DatoErratoRifiutato(string voce, string campi, string cercato, string errato, string messaggio)
         {
             FrmPrincipale principale = Sessione.Apri();
@@ -332,7 +332,9 @@ namespace GarviZo.Tests
         [Fact]
         public void ControlloAllineamentoResiduiVociBilancio_ElencaIlCapitoloConLaDifferenza()
         {
-            FrmPrincipale principale = Sessione.Apri();
+            // la seconda sede: il controllo vuole ogni capitolo del mese anche a dicembre dell'anno
+            // prima, e i capitoli che gli altri test aggiungono alla sede centrale non ci sono
+            FrmPrincipale principale = Sessione.Apri(2);
             foreach (var c in new[] { new { Codice = "9806", Residui = 1000m }, new { Codice = "9807", Residui = 500m } })
             {
                 Inserisci("DatiContabiliFin", "Esercizio, Mese, Mastro, IdPianoContiFin, InizialeResidui", anno + ", " + Program.meseAperto + ", 'U', " + Capitolo(anno, "U", c.Codice) + ", " + c.Residui);

@@ -74,22 +74,24 @@ namespace GarviZo.Tests
         public void LocX_UnlocX_AnnullaCioCheEStatoScrittoSottoBlocco()
         {
             Guid utente = Guid.NewGuid();
+            object statoPrima = Leggi("Item", "LockEnvironment", "").Rows[0]["Item"];
             new ModifyTable().ModifyAction(null, utente, true, false, "1");
             try
             {
                 new ModifyTable { DisableCommitTrans = true }.ModifyAction(new XDocument(new XElement("row",
-                    Insert("table1", "TabellaBanche", "", Valore("CodiceAbi", "99999", "string"), Valore("CodiceCab", "11111", "string"), Valore("Descrizione", "BANCA SOTTO BLOCCO", "string")))),
+                    Insert("table1", "TabellaBanche", "", Valore("CodiceAbi", "97531", "string"), Valore("CodiceCab", "11111", "string"), Valore("Descrizione", "BANCA SOTTO BLOCCO", "string")))),
                     utente, false, false, "1");
                 Assert.Equal("l", Leggi("Item", "LockEnvironment", "").Rows[0]["Item"]);
-                Assert.Equal(1, Leggi("Id", "TabellaBanche", "CodiceAbi = '99999'").Rows.Count);
+                Assert.Equal(1, Leggi("Id", "TabellaBanche", "CodiceAbi = '97531'").Rows.Count);
             }
             finally
             {
                 new ModifyTable().ModifyAction(null, utente, false, true, "1");
             }
-            Assert.Equal(0, Leggi("Id", "TabellaBanche", "CodiceAbi = '99999'").Rows.Count);
+            Assert.Equal(0, Leggi("Id", "TabellaBanche", "CodiceAbi = '97531'").Rows.Count);
             Assert.Equal(0, Leggi("IdLogOperazione", "LogOperazioni", "IdUtente = '" + utente + "'").Rows.Count);
-            Assert.NotEqual("l", Leggi("Item", "LockEnvironment", "").Rows[0]["Item"]);
+            // UnlocX annulla anche il blocco: resta lo stato di prima
+            Assert.Equal(statoPrima, Leggi("Item", "LockEnvironment", "").Rows[0]["Item"]);
         }
 
         [Fact]

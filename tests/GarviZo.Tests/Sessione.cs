@@ -21,9 +21,9 @@ namespace GarviZo.Tests
             return login;
         }
 
-        public static FrmPrincipale Apri()
+        public static FrmPrincipale Apri(int idEnte = 1)
         {
-            using (FrmLogin login = Login("admin", "garvizo", 1))
+            using (FrmLogin login = Login("admin", "garvizo", idEnte))
             using (new Messaggi())
             {
                 if (!login.Accedi())
