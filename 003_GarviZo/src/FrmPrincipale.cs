@@ -102,6 +102,11 @@ namespace GarviZo
             nodoFunzione(funzioni, "Generazione albo fornitori", () => new FrmGenerazioneAlboFornitori());
             nodoFunzione(funzioni, "Importazione comunicazioni PDF albo fornitori", () => new FrmImportazioneAlboFornitoriPDF());
             nodoFunzione(funzioni, "Certificazione unica", () => new FrmCertificazioneUnica());
+            nodoFunzione(funzioni, "Allineamento movimenti residui", () => new FrmAllineamentoMovimentiResidui());
+
+            TreeNode interrogazioni = nodoGruppo("Interrogazioni");
+            nodoFunzione(interrogazioni, "Interrogazioni movimenti", () => new FrmInterrogazioni());
+            nodoFunzione(interrogazioni, "Interrogazioni fornitori/corrispondenti", () => new FrmInterrogazioniFornCorrisp());
 
             TreeNode stampe = nodoGruppo("Stampe");
             nodoFunzione(stampe, "Stampa dettaglio contabile fornitori/corrispondenti", () => new FrmStampaContabileFornCorrisp());
@@ -163,9 +168,16 @@ namespace GarviZo
 
         #endregion
 
-        // le liste di frmGrid (FrmPrincipale.Liste.cs)
-        partial void ApriLista(string voce);
-        partial void ApriInModifica(childForm attiva);
+        // Apre la lista della voce scelta; una sola lista alla volta, perche' frmGrid legge la
+        // voce da Program
+        private void ApriLista(string voce)
+        {
+            _utilities.closeGridForm();
+            Program.lastSelectedNode = voce;
+            frmGrid griglia = new frmGrid();
+            if (!ShowNewForm(griglia))
+                griglia.Dispose();
+        }
 
         #region Contratto con le finestre figlie
 
@@ -246,7 +258,9 @@ namespace GarviZo
             switch (nomePulsante)
             {
                 case "newToolStripButton": attiva.NuovoRecord(); break;
-                case "openToolStripButton": ApriInModifica(attiva); break;
+                case "openToolStripButton":
+                    if (attiva is frmGrid) ((frmGrid)attiva).apriInModifica();
+                    break;
                 case "saveToolStripButton": attiva.Salva(); break;
                 case "deletetoolstripbutton": attiva.Elimina(); break;
                 case "searchToolStripButton": attiva.Search(); break;
