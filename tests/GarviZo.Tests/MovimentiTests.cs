@@ -275,7 +275,7 @@ namespace GarviZo.Tests
 
         // La griglia di dettaglio come la carica FrmAccertamentiImpegniOrdinari (query del
         // dettaglio senza righe), dentro un form perché le celle abbiano valori
-        private static DataGridView GrigliaAccImp()
+        internal static DataGridView GrigliaAccImp()
         {
             GridDetailsQuery q = new GridDetailsQuery();
             q.AccertamentiImpegniOrdinariGridDetail("0");
@@ -289,7 +289,7 @@ namespace GarviZo.Tests
             return dgv;
         }
 
-        private static void AggiungiRiga(DataGridView dgv, string causale, decimal competenza, int idCapitolo, decimal iva, decimal spese)
+        internal static void AggiungiRiga(DataGridView dgv, string causale, decimal competenza, int idCapitolo, decimal iva, decimal spese)
         {
             DataTable dt = (DataTable)dgv.DataSource;
             DataRow r = dt.NewRow();
@@ -324,7 +324,7 @@ namespace GarviZo.Tests
         }
 
         // Le chiavi che impostaHashTableCampi del form passa all'entità
-        private static Hashtable Testata(string tipo, DataGridView dgv, decimal totale)
+        internal static Hashtable Testata(string tipo, DataGridView dgv, decimal totale)
         {
             Hashtable item = new Hashtable();
             item.Add("Tab", "DettaglioAccertamentiImpegni");
@@ -350,7 +350,7 @@ namespace GarviZo.Tests
         }
 
         // La griglia del mandato da impegno (ReversaliMandatiOrdinariDaAccImpOrdinariGridDetail)
-        private static DataGridView GrigliaMandatoDaImpegno(int idAccImp)
+        internal static DataGridView GrigliaMandatoDaImpegno(int idAccImp)
         {
             GridDetailsQuery q = new GridDetailsQuery();
             q.ReversaliMandatiOrdinariDaAccImpOrdinariGridDetail(idAccImp.ToString());
@@ -362,7 +362,7 @@ namespace GarviZo.Tests
         }
 
         // Le chiavi di impostaHashTableCampi di FrmReversaliMandatiOrdinari, mandato da impegno
-        private static Hashtable TestataMandato(int idAccImp, DataGridView dgv, decimal totale)
+        internal static Hashtable TestataMandato(int idAccImp, DataGridView dgv, decimal totale)
         {
             Hashtable item = Testata("M", dgv, totale);
             item["Tab"] = "DettaglioReversaliMandati";
@@ -389,7 +389,7 @@ namespace GarviZo.Tests
         }
 
         // Una griglia di dettaglio caricata con la query che il form usa
-        private static DataGridView Griglia(Action<GridDetailsQuery> query)
+        internal static DataGridView Griglia(Action<GridDetailsQuery> query)
         {
             GridDetailsQuery q = new GridDetailsQuery();
             query(q);
@@ -412,7 +412,7 @@ namespace GarviZo.Tests
         }
 
         // Le chiavi di impostaHashTableCampi di FrmStornoReversaliMandatiOrdinari, senza split IVA
-        private static Hashtable TestataStornoMandato(int idMandato, DataGridView dgv, decimal totale)
+        internal static Hashtable TestataStornoMandato(int idMandato, DataGridView dgv, decimal totale)
         {
             Hashtable item = Testata("SM", dgv, totale);
             item["Tab"] = "DettaglioReversaliMandatiStorno";
@@ -439,7 +439,7 @@ namespace GarviZo.Tests
         }
 
         // Come InsertReversaliMandati del form: controllo, comandi e id del primo "ReversaliMandati"
-        private static int SalvaMandato(Hashtable item)
+        internal static int SalvaMandato(Hashtable item)
         {
             ReversaliMandati entita = new ReversaliMandati();
             string messaggio = "", campo = "";
@@ -455,7 +455,7 @@ namespace GarviZo.Tests
         }
 
         // Come Salva dei form: controllo, comandi XML, ModifyTable e id della testata
-        private static int Salva(AccertamentiImpegni entita, Hashtable item, string tabella)
+        internal static int Salva(AccertamentiImpegni entita, Hashtable item, string tabella)
         {
             string messaggio, campo;
             bool avviso;
