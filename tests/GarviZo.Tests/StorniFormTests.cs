@@ -107,6 +107,37 @@ namespace GarviZo.Tests
             Assert.Single(Lettura.GetDatiTable("IdAccImp", "AccertamentiImpegni", "IdAccImp = " + idCompetenza, "").Tables[0].Rows);
         }
 
+        [Fact]
+        public void PartiteGiroCompensazione_DallAlbero_AbbinaReversaleEStornoDiRitenuta_ImportiDiversiRifiutati()
+        {
+            int cap = MovimentiTests.CreaCapitolo("U", 3000);
+            int capRitenuta = MovimentiTests.CreaCapitolo("E", 0);
+            // Reversale di ritenuta di 200 (positiva) e di 150, storno di 200 di un'altra
+            int idReversale = Ritenuta(MandatoConRitenuta(cap, capRitenuta, 1000, 200));
+            int idReversaleDiversa = Ritenuta(MandatoConRitenuta(cap, capRitenuta, 1000, 150));
+            int idStorno = StornoConRitenuta(MandatoConRitenuta(cap, capRitenuta, 1000, 200), capRitenuta);
+
+            using (var m = new Messaggi())
+            {
+                Lista("Partite di giro a compensazione");
+                _principale.EseguiPulsante("newToolStripButton");
+                var f = _principale.MdiChildren.OfType<FrmPartiteGiroCompensazione>().Single();
+                ((ComboBox)Controllo(f, "cboStornoReversale")).SelectedValue = idStorno;
+                ((ComboBox)Controllo(f, "cboReversale")).SelectedValue = idReversaleDiversa;
+                f.Salva();
+                Assert.Equal("Gli importi dei movimenti selezionati sono diversi", m.Ultimo);
+                Assert.False(f.IsDisposed);
+
+                ((ComboBox)Controllo(f, "cboReversale")).SelectedValue = idReversale;
+                f.Salva();
+                Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
+            }
+
+            DataTable abbinate = Lettura.GetDatiTable("IdReversale", "ProvvedimentiCompensazionePartiteGiro", "IdReversaleStorno = " + idStorno, "").Tables[0];
+            Assert.Single(abbinate.Rows);
+            Assert.Equal(idReversale, Convert.ToInt32(abbinate.Rows[0][0]));
+        }
+
         // ---------------------------------------------------------------- preparazione
 
         // Un impegno di una riga sul capitolo, scritto dall'entità come lo salva il form
@@ -115,6 +146,47 @@ namespace GarviZo.Tests
             DataGridView dgv = MovimentiTests.GrigliaAccImp();
             MovimentiTests.AggiungiRiga(dgv, "Servizio", importo, idCapitolo, 0, 0);
             return MovimentiTests.Salva(new AccertamentiImpegni(), MovimentiTests.Testata("I", dgv, importo), "AccertamentiImpegni");
+        }
+
+        // Un mandato da impegno con la ritenuta, come in MovimentiTests
+        private static int MandatoConRitenuta(int idCapitolo, int idCapitoloRitenuta, decimal importo, decimal ritenuta)
+        {
+            int idAccImp = Impegno(idCapitolo, importo);
+            Hashtable item = MovimentiTests.TestataMandato(idAccImp, MovimentiTests.GrigliaMandatoDaImpegno(idAccImp), importo);
+            item["ImpRitenuta"] = ritenuta.ToString();
+            item["mIdCapitoloRitenuta"] = idCapitoloRitenuta.ToString();
+            item["RitenutaCapitolo"] = "x";
+            item["CausaleRitenuta"] = "Ritenuta d'acconto";
+            item["AliquotaPercRitenutaFisc"] = "20";
+            return MovimentiTests.SalvaMandato(item);
+        }
+
+        private static int Ritenuta(int idMandato)
+        {
+            return MovimentiTests.Intero("IdRevMandRitenuta", "ReversaliMandati", "IdRevMand = " + idMandato);
+        }
+
+        // Storno dell'intero mandato con la sua ritenuta: restituisce lo storno della reversale
+        private static int StornoConRitenuta(int idMandato, int idCapitoloRitenuta)
+        {
+            DataRow ritenuta = Lettura.GetDatiTable("R.IdRevMand, D.IdDettRevMand, D.IdDettAccImp, D.Competenza", "ReversaliMandati M Inner Join ReversaliMandati R On R.IdRevMand = M.IdRevMandRitenuta Inner Join DettaglioReversaliMandati D On D.IdRevMand = R.IdRevMand",
+                "M.IdRevMand = " + idMandato, "").Tables[0].Rows[0];
+            DataGridView righe = MovimentiTests.Griglia(q => q.ReversaliMandatiOrdinariPerStornoGridDetail(idMandato.ToString()));
+            Hashtable item = MovimentiTests.TestataStornoMandato(idMandato, righe, MovimentiTests.Importo("Totale", "DettaglioReversaliMandati", "IdRevMand = " + idMandato));
+            item["ImpRitenuta"] = Convert.ToDecimal(ritenuta["Competenza"]).ToString();
+            item["RimanenzaRitenuta"] = item["ImpRitenuta"];
+            item["mIdMovRitenuta"] = ritenuta["IdRevMand"].ToString();
+            item["mIdDettMovRitenuta"] = ritenuta["IdDettRevMand"].ToString();
+            item["mIdDettAccImpRitenuta"] = ritenuta["IdDettAccImp"].ToString();
+            item["mIdCapitoloRitenuta"] = idCapitoloRitenuta.ToString();
+            string messaggio, campo;
+            bool avviso;
+            Assert.True(new StornoReversaliMandati().controlloDati(item, out messaggio, out campo, out avviso), messaggio);
+            System.Xml.Linq.XDocument xml;
+            Assert.True(new StornoReversaliMandati().generaXmlInsert(item, out xml, out messaggio), messaggio);
+            DataInterface dati = new DataInterface();
+            Assert.True(dati.ModifyTable(xml, Guid.Empty, "ReversaliMandatiStorno"));
+            return MovimentiTests.Intero("IdRevMandRitenutaStorno", "ReversaliMandatiStorno", "IdRevMandStorno = " + dati.DictInt["table1"]);
         }
 
         // Apre la lista della voce dall'albero
