@@ -372,5 +372,32 @@ namespace GarviZo.Tests
             Assert.Equal(DBNull.Value, dati.returnData("CodiceFiscale", "AnagraficaPersona", "IdAnagrafica = " + persona, "").Rows[0][0]);
             principale.Dispose();
         }
+
+        // Ogni voce dell'albero apre la sua lista o la sua funzione, senza errori
+        [Fact]
+        public void Albero_OgniVoceApreLaSuaListaOFunzione()
+        {
+            FrmPrincipale principale = Sessione.Apri();
+            TreeView albero = (TreeView)principale.Controls.Find("treeFunzioni", true)[0];
+            List<string> mancate = new List<string>();
+            using (var m = new Messaggi())
+            {
+                foreach (TreeNode voce in albero.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).ToList())
+                {
+                    int messaggi = m.Testi.Count;
+                    principale.ApriNodo(voce);
+                    List<Form> aperti = principale.MdiChildren.Concat(Application.OpenForms.OfType<FrmSystemUtility>()).ToList();
+                    // un avviso del programma (nessun dato da controllare, funzione del solo 2017)
+                    // va bene; un errore, o nessuna finestra e nessun avviso, no
+                    List<string> nuovi = m.Testi.Skip(messaggi).ToList();
+                    if ((aperti.Count == 0 && nuovi.Count == 0) || nuovi.Any(t => t.IndexOf("rrore", StringComparison.Ordinal) >= 0))
+                        mancate.Add(voce.Text + ": " + string.Join(" | ", nuovi));
+                    foreach (Form f in aperti)
+                        f.Dispose();
+                }
+            }
+            principale.Dispose();
+            Assert.Empty(mancate);
+        }
     }
 }
