@@ -377,7 +377,9 @@ namespace GarviZo.Tests
         [Fact]
         public void Albero_OgniVoceApreLaSuaListaOFunzione()
         {
-            FrmPrincipale principale = Sessione.Apri();
+            // la seconda sede, dove gli altri test non lasciano dati a meta' (i controlli di
+            // allineamento vogliono ogni capitolo del mese anche a dicembre dell'anno prima)
+            FrmPrincipale principale = Sessione.Apri(2);
             TreeView albero = (TreeView)principale.Controls.Find("treeFunzioni", true)[0];
             List<string> mancate = new List<string>();
             using (var m = new Messaggi())
