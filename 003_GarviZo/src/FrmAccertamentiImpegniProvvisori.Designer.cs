@@ -294,7 +294,7 @@ namespace GarviZo {
             // savetoolStripDett
             // 
             this.savetoolStripDett.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.savetoolStripDett.Image = ((System.Drawing.Image)(resources.GetObject("savetoolStripDett.Image")));
+            this.savetoolStripDett.Image = global::GarviZo.Properties.Resources.imageButton;
             this.savetoolStripDett.ImageTransparentColor = System.Drawing.Color.Black;
             this.savetoolStripDett.Name = "savetoolStripDett";
             this.savetoolStripDett.Size = new System.Drawing.Size(23, 22);
@@ -305,7 +305,7 @@ namespace GarviZo {
             // newtoolStripDett
             // 
             this.newtoolStripDett.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.newtoolStripDett.Image = ((System.Drawing.Image)(resources.GetObject("newtoolStripDett.Image")));
+            this.newtoolStripDett.Image = global::GarviZo.Properties.Resources.imageButton;
             this.newtoolStripDett.ImageTransparentColor = System.Drawing.Color.Black;
             this.newtoolStripDett.Name = "newtoolStripDett";
             this.newtoolStripDett.Size = new System.Drawing.Size(23, 22);
