@@ -131,7 +131,7 @@ namespace GarviZo.Tests
         private int Capitolo(int esercizio, string mastro, string codice)
         {
             return Inserisci("PianoContiFin", "Esercizio, Mastro, Codice, Descrizione, DescrizioneBreve, Titolo, Categoria, Capitolo, IdEnte",
-                esercizio + ", '" + mastro + "', '" + codice + "', 'CAPITOLO " + codice + "', '" + codice + "', 9, 9, " + codice + ", 1");
+                esercizio + ", '" + mastro + "', '" + codice + "', 'CAPITOLO " + codice + "', '" + codice + "', 9, 9, " + codice + ", " + Program.idEnteAccessoLogIn);
         }
 
         [Fact]
@@ -182,7 +182,7 @@ namespace GarviZo.Tests
         [InlineData("Aliquote percentuale", "datadecorrenza=01/01/2100|datatermine=31/12/2100|aliquota=03,50", "3,50", "aliquota=", "Valorizzare il campo")]
         [InlineData("Aliquote ritenuta fiscale", "datadecorrenza=01/01/2100|datatermine=31/12/2100|aliquota=19,50", "19,50", "aliquota=", "Valorizzare il campo")]
         [InlineData("Modelli Word", "codicemodello=ZTAB13|pathnamemodello=Modelli/tab13.docx", "ZTAB13", "pathnamemodello=", "Valorizzare il campo")]
-        [InlineData("Codici catastali", "catastale=Z999|comune=COMUNE TAB14|provincia=ZZ", "COMUNE TAB14", "catastale=9999", "Codice Catastale mancante o errato")]
+        [InlineData("Codici catastali", "catastale=Y998|comune=COMUNE TAB14|provincia=ZZ", "COMUNE TAB14", "catastale=9999", "Codice Catastale mancante o errato")]
         public void Tabelle_NuovaRigaNellaLista_DatoErratoRifiutato(string voce, string campi, string cercato, string errato, string messaggio)
         {
             FrmPrincipale principale = Sessione.Apri();
@@ -332,7 +332,9 @@ namespace GarviZo.Tests
         [Fact]
         public void ControlloAllineamentoResiduiVociBilancio_ElencaIlCapitoloConLaDifferenza()
         {
-            FrmPrincipale principale = Sessione.Apri();
+            // la seconda sede: il controllo vuole ogni capitolo del mese anche a dicembre dell'anno
+            // prima, e i capitoli che gli altri test aggiungono alla sede centrale non ci sono
+            FrmPrincipale principale = Sessione.Apri(2);
             foreach (var c in new[] { new { Codice = "9806", Residui = 1000m }, new { Codice = "9807", Residui = 500m } })
             {
                 Inserisci("DatiContabiliFin", "Esercizio, Mese, Mastro, IdPianoContiFin, InizialeResidui", anno + ", " + Program.meseAperto + ", 'U', " + Capitolo(anno, "U", c.Codice) + ", " + c.Residui);
@@ -369,6 +371,33 @@ namespace GarviZo.Tests
             // simulazione: nulla e' scritto
             Assert.Equal(DBNull.Value, dati.returnData("CodiceFiscale", "AnagraficaPersona", "IdAnagrafica = " + persona, "").Rows[0][0]);
             principale.Dispose();
+        }
+
+        // Ogni voce dell'albero apre la sua lista o la sua funzione, senza errori
+        [Fact]
+        public void Albero_OgniVoceApreLaSuaListaOFunzione()
+        {
+            FrmPrincipale principale = Sessione.Apri();
+            TreeView albero = (TreeView)principale.Controls.Find("treeFunzioni", true)[0];
+            List<string> mancate = new List<string>();
+            using (var m = new Messaggi())
+            {
+                foreach (TreeNode voce in albero.Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).ToList())
+                {
+                    int messaggi = m.Testi.Count;
+                    principale.ApriNodo(voce);
+                    List<Form> aperti = principale.MdiChildren.Concat(Application.OpenForms.OfType<FrmSystemUtility>()).ToList();
+                    // un avviso del programma (nessun dato da controllare, funzione del solo 2017)
+                    // va bene; un errore, o nessuna finestra e nessun avviso, no
+                    List<string> nuovi = m.Testi.Skip(messaggi).ToList();
+                    if ((aperti.Count == 0 && nuovi.Count == 0) || nuovi.Any(t => t.IndexOf("rrore", StringComparison.Ordinal) >= 0))
+                        mancate.Add(voce.Text + ": " + string.Join(" | ", nuovi));
+                    foreach (Form f in aperti)
+                        f.Dispose();
+                }
+            }
+            principale.Dispose();
+            Assert.Empty(mancate);
         }
     }
 }
