@@ -109,6 +109,8 @@ namespace GarviZo.Tests
             int anno = GlobalEnvironment.EsercizioSelezionato;
             string altroEnte = IdAltroEnte();
             DataRow prima = Esercizio(anno, altroEnte);
+            // i contatori della sede si rimettono come erano: gli altri test numerano da li'
+            DataRow propria = Esercizio(anno, IdSedeCentrale());
             try
             {
                 var f = ApriEsercizio(principale, anno);
@@ -144,8 +146,8 @@ namespace GarviZo.Tests
                 var f = ApriEsercizio(principale, anno);
                 using (new Messaggi())
                 {
-                    Trova<TextBox>(f, "ultimomandato").Text = "0";
-                    Trova<TextBox>(f, "ultimareversale").Text = "0";
+                    Trova<TextBox>(f, "ultimomandato").Text = propria["UltimoMandato"].ToString();
+                    Trova<TextBox>(f, "ultimareversale").Text = propria["UltimaReversale"].ToString();
                     f.Salva();
                 }
                 principale.Dispose();
