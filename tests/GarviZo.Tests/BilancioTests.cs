@@ -130,6 +130,8 @@ namespace GarviZo.Tests
                 Assert.Equal(new decimal[] { 1150, 0, 800 }, cap.Rows[0].ItemArray.Select(Convert.ToDecimal).ToArray());
                 // il riepilogo somma i capitoli: la partitaria e' gia' compresa nel suo capitolo
                 Assert.Equal(1150m, Convert.ToDecimal(Leggi("PrevisioniIniziali", "DatiRiepilogoFin", "Esercizio = 2095 and Mese = 0 and Mastro = 'E' and IdEnte = " + ente).Rows[0][0]));
+                // il nuovo esercizio c'e', con gennaio aperto: l'apertura del nuovo anno lo completa
+                Assert.Equal(0, Convert.ToInt32(Leggi("UltimoMeseChiuso", "EsercizioContabile", "Esercizio = 2095 and IdEnte = " + ente).Rows[0][0]));
             }
         }
 
