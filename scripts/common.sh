@@ -9,6 +9,9 @@ export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 installa_dipendenze() {
   local mancanti=()
   command -v mono >/dev/null || mancanti+=(mono-runtime)
+  # le altre librerie del framework che il programma e i test caricano (Xml.Linq, IdentityModel,
+  # Runtime.Serialization, Microsoft.CSharp, facciate)
+  dpkg -s mono-devel >/dev/null 2>&1 || mancanti+=(mono-devel)
   [ -f /usr/lib/mono/4.5/System.Windows.Forms.dll ] || mancanti+=(libmono-system-windows-forms4.0-cil)
   [ -f /usr/lib/mono/4.5/System.Data.dll ] || mancanti+=(libmono-system-data4.0-cil)
   [ -f /usr/lib/mono/4.5/System.ServiceModel.dll ] || mancanti+=(libmono-system-servicemodel4.0a-cil)
