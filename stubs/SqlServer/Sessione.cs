@@ -8,6 +8,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Npgsql;
 using NpgsqlTypes;
@@ -395,7 +396,6 @@ namespace SqlServerStandIn
 		// Le colonne TDS di un risultato: nomi nella grafia della query o dello schema, tipi come da SQL Server
 		static List<ColonnaTds> Colonne(NpgsqlDataReader rd, List<object[]> righe, Traduzione tr)
 		{
-			var schema = rd.GetColumnSchema();
 			var colonne = new List<ColonnaTds>();
 			for (int i = 0; i < rd.FieldCount; i++)
 			{
@@ -407,9 +407,11 @@ namespace SqlServerStandIn
 				if (c.Tipo == typeof(DateOnly)) c.Tipo = typeof(DateTime);
 				if (c.Tipo == typeof(decimal))
 				{
-					int scala = schema[i].NumericScale ?? righe.Select(x => x[i] is decimal d ? (int)d.Scale : 0).DefaultIfEmpty(0).Max();
+					// numeric(p, s) dal tipo della colonna; senza, la scala massima dei valori
+					var ps = Regex.Match(rd.GetDataTypeName(i), @"\((\d+), *(\d+)\)");
+					int scala = ps.Success ? int.Parse(ps.Groups[2].Value) : righe.Select(x => x[i] is decimal d ? (int)d.Scale : 0).DefaultIfEmpty(0).Max();
 					c.Scala = (byte)Math.Min(scala, 28);
-					c.Precisione = (byte)Math.Max(schema[i].NumericPrecision ?? 38, c.Scala + 1);
+					c.Precisione = (byte)Math.Max(ps.Success ? int.Parse(ps.Groups[1].Value) : 38, c.Scala + 1);
 				}
 				else if (c.Tipo == typeof(long))
 					c.Int64 = righe.Any(x => x[i] is long v && (v > int.MaxValue || v < int.MinValue));
