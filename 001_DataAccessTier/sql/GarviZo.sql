@@ -1180,12 +1180,13 @@ FROM AlboFornitori
 GO
 
 -- Ricerca anagrafica: persone (F fisica, G giuridica); posizione giuridica e matricola
--- appartengono all'albo degli iscritti, assente qui
+-- appartengono all'albo degli iscritti, assente qui. Esercizio e IdEnte servono al filtro
+-- predefinito di generaQuery (RicercaAnagrafica non ne da' uno suo)
 CREATE VIEW ViewAnag
 AS
 SELECT CASE WHEN SePersonaFisica <> 0 THEN 'F' ELSE 'G' END AS TipoAnagrafica,
        CONVERT(nvarchar(5), NULL) AS TipoPosizioneGiuridica,
        CONVERT(nvarchar(20), NULL) AS Matricola,
-       Cognome, Nome, CodiceFiscale
+       Cognome, Nome, CodiceFiscale, Esercizio, IdEnte
 FROM AnagraficaPersona
 GO

@@ -60,7 +60,7 @@ namespace GarviZo.Tests
         [InlineData("ViewRegistroWord", "*")]
         [InlineData("ViewAlboWord", "*")]
         [InlineData("ViewNormalizeMovimentiByCapitolo", "IdEnte, IdMovimento, EsercizioContabile, Esercizio, TipoMovimento, Numero, DataEmissione, Mastro, Codice, Causale, Importo, FormaPag")]
-        [InlineData("ViewAnag", "TipoAnagrafica, TipoPosizioneGiuridica, Matricola, Cognome, Nome, CodiceFiscale")]
+        [InlineData("ViewAnag", "TipoAnagrafica, TipoPosizioneGiuridica, Matricola, Cognome, Nome, CodiceFiscale, Esercizio, IdEnte")]
         public void Viste_RispondonoConLeColonneLetteDalCodice(string vista, string colonne)
         {
             DataTable dt = new GetTable().GetDatiTable(colonne, vista, "", "").Tables[0];
