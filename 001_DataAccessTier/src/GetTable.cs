@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
@@ -10,7 +11,8 @@ namespace DataAccessTier
 	public class GetTable
 	{
 		
-		public DataSet GetDatiTable(string itemName ,string tableName, string whereCond,string orderBy)
+		// parametri: i valori dei @nome usati in whereCond (o nelle altre parti del comando)
+		public DataSet GetDatiTable(string itemName ,string tableName, string whereCond,string orderBy, Dictionary<string, object> parametri = null)
 		{
 			SqlConnection conn = ConnectionManager.ActiveConnection;
 			SqlTransaction trans=null;
@@ -79,6 +81,9 @@ namespace DataAccessTier
 						SqlCommand command = new SqlCommand(sql);
 						command.CommandType = System.Data.CommandType.Text;
 						command.Connection = conn;
+						if (parametri != null)
+							foreach (KeyValuePair<string, object> p in parametri)
+								command.Parameters.AddWithValue(p.Key, p.Value ?? DBNull.Value);
 					
 						if (trans!=null)
 							command.Transaction=trans;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Data.SqlClient;
 using System.Xml.Linq;
 using System.Collections.Generic;
@@ -168,7 +169,7 @@ namespace DataAccessTier
 									sql=element.Attribute("value").Value;
 								}
 
-								foreach (XElement item in element.Descendants())
+								foreach (XElement item in element.Descendants("itemvalue"))
 								{
 
 									if (operation=="insert")
@@ -226,6 +227,8 @@ namespace DataAccessTier
 								SqlCommand sqlCmd = new SqlCommand(sql,conn);
 								sqlCmd.Connection = conn;
 								sqlCmd.Transaction = trans;
+								foreach (XElement p in element.Elements("param"))
+									sqlCmd.Parameters.AddWithValue(p.Attribute("name").Value, valoreParametro(p));
 								sqlCmd.ExecuteNonQuery();		
 								sqlCmd.Dispose();
 						
@@ -334,6 +337,18 @@ namespace DataAccessTier
 				return "'";
 			else
 				return "";
+		}
+
+		// <param name="@nome" type="Int32|Decimal|DateTime|String|Boolean|Guid" value="..."/> accanto al
+		// comando: il valore col suo tipo .NET (senza value: null)
+		private object valoreParametro(XElement p)
+		{
+			if (p.Attribute("value") == null)
+				return DBNull.Value;
+			string tipo = p.Attribute("type").Value;
+			if (tipo == "Guid")
+				return new Guid(p.Attribute("value").Value);
+			return Convert.ChangeType(p.Attribute("value").Value, Type.GetType("System." + tipo), CultureInfo.InvariantCulture);
 		}
 
 		private string formatValue(string itemType, string itemValue)

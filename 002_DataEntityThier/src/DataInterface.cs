@@ -63,7 +63,7 @@ namespace DataEntityThier
             }
         }
 
-        public DataTable returnData(string itemName, string tableName, string whereCond, string orderBy = "")
+        public DataTable returnData(string itemName, string tableName, string whereCond, string orderBy = "", Dictionary<string, object> parametri = null)
         {
             try
             {
@@ -74,7 +74,7 @@ namespace DataEntityThier
                 else
                 {
                     GetTable tabellaGenerica = new GetTable();
-                    dt = tabellaGenerica.GetDatiTable(itemName, tableName, whereCond, orderBy).Tables[0];
+                    dt = tabellaGenerica.GetDatiTable(itemName, tableName, whereCond, orderBy, parametri).Tables[0];
                 }
                 return dt;
             }

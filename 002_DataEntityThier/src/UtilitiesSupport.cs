@@ -3,6 +3,7 @@ using System.Collections;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using System.Xml.Linq;
 
 namespace DataEntityThier
 {
@@ -51,6 +52,42 @@ namespace DataEntityThier
                 default:
                     return valore ?? "";
             }
+        }
+
+        // Il valore di un campo col suo tipo, per i parametri dei comandi SQL (@nome): gli stessi
+        // tipi di normalize; "null" di normalize diventa null
+        public object valoreParametro(string valore, string tipo)
+        {
+            string v = normalize(valore, tipo);
+            switch (tipo)
+            {
+                case "stringID":
+                    return v == "null" ? null : v.Substring(1, v.Length - 2).Replace("''", "'");
+                case "int32":
+                case "int32ID":
+                    return v == "null" ? (object)null : Convert.ToInt32(v, CultureInfo.InvariantCulture);
+                case "float":
+                    return decimal.Parse(v, CultureInfo.InvariantCulture);
+                case "bit":
+                    return v == "1";
+                case "date":
+                case "datetime":
+                    return dataDaTesto(v);
+                case "datenull":
+                case "datetimenull":
+                    return v == "null" ? (object)null : dataDaTesto(v.Trim('\''));
+                default:
+                    return v;
+            }
+        }
+
+        // Parametro di un elemento table per ModifyTable: nome (@nome), tipo .NET e valore
+        public XElement Parametro(string nome, object valore)
+        {
+            XElement p = new XElement("param", new XAttribute("name", nome));
+            if (valore != null && valore != DBNull.Value)
+                p.Add(new XAttribute("type", valore.GetType().Name), new XAttribute("value", valore));
+            return p;
         }
 
         // Legge una data scritta all'italiana (gg/mm/aaaa, anche con l'ora), nella forma
