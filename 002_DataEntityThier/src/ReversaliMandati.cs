@@ -144,8 +144,9 @@ namespace DataEntityThier
                 if (codice != "")
                 {
                     DataTable dt = _dataInterface.returnData("IdFornCorrisp", "FornitoriCorrispondenti",
-                        "CodiceRicerca = '" + codice.Replace("'", "''") + "' And Esercizio = " + util.normalize(item["AnnoMovimento"].ToString(), "int32") +
-                        " And IdEnte = " + util.normalize(GlobalEnvironment.IdEnteSelezionato, "int32ID"), "");
+                        "CodiceRicerca = @CodiceRicerca And Esercizio = @Esercizio And IdEnte = @IdEnte", "", new Dictionary<string, object> {
+                            { "@CodiceRicerca", codice }, { "@Esercizio", util.valoreParametro(item["AnnoMovimento"].ToString(), "int32") },
+                            { "@IdEnte", util.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } });
                     if (dt == null || dt.Rows.Count == 0)
                     {
                         message = "Fornitore/corrispondente non trovato";
@@ -207,10 +208,10 @@ namespace DataEntityThier
             {
                 string tipo = item["IdTipoMovimento"].ToString().Trim().ToUpper();
                 string mastro = tipo == "R" ? "E" : "U";
-                string anno = GlobalEnvironment.EsercizioSelezionato.ToString();
-                string idEnte = util.normalize(GlobalEnvironment.IdEnteSelezionato, "int32ID");
-                string meseAperto = util.normalize(item["MeseAperto"].ToString(), "int32");
-                string idAccImp = util.normalize(item["mIdAccImp"].ToString(), "int32ID");
+                int anno = GlobalEnvironment.EsercizioSelezionato;
+                object idEnte = util.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID");
+                object meseAperto = util.valoreParametro(item["MeseAperto"].ToString(), "int32");
+                object idAccImp = util.valoreParametro(item["mIdAccImp"].ToString(), "int32ID");
                 bool daAccImp = item["TipoProcedura"].ToString() == "Da_AccImp_Ordinari";
                 DataGridView dgv = (DataGridView)item["DGVDettaglio"];
                 if (item.ContainsKey("mListaCap") && item["mListaCap"] is List<ImportiPerCapitolo>)
@@ -221,7 +222,7 @@ namespace DataEntityThier
                     _idFornCorrisp = Convert.ToInt32(Decimale(item["mIdFornCorrisp"]));
 
                 DataRow contatori = _dataInterface.returnData("UltimaReversale, UltimoMandato, UltimoAccertamentoDef", "EsercizioContabile",
-                    "Esercizio = " + anno + " And IdEnte = " + idEnte, "").Rows[0];
+                    "Esercizio = @Esercizio And IdEnte = @IdEnte", "", new Dictionary<string, object> { { "@Esercizio", anno }, { "@IdEnte", idEnte } }).Rows[0];
                 int ultimaReversale = Convert.ToInt32(contatori["UltimaReversale"]);
                 int ultimoMandato = Convert.ToInt32(contatori["UltimoMandato"]);
                 int ultimoAccertamento = Convert.ToInt32(contatori["UltimoAccertamentoDef"]);
@@ -235,15 +236,15 @@ namespace DataEntityThier
                     new XAttribute("name", "ReversaliMandati"), new XAttribute("action", "insert"),
                     new XAttribute("primarykeyname", "IdRevMand"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
                     new XAttribute("values", "([Esercizio],[TipoMovimento],[Numero],[IdEnte],[DataEmissione],[IdFormePagRisc],[IdFornCorrisp],[IdAccImp],[IdRevMandRitenuta])"),
-                    Valore("Esercizio", util.normalize(item["AnnoMovimento"].ToString(), "int32"), "int32"),
-                    Valore("TipoMovimento", tipo, "string"),
-                    Valore("Numero", numero.ToString(), "int32"),
-                    Valore("IdEnte", idEnte, "int32"),
-                    Valore("DataEmissione", util.normalize(item["dataemissione"].ToString(), "datenull"), "int32"),
-                    Valore("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim(), "string"),
-                    Valore("IdFornCorrisp", _idFornCorrisp == 0 ? "null" : _idFornCorrisp.ToString(), "int32"),
-                    Valore("IdAccImp", idAccImp, "int32"),
-                    Valore("IdRevMandRitenuta", "null", "int32")));
+                    Valore("Esercizio", util.valoreParametro(item["AnnoMovimento"].ToString(), "int32")),
+                    Valore("TipoMovimento", tipo),
+                    Valore("Numero", numero),
+                    Valore("IdEnte", idEnte),
+                    Valore("DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull")),
+                    Valore("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim()),
+                    Valore("IdFornCorrisp", _idFornCorrisp == 0 ? null : (object)_idFornCorrisp),
+                    Valore("IdAccImp", idAccImp),
+                    Valore("IdRevMandRitenuta", null)));
 
                 string[] parti = { "Competenza", "PercentualeCassa", "Iva", "Spese" };
                 string[] rimanenze = { "RimanenzaCompetenza", "RimanenzaPercentuale", "RimanenzaIva", "RimanenzaSpese" };
@@ -253,46 +254,47 @@ namespace DataEntityThier
                     // Da accertamento/impegno la riga porta il suo IdDettAccImp (colonna
                     // IdDettRevMand); col mandato diretto è il primo dettaglio dell'impegno appena
                     // inserito non ancora collegato, perché le righe seguono lo stesso ordine.
-                    string idDettAccImp = daAccImp
-                        ? util.normalize(dr.Cells["IdDettRevMand"].Value.ToString(), "int32ID")
-                        : "(Select Min(IdDettAccImp) From DettaglioAccertamentiImpegni Where IdAccImp = " + idAccImp +
-                          " And IdDettAccImp Not In (Select IdDettAccImp From DettaglioReversaliMandati Where IdDettAccImp Is Not Null))";
+                    object idDettAccImp = util.valoreParametro(dr.Cells["IdDettRevMand"].Value.ToString(), "int32ID");
                     XElement dett = new XElement("table" + count++,
                         new XAttribute("name", "DettaglioReversaliMandati"), new XAttribute("action", "insert"),
                         new XAttribute("primarykeyname", "IdDettRevMand"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
                         new XAttribute("values", "([IdRevMand],[IdDettAccImp],[IdCodificaDelibera],[DataDelibera],[NumeroDelibera],[Contratto],[Causale],[Competenza],[IdPianoContiFinCompetenzaMov],[PercentualeCassa],[IdPianoContiFinPercentualeCassa],[Iva],[IdPianoContiFinIva],[Spese],[IdPianoContiFinSpese],[Totale],[AliquotaPercentualeIva],[AliquotaPercentualeCassa],[AliquotaPercentualeRitenutaFiscale],[AliquotaPercentualeRitenutaPrevidenziale],[RimanenzaCompetenza],[RimanenzaPercentuale],[RimanenzaIva],[RimanenzaSpese])"),
                         new XElement("itemvalue", new XAttribute("itemname", "IdRevMand"), new XAttribute("value", "autogenerate"), new XAttribute("type", "int32"), new XAttribute("table", "table1")),
-                        Valore("IdDettAccImp", idDettAccImp, "int32"),
-                        Valore("IdCodificaDelibera", util.normalize(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID"), "int32"),
-                        Valore("DataDelibera", util.normalize(item["datadelibera"].ToString(), "datenull"), "int32"),
-                        Valore("NumeroDelibera", util.normalize(item["numerodelibera"].ToString(), "int32"), "int32"),
-                        Valore("Contratto", util.normalize(item["contratto"].ToString(), "string"), "string"),
-                        Valore("Causale", util.normalize(dr.Cells["Causale"].Value.ToString(), "string"), "string"));
+                        daAccImp ? Valore("IdDettAccImp", idDettAccImp) : new XElement[] {
+                            new XElement("itemvalue", new XAttribute("itemname", "IdDettAccImp"), new XAttribute("type", "param"), new XAttribute("value",
+                                "(Select Min(IdDettAccImp) From DettaglioAccertamentiImpegni Where IdAccImp = @IdAccImp And IdDettAccImp Not In (Select IdDettAccImp From DettaglioReversaliMandati Where IdDettAccImp Is Not Null))")),
+                            util.Parametro("@IdAccImp", idAccImp) },
+                        Valore("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
+                        Valore("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
+                        Valore("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
+                        Valore("Contratto", item["contratto"].ToString()),
+                        Valore("Causale", dr.Cells["Causale"].Value.ToString()));
                     for (int i = 0; i < 4; i++)
                     {
-                        dett.Add(Valore(parti[i], Importo(dr.Cells[parti[i]].Value), "float"));
+                        dett.Add(Valore(parti[i], Importo(dr.Cells[parti[i]].Value)));
                         string id = dr.Cells[capitoli[i]].Value.ToString().Trim();
-                        dett.Add(Valore(capitoli[i], id == "" || id == "0" ? "null" : util.normalize(id, "int32ID"), "int32"));
+                        dett.Add(Valore(capitoli[i], id == "" || id == "0" ? null : util.valoreParametro(id, "int32ID")));
                     }
-                    dett.Add(Valore("Totale", Importo(dr.Cells["Totale"].Value), "float"));
+                    dett.Add(Valore("Totale", Importo(dr.Cells["Totale"].Value)));
                     foreach (string a in new[] { "AliquotaPercentualeIva", "AliquotaPercentualeCassa", "AliquotaPercentualeRitenutaFiscale", "AliquotaPercentualeRitenutaPrevidenziale" })
-                        dett.Add(Valore(a, Importo(dr.Cells[a].Value), "float"));
+                        dett.Add(Valore(a, Importo(dr.Cells[a].Value)));
                     // Le rimanenze del mandato sono quello che uno storno può ancora togliere.
                     for (int i = 0; i < 4; i++)
-                        dett.Add(Valore(rimanenze[i], Importo(dr.Cells[parti[i]].Value), "float"));
+                        dett.Add(Valore(rimanenze[i], Importo(dr.Cells[parti[i]].Value)));
                     row.Add(dett);
 
                     if (daAccImp)
                     {
                         row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set " +
-                            string.Join(", ", Enumerable.Range(0, 4).Select(i => rimanenze[i] + " = " + rimanenze[i] + " - " + Importo(dr.Cells[parti[i]].Value))) +
-                            " Where IdDettAccImp = " + idDettAccImp));
+                            string.Join(", ", Enumerable.Range(0, 4).Select(i => rimanenze[i] + " = " + rimanenze[i] + " - @" + parti[i])) +
+                            " Where IdDettAccImp = @IdDettAccImp", util.Parametro("@IdDettAccImp", idDettAccImp),
+                            Enumerable.Range(0, 4).Select(i => util.Parametro("@" + parti[i], Importo(dr.Cells[parti[i]].Value)))));
                     }
                 }
                 // Il mandato diretto esaurisce l'impegno inserito per lui.
                 if (!daAccImp)
                     row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set " +
-                        string.Join(", ", rimanenze.Select(r => r + " = 0")) + " Where IdAccImp = " + idAccImp));
+                        string.Join(", ", rimanenze.Select(r => r + " = 0")) + " Where IdAccImp = @IdAccImp", util.Parametro("@IdAccImp", idAccImp)));
 
                 // Competenza o residui secondo l'anno dell'accertamento/impegno e la data di
                 // riaccertamento/reimpegno, come negli storni; l'importo passa allo stanziato
@@ -304,15 +306,16 @@ namespace DataEntityThier
                 bc.IdEnte = GlobalEnvironment.IdEnteSelezionato;
                 foreach (var c in from l in _listaCapitoli group l by l.IdCapitolo into g select new { IdCapitolo = g.Key, Importo = g.Sum(x => x.Importo) })
                 {
-                    string set = Ordinato(competenza, util.normalize(c.Importo.ToString(), "float"));
                     List<string> ids = new List<string> { c.IdCapitolo };
                     string idPartitaria = bc.GetIdCapitoloDaPartitaria(c.IdCapitolo);
                     if (idPartitaria != "0") ids.Add(idPartitaria);
                     foreach (string id in ids)
-                        row.Add(Sql(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + set + " Where Esercizio = " + anno + " And Mese = " + meseAperto + " And IdPianoContiFin = " + util.normalize(id, "int32ID")));
+                        row.Add(Sql(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + Ordinato(competenza) + " Where Esercizio = @Esercizio And Mese = @Mese And IdPianoContiFin = @IdPianoContiFin",
+                            util.Parametro("@Importo", c.Importo), util.Parametro("@Esercizio", anno), util.Parametro("@Mese", meseAperto), util.Parametro("@IdPianoContiFin", util.valoreParametro(id, "int32ID"))));
                 }
-                row.Add(Sql(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + Ordinato(competenza, util.normalize(item["TotaleMovimento"].ToString(), "float")) +
-                    " Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And Mastro = '" + mastro + "' And Mese = " + meseAperto));
+                row.Add(Sql(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + Ordinato(competenza) + " Where Esercizio = @Esercizio And IdEnte = @IdEnte And Mastro = @Mastro And Mese = @Mese",
+                    util.Parametro("@Importo", util.valoreParametro(item["TotaleMovimento"].ToString(), "float")), util.Parametro("@Esercizio", anno), util.Parametro("@IdEnte", idEnte),
+                    util.Parametro("@Mastro", mastro), util.Parametro("@Mese", meseAperto)));
 
                 // Ritenuta e split IVA del mandato: accertamento e reversale di entrata sul loro
                 // capitolo, già ordinati; la ritenuta è collegata al mandato, lo split IVA con
@@ -325,40 +328,41 @@ namespace DataEntityThier
                         decimal importo = Decimale(item[trattenute[t, 0]]);
                         if (importo <= 0)
                             continue;
-                        int numAcc = ++ultimoAccertamento;
-                        int numRev = ++ultimaReversale;
-                        string imp = util.normalize(importo.ToString(), "float");
-                        string idCap = util.normalize(item[trattenute[t, 1]].ToString(), "int32ID");
-                        string causale = util.normalize(item[trattenute[t, 2]].ToString(), "string").Replace("'", "''");
-                        string accertamento = "(Select IdAccImp From AccertamentiImpegni Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And TipoMovimento = 'A' And Numero = " + numAcc + ")";
-                        string reversale = "(Select IdRevMand From ReversaliMandati Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And TipoMovimento = 'R' And Numero = " + numRev + ")";
-                        string mandato = "(Select IdRevMand From ReversaliMandati Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And TipoMovimento = 'M' And Numero = " + numero + ")";
-                        string data = util.normalize(item["dataemissione"].ToString(), "datenull");
-                        string forn = _idFornCorrisp == 0 ? "null" : _idFornCorrisp.ToString();
-                        row.Add(Sql(count++, "AccertamentiImpegni", "Insert Into AccertamentiImpegni (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp, SeChiuso, SeAttivoContabIscritti, EsercizioContabile) Values (" +
-                            anno + ", 'A', " + numAcc + ", " + idEnte + ", " + data + ", " + forn + ", 0, 0, " + anno + ")"));
+                        // gli stessi valori per tutti i comandi della trattenuta
+                        XElement[] valori = {
+                            util.Parametro("@Esercizio", anno), util.Parametro("@IdEnte", idEnte), util.Parametro("@Mese", meseAperto),
+                            util.Parametro("@NumeroAccertamento", ++ultimoAccertamento), util.Parametro("@NumeroReversale", ++ultimaReversale), util.Parametro("@NumeroMandato", numero),
+                            util.Parametro("@Importo", importo), util.Parametro("@IdCapitolo", util.valoreParametro(item[trattenute[t, 1]].ToString(), "int32ID")),
+                            util.Parametro("@Causale", item[trattenute[t, 2]].ToString()), util.Parametro("@DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull")),
+                            util.Parametro("@IdFornCorrisp", _idFornCorrisp == 0 ? null : (object)_idFornCorrisp), util.Parametro("@IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim()),
+                            util.Parametro("@Aliquota", util.valoreParametro(t == 0 ? item["AliquotaPercRitenutaFisc"].ToString() : "", "float")) };
+                        string accertamento = "(Select IdAccImp From AccertamentiImpegni Where Esercizio = @Esercizio And IdEnte = @IdEnte And TipoMovimento = 'A' And Numero = @NumeroAccertamento)";
+                        string reversale = "(Select IdRevMand From ReversaliMandati Where Esercizio = @Esercizio And IdEnte = @IdEnte And TipoMovimento = 'R' And Numero = @NumeroReversale)";
+                        string mandato = "(Select IdRevMand From ReversaliMandati Where Esercizio = @Esercizio And IdEnte = @IdEnte And TipoMovimento = 'M' And Numero = @NumeroMandato)";
+                        row.Add(Sql(count++, "AccertamentiImpegni", "Insert Into AccertamentiImpegni (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp, SeChiuso, SeAttivoContabIscritti, EsercizioContabile) " +
+                            "Values (@Esercizio, 'A', @NumeroAccertamento, @IdEnte, @DataEmissione, @IdFornCorrisp, 0, 0, @Esercizio)", valori));
                         row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Insert Into DettaglioAccertamentiImpegni (IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza) Values (" +
-                            accertamento + ", '" + causale + "', " + imp + ", " + imp + ", 0)"));
-                        row.Add(Sql(count++, "PianoContiEsercizioAccImp", "Insert Into PianoContiEsercizioAccImp (IdDettAccImp, Esercizio, IdPianoContiFinCompetenzaMov, IdEnte) Select Max(IdDettAccImp), " +
-                            anno + ", " + idCap + ", " + idEnte + " From DettaglioAccertamentiImpegni Where IdAccImp = " + accertamento));
-                        row.Add(Sql(count++, "ReversaliMandati", "Insert Into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdFornCorrisp, IdAccImp) Values (" +
-                            anno + ", 'R', " + numRev + ", " + idEnte + ", " + data + ", '" + item["mIdFormePagRisc"].ToString().Trim().Replace("'", "''") + "', " + forn + ", " + accertamento + ")"));
+                            accertamento + ", @Causale, @Importo, @Importo, 0)", valori));
+                        row.Add(Sql(count++, "PianoContiEsercizioAccImp", "Insert Into PianoContiEsercizioAccImp (IdDettAccImp, Esercizio, IdPianoContiFinCompetenzaMov, IdEnte) " +
+                            "Select Max(IdDettAccImp), @Esercizio, @IdCapitolo, @IdEnte From DettaglioAccertamentiImpegni Where IdAccImp = " + accertamento, valori));
+                        row.Add(Sql(count++, "ReversaliMandati", "Insert Into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdFornCorrisp, IdAccImp) " +
+                            "Values (@Esercizio, 'R', @NumeroReversale, @IdEnte, @DataEmissione, @IdFormePagRisc, @IdFornCorrisp, " + accertamento + ")", valori));
                         row.Add(Sql(count++, "DettaglioReversaliMandati", "Insert Into DettaglioReversaliMandati (IdRevMand, IdDettAccImp, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale, AliquotaPercentualeRitenutaFiscale, RimanenzaCompetenza) Select " +
-                            reversale + ", Max(IdDettAccImp), '" + causale + "', " + imp + ", " + idCap + ", " + imp + ", " + util.normalize(t == 0 ? item["AliquotaPercRitenutaFisc"].ToString() : "", "float") + ", " + imp +
-                            " From DettaglioAccertamentiImpegni Where IdAccImp = " + accertamento));
-                        row.Add(Sql(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + "Ordinativi = Ordinativi + " + imp + ", OrdinatoCassa = OrdinatoCassa + " + imp +
-                            " Where Esercizio = " + anno + " And Mese = " + meseAperto + " And IdPianoContiFin = " + idCap));
-                        row.Add(Sql(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + "Ordinativi = Ordinativi + " + imp + ", OrdinatoCassa = OrdinatoCassa + " + imp +
-                            " Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And Mastro = 'E' And Mese = " + meseAperto));
+                            reversale + ", Max(IdDettAccImp), @Causale, @Importo, @IdCapitolo, @Importo, @Aliquota, @Importo From DettaglioAccertamentiImpegni Where IdAccImp = " + accertamento, valori));
+                        row.Add(Sql(count++, "DatiContabiliFin", "Update DatiContabiliFin Set Ordinativi = Ordinativi + @Importo, OrdinatoCassa = OrdinatoCassa + @Importo " +
+                            "Where Esercizio = @Esercizio And Mese = @Mese And IdPianoContiFin = @IdCapitolo", valori));
+                        row.Add(Sql(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set Ordinativi = Ordinativi + @Importo, OrdinatoCassa = OrdinatoCassa + @Importo " +
+                            "Where Esercizio = @Esercizio And IdEnte = @IdEnte And Mastro = 'E' And Mese = @Mese", valori));
                         if (trattenute[t, 3] == "ritenuta")
-                            row.Add(Sql(count++, "ReversaliMandati", "Update ReversaliMandati Set IdRevMandRitenuta = " + reversale + " Where IdRevMand = " + mandato));
+                            row.Add(Sql(count++, "ReversaliMandati", "Update ReversaliMandati Set IdRevMandRitenuta = " + reversale + " Where IdRevMand = " + mandato, valori));
                         else
-                            row.Add(Sql(count++, "LinkMandRevSplitIVA", "Insert Into LinkMandRevSplitIVA (IdRevMand, IdRevSplitIVA) Select " + mandato + ", " + reversale));
+                            row.Add(Sql(count++, "LinkMandRevSplitIVA", "Insert Into LinkMandRevSplitIVA (IdRevMand, IdRevSplitIVA) Select " + mandato + ", " + reversale, valori));
                     }
                 }
 
-                row.Add(Sql(count++, "EsercizioContabile", "Update EsercizioContabile Set UltimaReversale = " + ultimaReversale + ", UltimoMandato = " + ultimoMandato +
-                    ", UltimoAccertamentoDef = " + ultimoAccertamento + " Where Esercizio = " + anno + " And IdEnte = " + idEnte));
+                row.Add(Sql(count++, "EsercizioContabile", "Update EsercizioContabile Set UltimaReversale = @UltimaReversale, UltimoMandato = @UltimoMandato, UltimoAccertamentoDef = @UltimoAccertamentoDef " +
+                    "Where Esercizio = @Esercizio And IdEnte = @IdEnte", util.Parametro("@UltimaReversale", ultimaReversale), util.Parametro("@UltimoMandato", ultimoMandato),
+                    util.Parametro("@UltimoAccertamentoDef", ultimoAccertamento), util.Parametro("@Esercizio", anno), util.Parametro("@IdEnte", idEnte)));
                 return true;
             }
             catch (Exception err)
@@ -369,11 +373,12 @@ namespace DataEntityThier
             }
         }
 
-        private static string Ordinato(bool competenza, string importo)
+        // importo nel parametro @Importo
+        private static string Ordinato(bool competenza)
         {
             if (competenza)
-                return "MovimentiStanziatiDef = MovimentiStanziatiDef - " + importo + ", Ordinativi = Ordinativi + " + importo + ", OrdinatoCassa = OrdinatoCassa + " + importo;
-            return "StanziatoResiduiDef = StanziatoResiduiDef - " + importo + ", OrdinatoResidui = OrdinatoResidui + " + importo + ", OrdinatoCassa = OrdinatoCassa + " + importo;
+                return "MovimentiStanziatiDef = MovimentiStanziatiDef - @Importo, Ordinativi = Ordinativi + @Importo, OrdinatoCassa = OrdinatoCassa + @Importo";
+            return "StanziatoResiduiDef = StanziatoResiduiDef - @Importo, OrdinatoResidui = OrdinatoResidui + @Importo, OrdinatoCassa = OrdinatoCassa + @Importo";
         }
 
         /// <summary>
@@ -391,8 +396,8 @@ namespace DataEntityThier
                         new XAttribute("name", "ReversaliMandati"), new XAttribute("action", "update"), new XAttribute("nkeyaggiuntive", "0"),
                         new XAttribute("primarykeyname", "IdRevMand"), new XAttribute("primarykeytype", "int32"),
                         new XAttribute("primarykeyvalue", item["mIdRevMand"].ToString()),
-                        Valore("DataEmissione", util.normalize(item["dataemissione"].ToString(), "datenull"), "int32"),
-                        Valore("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim(), "string")));
+                        Valore("DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull")),
+                        Valore("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim())));
                 xsql = new XDocument(row);
                 int count = 2;
                 foreach (DataGridViewRow dr in ((DataGridView)item["DGVDettaglio"]).Rows)
@@ -401,15 +406,15 @@ namespace DataEntityThier
                         new XAttribute("name", "DettaglioReversaliMandati"), new XAttribute("action", "update"), new XAttribute("nkeyaggiuntive", "0"),
                         new XAttribute("primarykeyname", "IdDettRevMand"), new XAttribute("primarykeytype", "int32"),
                         new XAttribute("primarykeyvalue", dr.Cells["IdDettRevMand"].Value.ToString()),
-                        Valore("IdCodificaDelibera", util.normalize(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID"), "int32"),
-                        Valore("DataDelibera", util.normalize(item["datadelibera"].ToString(), "datenull"), "int32"),
-                        Valore("NumeroDelibera", util.normalize(item["numerodelibera"].ToString(), "int32"), "int32"),
-                        Valore("Contratto", util.normalize(item["contratto"].ToString(), "string"), "string"),
-                        Valore("Causale", util.normalize(dr.Cells["Causale"].Value.ToString(), "string"), "string")));
+                        Valore("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
+                        Valore("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
+                        Valore("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
+                        Valore("Contratto", item["contratto"].ToString()),
+                        Valore("Causale", dr.Cells["Causale"].Value.ToString())));
                 }
                 if (item["mIdMovRitenuta"].ToString() != "0" && item["mIdMovRitenuta"].ToString() != "")
-                    row.Add(Sql(count++, "DettaglioReversaliMandati", "Update DettaglioReversaliMandati Set Causale = '" +
-                        util.normalize(item["CausaleRitenuta"].ToString(), "string").Replace("'", "''") + "' Where IdRevMand = " + util.normalize(item["mIdMovRitenuta"].ToString(), "int32ID")));
+                    row.Add(Sql(count++, "DettaglioReversaliMandati", "Update DettaglioReversaliMandati Set Causale = @Causale Where IdRevMand = @IdRevMand",
+                        util.Parametro("@Causale", item["CausaleRitenuta"].ToString()), util.Parametro("@IdRevMand", util.valoreParametro(item["mIdMovRitenuta"].ToString(), "int32ID"))));
                 return true;
             }
             catch (Exception err)
@@ -420,19 +425,21 @@ namespace DataEntityThier
             }
         }
 
-        private static XElement Valore(string nome, string valore, string tipo)
+        // Colonna di un insert/update di ModifyTable col suo valore nel parametro @nome
+        private XElement[] Valore(string nome, object valore)
         {
-            return new XElement("itemvalue", new XAttribute("itemname", nome), new XAttribute("value", valore), new XAttribute("type", tipo));
+            return new XElement[] { new XElement("itemvalue", new XAttribute("itemname", nome), new XAttribute("value", "@" + nome), new XAttribute("type", "param")), util.Parametro("@" + nome, valore) };
         }
 
-        private static XElement Sql(int numero, string tabella, string comando)
+        // Comando SQL con i suoi parametri (elementi param)
+        private static XElement Sql(int numero, string tabella, string comando, params object[] parametri)
         {
-            return new XElement("table" + numero, new XAttribute("name", tabella), new XAttribute("action", ""), new XAttribute("value", comando));
+            return new XElement("table" + numero, new XAttribute("name", tabella), new XAttribute("action", ""), new XAttribute("value", comando), parametri);
         }
 
-        private string Importo(object valore)
+        private object Importo(object valore)
         {
-            return util.normalize(valore == null || valore == DBNull.Value ? "" : valore.ToString(), "float");
+            return util.valoreParametro(valore == null || valore == DBNull.Value ? "" : valore.ToString(), "float");
         }
     }
 }

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections;
 using System.Data;
 using System.Drawing;
@@ -31,9 +31,9 @@ namespace GarviZo
             this.BackColor = Color.FromArgb(Program.rgbColorRR, Program.rgbColorRG, Program.rgbColorRB);
             _esercizio = Program.annoAccesso;
 
-            cboMeseBilancio.DataSource = new DataEntityThier.CaricaComboBox().CboMesiBilancio(false);
             cboMeseBilancio.ValueMember = "getKey";
             cboMeseBilancio.DisplayMember = "getValue";
+            cboMeseBilancio.DataSource = new DataEntityThier.CaricaComboBox().CboMesiBilancio(false);
             cboMeseBilancio.SelectedValue = Program.meseAperto.ToString();
             mastro.Items.AddRange(new object[] { "E", "U" });
         }

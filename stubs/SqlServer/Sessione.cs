@@ -339,7 +339,14 @@ namespace SqlServerStandIn
 				if (savepoint) Comando("SAVEPOINT sqlserver_istruzione");
 				using (var cmd = new NpgsqlCommand(sql, pg, tx))
 				{
-					foreach (var v in valori) cmd.Parameters.Add(Parametro(v));
+					// sp_executesql accetta parametri che il comando non usa: PostgreSQL ne vuole il tipo
+					var usati = Regex.Matches(sql, @"\$(\d+)\b").Select(m => int.Parse(m.Groups[1].Value)).ToHashSet();
+					for (int i = 0; i < valori.Length; i++)
+					{
+						var p = Parametro(valori[i]);
+						if (!usati.Contains(i + 1) && p.NpgsqlDbType == NpgsqlDbType.Unknown) p.NpgsqlDbType = NpgsqlDbType.Text;
+						cmd.Parameters.Add(p);
+					}
 					comandoInCorso = cmd;
 					using var rd = cmd.ExecuteReader();
 					bool risultati = false;
