@@ -394,8 +394,8 @@ namespace DataEntityThier
                 XElement row = new XElement("row",
                     new XElement("table1",
                         new XAttribute("name", "ReversaliMandati"), new XAttribute("action", "update"), new XAttribute("nkeyaggiuntive", "0"),
-                        new XAttribute("primarykeyname", "IdRevMand"), new XAttribute("primarykeytype", "int32"),
-                        new XAttribute("primarykeyvalue", item["mIdRevMand"].ToString()),
+                        new XAttribute("primarykeyname", "IdRevMand"), new XAttribute("primarykeytype", "param"),
+                        new XAttribute("primarykeyvalue", "@Chiave"), util.Parametro("@Chiave", util.valoreParametro(item["mIdRevMand"].ToString(), "int32ID")),
                         Valore("DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull")),
                         Valore("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim())));
                 xsql = new XDocument(row);
@@ -404,8 +404,8 @@ namespace DataEntityThier
                 {
                     row.Add(new XElement("table" + count++,
                         new XAttribute("name", "DettaglioReversaliMandati"), new XAttribute("action", "update"), new XAttribute("nkeyaggiuntive", "0"),
-                        new XAttribute("primarykeyname", "IdDettRevMand"), new XAttribute("primarykeytype", "int32"),
-                        new XAttribute("primarykeyvalue", dr.Cells["IdDettRevMand"].Value.ToString()),
+                        new XAttribute("primarykeyname", "IdDettRevMand"), new XAttribute("primarykeytype", "param"),
+                        new XAttribute("primarykeyvalue", "@Chiave"), util.Parametro("@Chiave", util.valoreParametro(dr.Cells["IdDettRevMand"].Value.ToString(), "int32ID")),
                         Valore("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
                         Valore("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
                         Valore("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
