@@ -236,15 +236,15 @@ namespace DataEntityThier
                     new XAttribute("name", "ReversaliMandati"), new XAttribute("action", "insert"),
                     new XAttribute("primarykeyname", "IdRevMand"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
                     new XAttribute("values", "([Esercizio],[TipoMovimento],[Numero],[IdEnte],[DataEmissione],[IdFormePagRisc],[IdFornCorrisp],[IdAccImp],[IdRevMandRitenuta])"),
-                    Valore("Esercizio", util.valoreParametro(item["AnnoMovimento"].ToString(), "int32")),
-                    Valore("TipoMovimento", tipo),
-                    Valore("Numero", numero),
-                    Valore("IdEnte", idEnte),
-                    Valore("DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull")),
-                    Valore("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim()),
-                    Valore("IdFornCorrisp", _idFornCorrisp == 0 ? null : (object)_idFornCorrisp),
-                    Valore("IdAccImp", idAccImp),
-                    Valore("IdRevMandRitenuta", null)));
+                    util.Colonna("Esercizio", util.valoreParametro(item["AnnoMovimento"].ToString(), "int32")),
+                    util.Colonna("TipoMovimento", tipo),
+                    util.Colonna("Numero", numero),
+                    util.Colonna("IdEnte", idEnte),
+                    util.Colonna("DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull")),
+                    util.Colonna("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim()),
+                    util.Colonna("IdFornCorrisp", _idFornCorrisp == 0 ? null : (object)_idFornCorrisp),
+                    util.Colonna("IdAccImp", idAccImp),
+                    util.Colonna("IdRevMandRitenuta", null)));
 
                 string[] parti = { "Competenza", "PercentualeCassa", "Iva", "Spese" };
                 string[] rimanenze = { "RimanenzaCompetenza", "RimanenzaPercentuale", "RimanenzaIva", "RimanenzaSpese" };
@@ -260,32 +260,32 @@ namespace DataEntityThier
                         new XAttribute("primarykeyname", "IdDettRevMand"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
                         new XAttribute("values", "([IdRevMand],[IdDettAccImp],[IdCodificaDelibera],[DataDelibera],[NumeroDelibera],[Contratto],[Causale],[Competenza],[IdPianoContiFinCompetenzaMov],[PercentualeCassa],[IdPianoContiFinPercentualeCassa],[Iva],[IdPianoContiFinIva],[Spese],[IdPianoContiFinSpese],[Totale],[AliquotaPercentualeIva],[AliquotaPercentualeCassa],[AliquotaPercentualeRitenutaFiscale],[AliquotaPercentualeRitenutaPrevidenziale],[RimanenzaCompetenza],[RimanenzaPercentuale],[RimanenzaIva],[RimanenzaSpese])"),
                         new XElement("itemvalue", new XAttribute("itemname", "IdRevMand"), new XAttribute("value", "autogenerate"), new XAttribute("type", "int32"), new XAttribute("table", "table1")),
-                        daAccImp ? Valore("IdDettAccImp", idDettAccImp) : new XElement[] {
+                        daAccImp ? util.Colonna("IdDettAccImp", idDettAccImp) : new XElement[] {
                             new XElement("itemvalue", new XAttribute("itemname", "IdDettAccImp"), new XAttribute("type", "param"), new XAttribute("value",
                                 "(Select Min(IdDettAccImp) From DettaglioAccertamentiImpegni Where IdAccImp = @IdAccImp And IdDettAccImp Not In (Select IdDettAccImp From DettaglioReversaliMandati Where IdDettAccImp Is Not Null))")),
                             util.Parametro("@IdAccImp", idAccImp) },
-                        Valore("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
-                        Valore("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
-                        Valore("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
-                        Valore("Contratto", item["contratto"].ToString()),
-                        Valore("Causale", dr.Cells["Causale"].Value.ToString()));
+                        util.Colonna("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
+                        util.Colonna("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
+                        util.Colonna("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
+                        util.Colonna("Contratto", item["contratto"].ToString()),
+                        util.Colonna("Causale", dr.Cells["Causale"].Value.ToString()));
                     for (int i = 0; i < 4; i++)
                     {
-                        dett.Add(Valore(parti[i], Importo(dr.Cells[parti[i]].Value)));
+                        dett.Add(util.Colonna(parti[i], Importo(dr.Cells[parti[i]].Value)));
                         string id = dr.Cells[capitoli[i]].Value.ToString().Trim();
-                        dett.Add(Valore(capitoli[i], id == "" || id == "0" ? null : util.valoreParametro(id, "int32ID")));
+                        dett.Add(util.Colonna(capitoli[i], id == "" || id == "0" ? null : util.valoreParametro(id, "int32ID")));
                     }
-                    dett.Add(Valore("Totale", Importo(dr.Cells["Totale"].Value)));
+                    dett.Add(util.Colonna("Totale", Importo(dr.Cells["Totale"].Value)));
                     foreach (string a in new[] { "AliquotaPercentualeIva", "AliquotaPercentualeCassa", "AliquotaPercentualeRitenutaFiscale", "AliquotaPercentualeRitenutaPrevidenziale" })
-                        dett.Add(Valore(a, Importo(dr.Cells[a].Value)));
+                        dett.Add(util.Colonna(a, Importo(dr.Cells[a].Value)));
                     // Le rimanenze del mandato sono quello che uno storno può ancora togliere.
                     for (int i = 0; i < 4; i++)
-                        dett.Add(Valore(rimanenze[i], Importo(dr.Cells[parti[i]].Value)));
+                        dett.Add(util.Colonna(rimanenze[i], Importo(dr.Cells[parti[i]].Value)));
                     row.Add(dett);
 
                     if (daAccImp)
                     {
-                        row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set " +
+                        row.Add(util.Comando(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set " +
                             string.Join(", ", Enumerable.Range(0, 4).Select(i => rimanenze[i] + " = " + rimanenze[i] + " - @" + parti[i])) +
                             " Where IdDettAccImp = @IdDettAccImp", util.Parametro("@IdDettAccImp", idDettAccImp),
                             Enumerable.Range(0, 4).Select(i => util.Parametro("@" + parti[i], Importo(dr.Cells[parti[i]].Value)))));
@@ -293,7 +293,7 @@ namespace DataEntityThier
                 }
                 // Il mandato diretto esaurisce l'impegno inserito per lui.
                 if (!daAccImp)
-                    row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set " +
+                    row.Add(util.Comando(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set " +
                         string.Join(", ", rimanenze.Select(r => r + " = 0")) + " Where IdAccImp = @IdAccImp", util.Parametro("@IdAccImp", idAccImp)));
 
                 // Competenza o residui secondo l'anno dell'accertamento/impegno e la data di
@@ -310,10 +310,10 @@ namespace DataEntityThier
                     string idPartitaria = bc.GetIdCapitoloDaPartitaria(c.IdCapitolo);
                     if (idPartitaria != "0") ids.Add(idPartitaria);
                     foreach (string id in ids)
-                        row.Add(Sql(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + Ordinato(competenza) + " Where Esercizio = @Esercizio And Mese = @Mese And IdPianoContiFin = @IdPianoContiFin",
+                        row.Add(util.Comando(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + Ordinato(competenza) + " Where Esercizio = @Esercizio And Mese = @Mese And IdPianoContiFin = @IdPianoContiFin",
                             util.Parametro("@Importo", c.Importo), util.Parametro("@Esercizio", anno), util.Parametro("@Mese", meseAperto), util.Parametro("@IdPianoContiFin", util.valoreParametro(id, "int32ID"))));
                 }
-                row.Add(Sql(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + Ordinato(competenza) + " Where Esercizio = @Esercizio And IdEnte = @IdEnte And Mastro = @Mastro And Mese = @Mese",
+                row.Add(util.Comando(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + Ordinato(competenza) + " Where Esercizio = @Esercizio And IdEnte = @IdEnte And Mastro = @Mastro And Mese = @Mese",
                     util.Parametro("@Importo", util.valoreParametro(item["TotaleMovimento"].ToString(), "float")), util.Parametro("@Esercizio", anno), util.Parametro("@IdEnte", idEnte),
                     util.Parametro("@Mastro", mastro), util.Parametro("@Mese", meseAperto)));
 
@@ -339,28 +339,28 @@ namespace DataEntityThier
                         string accertamento = "(Select IdAccImp From AccertamentiImpegni Where Esercizio = @Esercizio And IdEnte = @IdEnte And TipoMovimento = 'A' And Numero = @NumeroAccertamento)";
                         string reversale = "(Select IdRevMand From ReversaliMandati Where Esercizio = @Esercizio And IdEnte = @IdEnte And TipoMovimento = 'R' And Numero = @NumeroReversale)";
                         string mandato = "(Select IdRevMand From ReversaliMandati Where Esercizio = @Esercizio And IdEnte = @IdEnte And TipoMovimento = 'M' And Numero = @NumeroMandato)";
-                        row.Add(Sql(count++, "AccertamentiImpegni", "Insert Into AccertamentiImpegni (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp, SeChiuso, SeAttivoContabIscritti, EsercizioContabile) " +
+                        row.Add(util.Comando(count++, "AccertamentiImpegni", "Insert Into AccertamentiImpegni (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp, SeChiuso, SeAttivoContabIscritti, EsercizioContabile) " +
                             "Values (@Esercizio, 'A', @NumeroAccertamento, @IdEnte, @DataEmissione, @IdFornCorrisp, 0, 0, @Esercizio)", valori));
-                        row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Insert Into DettaglioAccertamentiImpegni (IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza) Values (" +
+                        row.Add(util.Comando(count++, "DettaglioAccertamentiImpegni", "Insert Into DettaglioAccertamentiImpegni (IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza) Values (" +
                             accertamento + ", @Causale, @Importo, @Importo, 0)", valori));
-                        row.Add(Sql(count++, "PianoContiEsercizioAccImp", "Insert Into PianoContiEsercizioAccImp (IdDettAccImp, Esercizio, IdPianoContiFinCompetenzaMov, IdEnte) " +
+                        row.Add(util.Comando(count++, "PianoContiEsercizioAccImp", "Insert Into PianoContiEsercizioAccImp (IdDettAccImp, Esercizio, IdPianoContiFinCompetenzaMov, IdEnte) " +
                             "Select Max(IdDettAccImp), @Esercizio, @IdCapitolo, @IdEnte From DettaglioAccertamentiImpegni Where IdAccImp = " + accertamento, valori));
-                        row.Add(Sql(count++, "ReversaliMandati", "Insert Into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdFornCorrisp, IdAccImp) " +
+                        row.Add(util.Comando(count++, "ReversaliMandati", "Insert Into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdFornCorrisp, IdAccImp) " +
                             "Values (@Esercizio, 'R', @NumeroReversale, @IdEnte, @DataEmissione, @IdFormePagRisc, @IdFornCorrisp, " + accertamento + ")", valori));
-                        row.Add(Sql(count++, "DettaglioReversaliMandati", "Insert Into DettaglioReversaliMandati (IdRevMand, IdDettAccImp, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale, AliquotaPercentualeRitenutaFiscale, RimanenzaCompetenza) Select " +
+                        row.Add(util.Comando(count++, "DettaglioReversaliMandati", "Insert Into DettaglioReversaliMandati (IdRevMand, IdDettAccImp, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale, AliquotaPercentualeRitenutaFiscale, RimanenzaCompetenza) Select " +
                             reversale + ", Max(IdDettAccImp), @Causale, @Importo, @IdCapitolo, @Importo, @Aliquota, @Importo From DettaglioAccertamentiImpegni Where IdAccImp = " + accertamento, valori));
-                        row.Add(Sql(count++, "DatiContabiliFin", "Update DatiContabiliFin Set Ordinativi = Ordinativi + @Importo, OrdinatoCassa = OrdinatoCassa + @Importo " +
+                        row.Add(util.Comando(count++, "DatiContabiliFin", "Update DatiContabiliFin Set Ordinativi = Ordinativi + @Importo, OrdinatoCassa = OrdinatoCassa + @Importo " +
                             "Where Esercizio = @Esercizio And Mese = @Mese And IdPianoContiFin = @IdCapitolo", valori));
-                        row.Add(Sql(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set Ordinativi = Ordinativi + @Importo, OrdinatoCassa = OrdinatoCassa + @Importo " +
+                        row.Add(util.Comando(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set Ordinativi = Ordinativi + @Importo, OrdinatoCassa = OrdinatoCassa + @Importo " +
                             "Where Esercizio = @Esercizio And IdEnte = @IdEnte And Mastro = 'E' And Mese = @Mese", valori));
                         if (trattenute[t, 3] == "ritenuta")
-                            row.Add(Sql(count++, "ReversaliMandati", "Update ReversaliMandati Set IdRevMandRitenuta = " + reversale + " Where IdRevMand = " + mandato, valori));
+                            row.Add(util.Comando(count++, "ReversaliMandati", "Update ReversaliMandati Set IdRevMandRitenuta = " + reversale + " Where IdRevMand = " + mandato, valori));
                         else
-                            row.Add(Sql(count++, "LinkMandRevSplitIVA", "Insert Into LinkMandRevSplitIVA (IdRevMand, IdRevSplitIVA) Select " + mandato + ", " + reversale, valori));
+                            row.Add(util.Comando(count++, "LinkMandRevSplitIVA", "Insert Into LinkMandRevSplitIVA (IdRevMand, IdRevSplitIVA) Select " + mandato + ", " + reversale, valori));
                     }
                 }
 
-                row.Add(Sql(count++, "EsercizioContabile", "Update EsercizioContabile Set UltimaReversale = @UltimaReversale, UltimoMandato = @UltimoMandato, UltimoAccertamentoDef = @UltimoAccertamentoDef " +
+                row.Add(util.Comando(count++, "EsercizioContabile", "Update EsercizioContabile Set UltimaReversale = @UltimaReversale, UltimoMandato = @UltimoMandato, UltimoAccertamentoDef = @UltimoAccertamentoDef " +
                     "Where Esercizio = @Esercizio And IdEnte = @IdEnte", util.Parametro("@UltimaReversale", ultimaReversale), util.Parametro("@UltimoMandato", ultimoMandato),
                     util.Parametro("@UltimoAccertamentoDef", ultimoAccertamento), util.Parametro("@Esercizio", anno), util.Parametro("@IdEnte", idEnte)));
                 return true;
@@ -396,8 +396,8 @@ namespace DataEntityThier
                         new XAttribute("name", "ReversaliMandati"), new XAttribute("action", "update"), new XAttribute("nkeyaggiuntive", "0"),
                         new XAttribute("primarykeyname", "IdRevMand"), new XAttribute("primarykeytype", "param"),
                         new XAttribute("primarykeyvalue", "@Chiave"), util.Parametro("@Chiave", util.valoreParametro(item["mIdRevMand"].ToString(), "int32ID")),
-                        Valore("DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull")),
-                        Valore("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim())));
+                        util.Colonna("DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull")),
+                        util.Colonna("IdFormePagRisc", item["mIdFormePagRisc"].ToString().Trim())));
                 xsql = new XDocument(row);
                 int count = 2;
                 foreach (DataGridViewRow dr in ((DataGridView)item["DGVDettaglio"]).Rows)
@@ -406,14 +406,14 @@ namespace DataEntityThier
                         new XAttribute("name", "DettaglioReversaliMandati"), new XAttribute("action", "update"), new XAttribute("nkeyaggiuntive", "0"),
                         new XAttribute("primarykeyname", "IdDettRevMand"), new XAttribute("primarykeytype", "param"),
                         new XAttribute("primarykeyvalue", "@Chiave"), util.Parametro("@Chiave", util.valoreParametro(dr.Cells["IdDettRevMand"].Value.ToString(), "int32ID")),
-                        Valore("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
-                        Valore("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
-                        Valore("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
-                        Valore("Contratto", item["contratto"].ToString()),
-                        Valore("Causale", dr.Cells["Causale"].Value.ToString())));
+                        util.Colonna("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
+                        util.Colonna("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
+                        util.Colonna("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
+                        util.Colonna("Contratto", item["contratto"].ToString()),
+                        util.Colonna("Causale", dr.Cells["Causale"].Value.ToString())));
                 }
                 if (item["mIdMovRitenuta"].ToString() != "0" && item["mIdMovRitenuta"].ToString() != "")
-                    row.Add(Sql(count++, "DettaglioReversaliMandati", "Update DettaglioReversaliMandati Set Causale = @Causale Where IdRevMand = @IdRevMand",
+                    row.Add(util.Comando(count++, "DettaglioReversaliMandati", "Update DettaglioReversaliMandati Set Causale = @Causale Where IdRevMand = @IdRevMand",
                         util.Parametro("@Causale", item["CausaleRitenuta"].ToString()), util.Parametro("@IdRevMand", util.valoreParametro(item["mIdMovRitenuta"].ToString(), "int32ID"))));
                 return true;
             }
@@ -423,18 +423,6 @@ namespace DataEntityThier
                 xsql = null;
                 return false;
             }
-        }
-
-        // Colonna di un insert/update di ModifyTable col suo valore nel parametro @nome
-        private XElement[] Valore(string nome, object valore)
-        {
-            return new XElement[] { new XElement("itemvalue", new XAttribute("itemname", nome), new XAttribute("value", "@" + nome), new XAttribute("type", "param")), util.Parametro("@" + nome, valore) };
-        }
-
-        // Comando SQL con i suoi parametri (elementi param)
-        private static XElement Sql(int numero, string tabella, string comando, params object[] parametri)
-        {
-            return new XElement("table" + numero, new XAttribute("name", tabella), new XAttribute("action", ""), new XAttribute("value", comando), parametri);
         }
 
         private object Importo(object valore)

@@ -90,6 +90,18 @@ namespace DataEntityThier
             return p;
         }
 
+        // Colonna di un insert/update di ModifyTable: l'itemvalue vale @nome, il valore va nel parametro
+        public XElement[] Colonna(string nome, object valore)
+        {
+            return new XElement[] { new XElement("itemvalue", new XAttribute("itemname", nome), new XAttribute("value", "@" + nome), new XAttribute("type", "param")), Parametro("@" + nome, valore) };
+        }
+
+        // Elemento table<numero> di ModifyTable con un comando SQL e i suoi parametri
+        public XElement Comando(int numero, string tabella, string sql, params object[] parametri)
+        {
+            return new XElement("table" + numero, new XAttribute("name", tabella), new XAttribute("action", ""), new XAttribute("value", sql), parametri);
+        }
+
         // Legge una data scritta all'italiana (gg/mm/aaaa, anche con l'ora), nella forma
         // gg/mm/aaaa senza separatori o gia' normalizzata (aaaa-mm-gg)
         private DateTime dataDaTesto(string valore)
