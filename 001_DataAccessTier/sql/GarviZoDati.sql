@@ -111,6 +111,23 @@ FROM DatiEnte E,
 WHERE N.Mese <= MONTH(GETDATE())
 GO
 
+-- Piano dei conti economico (C costi, R ricavi) e dello stato patrimoniale (A attivita',
+-- P passivita') dell'anno corrente per ogni ente: i gruppi principali, con i loro importi; conti e
+-- sottoconti si aggiungono sotto di essi dal form
+INSERT INTO PianoContiPatrEcon (Esercizio, IdEnte, CodificaConto, TipoConto, Gruppo, Conto, SottoConto, Descrizione, FlagStampa)
+SELECT YEAR(GETDATE()), E.Id, G.CodificaConto, G.TipoConto, G.Gruppo, NULL, NULL, G.Descrizione, 1
+FROM DatiEnte E,
+     (SELECT 'E' AS CodificaConto, 'R' AS TipoConto, 'A' AS Gruppo, 'VALORE DELLA PRODUZIONE' AS Descrizione
+      UNION ALL SELECT 'E', 'C', 'B', 'COSTI DELLA PRODUZIONE'
+      UNION ALL SELECT 'P', 'A', 'B', 'IMMOBILIZZAZIONI'
+      UNION ALL SELECT 'P', 'A', 'C', 'ATTIVO CIRCOLANTE'
+      UNION ALL SELECT 'P', 'P', 'A', 'PATRIMONIO NETTO'
+      UNION ALL SELECT 'P', 'P', 'D', 'DEBITI') G
+GO
+INSERT INTO DatiContabiliPatrimEcon (IdPatrEcon, Esercizio, ImpoEsercizioPrec, ImpoEsercizioAtt)
+SELECT IdPatrEcon, Esercizio, 0, 0 FROM PianoContiPatrEcon
+GO
+
 -- Forme di pagamento (disponibilita' liquide) dell'anno corrente per ogni ente
 INSERT INTO TabellaFormePagamento (IdFormePagamento, Esercizio, Descrizione, IdEnte, SeAttiva, SePredefinita)
 SELECT 'C', YEAR(GETDATE()), 'CASSA CONTANTI', Id, 1, 0 FROM DatiEnte

@@ -251,7 +251,7 @@ namespace DataEntityThier
                                             ", PrevisioniInizialiCassa = PrevisioniInizialiCassa - " + util.normalize(item["previsioniinizialicassa"].ToString(), "float") +
                                             ",  VariazioniPrevisioniCassaPiù = VariazioniPrevisioniCassaPiù - " + util.normalize(item["variazioniprevisionicassapiù"].ToString(), "float") +
                                             ", VariazioniPrevisioniCassaMeno = VariazioniPrevisioniCassaMeno - " + util.normalize(item["variazioniprevisionicassameno"].ToString(), "float") +
-                                            " Where Esercizio = " + valoreIntero(item["esercizio"]) + " and mastro = '" + item["mastro"].ToString().Replace("'", "''") + "' and Mese = 0")));
+                                            " Where Esercizio = " + valoreIntero(item["esercizio"]) + " and mastro = '" + item["mastro"].ToString().Replace("'", "''") + "' and Mese = 0 and IdEnte = @IdEnte"), util.Parametro("@IdEnte", util.valoreParametro(item["IdEnte"].ToString(), "int32ID"))));
                 }
 
                 message = "";
@@ -420,7 +420,7 @@ namespace DataEntityThier
                                             ", PrevisioniInizialiCassa = PrevisioniInizialiCassa + " + util.normalize(item["previsioniinizialicassa"].ToString(), "float") +
                                             ",  VariazioniPrevisioniCassaPiù = VariazioniPrevisioniCassaPiù + " + util.normalize(item["variazioniprevisionicassapiù"].ToString(), "float") +
                                             ", VariazioniPrevisioniCassaMeno = VariazioniPrevisioniCassaMeno + " + util.normalize(item["variazioniprevisionicassameno"].ToString(), "float") +
-                                            " Where Esercizio = " + valoreIntero(item["esercizio"]) + " and mastro = '" + item["mastro"].ToString().Replace("'", "''") + "' and Mese = 0")));
+                                            " Where Esercizio = " + valoreIntero(item["esercizio"]) + " and mastro = '" + item["mastro"].ToString().Replace("'", "''") + "' and Mese = 0 and IdEnte = @IdEnte"), util.Parametro("@IdEnte", util.valoreParametro(item["IdEnte"].ToString(), "int32ID"))));
                     }
                 }
 
@@ -518,7 +518,7 @@ namespace DataEntityThier
                                                         " FROM DatiRiepilogoFin Inner join DatiContabiliFin on DatiContabiliFin.IdDatiContabiliFin = " + valoreIntero(item["mIdDatiContabili"]) +
                                                         " Where DatiRiepilogoFin.Esercizio = " + valoreIntero(item["esercizio"]) +
                                                         " and DatiRiepilogoFin.Mastro = '" + item["mastro"].ToString().Replace("'", "''") +
-                                                        "' and DatiRiepilogoFin.Mese = 0")),
+                                                        "' and DatiRiepilogoFin.Mese = 0 and DatiRiepilogoFin.IdEnte = @IdEnte"), util.Parametro("@IdEnte", util.valoreParametro(item["IdEnte"].ToString(), "int32ID"))),
                                      new XElement("table3", new XAttribute("name", "DatiContabiliFin"),
                                             new XAttribute("action", "update"),
                                             new XAttribute("nkeyaggiuntive", "0"),
@@ -553,7 +553,7 @@ namespace DataEntityThier
                                             ", PrevisioniInizialiCassa = PrevisioniInizialiCassa + " + util.normalize(item["previsioniinizialicassa"].ToString(), "float") +
                                             ",  VariazioniPrevisioniCassaPiù = VariazioniPrevisioniCassaPiù + " + util.normalize(item["variazioniprevisionicassapiù"].ToString(), "float") +
                                             ", VariazioniPrevisioniCassaMeno = VariazioniPrevisioniCassaMeno + " + util.normalize(item["variazioniprevisionicassameno"].ToString(), "float") +
-                                            " Where Esercizio = " + valoreIntero(item["esercizio"]) + " and mastro = '" + item["mastro"].ToString().Replace("'", "''") + "' and Mese = 0"))
+                                            " Where Esercizio = " + valoreIntero(item["esercizio"]) + " and mastro = '" + item["mastro"].ToString().Replace("'", "''") + "' and Mese = 0 and IdEnte = @IdEnte"), util.Parametro("@IdEnte", util.valoreParametro(item["IdEnte"].ToString(), "int32ID")))
                                             );
                     }
                 }

@@ -113,22 +113,23 @@ namespace GarviZo
             descrizione.Focus();
         }
 
-        // Situazione amministrativa dell'esercizio al mese scelto: cassa, residui e avanzo
+        // Situazione amministrativa dell'esercizio al mese scelto: cassa, residui e avanzo; dal
+        // bilancio di previsione quella presunta (titoli 1 e 2) dell'esercizio in corso
         private void btnSituazione_Click(object sender, EventArgs e)
         {
             try
             {
                 BilancioConsuntivo bil = new BilancioConsuntivo();
-                bil.Esercizio = _esercizio;
+                bil.Esercizio = _soloPrevisione ? Program.annoAccesso : _esercizio;
                 bil.Mese = Mese == 0 ? Program.meseAperto : Mese;
                 bil.IdEnte = GlobalEnvironment.IdEnteSelezionato;
-                EntitySituazioneAmministrativa s = bil.GetSituazioneAmministrativa();
+                EntitySituazioneAmministrativa s = bil.GetSituazioneAmministrativa(_soloPrevisione);
                 MessageBox.Show("Saldo di cassa iniziale: " + s.SaldoCassaIniziale.ToString("N2") +
                     "\nRiscossioni: " + s.TotaleRiscossioni.ToString("N2") + "\nPagamenti: " + s.TotalePagamenti.ToString("N2") +
                     "\nSaldo di cassa a fine esercizio: " + s.SaldoDiCassaallafineEsercizio.ToString("N2") +
                     "\nResidui attivi: " + s.TotaleResiduiAttivi.ToString("N2") + "\nResidui passivi: " + s.TotaleResiduiPassivi.ToString("N2") +
                     "\nAvanzo/disavanzo di amministrazione: " + s.AvanzoDisavanzoAmministrazione.ToString("N2"),
-                    "Situazione amministrativa " + s.Esercizio + " al mese " + s.Mese, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    "Situazione amministrativa " + (_soloPrevisione ? "presunta " : "") + s.Esercizio + " al mese " + s.Mese, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {

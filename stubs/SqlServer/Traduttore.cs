@@ -233,6 +233,7 @@ namespace SqlServerStandIn
 			}
 			else if (primo == "insert") TraduciInsert(t);
 			else if (primo == "update") TraduciUpdate(t);
+			OrdinaNull(t);
 			var nomi = new List<string>();
 			if (primo == "select") NomiSelect(t, 0, nomi);
 			foreach (var n in nomi) r.NomiColonne.TryAdd(n.ToLowerInvariant(), n);
@@ -563,6 +564,28 @@ namespace SqlServerStandIn
 			}
 			t.Clear();
 			t.AddRange(uscita);
+		}
+
+		// ORDER BY: SQL Server mette i NULL prima in ordine crescente e dopo in decrescente,
+		// PostgreSQL al contrario; ogni voce riceve NULLS FIRST (ASC) o NULLS LAST (DESC)
+		static void OrdinaNull(List<Token> t)
+		{
+			for (int i = t.Count - 2; i >= 0; i--)
+			{
+				if (!t[i].E("order") || !t[i + 1].E("by")) continue;
+				var fini = new List<int>();
+				int prof = 0, j = i + 2;
+				for (; j < t.Count; j++)
+				{
+					if (t[j].Simbolo("(")) prof++;
+					else if (t[j].Simbolo(")") && --prof < 0) break;
+					else if (prof == 0 && (t[j].Simbolo(";") || t[j].E("union") || t[j].E("except") || t[j].E("intersect") || t[j].E("for") || t[j].Min == "option" || t[j].Min == "offset")) break;
+					else if (prof == 0 && t[j].Simbolo(",")) fini.Add(j);
+				}
+				fini.Add(j);
+				for (int f = fini.Count - 1; f >= 0; f--)
+					t.Insert(fini[f], Fisso(t[fini[f] - 1].E("desc") ? "NULLS LAST" : "NULLS FIRST"));
+			}
 		}
 
 		static int IndiceProf0(List<Token> t, int da, string parola)

@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DataAccessTier;
+using DataEntityThier;
+using Xunit;
+using static GarviZo.Tests.BilancioTests;
+
+namespace GarviZo.Tests
+{
+    // Issue 21: bilancio consuntivo e di previsione aperti dalle loro liste, situazione
+    // amministrativa (e presunta), piano CE/SP dei dati di riferimento. Ogni test lavora su un
+    // esercizio tutto suo, tranne quello del piano CE/SP (l'anno dei dati di riferimento).
+    public class PianoContiFormTests
+    {
+        private static readonly GetTable Lettura = new GetTable();
+
+        private static DataTable Righe(string colonne, string tabella, string dove, params object[] parametri)
+        {
+            Dictionary<string, object> p = new Dictionary<string, object>();
+            for (int i = 0; i < parametri.Length; i += 2)
+                p.Add((string)parametri[i], parametri[i + 1]);
+            return Lettura.GetDatiTable(colonne, tabella, dove, "", p).Tables[0];
+        }
+
+        // Comando di preparazione dei dati con i suoi parametri (nome, valore, ...)
+        private static void Esegui(string sql, params object[] parametri)
+        {
+            UtilitiesSupport util = new UtilitiesSupport();
+            XElement comando = util.Comando(1, "Test", sql);
+            for (int i = 0; i < parametri.Length; i += 2)
+                comando.Add(util.Parametro((string)parametri[i], parametri[i + 1]));
+            Assert.True(new DataInterface().ModifyTable(new XDocument(new XElement("row", comando)), Guid.Empty, "TestPianoConti"));
+        }
+
+        private static decimal Importo(string colonna, string tabella, string dove, params object[] parametri)
+        {
+            return Convert.ToDecimal(Righe(colonna, tabella, dove, parametri).Rows[0][0]);
+        }
+
+        // Apre la voce della lista sulla riga scelta, come Apri della barra
+        private static T Apri<T>(FrmPrincipale principale, string voce, Func<DataGridViewRow, bool> riga) where T : Form
+        {
+            principale.ApriNodo(Nodo(principale, voce));
+            frmGrid lista = (frmGrid)principale.MdiChildren.Single(x => x is frmGrid);
+            DataGridView g = (DataGridView)lista.Controls.Find("dataGridView1", true)[0];
+            g.ClearSelection();
+            g.Rows.Cast<DataGridViewRow>().First(riga).Selected = true;
+            lista.apriInModifica();
+            return (T)principale.MdiChildren.Single(x => x.GetType() == typeof(T) && !x.IsDisposed);
+        }
+
+        private static Control C(Form f, string nome)
+        {
+            return f.Controls.Find(nome, true)[0];
+        }
+
+        // Conto nuovo dal pulsante Nuovo del form, salvato con Salva
+        private static void Conto(FrmPianoContiFinanziario f, string mastro, string titolo, string categoria, string capitolo, string descrizione, string previsione = "")
+        {
+            ((Button)C(f, "btnNuovo")).PerformClick();
+            ((ComboBox)C(f, "mastro")).SelectedItem = mastro;
+            C(f, "titolo").Text = titolo;
+            C(f, "categoria").Text = categoria;
+            C(f, "capitolo").Text = capitolo;
+            C(f, "descrizione").Text = C(f, "descrizionebreve").Text = descrizione;
+            if (previsione != "")
+                C(f, "previsioniiniziali").Text = C(f, "previsioniinizialicassa").Text = previsione;
+            f.Salva();
+        }
+
+        private static void Seleziona(FrmPianoContiFinanziario f, string chiave)
+        {
+            TreeView albero = (TreeView)C(f, "treeViewPconti");
+            albero.SelectedNode = albero.Nodes.Find(chiave, true).Single();
+        }
+
+        // I riepiloghi del bilancio dell'esercizio per ogni ente (mastri E/U, mesi 0..mese), come
+        // li scrivono i dati di riferimento e la creazione del preventivo
+        private static void Riepiloghi(int esercizio, int mese)
+        {
+            foreach (DataRow ente in Righe("Id", "DatiEnte", "").Rows)
+                foreach (string mastro in new[] { "E", "U" })
+                    for (int m = 0; m <= mese; m++)
+                        Esegui("Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte) values (@anno, @mastro, @mese, @ente)", "@anno", esercizio, "@mastro", mastro, "@mese", m, "@ente", ente[0]);
+        }
+
+        [Fact]
+        public void BilancioConsuntivo_DallaListaCapitoliEPrevisioniScrittiModificatiEliminatiERiaperti()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                string ente = Sessione(new DateTime(2083, 4, 10));
+                Riepiloghi(2083, 4);
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+                FrmPianoContiFinanziario f = Apri<FrmPianoContiFinanziario>(principale, "Bilancio consuntivo",
+                    r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2083 && r.Cells["Mastro"].Value.ToString().Trim() == "U" && Convert.ToInt32(r.Cells["Mese"].Value) == 4);
+                ComboBox mese = (ComboBox)C(f, "cboMeseBilancio");
+                Assert.Equal("4", mese.SelectedValue.ToString());
+
+                // nel mese aperto un capitolo nuovo ha le righe dei mesi fino a 0, senza importi
+                Conto(f, "U", "8", "", "", "TITOLO 8");
+                Conto(f, "U", "8", "1", "", "CATEGORIA 81");
+                Conto(f, "U", "8", "1", "1", "PRIMO CAPITOLO");
+                int primo = Convert.ToInt32(Righe("IdPianoContiFin", "PianoContiFin", "Esercizio = @anno and IdEnte = @ente and Codice = @codice", "@anno", 2083, "@ente", int.Parse(ente), "@codice", "81001").Rows[0][0]);
+                Assert.Equal(5, Righe("Mese", "DatiContabiliFin", "IdPianoContiFin = @id", "@id", primo).Rows.Count);
+                Assert.True(((TextBox)C(f, "previsioniiniziali")).ReadOnly);
+
+                // le previsioni si scrivono sul mese 0, e vanno nel riepilogo del solo ente
+                mese.SelectedValue = "0";
+                Conto(f, "U", "8", "1", "2", "SECONDO CAPITOLO", "300");
+                Seleziona(f, "U;8;1;1");
+                C(f, "previsioniiniziali").Text = C(f, "previsioniinizialicassa").Text = "1000";
+                f.Salva();
+                string riepilogo = "Esercizio = @anno and Mastro = 'U' and Mese = 0 and IdEnte = @ente";
+                Assert.Equal(1000m, Importo("PrevisioniIniziali", "DatiContabiliFin", "IdPianoContiFin = @id and Mese = 0", "@id", primo));
+                Assert.Equal(1300m, Importo("PrevisioniIniziali", "DatiRiepilogoFin", riepilogo, "@anno", 2083, "@ente", int.Parse(ente)));
+                Assert.Equal(0m, Importo("sum(PrevisioniIniziali)", "DatiRiepilogoFin", "Esercizio = @anno and IdEnte <> @ente", "@anno", 2083, "@ente", int.Parse(ente)));
+
+                // il secondo capitolo si elimina: il riepilogo perde la sua previsione
+                Seleziona(f, "U;8;1;2");
+                f.Elimina();
+                Assert.Empty(Righe("IdPianoContiFin", "PianoContiFin", "Esercizio = @anno and Codice = @codice", "@anno", 2083, "@codice", "81002").Rows);
+                Assert.Equal(1000m, Importo("PrevisioniInizialiCassa", "DatiRiepilogoFin", riepilogo, "@anno", 2083, "@ente", int.Parse(ente)));
+                Assert.All(m.Testi, t => Assert.DoesNotContain("Errore", t));
+                f.Close();
+
+                // riaperto dalla lista: il capitolo con la sua previsione
+                f = Apri<FrmPianoContiFinanziario>(principale, "Bilancio consuntivo",
+                    r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2083 && r.Cells["Mastro"].Value.ToString().Trim() == "U" && Convert.ToInt32(r.Cells["Mese"].Value) == 1);
+                ((ComboBox)C(f, "cboMeseBilancio")).SelectedValue = "0";
+                Seleziona(f, "U;8;1;1");
+                Assert.Equal("PRIMO CAPITOLO", C(f, "descrizione").Text);
+                Assert.Equal(1000m.ToString("N2"), C(f, "previsioniiniziali").Text);
+                principale.Dispose();
+            }
+        }
+
+        [Fact]
+        public void BilancioPrevisione_DelNuovoEsercizioDallaListaCapitoloConPrevisione()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                string ente = Sessione(new DateTime(2085, 6, 1));
+                Riepiloghi(2086, 0);
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+                FrmBilancioPrevisione f = Apri<FrmBilancioPrevisione>(principale, "Bilancio di previsione",
+                    r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2086 && r.Cells["Mastro"].Value.ToString().Trim() == "E");
+                Assert.Equal("2086", C(f, "esercizio").Text);
+                Assert.False(C(f, "cboMeseBilancio").Enabled);
+
+                Conto(f, "E", "7", "", "", "TITOLO 7");
+                Conto(f, "E", "7", "2", "", "CATEGORIA 72");
+                Conto(f, "E", "7", "2", "3", "CAPITOLO 72003", "2500,50");
+                DataTable conto = Righe("IdPianoContiFin, Esercizio", "PianoContiFin", "Codice = @codice and IdEnte = @ente", "@codice", "72003", "@ente", int.Parse(ente));
+                Assert.Equal(2086, Convert.ToInt32(conto.Rows[0]["Esercizio"]));
+                Assert.Equal(2500.50m, Importo("PrevisioniIniziali", "DatiContabiliFin", "IdPianoContiFin = @id and Mese = 0", "@id", conto.Rows[0][0]));
+                Assert.Equal(2500.50m, Importo("PrevisioniInizialiCassa", "DatiRiepilogoFin", "Esercizio = 2086 and Mastro = 'E' and Mese = 0 and IdEnte = @ente", "@ente", int.Parse(ente)));
+                Assert.All(m.Testi, t => Assert.DoesNotContain("Errore", t));
+                principale.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SituazioneAmministrativa_DalConsuntivoEPresuntaDallaPrevisione()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                string ente = Sessione(new DateTime(2084, 3, 15));
+                Riepiloghi(2084, 3);
+                int[] entrate = PianoConti(2084, ente, "E");
+                int[] uscite = PianoConti(2084, ente, "U");
+                // titolo 1 per le riscossioni e i pagamenti che la presunta conta
+                Esegui("Update PianoContiFin set Titolo = 1 where IdPianoContiFin in (@entrate, @uscite)", "@entrate", entrate[3], "@uscite", uscite[3]);
+                // le scritture dei movimenti del mese: riscossioni 700 (di cui 200 sul titolo 1),
+                // pagamenti 300 (100 sul titolo 1), residui attivi 50, saldo iniziale di cassa 1000
+                string scrittura = "Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, Ordinativi, MovimentiStanziatiDef) values (2084, 3, @mastro, @id, @ordinativi, @stanziati)";
+                Esegui(scrittura, "@mastro", "E", "@id", entrate[2], "@ordinativi", 500m, "@stanziati", 50m);
+                Esegui(scrittura, "@mastro", "E", "@id", entrate[3], "@ordinativi", 200m, "@stanziati", 0m);
+                Esegui(scrittura, "@mastro", "U", "@id", uscite[2], "@ordinativi", 200m, "@stanziati", 0m);
+                Esegui(scrittura, "@mastro", "U", "@id", uscite[3], "@ordinativi", 100m, "@stanziati", 0m);
+                Esegui("Insert into MovimentiFormePagamento (Esercizio, IdEnte, TipoMovimento, ImportoMovimento, DataMovimento) values (2084, @ente, 'I', 1000, @data)",
+                    "@ente", int.Parse(ente), "@data", new DateTime(2084, 1, 1));
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+
+                FrmPianoContiFinanziario f = Apri<FrmPianoContiFinanziario>(principale, "Bilancio consuntivo",
+                    r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2084 && r.Cells["Mastro"].Value.ToString().Trim() == "E" && Convert.ToInt32(r.Cells["Mese"].Value) == 3);
+                ((Button)C(f, "btnSituazione")).PerformClick();
+                Assert.Contains("Riscossioni: " + 700m.ToString("N2"), m.Ultimo);
+                Assert.Contains("Pagamenti: " + 300m.ToString("N2"), m.Ultimo);
+                Assert.Contains("Saldo di cassa a fine esercizio: " + 1400m.ToString("N2"), m.Ultimo);
+                Assert.Contains("Residui attivi: " + 50m.ToString("N2"), m.Ultimo);
+                f.Close();
+
+                FrmBilancioPrevisione p = Apri<FrmBilancioPrevisione>(principale, "Bilancio di previsione",
+                    r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2084 && r.Cells["Mastro"].Value.ToString().Trim() == "E");
+                ((Button)C(p, "btnSituazione")).PerformClick();
+                Assert.Contains("Riscossioni: " + 200m.ToString("N2"), m.Ultimo);
+                Assert.Contains("Pagamenti: " + 100m.ToString("N2"), m.Ultimo);
+                Assert.Contains("Residui attivi: " + 0m.ToString("N2"), m.Ultimo);
+                principale.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ContoEconomico_GruppiDeiDatiDiRiferimentoEContoSottoIlSuoGruppo()
+        {
+            FrmPrincipale principale = Sessione.Apri();
+            int capitolo = MovimentiTests.CreaCapitolo("U", 1000);
+            using (Messaggi m = new Messaggi())
+            {
+                FrmPianoContiEconomicoStatoPatrimoniale f = Apri<FrmPianoContiEconomicoStatoPatrimoniale>(principale, "Conto economico/stato patrimoniale",
+                    r => r.Cells["Descrizione"].Value.ToString().Trim() == "COSTI DELLA PRODUZIONE");
+                TreeView albero = (TreeView)C(f, "treeViewPconti");
+                TreeNode costi = albero.Nodes.Cast<TreeNode>().Single(n => n.Text == "C - COSTI");
+                Assert.Contains(costi.Nodes.Cast<TreeNode>(), n => n.Text == "C B - COSTI DELLA PRODUZIONE");
+                Assert.Contains(albero.Nodes.Cast<TreeNode>().Single(n => n.Text == "A - ATTIVITA'").Nodes.Cast<TreeNode>(), n => n.Text == "A C - ATTIVO CIRCOLANTE");
+
+                // conto 7 sotto il gruppo selezionato
+                albero.SelectedNode = costi.Nodes.Cast<TreeNode>().Single(n => n.Text == "C B - COSTI DELLA PRODUZIONE");
+                ((Button)C(f, "btnNuovo")).PerformClick();
+                C(f, "conto").Text = "7";
+                C(f, "descrizione").Text = "PER SERVIZI";
+                f.Salva();
+                TreeNode gruppo = ((TreeView)C(f, "treeViewPconti")).Nodes.Cast<TreeNode>().Single(n => n.Text == "C - COSTI").Nodes.Cast<TreeNode>().Single(n => n.Text == "C B - COSTI DELLA PRODUZIONE");
+                Assert.Contains(gruppo.Nodes.Cast<TreeNode>(), n => n.Text == "C B7 - PER SERVIZI");
+
+                // formula sulle previsioni del capitolo, poi Contabilizza
+                ((ComboBox)C(f, "rifBilancio")).SelectedValue = capitolo.ToString();
+                C(f, "formula").Text = "+01";
+                ((Button)C(f, "btnSalvaFormula")).PerformClick();
+                ((Button)C(f, "btnContabilizza")).PerformClick();
+                Assert.Equal("Contabilizzazione eseguita con successo", m.Ultimo);
+                Assert.Equal(1000m, Importo("ImpoEsercizioAtt", "DatiContabiliPatrimEcon D inner join PianoContiPatrEcon P on P.IdPatrEcon = D.IdPatrEcon",
+                    "P.Esercizio = @anno and P.IdEnte = 1 and P.Gruppo = 'B' and P.Conto = 7", "@anno", DateTime.Today.Year));
+            }
+            principale.Close();
+        }
+    }
+}
