@@ -39,10 +39,12 @@ namespace DataEntityThier
         }
 
         /// <summary>
-        /// Copia il modello .xltx in un .xlsx e ne fa una cartella di lavoro.
+        /// Copia il modello .xltx in un .xlsx e ne fa una cartella di lavoro. Il percorso composto
+        /// dai form con '\' vale anche dove il separatore e' '/'.
         /// </summary>
         internal static SpreadsheetDocument ApriDaModello(string modello, string file)
         {
+            modello = modello.Replace('\\', Path.DirectorySeparatorChar);
             if (!File.Exists(modello))
                 throw new FileNotFoundException("Modello Excel non trovato: " + modello, modello);
             File.Copy(modello, file, true);

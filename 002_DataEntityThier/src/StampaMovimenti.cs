@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
@@ -103,7 +104,6 @@ namespace DataEntityThier
             set { _idcategoriaForn1 = value; }
         }
 
-        private UtilitiesSupport _util = new UtilitiesSupport();
         private DataInterface _dataInterface = new DataInterface();
 
         public StampaMovimenti()
@@ -116,9 +116,9 @@ namespace DataEntityThier
             _codiceFornDa = _codiceFornA = _idcategoriaForn1 = "";
         }
 
-        private static string NumeroSql(string valore)
+        private static int Numero(string valore)
         {
-            return long.Parse((valore ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+            return int.Parse((valore ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -171,25 +171,41 @@ namespace DataEntityThier
                 // negli accertamenti/impegni i capitoli sono quelli dell'esercizio contabile
                 string capitoli = seAccImp ? "PCE" : "D";
 
-                string where = "H.IdEnte = " + NumeroSql(_idEnte);
-                where += tipo == "MR" ? " and H.TipoMovimento in ('M','R')" : " and H.TipoMovimento = " + _util.normalize(tipo, "stringID");
-                if (_esercizioDal != 0) where += " and H.Esercizio >= " + _esercizioDal;
-                if (_esercizioAl != 0) where += " and H.Esercizio <= " + _esercizioAl;
-                if (_numeroDal != 0) where += " and H.Numero >= " + _numeroDal;
-                if (_numeroAl != 0) where += " and H.Numero <= " + _numeroAl;
-                if (_dataMovimentoDal != DateTime.MinValue) where += " and Convert(date,H.DataEmissione) >= '" + _dataMovimentoDal.ToString("yyyy-MM-dd") + "'";
-                if (_dataMovimentoAl != DateTime.MinValue) where += " and Convert(date,H.DataEmissione) <= '" + _dataMovimentoAl.ToString("yyyy-MM-dd") + "'";
+                Dictionary<string, object> parametri = new Dictionary<string, object> {
+                    { "@IdEnte", Numero(_idEnte) }, { "@TipoMovimento", tipo }, { "@EsercizioCorrente", _esercizioCorrente },
+                    { "@EsercizioDal", _esercizioDal }, { "@EsercizioAl", _esercizioAl }, { "@NumeroDal", _numeroDal }, { "@NumeroAl", _numeroAl } };
+                string where = "H.IdEnte = @IdEnte";
+                where += tipo == "MR" ? " and H.TipoMovimento in ('M','R')" : " and H.TipoMovimento = @TipoMovimento";
+                if (_esercizioDal != 0) where += " and H.Esercizio >= @EsercizioDal";
+                if (_esercizioAl != 0) where += " and H.Esercizio <= @EsercizioAl";
+                if (_numeroDal != 0) where += " and H.Numero >= @NumeroDal";
+                if (_numeroAl != 0) where += " and H.Numero <= @NumeroAl";
+                if (_dataMovimentoDal != DateTime.MinValue)
+                {
+                    where += " and Convert(date,H.DataEmissione) >= @DataDal";
+                    parametri.Add("@DataDal", _dataMovimentoDal.Date);
+                }
+                if (_dataMovimentoAl != DateTime.MinValue)
+                {
+                    where += " and Convert(date,H.DataEmissione) <= @DataAl";
+                    parametri.Add("@DataAl", _dataMovimentoAl.Date);
+                }
                 // la categoria prevale sull'intervallo dei codici, come nella maschera di stampa
                 if (!string.IsNullOrEmpty((_idcategoriaForn1 ?? "").Trim()))
-                    where += " and V.IdCategoriaFornCorrisp = " + NumeroSql(_idcategoriaForn1);
+                {
+                    where += " and V.IdCategoriaFornCorrisp = @IdCategoria";
+                    parametri.Add("@IdCategoria", Numero(_idcategoriaForn1));
+                }
                 else
                 {
-                    if (!string.IsNullOrEmpty((_codiceFornDa ?? "").Trim())) where += " and V.CodiceRicerca >= " + _util.normalize(_codiceFornDa.Trim(), "stringID");
-                    if (!string.IsNullOrEmpty((_codiceFornA ?? "").Trim())) where += " and V.CodiceRicerca <= " + _util.normalize(_codiceFornA.Trim(), "stringID");
+                    if (!string.IsNullOrEmpty((_codiceFornDa ?? "").Trim())) where += " and V.CodiceRicerca >= @CodiceDa";
+                    if (!string.IsNullOrEmpty((_codiceFornA ?? "").Trim())) where += " and V.CodiceRicerca <= @CodiceA";
+                    parametri.Add("@CodiceDa", (_codiceFornDa ?? "").Trim());
+                    parametri.Add("@CodiceA", (_codiceFornA ?? "").Trim());
                 }
 
                 string from = testata + " H inner join " + dettaglio + " D on D." + id + " = H." + id +
-                    (seAccImp ? " inner join PianoContiEsercizioAccImp PCE on PCE.IdDettAccImp = D.IdDettAccImp and PCE.Esercizio = " + _esercizioCorrente : "") +
+                    (seAccImp ? " inner join PianoContiEsercizioAccImp PCE on PCE.IdDettAccImp = D.IdDettAccImp and PCE.Esercizio = @EsercizioCorrente" : "") +
                     " left join PianoContiFin C1 on C1.IdPianoContiFin = " + capitoli + ".IdPianoContiFinCompetenzaMov" +
                     " left join PianoContiFin C2 on C2.IdPianoContiFin = " + capitoli + ".IdPianoContiFinPercentualeCassa" +
                     " left join PianoContiFin C3 on C3.IdPianoContiFin = " + capitoli + ".IdPianoContiFinIva" +
@@ -201,8 +217,10 @@ namespace DataEntityThier
 
                 DataTable dati = _dataInterface.returnData(
                     "H." + id + " as IdMovimento, H.Esercizio, H.TipoMovimento, H.Numero, H.DataEmissione, " +
-                    (seAccImp ? "H.DataRiaccReimp, " : "null as DataRiaccReimp, ") +
-                    (seOrdinativo ? "H.IdFormePagRisc as IdFormePagamento, FP.Descrizione as DescrizioneFPag, " : "null as IdFormePagamento, null as DescrizioneFPag, ") +
+                    // colonne assenti nella tabella del movimento: gli stessi tipi, perche' le
+                    // stampe uniscono (Merge) movimenti di tabelle diverse
+                    (seAccImp ? "H.DataRiaccReimp, " : "cast(null as datetime) as DataRiaccReimp, ") +
+                    (seOrdinativo ? "H.IdFormePagRisc as IdFormePagamento, FP.Descrizione as DescrizioneFPag, " : "cast(null as nvarchar(5)) as IdFormePagamento, cast(null as nvarchar(100)) as DescrizioneFPag, ") +
                     "H.IdFornCorrisp, V.CodiceRicerca as CodiceForn, isnull(DSM.DenominazioneForn, V.Denominazione) as DenominazioneForn, " +
                     "isnull(DSM.IndirizzoForn, V.Indirizzo) as IndirizzoForn, isnull(DSM.CapLocalitaForn, V.Localita) as CapLocalitaForn, " +
                     "V.CodiceFiscale, V.PartitaIva, " +
@@ -212,7 +230,7 @@ namespace DataEntityThier
                     "rtrim(C2.Mastro) + rtrim(C2.Codice) as CapitoloPerc, D.PercentualeCassa, " +
                     "rtrim(C3.Mastro) + rtrim(C3.Codice) as CapitoloIva, D.Iva, " +
                     "rtrim(C4.Mastro) + rtrim(C4.Codice) as CapitoloSpese, D.Spese, D.Totale",
-                    from, where, "H.Esercizio, H.TipoMovimento, H.Numero, D." + idDett);
+                    from, where, "H.Esercizio, H.TipoMovimento, H.Numero, D." + idDett, parametri);
                 if (dati == null)
                     throw new Exception("Errore nell'estrazione dei movimenti da stampare");
 

@@ -498,10 +498,10 @@ namespace GarviZo
                         }
 
                         // Printing happens even when saving is blocked or was skipped. It reads
-                        // esercizio and numero from the text boxes, so it must run before Dispose
+                        // esercizio and numero from the text boxes, so it must run before Close
                         // closes the dialog.
                         ElaborazioneStampa();
-                        this.Dispose();
+                        this.Close();
 
                         break;
                     case "modifica":
@@ -510,7 +510,7 @@ namespace GarviZo
                         if (_bBloccaSalva )
                         {
                             ElaborazioneStampa();
-                            this.Dispose();
+                            this.Close();
                             break;
                         }
                         else
@@ -520,7 +520,7 @@ namespace GarviZo
                         }
 
                         ElaborazioneStampa();
-                        this.Dispose();
+                        this.Close();
 
                         break;
                     default:

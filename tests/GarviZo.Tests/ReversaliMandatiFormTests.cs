@@ -16,6 +16,8 @@ namespace GarviZo.Tests
         private static readonly GetTable Lettura = new GetTable();
         private readonly FrmPrincipale _principale;
         private readonly Timer _stampa = new Timer { Interval = 50 };
+        // la stampa si chiude con Annulla, o si stampa a video con "Stampa movimento"
+        private bool _elabora;
 
         public ReversaliMandatiFormTests()
         {
@@ -25,8 +27,16 @@ namespace GarviZo.Tests
             _stampa.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f is FrmDatiStampaMovimenti && f.Visible)
-                        f.DialogResult = DialogResult.Cancel;
+                    if (f is FrmDatiStampaMovimenti && f.Visible && f.Tag == null)
+                    {
+                        if (!_elabora)
+                            f.DialogResult = DialogResult.Cancel;
+                        else
+                        {
+                            f.Tag = "stampa";
+                            ((Button)Controllo(f, "btnElabora")).PerformClick();
+                        }
+                    }
             };
             _stampa.Start();
         }
@@ -95,6 +105,37 @@ namespace GarviZo.Tests
             Assert.Equal(0m, MovimentiTests.Importo("RimanenzaCompetenza", "DettaglioReversaliMandati", "IdRevMand = " + idMandato));
             Assert.Equal(400m, MovimentiTests.Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni D Inner Join ReversaliMandati M On M.IdAccImp = D.IdAccImp", "M.IdRevMand = " + idMandato));
             Assert.Equal(0m, MovimentiTests.Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + MovimentiTests.Mese()));
+        }
+
+        [Fact]
+        public void MandatoNuovo_StampatoConLImpegnoDopoIlSalvataggio_FinestraPrincipaleDiNuovoAttiva()
+        {
+            int cap = MovimentiTests.CreaCapitolo("U", 1000);
+            _elabora = true;
+            using (var m = new Messaggi())
+            {
+                EmettiMandato(cap, 250);
+                Assert.DoesNotContain(m.Testi, t => t.Contains("DataType") || t.Contains("conflicting"));
+            }
+            // a video il mandato e l'impegno diretto collegato, uniti nella stessa stampa
+            ReportThier.ReportViewer viewer = Application.OpenForms.OfType<ReportThier.ReportViewer>().Single();
+            DataTable movimenti = Griglie(viewer).Select(g => g.DataSource as DataTable).Single(t => t != null && t.TableName == "Movimenti");
+            Assert.Equal(new[] { "I", "M" }, movimenti.Rows.Cast<DataRow>().Select(r => r["TipoMovimento"].ToString().Trim()).OrderBy(t => t));
+            viewer.Close();
+            // chiusa la stampa (modale), la finestra principale riceve di nuovo i comandi
+            var abilitata = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+            Assert.True((bool)abilitata.Invoke(null, new object[] { _principale.Handle }));
+        }
+
+        private static System.Collections.Generic.IEnumerable<DataGridView> Griglie(Control c)
+        {
+            foreach (Control figlio in c.Controls)
+            {
+                if (figlio is DataGridView g)
+                    yield return g;
+                foreach (DataGridView n in Griglie(figlio))
+                    yield return n;
+            }
         }
 
         // ---------------------------------------------------------------- preparazione
