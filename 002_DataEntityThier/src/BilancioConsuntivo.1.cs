@@ -70,15 +70,20 @@ namespace DataEntityThier
         /// </summary>
         public void GetPianoContiByPartialCodiceorDescription(string testo, bool soloCapitoli)
         {
-            string t = LetteraleSql((testo ?? "").Trim());
-            string where = "PianoContiFin.Esercizio = " + _esercizio + " and PianoContiFin.IdEnte = " + IdEnteSql() +
-                " and ((rtrim(PianoContiFin.Mastro) + PianoContiFin.Codice) like '" + t + "%' or PianoContiFin.Codice like '" + t + "%'" +
-                " or PianoContiFin.DescrizioneBreve like '%" + t + "%' or PianoContiFin.Descrizione like '%" + t + "%')";
+            string t = (testo ?? "").Trim();
+            Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", _esercizio }, { "@IdEnte", IdEnteParametro() },
+                { "@Inizio", t + "%" }, { "@Contiene", "%" + t + "%" } };
+            string where = "PianoContiFin.Esercizio = @Esercizio and PianoContiFin.IdEnte = @IdEnte" +
+                " and ((rtrim(PianoContiFin.Mastro) + PianoContiFin.Codice) like @Inizio or PianoContiFin.Codice like @Inizio" +
+                " or PianoContiFin.DescrizioneBreve like @Contiene or PianoContiFin.Descrizione like @Contiene)";
             if (soloCapitoli)
                 where += " and PianoContiFin.Capitolo is not null";
             if (_mastro.Trim() != "")
-                where += " and PianoContiFin.Mastro = '" + LetteraleSql(_mastro.Trim()) + "'";
-            _listCapitoli = LeggiCapitoli(where);
+            {
+                where += " and PianoContiFin.Mastro = @Mastro";
+                parametri.Add("@Mastro", _mastro.Trim());
+            }
+            _listCapitoli = LeggiCapitoli(where, parametri);
         }
 
         /// <summary>
@@ -87,17 +92,19 @@ namespace DataEntityThier
         /// </summary>
         public void GetVoceBilancioByPianoConti()
         {
-            _listCapitoli = LeggiCapitoli("PianoContiFin.Esercizio = " + _esercizio + " and PianoContiFin.IdEnte = " + IdEnteSql() +
-                " and PianoContiFin.Mastro = '" + LetteraleSql(_mastro.Trim()) + "' and PianoContiFin.Codice = '" + LetteraleSql(_codice.Trim()) + "'");
+            _listCapitoli = LeggiCapitoli("PianoContiFin.Esercizio = @Esercizio and PianoContiFin.IdEnte = @IdEnte and PianoContiFin.Mastro = @Mastro and PianoContiFin.Codice = @Codice",
+                new Dictionary<string, object> { { "@Esercizio", _esercizio }, { "@IdEnte", IdEnteParametro() }, { "@Mastro", _mastro.Trim() }, { "@Codice", _codice.Trim() } });
         }
 
-        private List<EntityCapitolo> LeggiCapitoli(string where)
+        // parametri: i valori della condizione; @Mese lo aggiunge la lettura
+        private List<EntityCapitolo> LeggiCapitoli(string where, Dictionary<string, object> parametri)
         {
+            parametri.Add("@Mese", _mese);
             List<EntityCapitolo> lista = new List<EntityCapitolo>();
             DataTable dt = _dataInterface.returnData("PianoContiFin.*, DatiContabiliFin.IdDatiContabiliFin as IdDatiContabili, DatiContabiliFin.Mese as MeseDati, " +
                 "DatiContabiliFin.SeBloccatoStanziamento, DatiContabiliFin.SeBloccatoStanziamentoCassa, DatiContabiliFin." + string.Join(", DatiContabiliFin.", colonneImporti),
-                "PianoContiFin left join DatiContabiliFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin and DatiContabiliFin.Mese = " + _mese,
-                where, "PianoContiFin.Mastro, PianoContiFin.Codice");
+                "PianoContiFin left join DatiContabiliFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin and DatiContabiliFin.Mese = @Mese",
+                where, "PianoContiFin.Mastro, PianoContiFin.Codice", parametri);
             if (dt == null)
                 throw new Exception("Errore nella lettura del piano dei conti");
 
@@ -181,7 +188,7 @@ namespace DataEntityThier
                 return "0";
             DataTable dt = _dataInterface.returnData("Cap.IdPianoContiFin", "PianoContiFin Par inner join PianoContiFin Cap on Cap.Esercizio = Par.Esercizio and Cap.IdEnte = Par.IdEnte " +
                 "and Cap.Mastro = Par.Mastro and Cap.Titolo = Par.Titolo and Cap.Categoria = Par.Categoria and Cap.Capitolo = Par.Capitolo and Cap.Partitaria is null",
-                "Par.IdPianoContiFin = " + id + " and Par.Partitaria is not null", "");
+                "Par.IdPianoContiFin = @IdPianoContiFin and Par.Partitaria is not null", "", new Dictionary<string, object> { { "@IdPianoContiFin", id } });
             if (dt == null || dt.Rows.Count == 0)
                 return "0";
             return dt.Rows[0]["IdPianoContiFin"].ToString();
@@ -193,7 +200,7 @@ namespace DataEntityThier
         /// </summary>
         public DataTable GetTitoloBilancio()
         {
-            return TotaliBilancio("");
+            return TotaliBilancio("", null);
         }
 
         /// <summary>
@@ -201,18 +208,20 @@ namespace DataEntityThier
         /// </summary>
         public DataTable GetCategoriaBilancio()
         {
-            return TotaliBilancio(" and PianoContiFin.Categoria = " + util.normalize(_categoria, "int32"));
+            return TotaliBilancio(" and PianoContiFin.Categoria = @Categoria", util.valoreParametro(_categoria, "int32"));
         }
 
-        private DataTable TotaliBilancio(string condCategoria)
+        // categoria: il valore di @Categoria in condCategoria
+        private DataTable TotaliBilancio(string condCategoria, object categoria)
         {
             string campi = "";
             foreach (string colonna in colonneImporti)
                 campi += (campi == "" ? "" : ", ") + "coalesce(sum(DatiContabiliFin." + colonna + "), 0) as " + colonna;
             DataTable dt = _dataInterface.returnData(campi, "DatiContabiliFin inner join PianoContiFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin",
-                "DatiContabiliFin.Esercizio = " + _esercizio + " and DatiContabiliFin.Mese = " + _mese + " and PianoContiFin.IdEnte = " + IdEnteSql() +
-                " and PianoContiFin.Mastro = '" + LetteraleSql(_mastro.Trim()) + "' and PianoContiFin.Titolo = " + util.normalize(_titolo, "int32") +
-                condCategoria + " and PianoContiFin.Partitaria is null", "");
+                "DatiContabiliFin.Esercizio = @Esercizio and DatiContabiliFin.Mese = @Mese and PianoContiFin.IdEnte = @IdEnte" +
+                " and PianoContiFin.Mastro = @Mastro and PianoContiFin.Titolo = @Titolo" + condCategoria + " and PianoContiFin.Partitaria is null", "",
+                new Dictionary<string, object> { { "@Esercizio", _esercizio }, { "@Mese", _mese }, { "@IdEnte", IdEnteParametro() }, { "@Mastro", _mastro.Trim() },
+                    { "@Titolo", util.valoreParametro(_titolo, "int32") }, { "@Categoria", categoria } });
             if (dt == null)
                 throw new Exception("Errore nella lettura dei totali di bilancio");
             return dt;
@@ -243,15 +252,16 @@ namespace DataEntityThier
                     throw new Exception("Mese contabile " + _mese + " non valido");
 
                 int meseChiuso = _mese - 1;
-                string idEnte = IdEnteSql();
+                int idEnte = IdEnteParametro();
+                Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", _esercizio }, { "@Mese", _mese }, { "@MeseChiuso", meseChiuso }, { "@IdEnte", idEnte } };
                 string daCapitoli = "DatiContabiliFin inner join PianoContiFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin";
 
                 DataTable dt = _dataInterface.returnData("count(*) as Righe", daCapitoli,
-                    "DatiContabiliFin.Esercizio = " + _esercizio + " and DatiContabiliFin.Mese = " + _mese + " and PianoContiFin.IdEnte = " + idEnte, "");
+                    "DatiContabiliFin.Esercizio = @Esercizio and DatiContabiliFin.Mese = @Mese and PianoContiFin.IdEnte = @IdEnte", "", parametri);
                 if (Convert.ToInt32(dt.Rows[0]["Righe"]) > 0)
                     throw new Exception("Mese in apertura già creato");
                 dt = _dataInterface.returnData("count(*) as Righe", daCapitoli,
-                    "DatiContabiliFin.Esercizio = " + _esercizio + " and DatiContabiliFin.Mese = " + meseChiuso + " and PianoContiFin.IdEnte = " + idEnte, "");
+                    "DatiContabiliFin.Esercizio = @Esercizio and DatiContabiliFin.Mese = @MeseChiuso and PianoContiFin.IdEnte = @IdEnte", "", parametri);
                 if (Convert.ToInt32(dt.Rows[0]["Righe"]) == 0)
                     throw new Exception("Mese precedente non ancora aperto");
 
@@ -262,17 +272,16 @@ namespace DataEntityThier
                     throw new Exception("Impossibile riservare l'ambiente per l'elaborazione");
                 seLock = true;
 
+                // gli stessi valori per i comandi della chiusura
+                XElement[] valori = { util.Parametro("@Esercizio", _esercizio), util.Parametro("@Mese", _mese), util.Parametro("@MeseChiuso", meseChiuso), util.Parametro("@IdEnte", idEnte) };
                 xDoc = new XDocument(new XElement("row",
-                    new XElement("table1", new XAttribute("name", "DatiContabiliFin"), new XAttribute("action", ""),
-                        new XAttribute("value", "Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, SeBloccatoStanziamento, SeBloccatoStanziamentoCassa, " + importi + ")" +
-                            " Select DatiContabiliFin.Esercizio, " + _mese + ", DatiContabiliFin.Mastro, DatiContabiliFin.IdPianoContiFin, DatiContabiliFin.SeBloccatoStanziamento, DatiContabiliFin.SeBloccatoStanziamentoCassa, " + importiDc +
-                            " From " + daCapitoli + " Where DatiContabiliFin.Esercizio = " + _esercizio + " and DatiContabiliFin.Mese = " + meseChiuso + " and PianoContiFin.IdEnte = " + idEnte)),
-                    new XElement("table2", new XAttribute("name", "DatiRiepilogoFin"), new XAttribute("action", ""),
-                        new XAttribute("value", "Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, " + importi + ")" +
-                            " Select Esercizio, Mastro, " + _mese + ", IdEnte, " + importi +
-                            " From DatiRiepilogoFin Where Esercizio = " + _esercizio + " and Mese = " + meseChiuso + " and IdEnte = " + idEnte)),
-                    new XElement("table3", new XAttribute("name", "EsercizioContabile"), new XAttribute("action", ""),
-                        new XAttribute("value", "Update EsercizioContabile set UltimoMeseChiuso = " + meseChiuso + " Where Esercizio = " + _esercizio + " and IdEnte = " + idEnte)),
+                    util.Comando(1, "DatiContabiliFin", "Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, SeBloccatoStanziamento, SeBloccatoStanziamentoCassa, " + importi + ")" +
+                        " Select DatiContabiliFin.Esercizio, @Mese, DatiContabiliFin.Mastro, DatiContabiliFin.IdPianoContiFin, DatiContabiliFin.SeBloccatoStanziamento, DatiContabiliFin.SeBloccatoStanziamentoCassa, " + importiDc +
+                        " From " + daCapitoli + " Where DatiContabiliFin.Esercizio = @Esercizio and DatiContabiliFin.Mese = @MeseChiuso and PianoContiFin.IdEnte = @IdEnte", valori),
+                    util.Comando(2, "DatiRiepilogoFin", "Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, " + importi + ")" +
+                        " Select Esercizio, Mastro, @Mese, IdEnte, " + importi +
+                        " From DatiRiepilogoFin Where Esercizio = @Esercizio and Mese = @MeseChiuso and IdEnte = @IdEnte", valori),
+                    util.Comando(3, "EsercizioContabile", "Update EsercizioContabile set UltimoMeseChiuso = @MeseChiuso Where Esercizio = @Esercizio and IdEnte = @IdEnte", valori),
                     new XElement("table4", new XAttribute("name", "LockEnvironment"), new XAttribute("action", ""),
                         new XAttribute("value", "Update LockEnvironment set Item = 'u'"))));
 
@@ -300,17 +309,18 @@ namespace DataEntityThier
         /// </summary>
         private void AllinearesiduiCheckDatiAggiunitivi(int idMovEserPrec)
         {
+            Dictionary<string, object> parametri = new Dictionary<string, object> { { "@IdAccImp", idMovEserPrec }, { "@EsercizioNuovo", _esercizio + 1 }, { "@IdEnte", IdEnteParametro() } };
             DataTable dt = _dataInterface.returnData("FornitoriCorrispondenti.CodiceRicerca", "AccertamentiImpegni inner join FornitoriCorrispondenti on FornitoriCorrispondenti.IdFornCorrisp = AccertamentiImpegni.IdFornCorrisp",
-                "AccertamentiImpegni.IdAccimp = " + idMovEserPrec + " and not exists (Select Tf.IdFornCorrisp from FornitoriCorrispondenti Tf where Tf.Esercizio = " + (_esercizio + 1) +
-                " and Tf.IdEnte = " + IdEnteSql() + " and Tf.CodiceRicerca = FornitoriCorrispondenti.CodiceRicerca)", "");
+                "AccertamentiImpegni.IdAccimp = @IdAccImp and not exists (Select Tf.IdFornCorrisp from FornitoriCorrispondenti Tf where Tf.Esercizio = @EsercizioNuovo" +
+                " and Tf.IdEnte = @IdEnte and Tf.CodiceRicerca = FornitoriCorrispondenti.CodiceRicerca)", "", parametri);
             if (dt == null)
                 throw new Exception("Verifica dati aggiuntivi del movimento non riuscita");
             if (dt.Rows.Count > 0)
                 throw new Exception("Fornitore/corrispondente " + dt.Rows[0]["CodiceRicerca"].ToString().Trim() + " non trovato nell'esercizio " + (_esercizio + 1));
 
             dt = _dataInterface.returnData("TabellaCodificaDelibere.CodiceDelibera", "DettaglioAccertamentiImpegni inner join TabellaCodificaDelibere on TabellaCodificaDelibere.Id = DettaglioAccertamentiImpegni.IdCodificaDelibera",
-                "DettaglioAccertamentiImpegni.IdAccimp = " + idMovEserPrec + " and not exists (Select Tf.Id from TabellaCodificaDelibere Tf where Tf.Esercizio = " + (_esercizio + 1) +
-                " and Tf.IdEnte = " + IdEnteSql() + " and Tf.CodiceDelibera = TabellaCodificaDelibere.CodiceDelibera)", "");
+                "DettaglioAccertamentiImpegni.IdAccimp = @IdAccImp and not exists (Select Tf.Id from TabellaCodificaDelibere Tf where Tf.Esercizio = @EsercizioNuovo" +
+                " and Tf.IdEnte = @IdEnte and Tf.CodiceDelibera = TabellaCodificaDelibere.CodiceDelibera)", "", parametri);
             if (dt == null)
                 throw new Exception("Verifica dati aggiuntivi del movimento non riuscita");
             if (dt.Rows.Count > 0)
@@ -325,10 +335,11 @@ namespace DataEntityThier
         public void AllineaDatiStampaMovimentoNuovoEsercizio(int id)
         {
             DataTable dtLink = _dataInterface.returnData("distinct IdAccimpNew", "LinkEserciziAccimp",
-                "IdAccimpPrec = " + id + " and EsercizioPrec = " + _esercizio + " and EsercizioNew = " + (_esercizio + 1) + " and IdAccimpNew is not null", "");
+                "IdAccimpPrec = @IdAccImp and EsercizioPrec = @Esercizio and EsercizioNew = @EsercizioNuovo and IdAccimpNew is not null", "",
+                new Dictionary<string, object> { { "@IdAccImp", id }, { "@Esercizio", _esercizio }, { "@EsercizioNuovo", _esercizio + 1 } });
             if (dtLink == null || dtLink.Rows.Count == 0)
                 return;
-            DataTable dtStampa = _dataInterface.returnData("IdDatiStampaMovimenti", "DatiStampaMovimenti", "IdAccImp = " + id, "");
+            DataTable dtStampa = _dataInterface.returnData("IdDatiStampaMovimenti", "DatiStampaMovimenti", "IdAccImp = @IdAccImp", "", new Dictionary<string, object> { { "@IdAccImp", id } });
             if (dtStampa == null || dtStampa.Rows.Count == 0)
                 return;
 
@@ -336,13 +347,11 @@ namespace DataEntityThier
             int k = 1;
             foreach (DataRow link in dtLink.Rows)
             {
-                int idNew = Convert.ToInt32(link["IdAccimpNew"]);
-                row.Add(new XElement("table" + k++, new XAttribute("name", "DatiStampaMovimenti"), new XAttribute("action", ""),
-                    new XAttribute("value", "Delete from DatiStampaMovimenti where IdAccImp = " + idNew)));
-                row.Add(new XElement("table" + k++, new XAttribute("name", "DatiStampaMovimenti"), new XAttribute("action", ""),
-                    new XAttribute("value", "Insert into DatiStampaMovimenti (IdAccImp, DenominazioneForn, IndirizzoForn, CapLocalitaForn, DatiPagamento, Note)" +
-                        " Select " + idNew + ", DenominazioneForn, IndirizzoForn, CapLocalitaForn, DatiPagamento, Note from DatiStampaMovimenti where IdDatiStampaMovimenti = " +
-                        Convert.ToInt32(dtStampa.Rows[0]["IdDatiStampaMovimenti"]))));
+                XElement idNew = util.Parametro("@IdAccImpNew", Convert.ToInt32(link["IdAccimpNew"]));
+                row.Add(util.Comando(k++, "DatiStampaMovimenti", "Delete from DatiStampaMovimenti where IdAccImp = @IdAccImpNew", idNew));
+                row.Add(util.Comando(k++, "DatiStampaMovimenti", "Insert into DatiStampaMovimenti (IdAccImp, DenominazioneForn, IndirizzoForn, CapLocalitaForn, DatiPagamento, Note)" +
+                    " Select @IdAccImpNew, DenominazioneForn, IndirizzoForn, CapLocalitaForn, DatiPagamento, Note from DatiStampaMovimenti where IdDatiStampaMovimenti = @IdDatiStampaMovimenti",
+                    idNew, util.Parametro("@IdDatiStampaMovimenti", Convert.ToInt32(dtStampa.Rows[0]["IdDatiStampaMovimenti"]))));
             }
             if (!_dataInterface.ModifyTable(new XDocument(row), _userId, "DatiStampaMovimenti", false))
                 throw new Exception("Errore nell'allineamento dei dati di stampa nell'esercizio " + (_esercizio + 1));
@@ -352,13 +361,13 @@ namespace DataEntityThier
 
         #region supporto
 
-        // l'ente va nel testo SQL come numero: un valore non numerico e' rifiutato
-        private string IdEnteSql()
+        // l'ente va nei parametri come numero: un valore non numerico e' rifiutato
+        private int IdEnteParametro()
         {
-            long id;
-            if (!long.TryParse((_idEnte ?? "").Trim(), out id))
+            int id;
+            if (!int.TryParse((_idEnte ?? "").Trim(), out id))
                 throw new Exception("Identificativo dell'Ente non valido");
-            return id.ToString();
+            return id;
         }
 
         private static int Intero(object valore)
