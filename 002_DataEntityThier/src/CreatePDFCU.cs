@@ -52,7 +52,7 @@ namespace DataEntityThier
             foreach (string colonna in new[] { "AmmontareLordo", "AltreSommeNonSoggette", "Imponibile", "Ritenute" })
                 dt.Columns.Add(colonna, typeof(decimal));
 
-            DataRow ente = _dataInterface.returnData("CodiceFiscale, RagioneSociale", "DatiEnte", "Id = " + Convert.ToInt32(idEnte), "").Rows[0];
+            DataRow ente = _dataInterface.returnData("CodiceFiscale, RagioneSociale", "DatiEnte", "Id = @IdEnte", "", new Dictionary<string, object> { { "@IdEnte", Convert.ToInt32(idEnte) } }).Rows[0];
 
             // Mandati dell'anno ai percipienti soggetti a 770/CU, con lordo (totale meno iva),
             // imponibile e ritenuta della reversale collegata
@@ -64,9 +64,9 @@ namespace DataEntityThier
                 "ReversaliMandati R Inner Join ViewFornitoriCorrisp V On V.IdFornCorrisp = R.IdFornCorrisp "
                 + "Inner Join FornitoriCorrispondenti F On F.IdFornCorrisp = R.IdFornCorrisp "
                 + "Left Join TabellaCausali770CU C On C.Id = F.Idcausali770CU",
-                "R.TipoMovimento = 'M' And R.Esercizio = " + anno + " And R.IdEnte = " + Convert.ToInt32(idEnte)
+                "R.TipoMovimento = 'M' And R.Esercizio = @Esercizio And R.IdEnte = @IdEnte"
                 + " And V.SeSoggetto770CU <> 0 And V.SeSoggettoRitenutaFiscale " + (esenti ? "= 0" : "<> 0"),
-                "V.Denominazione, R.IdRevMand");
+                "V.Denominazione, R.IdRevMand", new Dictionary<string, object> { { "@Esercizio", anno }, { "@IdEnte", Convert.ToInt32(idEnte) } });
 
             Dictionary<int, DataRow> percipienti = new Dictionary<int, DataRow>();
             foreach (DataRow m in mandati.Rows)

@@ -38,9 +38,9 @@ namespace DataEntityThier
             _idEnte = "";
         }
 
-        private static string NumeroSql(string valore)
+        private static int Numero(string valore)
         {
-            return long.Parse((valore ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+            return int.Parse((valore ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -48,28 +48,30 @@ namespace DataEntityThier
         /// </summary>
         public List<EntityFornitoreCorrisp> ElencoContabileFornitoriCorrisp(int idFornCorrisp, int idCategoria)
         {
-            string idEnte = NumeroSql(_idEnte);
-            string filtroForn = idFornCorrisp != 0 ? " and F.IdFornCorrisp = " + idFornCorrisp : " and F.IdCategoriaFornCorrisp = " + idCategoria;
+            // gli stessi valori per tutte le letture
+            Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", _esercizio }, { "@IdEnte", Numero(_idEnte) },
+                { "@IdFornCorrisp", idFornCorrisp }, { "@IdCategoria", idCategoria } };
+            string filtroForn = idFornCorrisp != 0 ? " and F.IdFornCorrisp = @IdFornCorrisp" : " and F.IdCategoriaFornCorrisp = @IdCategoria";
 
             DataTable fornitori = _dataInterface.returnData("F.IdFornCorrisp, F.IdCategoriaFornCorrisp, F.CodiceRicerca, F.Cognome, F.Nome, F.Denominazione",
-                "ViewFornitoriCorrisp F", "F.Esercizio = " + _esercizio + " and F.IdEnte = " + idEnte + filtroForn, "F.CodiceRicerca");
+                "ViewFornitoriCorrisp F", "F.Esercizio = @Esercizio and F.IdEnte = @IdEnte" + filtroForn, "F.CodiceRicerca", parametri);
 
             // accertamenti/impegni imputati all'esercizio, dei fornitori scelti
-            string accImp = "AI.IdEnte = " + idEnte + " and AI.IdFornCorrisp in (Select F.IdFornCorrisp From ViewFornitoriCorrisp F Where F.Esercizio = " + _esercizio + " and F.IdEnte = " + idEnte + filtroForn + ")" +
-                " and AI.IdAccImp in (Select DA.IdAccImp From DettaglioAccertamentiImpegni DA Inner Join PianoContiEsercizioAccImp PE On PE.IdDettAccImp = DA.IdDettAccImp Where PE.Esercizio = " + _esercizio + ")";
+            string accImp = "AI.IdEnte = @IdEnte and AI.IdFornCorrisp in (Select F.IdFornCorrisp From ViewFornitoriCorrisp F Where F.Esercizio = @Esercizio and F.IdEnte = @IdEnte" + filtroForn + ")" +
+                " and AI.IdAccImp in (Select DA.IdAccImp From DettaglioAccertamentiImpegni DA Inner Join PianoContiEsercizioAccImp PE On PE.IdDettAccImp = DA.IdDettAccImp Where PE.Esercizio = @Esercizio)";
             string ritenuta = "case when exists (Select RR.IdRevMand From ReversaliMandati RR Inner Join ReversaliMandati MM On MM.IdRevMandRitenuta = RR.IdRevMand Where RR.IdAccImp = AI.IdAccImp) then 1 else 0 end as SeRitenuta";
             string importi = "D.Competenza, D.Iva, D.PercentualeCassa, D.Spese, D.Totale";
 
             DataTable movimenti = _dataInterface.returnData("AI.IdFornCorrisp, AI.TipoMovimento as TipoAccImp, " + ritenuta + ", 'AI' as Genere, " + importi,
-                "AccertamentiImpegni AI Inner Join DettaglioAccertamentiImpegni D On D.IdAccImp = AI.IdAccImp", accImp, "");
+                "AccertamentiImpegni AI Inner Join DettaglioAccertamentiImpegni D On D.IdAccImp = AI.IdAccImp", accImp, "", parametri);
             DataTable storniAccImp = _dataInterface.returnData("AI.IdFornCorrisp, AI.TipoMovimento as TipoAccImp, " + ritenuta + ", 'AI' as Genere, " + importi,
-                "AccertamentiImpegni AI Inner Join AccertamentiImpegniStorno S On S.IdAccImp = AI.IdAccImp Inner Join DettaglioAccertamentiImpegniStorno D On D.IdAccImpStorno = S.IdAccImpStorno", accImp, "");
+                "AccertamentiImpegni AI Inner Join AccertamentiImpegniStorno S On S.IdAccImp = AI.IdAccImp Inner Join DettaglioAccertamentiImpegniStorno D On D.IdAccImpStorno = S.IdAccImpStorno", accImp, "", parametri);
             DataTable ordinativi = _dataInterface.returnData("AI.IdFornCorrisp, AI.TipoMovimento as TipoAccImp, " + ritenuta + ", 'RM' as Genere, " + importi,
                 "AccertamentiImpegni AI Inner Join ReversaliMandati RM On RM.IdAccImp = AI.IdAccImp Inner Join DettaglioReversaliMandati D On D.IdRevMand = RM.IdRevMand",
-                accImp + " and RM.Esercizio = " + _esercizio, "");
+                accImp + " and RM.Esercizio = @Esercizio", "", parametri);
             DataTable storniOrdinativi = _dataInterface.returnData("AI.IdFornCorrisp, AI.TipoMovimento as TipoAccImp, " + ritenuta + ", 'RM' as Genere, " + importi,
                 "AccertamentiImpegni AI Inner Join ReversaliMandati RM On RM.IdAccImp = AI.IdAccImp Inner Join ReversaliMandatiStorno RS On RS.IdRevMand = RM.IdRevMand Inner Join DettaglioReversaliMandatiStorno D On D.IdRevMandStorno = RS.IdRevMandStorno",
-                accImp + " and RS.Esercizio = " + _esercizio, "");
+                accImp + " and RS.Esercizio = @Esercizio", "", parametri);
             if (fornitori == null || movimenti == null || storniAccImp == null || ordinativi == null || storniOrdinativi == null)
                 throw new Exception("Errore nell'estrazione dei dati contabili dei fornitori/corrispondenti");
 
