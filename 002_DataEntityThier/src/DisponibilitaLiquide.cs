@@ -140,13 +140,13 @@ namespace DataEntityThier
                 new XAttribute("primarykeytype", "int32"),
                 new XAttribute("auto", "yes"),
                 new XAttribute("values", ""),
-                new XElement("itemvalue", new XAttribute("itemname", "IdFormePagamento"), new XAttribute("value", util.normalize(forma, "string")), new XAttribute("type", "string")),
-                new XElement("itemvalue", new XAttribute("itemname", "Esercizio"), new XAttribute("value", util.normalize(item["esercizio"].ToString(), "int32")), new XAttribute("type", "int32")),
-                new XElement("itemvalue", new XAttribute("itemname", "TipoMovimento"), new XAttribute("value", util.normalize(tipo, "string")), new XAttribute("type", "string")),
-                new XElement("itemvalue", new XAttribute("itemname", "DataMovimento"), new XAttribute("value", util.normalize(data, "datenull")), new XAttribute("type", "int32")),
-                new XElement("itemvalue", new XAttribute("itemname", "Causale"), new XAttribute("value", util.normalize(causale, "string")), new XAttribute("type", "string")),
-                new XElement("itemvalue", new XAttribute("itemname", "ImportoMovimento"), new XAttribute("value", util.normalize(importo.ToString(), "float")), new XAttribute("type", "float")),
-                new XElement("itemvalue", new XAttribute("itemname", "IdEnte"), new XAttribute("value", util.normalize(GlobalEnvironment.IdEnteSelezionato, "int32")), new XAttribute("type", "int32")));
+                util.Colonna("IdFormePagamento", forma),
+                util.Colonna("Esercizio", util.valoreParametro(item["esercizio"].ToString(), "int32")),
+                util.Colonna("TipoMovimento", tipo),
+                util.Colonna("DataMovimento", util.valoreParametro(data, "datenull")),
+                util.Colonna("Causale", causale),
+                util.Colonna("ImportoMovimento", importo),
+                util.Colonna("IdEnte", util.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32")));
         }
 
         // Codice della forma di pagamento dalla combo o dalla griglia: 0 o vuoto vuol dire nessuna
