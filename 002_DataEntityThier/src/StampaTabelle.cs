@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 
 namespace DataEntityThier
@@ -76,24 +77,25 @@ namespace DataEntityThier
 
                 string from = tabella + " T";
                 string where = "1 = 1";
+                Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", _dataSistema.Year }, { "@IdEnte", _idEnte }, { "@IdUtente", _idUtente } };
                 if (perEnte)
                 {
                     colonne = "T.Esercizio, T.IdEnte, E.RagioneSociale, " + colonne;
                     from += " inner join DatiEnte E on E.Id = T.IdEnte";
                     ordine = "E.RagioneSociale, " + ordine;
-                    where = "T.Esercizio = " + _dataSistema.Year;
+                    where = "T.Esercizio = @Esercizio";
                     if (_idEnte != 0)
-                        where += " and T.IdEnte = " + _idEnte;
+                        where += " and T.IdEnte = @IdEnte";
                     else if (_idUtente != Guid.Empty)
-                        where += " and T.IdEnte in (Select IdEnte From UtentiEnte Where IdUtente = '" + _idUtente.ToString() + "')";
+                        where += " and T.IdEnte in (Select IdEnte From UtentiEnte Where IdUtente = @IdUtente)";
                 }
                 else if (colonne.Contains("DataDecorrenza") && !seStorico)
                 {
-                    string data = "'" + _dataSistema.ToString("yyyy-MM-dd") + "'";
-                    where = "Convert(date,T.DataDecorrenza) <= " + data + " and Convert(date,T.DataTermine) >= " + data;
+                    where = "Convert(date,T.DataDecorrenza) <= @DataSistema and Convert(date,T.DataTermine) >= @DataSistema";
+                    parametri.Add("@DataSistema", _dataSistema.Date);
                 }
 
-                DataTable dt = _dataInterface.returnData(colonne, from, where, ordine);
+                DataTable dt = _dataInterface.returnData(colonne, from, where, ordine, parametri);
                 if (dt == null)
                     throw new Exception("Errore nell'estrazione della tabella " + tabella);
                 dt.TableName = tabella;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 
@@ -64,9 +65,9 @@ namespace DataEntityThier
             _seSoloConsolidate = false;
         }
 
-        private static string NumeroSql(string valore)
+        private static int Numero(string valore)
         {
-            return long.Parse((valore ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+            return int.Parse((valore ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
         }
 
         #region Dati Estratti
@@ -78,11 +79,13 @@ namespace DataEntityThier
             DataSet dataSet = new DataSet();
             try
             {
-                string where = "TV.IdEnte = " + NumeroSql(_idEnte);
-                if (_esercizioDal != 0) where += " and TV.Esercizio >= " + _esercizioDal;
-                if (_esercizioAl != 0) where += " and TV.Esercizio <= " + _esercizioAl;
-                if (_dataVarianteDal != DateTime.MinValue) where += " and Convert(date,TV.DataVariante) >= '" + _dataVarianteDal.ToString("yyyy-MM-dd") + "'";
-                if (_dataVarianteAl != DateTime.MinValue) where += " and Convert(date,TV.DataVariante) <= '" + _dataVarianteAl.ToString("yyyy-MM-dd") + "'";
+                // le date vanno nei parametri solo quando limitano: DateTime.MinValue non e' un datetime di SQL Server
+                Dictionary<string, object> parametri = new Dictionary<string, object> { { "@IdEnte", Numero(_idEnte) }, { "@EsercizioDal", _esercizioDal }, { "@EsercizioAl", _esercizioAl } };
+                string where = "TV.IdEnte = @IdEnte";
+                if (_esercizioDal != 0) where += " and TV.Esercizio >= @EsercizioDal";
+                if (_esercizioAl != 0) where += " and TV.Esercizio <= @EsercizioAl";
+                if (_dataVarianteDal != DateTime.MinValue) { where += " and Convert(date,TV.DataVariante) >= @DataVarianteDal"; parametri.Add("@DataVarianteDal", _dataVarianteDal.Date); }
+                if (_dataVarianteAl != DateTime.MinValue) { where += " and Convert(date,TV.DataVariante) <= @DataVarianteAl"; parametri.Add("@DataVarianteAl", _dataVarianteAl.Date); }
                 if (_seSoloConsolidate) where += " and not TV.DataConsolidamento is null";
 
                 DataTable testa = _dataInterface.returnData(
@@ -91,13 +94,13 @@ namespace DataEntityThier
                     "TV.EntrateCompVarPiù, TV.EntrateCompVarMeno, TV.EntrateCassaVarPiù, TV.EntrateCassaVarMeno, " +
                     "TV.UsciteCompVarPiù, TV.UsciteCompVarMeno, TV.UsciteCassaVarPiù, TV.UsciteCassaVarMeno",
                     "TestaVariantiBilancio TV left join TabellaCodificaDelibere CD on CD.Id = TV.IdCodificaDelibera",
-                    where, "TV.Esercizio, TV.DataVariante, TV.IdVarianteBil");
+                    where, "TV.Esercizio, TV.DataVariante, TV.IdVarianteBil", parametri);
                 DataTable dettaglio = _dataInterface.returnData(
                     "TV.IdVarianteBil, TV.Esercizio, PC.Mastro, rtrim(PC.Mastro) + rtrim(PC.Codice) as Capitolo, PC.Descrizione, " +
                     "DV.CompetenzaPiù, DV.CompetenzaMeno, DV.CassaPiù, DV.CassaMeno, DV.PrevisioniCompetenza, DV.PrevisioniCassa",
                     "TestaVariantiBilancio TV inner join DettaglioVariantiBilancio DV on DV.IdVarianteBil = TV.IdVarianteBil " +
                     "inner join PianoContiFin PC on PC.IdPianoContiFin = DV.IdPianoContiFin",
-                    where, "TV.Esercizio, TV.IdVarianteBil, PC.Mastro, PC.Codice");
+                    where, "TV.Esercizio, TV.IdVarianteBil, PC.Mastro, PC.Codice", parametri);
                 if (testa == null || dettaglio == null)
                     throw new Exception("Errore nell'estrazione delle varianti al bilancio");
 
