@@ -347,8 +347,9 @@ namespace DataEntityThier
                         new XAttribute("primarykeyvalue", item["mEsercizio"].ToString()),
                         new XAttribute("primarykeytype", "int32"),
                         new XAttribute("primarykeyname1", "IdEnte"),
-                        new XAttribute("primarykeyvalue1", GlobalEnvironment.IdEnteSelezionato),
-                        new XAttribute("primarykeytype1", "int32")
+                        new XAttribute("primarykeyvalue1", "@IdEnte"),
+                        new XAttribute("primarykeytype1", "param"),
+                        util.Parametro("@IdEnte", util.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID"))
                     )
                 )
                 );
