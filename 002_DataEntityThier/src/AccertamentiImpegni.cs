@@ -143,8 +143,9 @@ namespace DataEntityThier
                 if (codice != "")
                 {
                     DataTable dt = _dataInterface.returnData("IdFornCorrisp", "FornitoriCorrispondenti",
-                        "CodiceRicerca = '" + codice.Replace("'", "''") + "' And Esercizio = " + util.normalize(item["AnnoMovimento"].ToString(), "int32") +
-                        " And IdEnte = " + util.normalize(GlobalEnvironment.IdEnteSelezionato, "int32ID"), "");
+                        "CodiceRicerca = @CodiceRicerca And Esercizio = @Esercizio And IdEnte = @IdEnte", "",
+                        new Dictionary<string, object> { { "@CodiceRicerca", codice }, { "@Esercizio", util.valoreParametro(item["AnnoMovimento"].ToString(), "int32") },
+                            { "@IdEnte", util.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } });
                     if (dt == null || dt.Rows.Count == 0)
                     {
                         message = "Fornitore/corrispondente non trovato";
@@ -294,8 +295,9 @@ namespace DataEntityThier
                 bool provvisorio = Provvisorio(item);
                 string tipo = item["IdTipoMovimento"].ToString().Trim().ToUpper();
                 string mastro = Mastro(tipo);
-                string meseAperto = util.normalize(item["MeseAperto"].ToString(), "int32");
-                string idEnte = util.normalize(GlobalEnvironment.IdEnteSelezionato, "int32ID");
+                int anno = GlobalEnvironment.EsercizioSelezionato;
+                object meseAperto = util.valoreParametro(item["MeseAperto"].ToString(), "int32");
+                object idEnte = util.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID");
                 DataGridView dgv = (DataGridView)item["DGVDettaglio"];
                 // Il form ripassa fornitore e capitoli trovati dal controllo ("mIdFornCorrisp",
                 // "mListaCap"); senza lista la si ricalcola dalla griglia.
@@ -313,8 +315,8 @@ namespace DataEntityThier
                 else
                     contatore = mastro == "E" ? "UltimoAccertamentoDef" : "UltimoImpegnoDef";
                 DataTable dt = _dataInterface.returnData(contatore, "EsercizioContabile",
-                    "Esercizio = " + GlobalEnvironment.EsercizioSelezionato + " And IdEnte = " + idEnte, "");
-                string numero = (Convert.ToInt32(dt.Rows[0][contatore]) + 1).ToString();
+                    "Esercizio = @Esercizio And IdEnte = @IdEnte", "", new Dictionary<string, object> { { "@Esercizio", anno }, { "@IdEnte", idEnte } });
+                int numero = Convert.ToInt32(dt.Rows[0][contatore]) + 1;
 
                 string dataRR = item.ContainsKey("dataemissRR") ? item["dataemissRR"].ToString() : "";
                 string tabella = provvisorio ? "AccertamentiImpegniProvvisori" : "AccertamentiImpegni";
@@ -328,18 +330,18 @@ namespace DataEntityThier
                     new XAttribute("values", provvisorio
                         ? "([Esercizio],[TipoMovimento],[Numero],[IdEnte],[DataEmissione],[DataRiaccReimp],[IdFornCorrisp],[SeChiuso])"
                         : "([Esercizio],[TipoMovimento],[Numero],[IdEnte],[DataEmissione],[DataRiaccReimp],[IdFornCorrisp],[SeChiuso],[SeAttivoContabIscritti],[IdAccImpProvvisorio],[EsercizioContabile])"),
-                    Valore("Esercizio", util.normalize(item["AnnoMovimento"].ToString(), "int32"), "int32"),
-                    Valore("TipoMovimento", tipo, "string"),
-                    Valore("Numero", util.normalize(numero, "int32"), "int32"),
-                    Valore("IdEnte", idEnte, "int32"),
-                    Valore("DataEmissione", util.normalize(item["dataemissione"].ToString(), "datenull"), "int32"),
-                    Valore("DataRiaccReimp", util.normalize(dataRR, "datenull"), "int32"),
-                    Valore("IdFornCorrisp", _idFornCorrisp == 0 ? "null" : _idFornCorrisp.ToString(), "int32"),
-                    Valore("SeChiuso", "0", "int32"));
+                    util.Colonna("Esercizio", util.valoreParametro(item["AnnoMovimento"].ToString(), "int32")),
+                    util.Colonna("TipoMovimento", tipo),
+                    util.Colonna("Numero", numero),
+                    util.Colonna("IdEnte", idEnte),
+                    util.Colonna("DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull")),
+                    util.Colonna("DataRiaccReimp", util.valoreParametro(dataRR, "datenull")),
+                    util.Colonna("IdFornCorrisp", _idFornCorrisp == 0 ? null : (object)_idFornCorrisp),
+                    util.Colonna("SeChiuso", false));
                 if (!provvisorio)
-                    testa.Add(Valore("SeAttivoContabIscritti", "0", "int32"),
-                              Valore("IdAccImpProvvisorio", "null", "int32"),
-                              Valore("EsercizioContabile", GlobalEnvironment.EsercizioSelezionato.ToString(), "int32"));
+                    testa.Add(util.Colonna("SeAttivoContabIscritti", false),
+                              util.Colonna("IdAccImpProvvisorio", null),
+                              util.Colonna("EsercizioContabile", anno));
                 xsql = new XDocument(new XElement("row", testa));
                 XElement row = xsql.Element("row");
 
@@ -357,27 +359,27 @@ namespace DataEntityThier
                             ? "([IdAccImpProvvisorio],[IdCodificaDelibera],[DataDelibera],[NumeroDelibera],[Contratto],[Causale],[Competenza],[IdPianoContiFinCompetenzaMov],[PercentualeCassa],[IdPianoContiFinPercentualeCassa],[Iva],[IdPianoContiFinIva],[Spese],[IdPianoContiFinSpese],[Totale],[AliquotaPercentualeIva],[AliquotaPercentualeCassa],[AliquotaPercentualeRitenutaFiscale],[AliquotaPercentualeRitenutaPrevidenziale],[RimanenzaCompetenza],[RimanenzaPercentuale],[RimanenzaIva],[RimanenzaSpese])"
                             : "([IdAccImp],[IdCodificaDelibera],[DataDelibera],[NumeroDelibera],[Contratto],[Causale],[Competenza],[PercentualeCassa],[Iva],[Spese],[Totale],[AliquotaPercentualeIva],[AliquotaPercentualeCassa],[AliquotaPercentualeRitenutaFiscale],[AliquotaPercentualeRitenutaPrevidenziale],[RimanenzaCompetenza],[RimanenzaPercentuale],[RimanenzaIva],[RimanenzaSpese])"),
                         new XElement("itemvalue", new XAttribute("itemname", chiave), new XAttribute("value", "autogenerate"), new XAttribute("type", "int32"), new XAttribute("table", "table1")),
-                        Valore("IdCodificaDelibera", util.normalize(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID"), "int32"),
-                        Valore("DataDelibera", util.normalize(item["datadelibera"].ToString(), "datenull"), "int32"),
-                        Valore("NumeroDelibera", util.normalize(item["numerodelibera"].ToString(), "int32"), "int32"),
-                        Valore("Contratto", util.normalize(item["contratto"].ToString(), "string"), "string"),
-                        Valore("Causale", util.normalize(dr.Cells["Causale"].Value.ToString(), "string"), "string"));
+                        util.Colonna("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
+                        util.Colonna("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
+                        util.Colonna("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
+                        util.Colonna("Contratto", item["contratto"].ToString()),
+                        util.Colonna("Causale", dr.Cells["Causale"].Value.ToString()));
                     string[] parti = { "Competenza", "PercentualeCassa", "Iva", "Spese" };
                     string[] capitoli = { "IdPianoContiFinCompetenzaMov", "IdPianoContiFinPercentualeCassa", "IdPianoContiFinIva", "IdPianoContiFinSpese" };
                     for (int i = 0; i < parti.Length; i++)
                     {
-                        dett.Add(Valore(parti[i], Importo(dr.Cells[parti[i]].Value), "float"));
+                        dett.Add(util.Colonna(parti[i], Importo(dr.Cells[parti[i]].Value)));
                         if (provvisorio)
-                            dett.Add(Valore(capitoli[i], IdCapitolo(dr.Cells[capitoli[i]].Value), "int32"));
+                            dett.Add(util.Colonna(capitoli[i], IdCapitolo(dr.Cells[capitoli[i]].Value)));
                     }
-                    dett.Add(Valore("Totale", Importo(dr.Cells["Totale"].Value), "float"),
-                             Valore("AliquotaPercentualeIva", Importo(dr.Cells["AliquotaPercentualeIva"].Value), "float"),
-                             Valore("AliquotaPercentualeCassa", Importo(dr.Cells["AliquotaPercentualeCassa"].Value), "float"),
-                             Valore("AliquotaPercentualeRitenutaFiscale", Importo(dr.Cells["AliquotaPercentualeRitenutaFiscale"].Value), "float"),
-                             Valore("AliquotaPercentualeRitenutaPrevidenziale", Importo(dr.Cells["AliquotaPercentualeRitenutaPrevidenziale"].Value), "float"));
+                    dett.Add(util.Colonna("Totale", Importo(dr.Cells["Totale"].Value)),
+                             util.Colonna("AliquotaPercentualeIva", Importo(dr.Cells["AliquotaPercentualeIva"].Value)),
+                             util.Colonna("AliquotaPercentualeCassa", Importo(dr.Cells["AliquotaPercentualeCassa"].Value)),
+                             util.Colonna("AliquotaPercentualeRitenutaFiscale", Importo(dr.Cells["AliquotaPercentualeRitenutaFiscale"].Value)),
+                             util.Colonna("AliquotaPercentualeRitenutaPrevidenziale", Importo(dr.Cells["AliquotaPercentualeRitenutaPrevidenziale"].Value)));
                     // Le rimanenze partono dagli importi: reversali/mandati e storni le riducono.
                     foreach (string parte in parti)
-                        dett.Add(Valore("Rimanenza" + (parte == "PercentualeCassa" ? "Percentuale" : parte), Importo(dr.Cells[parte].Value), "float"));
+                        dett.Add(util.Colonna("Rimanenza" + (parte == "PercentualeCassa" ? "Percentuale" : parte), Importo(dr.Cells[parte].Value)));
                     row.Add(dett);
                     count++;
 
@@ -391,20 +393,17 @@ namespace DataEntityThier
                             new XAttribute("auto", "yes"),
                             new XAttribute("values", "([IdDettAccImp],[Esercizio],[IdPianoContiFinCompetenzaMov],[IdPianoContiFinPercentualeCassa],[IdPianoContiFinIva],[IdPianoContiFinSpese],[IdEnte])"),
                             new XElement("itemvalue", new XAttribute("itemname", "IdDettAccImp"), new XAttribute("value", "autogenerate"), new XAttribute("type", "int32"), new XAttribute("table", tabDettaglio)),
-                            Valore("Esercizio", GlobalEnvironment.EsercizioSelezionato.ToString(), "int32"));
+                            util.Colonna("Esercizio", anno));
                         foreach (string c in capitoli)
-                            piano.Add(Valore(c, IdCapitolo(dr.Cells[c].Value), "int32"));
-                        piano.Add(Valore("IdEnte", idEnte, "int32"));
+                            piano.Add(util.Colonna(c, IdCapitolo(dr.Cells[c].Value)));
+                        piano.Add(util.Colonna("IdEnte", idEnte));
                         row.Add(piano);
                         count++;
                     }
                 }
 
-                row.Add(new XElement("table" + count,
-                    new XAttribute("name", "EsercizioContabile"),
-                    new XAttribute("action", ""),
-                    new XAttribute("value", "Update EsercizioContabile Set " + contatore + " = " + util.normalize(numero, "int32") +
-                        " Where Esercizio = " + GlobalEnvironment.EsercizioSelezionato + " And IdEnte = " + idEnte)));
+                row.Add(util.Comando(count, "EsercizioContabile", "Update EsercizioContabile Set " + contatore + " = @Numero Where Esercizio = @Esercizio And IdEnte = @IdEnte",
+                    util.Parametro("@Numero", numero), util.Parametro("@Esercizio", anno), util.Parametro("@IdEnte", idEnte)));
                 count++;
 
                 // I provvisori muovono MovimentiStanziatiProvv; gli ordinari la competenza o, con
@@ -425,29 +424,23 @@ namespace DataEntityThier
                 bc.IdEnte = GlobalEnvironment.IdEnteSelezionato;
                 foreach (var c in perCapitolo)
                 {
-                    string set = colonna + " = " + colonna + " + " + util.normalize(c.Importo.ToString(), "float");
                     List<string> ids = new List<string> { c.IdCapitolo };
                     string idCapitoloPartitaria = bc.GetIdCapitoloDaPartitaria(c.IdCapitolo);
                     if (idCapitoloPartitaria != "0")
                         ids.Add(idCapitoloPartitaria);
                     foreach (string id in ids)
                     {
-                        row.Add(new XElement("table" + count,
-                            new XAttribute("name", "DatiContabiliFin"),
-                            new XAttribute("action", ""),
-                            new XAttribute("value", "Update DatiContabiliFin Set " + set +
-                                " Where Esercizio = " + GlobalEnvironment.EsercizioSelezionato + " And Mese = " + meseAperto +
-                                " And IdPianoContiFin = " + util.normalize(id, "int32ID"))));
+                        row.Add(util.Comando(count, "DatiContabiliFin", "Update DatiContabiliFin Set " + colonna + " = " + colonna + " + @Importo" +
+                            " Where Esercizio = @Esercizio And Mese = @Mese And IdPianoContiFin = @IdPianoContiFin",
+                            util.Parametro("@Importo", c.Importo), util.Parametro("@Esercizio", anno), util.Parametro("@Mese", meseAperto), util.Parametro("@IdPianoContiFin", util.valoreParametro(id, "int32ID"))));
                         count++;
                     }
                 }
 
-                row.Add(new XElement("table" + count,
-                    new XAttribute("name", "DatiRiepilogoFin"),
-                    new XAttribute("action", ""),
-                    new XAttribute("value", "Update DatiRiepilogoFin Set " + colonna + " = " + colonna + " + " + util.normalize(item["TotaleMovimento"].ToString(), "float") +
-                        " Where Esercizio = " + GlobalEnvironment.EsercizioSelezionato + " And IdEnte = " + idEnte +
-                        " And Mastro = '" + mastro + "' And Mese = " + meseAperto)));
+                row.Add(util.Comando(count, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + colonna + " = " + colonna + " + @Importo" +
+                    " Where Esercizio = @Esercizio And IdEnte = @IdEnte And Mastro = @Mastro And Mese = @Mese",
+                    util.Parametro("@Importo", util.valoreParametro(item["TotaleMovimento"].ToString(), "float")), util.Parametro("@Esercizio", anno), util.Parametro("@IdEnte", idEnte),
+                    util.Parametro("@Mastro", mastro), util.Parametro("@Mese", meseAperto)));
                 return true;
             }
             catch (Exception err)
@@ -475,9 +468,9 @@ namespace DataEntityThier
                         new XAttribute("action", "update"),
                         new XAttribute("nkeyaggiuntive", "0"),
                         new XAttribute("primarykeyname", provvisorio ? "IdAccImpProvvisorio" : "IdAccImp"),
-                        new XAttribute("primarykeytype", "int32"),
-                        new XAttribute("primarykeyvalue", item["mIdAccImp"].ToString()),
-                        Valore("DataEmissione", util.normalize(item["dataemissione"].ToString(), "datenull"), "int32"))));
+                        new XAttribute("primarykeytype", "param"),
+                        new XAttribute("primarykeyvalue", "@Chiave"), util.Parametro("@Chiave", util.valoreParametro(item["mIdAccImp"].ToString(), "int32ID")),
+                        util.Colonna("DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull")))));
                 int count = 2;
                 DataGridView dgv = (DataGridView)item["DGVDettaglio"];
                 string chiaveDett = provvisorio ? "IdDettAccImpProvvisorio" : "IdDettAccImp";
@@ -488,13 +481,13 @@ namespace DataEntityThier
                         new XAttribute("action", "update"),
                         new XAttribute("nkeyaggiuntive", "0"),
                         new XAttribute("primarykeyname", chiaveDett),
-                        new XAttribute("primarykeytype", "int32"),
-                        new XAttribute("primarykeyvalue", dr.Cells[chiaveDett].Value.ToString()),
-                        Valore("IdCodificaDelibera", util.normalize(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID"), "int32"),
-                        Valore("DataDelibera", util.normalize(item["datadelibera"].ToString(), "datenull"), "int32"),
-                        Valore("NumeroDelibera", util.normalize(item["numerodelibera"].ToString(), "int32"), "int32"),
-                        Valore("Contratto", util.normalize(item["contratto"].ToString(), "string"), "string"),
-                        Valore("Causale", util.normalize(dr.Cells["Causale"].Value.ToString(), "string"), "string")));
+                        new XAttribute("primarykeytype", "param"),
+                        new XAttribute("primarykeyvalue", "@Chiave"), util.Parametro("@Chiave", util.valoreParametro(dr.Cells[chiaveDett].Value.ToString(), "int32ID")),
+                        util.Colonna("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
+                        util.Colonna("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
+                        util.Colonna("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
+                        util.Colonna("Contratto", item["contratto"].ToString()),
+                        util.Colonna("Causale", dr.Cells["Causale"].Value.ToString())));
                     count++;
                 }
                 return true;
@@ -507,23 +500,18 @@ namespace DataEntityThier
             }
         }
 
-        private static XElement Valore(string nome, string valore, string tipo)
+        private object Importo(object valore)
         {
-            return new XElement("itemvalue", new XAttribute("itemname", nome), new XAttribute("value", valore), new XAttribute("type", tipo));
-        }
-
-        private string Importo(object valore)
-        {
-            return util.normalize(valore == null || valore == DBNull.Value ? "" : valore.ToString(), "float");
+            return util.valoreParametro(valore == null || valore == DBNull.Value ? "" : valore.ToString(), "float");
         }
 
         /// <summary>
         /// Id del piano dei conti della cella: 0 o vuoto diventano null.
         /// </summary>
-        private string IdCapitolo(object valore)
+        private object IdCapitolo(object valore)
         {
             string v = valore == null || valore == DBNull.Value ? "" : valore.ToString().Trim();
-            return v == "0" ? "null" : util.normalize(v, "int32ID");
+            return v == "0" ? null : util.valoreParametro(v, "int32ID");
         }
     }
 }

@@ -181,17 +181,17 @@ namespace DataEntityThier
             try
             {
                 string tipo = item["IdTipoMovimento"].ToString().Trim().ToUpper();
-                string anno = GlobalEnvironment.EsercizioSelezionato.ToString();
-                string idEnte = util.normalize(GlobalEnvironment.IdEnteSelezionato, "int32ID");
-                string meseAperto = util.normalize(item["MeseAperto"].ToString(), "int32");
-                string data = util.normalize(item["dataemissione"].ToString(), "datenull");
-                string forn = util.normalize(item["mIdFornCorrisp"].ToString() == "0" ? "" : item["mIdFornCorrisp"].ToString(), "int32ID");
+                int anno = GlobalEnvironment.EsercizioSelezionato;
+                object idEnte = util.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID");
+                object meseAperto = util.valoreParametro(item["MeseAperto"].ToString(), "int32");
+                object data = util.valoreParametro(item["dataemissione"].ToString(), "datenull");
+                object forn = util.valoreParametro(item["mIdFornCorrisp"].ToString() == "0" ? "" : item["mIdFornCorrisp"].ToString(), "int32ID");
                 string formaPag = item["mIdFormePagRisc"].ToString().Trim();
                 DataGridView dgv = (DataGridView)item["DGVDettaglio"];
 
                 // Gli storni prendono il numero dal contatore delle reversali (SR) o dei mandati (SM).
                 DataRow contatori = _dataInterface.returnData("UltimaReversale, UltimoMandato", "EsercizioContabile",
-                    "Esercizio = " + anno + " And IdEnte = " + idEnte, "").Rows[0];
+                    "Esercizio = @Esercizio And IdEnte = @IdEnte", "", new Dictionary<string, object> { { "@Esercizio", anno }, { "@IdEnte", idEnte } }).Rows[0];
                 int ultimaReversale = Convert.ToInt32(contatori["UltimaReversale"]);
                 int ultimoMandato = Convert.ToInt32(contatori["UltimoMandato"]);
                 int numero = tipo == "SR" ? ++ultimaReversale : ++ultimoMandato;
@@ -203,15 +203,15 @@ namespace DataEntityThier
                     new XAttribute("name", "ReversaliMandatiStorno"), new XAttribute("action", "insert"),
                     new XAttribute("primarykeyname", "IdRevMandStorno"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
                     new XAttribute("values", "([Esercizio],[TipoMovimento],[Numero],[IdEnte],[DataEmissione],[IdFormePagRisc],[IdFornCorrisp],[IdRevMand],[IdRevMandRitenutaStorno])"),
-                    Valore("Esercizio", util.normalize(item["AnnoMovimento"].ToString(), "int32"), "int32"),
-                    Valore("TipoMovimento", tipo, "string"),
-                    Valore("Numero", numero.ToString(), "int32"),
-                    Valore("IdEnte", idEnte, "int32"),
-                    Valore("DataEmissione", data, "int32"),
-                    Valore("IdFormePagRisc", formaPag, "string"),
-                    Valore("IdFornCorrisp", forn, "int32"),
-                    Valore("IdRevMand", util.normalize(item["mIdRevMand"].ToString(), "int32ID"), "int32"),
-                    Valore("IdRevMandRitenutaStorno", "null", "int32")));
+                    util.Colonna("Esercizio", util.valoreParametro(item["AnnoMovimento"].ToString(), "int32")),
+                    util.Colonna("TipoMovimento", tipo),
+                    util.Colonna("Numero", numero),
+                    util.Colonna("IdEnte", idEnte),
+                    util.Colonna("DataEmissione", data),
+                    util.Colonna("IdFormePagRisc", formaPag),
+                    util.Colonna("IdFornCorrisp", forn),
+                    util.Colonna("IdRevMand", util.valoreParametro(item["mIdRevMand"].ToString(), "int32ID")),
+                    util.Colonna("IdRevMandRitenutaStorno", null)));
 
                 List<ImportiPerCapitolo> listaCapitoli = new List<ImportiPerCapitolo>();
                 foreach (DataGridViewRow dr in dgv.Rows)
@@ -223,12 +223,12 @@ namespace DataEntityThier
                         new XAttribute("primarykeyname", "IdDettRevMandStorno"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
                         new XAttribute("values", ""),
                         new XElement("itemvalue", new XAttribute("itemname", "IdRevMandStorno"), new XAttribute("value", "autogenerate"), new XAttribute("type", "int32"), new XAttribute("table", "table1")),
-                        Valore("IdDettRevMand", util.normalize(dr.Cells["IdDettRevMand"].Value.ToString(), "int32ID"), "int32"),
-                        Valore("IdCodificaDelibera", util.normalize(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID"), "int32"),
-                        Valore("DataDelibera", util.normalize(item["datadelibera"].ToString(), "datenull"), "int32"),
-                        Valore("NumeroDelibera", util.normalize(item["numerodelibera"].ToString(), "int32"), "int32"),
-                        Valore("Contratto", util.normalize(item["contratto"].ToString(), "string"), "string"),
-                        Valore("Causale", util.normalize(dr.Cells["Causale"].Value.ToString(), "string"), "string"));
+                        util.Colonna("IdDettRevMand", util.valoreParametro(dr.Cells["IdDettRevMand"].Value.ToString(), "int32ID")),
+                        util.Colonna("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
+                        util.Colonna("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
+                        util.Colonna("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
+                        util.Colonna("Contratto", item["contratto"].ToString()),
+                        util.Colonna("Causale", dr.Cells["Causale"].Value.ToString()));
                     decimal importoCompetenza = 0;
                     for (int i = 0; i < 4; i++)
                     {
@@ -237,8 +237,8 @@ namespace DataEntityThier
                         // Una parte stornata per zero non porta capitolo; una parte senza
                         // capitolo proprio va sul capitolo dell'imponibile.
                         bool conCapitolo = importo != 0 && idCap != "" && idCap != "0";
-                        dett.Add(Valore(Parti[i], "-" + util.normalize(importo.ToString(), "float"), "float"));
-                        dett.Add(Valore(Capitoli[i], conCapitolo ? util.normalize(idCap, "int32ID") : "null", "int32"));
+                        dett.Add(util.Colonna(Parti[i], -importo));
+                        dett.Add(util.Colonna(Capitoli[i], conCapitolo ? util.valoreParametro(idCap, "int32ID") : null));
                         if (i == 0 || !conCapitolo)
                             importoCompetenza += importo;
                         else
@@ -248,19 +248,21 @@ namespace DataEntityThier
                     if (idCapComp == "" || idCapComp == "0")
                         throw new Exception("Impossibile registrare lo storno della reversale/mandato: manca il riferimento al bilancio");
                     listaCapitoli.Add(new ImportiPerCapitolo { IdCapitolo = idCapComp, Importo = importoCompetenza });
-                    dett.Add(Valore("Totale", "-" + Importo(dr.Cells["Totale"].Value), "float"));
+                    dett.Add(util.Colonna("Totale", -Importo(dr.Cells["Totale"].Value)));
                     foreach (string a in new[] { "AliquotaPercentualeIva", "AliquotaPercentualeCassa", "AliquotaPercentualeRitenutaFiscale", "AliquotaPercentualeRitenutaPrevidenziale" })
-                        dett.Add(Valore(a, Importo(dr.Cells[a].Value), "float"));
+                        dett.Add(util.Colonna(a, Importo(dr.Cells[a].Value)));
                     row.Add(dett);
 
-                    row.Add(Sql(count++, "DettaglioReversaliMandati", "Update DettaglioReversaliMandati Set " +
-                        string.Join(", ", Enumerable.Range(0, 4).Select(i => Rimanenze[i] + " = " + Rimanenze[i] + " - " + Importo(dr.Cells[Parti[i]].Value))) +
-                        " Where IdDettRevMand = " + util.normalize(dr.Cells["IdDettRevMand"].Value.ToString(), "int32ID")));
+                    // le parti stornate nei parametri @Competenza, @PercentualeCassa, @Iva, @Spese
+                    XElement[] importi = Parti.Select(p => util.Parametro("@" + p, Importo(dr.Cells[p].Value))).ToArray();
+                    row.Add(util.Comando(count++, "DettaglioReversaliMandati", "Update DettaglioReversaliMandati Set " +
+                        string.Join(", ", Enumerable.Range(0, 4).Select(i => Rimanenze[i] + " = " + Rimanenze[i] + " - @" + Parti[i])) +
+                        " Where IdDettRevMand = @IdDettRevMand", importi, util.Parametro("@IdDettRevMand", util.valoreParametro(dr.Cells["IdDettRevMand"].Value.ToString(), "int32ID"))));
                     string idDettAccImp = dr.Cells["IdDettAccImp"].Value.ToString().Trim();
                     if (idDettAccImp != "")
-                        row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set " +
-                            string.Join(", ", Enumerable.Range(0, 4).Select(i => Rimanenze[i] + " = " + Rimanenze[i] + " + " + Importo(dr.Cells[Parti[i]].Value))) +
-                            " Where IdDettAccImp = " + util.normalize(idDettAccImp, "int32ID")));
+                        row.Add(util.Comando(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set " +
+                            string.Join(", ", Enumerable.Range(0, 4).Select(i => Rimanenze[i] + " = " + Rimanenze[i] + " + @" + Parti[i])) +
+                            " Where IdDettAccImp = @IdDettAccImp", importi, util.Parametro("@IdDettAccImp", util.valoreParametro(idDettAccImp, "int32ID"))));
                 }
 
                 // Competenza o residui secondo l'anno dell'accertamento/impegno e la data di
@@ -272,21 +274,22 @@ namespace DataEntityThier
                 bc.IdEnte = GlobalEnvironment.IdEnteSelezionato;
                 foreach (var c in from l in listaCapitoli group l by l.IdCapitolo into g select new { IdCapitolo = g.Key, Importo = g.Sum(x => x.Importo) })
                 {
-                    string set = Stornato(competenza, util.normalize(c.Importo.ToString(), "float"));
                     List<string> ids = new List<string> { c.IdCapitolo };
                     string idPartitaria = bc.GetIdCapitoloDaPartitaria(c.IdCapitolo);
                     if (idPartitaria != "0") ids.Add(idPartitaria);
                     foreach (string id in ids)
-                        row.Add(Sql(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + set + " Where Esercizio = " + anno + " And Mese = " + meseAperto + " And IdPianoContiFin = " + util.normalize(id, "int32ID")));
+                        row.Add(util.Comando(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + Stornato(competenza) + " Where Esercizio = @Esercizio And Mese = @Mese And IdPianoContiFin = @IdPianoContiFin",
+                            util.Parametro("@Importo", c.Importo), util.Parametro("@Esercizio", anno), util.Parametro("@Mese", meseAperto), util.Parametro("@IdPianoContiFin", util.valoreParametro(id, "int32ID"))));
                 }
-                row.Add(Sql(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + Stornato(competenza, util.normalize(item["TotaleMovimento"].ToString(), "float")) +
-                    " Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And Mastro = '" + (tipo == "SR" ? "E" : "U") + "' And Mese = " + meseAperto));
+                row.Add(util.Comando(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + Stornato(competenza) + " Where Esercizio = @Esercizio And IdEnte = @IdEnte And Mastro = @Mastro And Mese = @Mese",
+                    util.Parametro("@Importo", util.valoreParametro(item["TotaleMovimento"].ToString(), "float")), util.Parametro("@Esercizio", anno), util.Parametro("@IdEnte", idEnte),
+                    util.Parametro("@Mastro", tipo == "SR" ? "E" : "U"), util.Parametro("@Mese", meseAperto)));
 
                 // Storno del mandato: la reversale di ritenuta e quella di split IVA, nate con il
                 // mandato su accertamenti di competenza, si stornano per l'importo indicato.
                 if (tipo == "SM")
                 {
-                    string stornoMandato = "(Select IdRevMandStorno From ReversaliMandatiStorno Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And TipoMovimento = 'SM' And Numero = " + numero + ")";
+                    string stornoMandato = "(Select IdRevMandStorno From ReversaliMandatiStorno Where Esercizio = @Esercizio And IdEnte = @IdEnte And TipoMovimento = 'SM' And Numero = @NumeroMandato)";
                     string[,] trattenute = { { "ImpRitenuta", "mIdMovRitenuta", "mIdDettMovRitenuta", "mIdDettAccImpRitenuta", "mIdCapitoloRitenuta", "CausaleRitenuta" },
                                              { "ImpSplitIVA", "mIdMovSplitIVA", "mIdDettMovSplitIVA", "mIdDettAccImpSplitIVA", "mIdCapitoloSplitIVA", "CausaleSplitIVA" } };
                     for (int t = 0; t < 2; t++)
@@ -294,34 +297,38 @@ namespace DataEntityThier
                         decimal importo = Decimale(item[trattenute[t, 0]]);
                         if (importo <= 0)
                             continue;
-                        int numRev = ++ultimaReversale;
-                        string imp = util.normalize(importo.ToString(), "float");
-                        string idCap = util.normalize(item[trattenute[t, 4]].ToString(), "int32ID");
-                        string causale = util.normalize(item[trattenute[t, 5]].ToString(), "string").Replace("'", "''");
-                        string stornoReversale = "(Select IdRevMandStorno From ReversaliMandatiStorno Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And TipoMovimento = 'SR' And Numero = " + numRev + ")";
-                        row.Add(Sql(count++, "ReversaliMandatiStorno", "Insert Into ReversaliMandatiStorno (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdFornCorrisp, IdRevMand) Values (" +
-                            util.normalize(item["AnnoMovimento"].ToString(), "int32") + ", 'SR', " + numRev + ", " + idEnte + ", " + data + ", '" + formaPag.Replace("'", "''") + "', " + forn + ", " +
-                            util.normalize(item[trattenute[t, 1]].ToString(), "int32ID") + ")"));
-                        row.Add(Sql(count++, "DettaglioReversaliMandatiStorno", "Insert Into DettaglioReversaliMandatiStorno (IdRevMandStorno, IdDettRevMand, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale, AliquotaPercentualeRitenutaFiscale) Select " +
-                            stornoReversale + ", " + util.normalize(item[trattenute[t, 2]].ToString(), "int32ID") + ", '" + causale + "', -" + imp + ", " + idCap + ", -" + imp + ", " +
-                            util.normalize(t == 0 ? item["AliquotaPercRitenutaFisc"].ToString() : "", "float")));
-                        row.Add(Sql(count++, "DettaglioReversaliMandati", "Update DettaglioReversaliMandati Set RimanenzaCompetenza = RimanenzaCompetenza - " + imp +
-                            " Where IdDettRevMand = " + util.normalize(item[trattenute[t, 2]].ToString(), "int32ID")));
-                        row.Add(Sql(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set RimanenzaCompetenza = RimanenzaCompetenza + " + imp +
-                            " Where IdDettAccImp = " + util.normalize(item[trattenute[t, 3]].ToString(), "int32ID")));
-                        row.Add(Sql(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + Stornato(true, imp) +
-                            " Where Esercizio = " + anno + " And Mese = " + meseAperto + " And IdPianoContiFin = " + idCap));
-                        row.Add(Sql(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + Stornato(true, imp) +
-                            " Where Esercizio = " + anno + " And IdEnte = " + idEnte + " And Mastro = 'E' And Mese = " + meseAperto));
+                        // gli stessi valori per tutti i comandi della trattenuta
+                        XElement[] valori = {
+                            util.Parametro("@Esercizio", anno), util.Parametro("@IdEnte", idEnte), util.Parametro("@Mese", meseAperto),
+                            util.Parametro("@NumeroReversale", ++ultimaReversale), util.Parametro("@NumeroMandato", numero),
+                            util.Parametro("@AnnoMovimento", util.valoreParametro(item["AnnoMovimento"].ToString(), "int32")), util.Parametro("@DataEmissione", data),
+                            util.Parametro("@IdFormePagRisc", formaPag), util.Parametro("@IdFornCorrisp", forn),
+                            util.Parametro("@IdRevMand", util.valoreParametro(item[trattenute[t, 1]].ToString(), "int32ID")),
+                            util.Parametro("@IdDettRevMand", util.valoreParametro(item[trattenute[t, 2]].ToString(), "int32ID")),
+                            util.Parametro("@IdDettAccImp", util.valoreParametro(item[trattenute[t, 3]].ToString(), "int32ID")),
+                            util.Parametro("@IdCapitolo", util.valoreParametro(item[trattenute[t, 4]].ToString(), "int32ID")),
+                            util.Parametro("@Causale", item[trattenute[t, 5]].ToString()), util.Parametro("@Importo", importo),
+                            util.Parametro("@Aliquota", util.valoreParametro(t == 0 ? item["AliquotaPercRitenutaFisc"].ToString() : "", "float")) };
+                        string stornoReversale = "(Select IdRevMandStorno From ReversaliMandatiStorno Where Esercizio = @Esercizio And IdEnte = @IdEnte And TipoMovimento = 'SR' And Numero = @NumeroReversale)";
+                        row.Add(util.Comando(count++, "ReversaliMandatiStorno", "Insert Into ReversaliMandatiStorno (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdFornCorrisp, IdRevMand) " +
+                            "Values (@AnnoMovimento, 'SR', @NumeroReversale, @IdEnte, @DataEmissione, @IdFormePagRisc, @IdFornCorrisp, @IdRevMand)", valori));
+                        row.Add(util.Comando(count++, "DettaglioReversaliMandatiStorno", "Insert Into DettaglioReversaliMandatiStorno (IdRevMandStorno, IdDettRevMand, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale, AliquotaPercentualeRitenutaFiscale) Select " +
+                            stornoReversale + ", @IdDettRevMand, @Causale, -@Importo, @IdCapitolo, -@Importo, @Aliquota", valori));
+                        row.Add(util.Comando(count++, "DettaglioReversaliMandati", "Update DettaglioReversaliMandati Set RimanenzaCompetenza = RimanenzaCompetenza - @Importo Where IdDettRevMand = @IdDettRevMand", valori));
+                        row.Add(util.Comando(count++, "DettaglioAccertamentiImpegni", "Update DettaglioAccertamentiImpegni Set RimanenzaCompetenza = RimanenzaCompetenza + @Importo Where IdDettAccImp = @IdDettAccImp", valori));
+                        row.Add(util.Comando(count++, "DatiContabiliFin", "Update DatiContabiliFin Set " + Stornato(true) +
+                            " Where Esercizio = @Esercizio And Mese = @Mese And IdPianoContiFin = @IdCapitolo", valori));
+                        row.Add(util.Comando(count++, "DatiRiepilogoFin", "Update DatiRiepilogoFin Set " + Stornato(true) +
+                            " Where Esercizio = @Esercizio And IdEnte = @IdEnte And Mastro = 'E' And Mese = @Mese", valori));
                         if (t == 0)
-                            row.Add(Sql(count++, "ReversaliMandatiStorno", "Update ReversaliMandatiStorno Set IdRevMandRitenutaStorno = " + stornoReversale + " Where IdRevMandStorno = " + stornoMandato));
+                            row.Add(util.Comando(count++, "ReversaliMandatiStorno", "Update ReversaliMandatiStorno Set IdRevMandRitenutaStorno = " + stornoReversale + " Where IdRevMandStorno = " + stornoMandato, valori));
                         else
-                            row.Add(Sql(count++, "LinkStornoMandRevSplitIVA", "Insert Into LinkStornoMandRevSplitIVA (IdRevMandStorno, IdRevSplitIVAStorno) Select " + stornoMandato + ", " + stornoReversale));
+                            row.Add(util.Comando(count++, "LinkStornoMandRevSplitIVA", "Insert Into LinkStornoMandRevSplitIVA (IdRevMandStorno, IdRevSplitIVAStorno) Select " + stornoMandato + ", " + stornoReversale, valori));
                     }
                 }
 
-                row.Add(Sql(count++, "EsercizioContabile", "Update EsercizioContabile Set UltimaReversale = " + ultimaReversale + ", UltimoMandato = " + ultimoMandato +
-                    " Where Esercizio = " + anno + " And IdEnte = " + idEnte));
+                row.Add(util.Comando(count++, "EsercizioContabile", "Update EsercizioContabile Set UltimaReversale = @UltimaReversale, UltimoMandato = @UltimoMandato Where Esercizio = @Esercizio And IdEnte = @IdEnte",
+                    util.Parametro("@UltimaReversale", ultimaReversale), util.Parametro("@UltimoMandato", ultimoMandato), util.Parametro("@Esercizio", anno), util.Parametro("@IdEnte", idEnte)));
                 return true;
             }
             catch (Exception err)
@@ -333,13 +340,13 @@ namespace DataEntityThier
         }
 
         /// <summary>
-        /// L'ordinato stornato torna allo stanziato di competenza o dei residui.
+        /// L'ordinato stornato (parametro @Importo) torna allo stanziato di competenza o dei residui.
         /// </summary>
-        private static string Stornato(bool competenza, string importo)
+        private static string Stornato(bool competenza)
         {
             if (competenza)
-                return "MovimentiStanziatiDef = MovimentiStanziatiDef + " + importo + ", Ordinativi = Ordinativi - " + importo + ", OrdinatoCassa = OrdinatoCassa - " + importo;
-            return "StanziatoResiduiDef = StanziatoResiduiDef + " + importo + ", OrdinatoResidui = OrdinatoResidui - " + importo + ", OrdinatoCassa = OrdinatoCassa - " + importo;
+                return "MovimentiStanziatiDef = MovimentiStanziatiDef + @Importo, Ordinativi = Ordinativi - @Importo, OrdinatoCassa = OrdinatoCassa - @Importo";
+            return "StanziatoResiduiDef = StanziatoResiduiDef + @Importo, OrdinatoResidui = OrdinatoResidui - @Importo, OrdinatoCassa = OrdinatoCassa - @Importo";
         }
 
         /// <summary>
@@ -355,22 +362,22 @@ namespace DataEntityThier
                 XElement row = new XElement("row",
                     new XElement("table1",
                         new XAttribute("name", "ReversaliMandatiStorno"), new XAttribute("action", "update"), new XAttribute("nkeyaggiuntive", "0"),
-                        new XAttribute("primarykeyname", "IdRevMandStorno"), new XAttribute("primarykeytype", "int32"),
-                        new XAttribute("primarykeyvalue", item["mIdRevMandStorno"].ToString()),
-                        Valore("DataEmissione", util.normalize(item["dataemissione"].ToString(), "datenull"), "int32")));
+                        new XAttribute("primarykeyname", "IdRevMandStorno"), new XAttribute("primarykeytype", "param"),
+                        new XAttribute("primarykeyvalue", "@Chiave"), util.Parametro("@Chiave", util.valoreParametro(item["mIdRevMandStorno"].ToString(), "int32ID")),
+                        util.Colonna("DataEmissione", util.valoreParametro(item["dataemissione"].ToString(), "datenull"))));
                 xsql = new XDocument(row);
                 int count = 2;
                 foreach (DataGridViewRow dr in ((DataGridView)item["DGVDettaglio"]).Rows)
                 {
                     row.Add(new XElement("table" + count++,
                         new XAttribute("name", "DettaglioReversaliMandatiStorno"), new XAttribute("action", "update"), new XAttribute("nkeyaggiuntive", "0"),
-                        new XAttribute("primarykeyname", "IdDettRevMandStorno"), new XAttribute("primarykeytype", "int32"),
-                        new XAttribute("primarykeyvalue", dr.Cells["IdDettRevMandStorno"].Value.ToString()),
-                        Valore("IdCodificaDelibera", util.normalize(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID"), "int32"),
-                        Valore("DataDelibera", util.normalize(item["datadelibera"].ToString(), "datenull"), "int32"),
-                        Valore("NumeroDelibera", util.normalize(item["numerodelibera"].ToString(), "int32"), "int32"),
-                        Valore("Contratto", util.normalize(item["contratto"].ToString(), "string"), "string"),
-                        Valore("Causale", util.normalize(dr.Cells["Causale"].Value.ToString(), "string"), "string")));
+                        new XAttribute("primarykeyname", "IdDettRevMandStorno"), new XAttribute("primarykeytype", "param"),
+                        new XAttribute("primarykeyvalue", "@Chiave"), util.Parametro("@Chiave", util.valoreParametro(dr.Cells["IdDettRevMandStorno"].Value.ToString(), "int32ID")),
+                        util.Colonna("IdCodificaDelibera", util.valoreParametro(item["IdCodificaDelibera"].ToString() == "0" ? "" : item["IdCodificaDelibera"].ToString(), "int32ID")),
+                        util.Colonna("DataDelibera", util.valoreParametro(item["datadelibera"].ToString(), "datenull")),
+                        util.Colonna("NumeroDelibera", util.valoreParametro(item["numerodelibera"].ToString(), "int32")),
+                        util.Colonna("Contratto", item["contratto"].ToString()),
+                        util.Colonna("Causale", dr.Cells["Causale"].Value.ToString())));
                 }
                 return true;
             }
@@ -382,19 +389,9 @@ namespace DataEntityThier
             }
         }
 
-        private static XElement Valore(string nome, string valore, string tipo)
+        private decimal Importo(object valore)
         {
-            return new XElement("itemvalue", new XAttribute("itemname", nome), new XAttribute("value", valore), new XAttribute("type", tipo));
-        }
-
-        private static XElement Sql(int numero, string tabella, string comando)
-        {
-            return new XElement("table" + numero, new XAttribute("name", tabella), new XAttribute("action", ""), new XAttribute("value", comando));
-        }
-
-        private string Importo(object valore)
-        {
-            return util.normalize(valore == null || valore == DBNull.Value ? "" : valore.ToString(), "float");
+            return (decimal)util.valoreParametro(valore == null || valore == DBNull.Value ? "" : valore.ToString(), "float");
         }
     }
 }
