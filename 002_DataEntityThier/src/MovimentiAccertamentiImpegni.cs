@@ -75,7 +75,7 @@ namespace DataEntityThier
                         ", D.RimanenzaCompetenza, D.RimanenzaPercentuale, D.RimanenzaIva, D.RimanenzaSpese, 0 As TotaleStornato, " + itemFornitore;
                     tableName = "AccertamentiImpegniProvvisori T Inner Join DettaglioAccertamentiImpegniProvvisori D On D.IdAccImpProvvisorio = T.IdAccImpProvvisorio" +
                         tabCapitoli.Replace("= P.", "= D.") + tabFornitore;
-                    where = "T.Esercizio = " + _esercizio + " And T.IdEnte = " + util.normalize(_idEnte, "int32ID");
+                    where = "T.Esercizio = @Esercizio And T.IdEnte = @IdEnte";
                     orderBy = "T.TipoMovimento, T.Numero, D.IdDettAccImpProvvisorio";
                     break;
                 case "AccertamentiImpegniStorno":
@@ -83,7 +83,7 @@ namespace DataEntityThier
                         ", 0 As RimanenzaCompetenza, 0 As RimanenzaPercentuale, 0 As RimanenzaIva, 0 As RimanenzaSpese, 0 As TotaleStornato, " + itemFornitore;
                     tableName = "AccertamentiImpegniStorno T Inner Join DettaglioAccertamentiImpegniStorno D On D.IdAccImpStorno = T.IdAccImpStorno" +
                         tabCapitoli.Replace("= P.", "= D.") + tabFornitore;
-                    where = "T.Esercizio = " + _esercizio + " And T.IdEnte = " + util.normalize(_idEnte, "int32ID");
+                    where = "T.Esercizio = @Esercizio And T.IdEnte = @IdEnte";
                     orderBy = "T.TipoMovimento, T.Numero, D.IdDettAccImpStorno";
                     break;
                 default:
@@ -95,19 +95,29 @@ namespace DataEntityThier
                         "(Select Coalesce(Sum(S.Totale), 0) From DettaglioAccertamentiImpegniStorno S Where S.IdDettAccImp = D.IdDettAccImp) As TotaleStornato, " + itemFornitore;
                     tableName = "AccertamentiImpegni T Inner Join DettaglioAccertamentiImpegni D On D.IdAccImp = T.IdAccImp" +
                         " Inner Join PianoContiEsercizioAccImp P On P.IdDettAccImp = D.IdDettAccImp" + tabCapitoli + tabFornitore;
-                    where = "P.Esercizio = " + _esercizio + " And T.IdEnte = " + util.normalize(_idEnte, "int32ID");
+                    where = "P.Esercizio = @Esercizio And T.IdEnte = @IdEnte";
                     orderBy = "T.Esercizio, T.TipoMovimento, T.Numero, D.IdDettAccImp";
                     break;
             }
 
+            Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", _esercizio }, { "@IdEnte", util.valoreParametro(_idEnte, "int32ID") } };
             if (!string.IsNullOrEmpty(tipoMovimento))
-                where += " And T.TipoMovimento = '" + util.normalize(tipoMovimento, "string").Replace("'", "''") + "'";
+            {
+                where += " And T.TipoMovimento = @TipoMovimento";
+                parametri.Add("@TipoMovimento", tipoMovimento);
+            }
             if (!string.IsNullOrEmpty(numero))
-                where += " And T.Numero = " + util.normalize(numero, "int32");
+            {
+                where += " And T.Numero = @Numero";
+                parametri.Add("@Numero", util.valoreParametro(numero, "int32"));
+            }
             if (!string.IsNullOrEmpty(codiceRicerca))
-                where += " And FornitoriCorrispondenti.CodiceRicerca = '" + util.normalize(codiceRicerca, "string").Replace("'", "''") + "'";
+            {
+                where += " And FornitoriCorrispondenti.CodiceRicerca = @CodiceRicerca";
+                parametri.Add("@CodiceRicerca", codiceRicerca);
+            }
 
-            DataTable dt = _dataInterface.returnData(itemName, tableName, where, orderBy);
+            DataTable dt = _dataInterface.returnData(itemName, tableName, where, orderBy, parametri);
             if (dt == null)
                 throw new Exception("Errore nella lettura dei movimenti " + tabella);
 

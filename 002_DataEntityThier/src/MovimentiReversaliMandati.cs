@@ -82,15 +82,25 @@ namespace DataEntityThier
                     break;
             }
 
-            string where = "T.Esercizio = " + _esercizio + " And T.IdEnte = " + util.normalize(_idEnte, "int32ID");
+            string where = "T.Esercizio = @Esercizio And T.IdEnte = @IdEnte";
+            Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", _esercizio }, { "@IdEnte", util.valoreParametro(_idEnte, "int32ID") } };
             if (!string.IsNullOrEmpty(tipoMovimento))
-                where += " And T.TipoMovimento = '" + util.normalize(tipoMovimento, "string").Replace("'", "''") + "'";
+            {
+                where += " And T.TipoMovimento = @TipoMovimento";
+                parametri.Add("@TipoMovimento", tipoMovimento);
+            }
             if (!string.IsNullOrEmpty(numero))
-                where += " And T.Numero = " + util.normalize(numero, "int32");
+            {
+                where += " And T.Numero = @Numero";
+                parametri.Add("@Numero", util.valoreParametro(numero, "int32"));
+            }
             if (!string.IsNullOrEmpty(codiceRicerca))
-                where += " And FornitoriCorrispondenti.CodiceRicerca = '" + util.normalize(codiceRicerca, "string").Replace("'", "''") + "'";
+            {
+                where += " And FornitoriCorrispondenti.CodiceRicerca = @CodiceRicerca";
+                parametri.Add("@CodiceRicerca", codiceRicerca);
+            }
 
-            DataTable dt = _dataInterface.returnData(itemName, tableName, where, orderBy);
+            DataTable dt = _dataInterface.returnData(itemName, tableName, where, orderBy, parametri);
             if (dt == null)
                 throw new Exception("Errore nella lettura dei movimenti " + tabella);
 

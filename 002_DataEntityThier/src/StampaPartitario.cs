@@ -116,9 +116,9 @@ namespace DataEntityThier
             _meseFin = 12;
         }
 
-        private static string NumeroSql(string valore)
+        private static int Intero(string valore)
         {
-            return long.Parse((valore ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+            return int.Parse((valore ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -153,9 +153,11 @@ namespace DataEntityThier
             DataSet dataSet = new DataSet();
             try
             {
-                string idEnte = NumeroSql(_idEnte);
+                int idEnte = Intero(_idEnte);
                 string mastro = (_mastro ?? "").Trim().ToUpper() == "U" ? "U" : "E";
                 int meseIn = Math.Max(1, _meseIn), meseFin = _meseFin < 1 ? 12 : Math.Min(12, _meseFin);
+                Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", _esercizioCorrente }, { "@IdEnte", idEnte }, { "@Mastro", mastro },
+                    { "@MeseIn", meseIn }, { "@MeseFin", meseFin } };
 
                 // capitoli del mastro con previsioni e residui iniziali (mese 0)
                 DataTable capitoli = _dataInterface.returnData(
@@ -163,8 +165,8 @@ namespace DataEntityThier
                     "isnull(DatiContabiliFin.PrevisioniIniziali,0) as PrevisioniIniziali, isnull(DatiContabiliFin.VariazioniPrevisioniPiù,0) - isnull(DatiContabiliFin.VariazioniPrevisioniMeno,0) as Variazioni, " +
                     "isnull(DatiContabiliFin.InizialeResidui,0) as InizialeResidui",
                     "PianoContiFin left join DatiContabiliFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin and DatiContabiliFin.Esercizio = PianoContiFin.Esercizio and DatiContabiliFin.Mese = 0",
-                    "PianoContiFin.Esercizio = " + _esercizioCorrente + " and PianoContiFin.IdEnte = " + idEnte + " and PianoContiFin.Mastro = '" + mastro + "' and not PianoContiFin.Capitolo is null",
-                    "PianoContiFin.Codice");
+                    "PianoContiFin.Esercizio = @Esercizio and PianoContiFin.IdEnte = @IdEnte and PianoContiFin.Mastro = @Mastro and not PianoContiFin.Capitolo is null",
+                    "PianoContiFin.Codice", parametri);
                 if (capitoli == null)
                     throw new Exception("Errore nell'estrazione dei capitoli");
                 capitoli.TableName = "Capitoli";
@@ -180,9 +182,9 @@ namespace DataEntityThier
                 DataTable movimenti = _dataInterface.returnData(
                     "EsercizioContabile as Esercizio, Mastro, rtrim(Mastro) + rtrim(Codice) as Capitolo, Codice, Esercizio as EsercizioMovimento, IdMovimento, TipoMovimento, Numero, DataEmissione, month(DataEmissione) as Mese, Causale, Importo",
                     "ViewNormalizeMovimentiByCapitolo",
-                    "EsercizioContabile = " + _esercizioCorrente + " and IdEnte = " + idEnte + " and Mastro = '" + mastro + "'" +
-                    " and month(DataEmissione) >= " + meseIn + " and month(DataEmissione) <= " + meseFin,
-                    "Codice, DataEmissione, TipoMovimento, Numero");
+                    "EsercizioContabile = @Esercizio and IdEnte = @IdEnte and Mastro = @Mastro" +
+                    " and month(DataEmissione) >= @MeseIn and month(DataEmissione) <= @MeseFin",
+                    "Codice, DataEmissione, TipoMovimento, Numero", parametri);
                 if (movimenti == null)
                     throw new Exception("Errore nell'estrazione dei movimenti");
                 movimenti.TableName = "Movimenti";
@@ -243,18 +245,19 @@ namespace DataEntityThier
         /// Per ordinativi e storni, l'esercizio dell'accertamento/impegno di origine, per chiave
         /// "tipo:id"; gli accertamenti/impegni hanno il proprio.
         /// </summary>
-        private Dictionary<string, int> EserciziOrigine(string idEnte)
+        private Dictionary<string, int> EserciziOrigine(int idEnte)
         {
             Dictionary<string, int> esercizi = new Dictionary<string, int>();
+            Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", _esercizioCorrente }, { "@IdEnte", idEnte } };
             DataTable dt = _dataInterface.returnData("RM.TipoMovimento, RM.IdRevMand as Id, AI.Esercizio",
                 "ReversaliMandati RM inner join AccertamentiImpegni AI on AI.IdAccImp = RM.IdAccImp",
-                "RM.Esercizio = " + _esercizioCorrente + " and RM.IdEnte = " + idEnte, "");
+                "RM.Esercizio = @Esercizio and RM.IdEnte = @IdEnte", "", parametri);
             DataTable dtStorni = _dataInterface.returnData("RMS.TipoMovimento, RMS.IdRevMandStorno as Id, AI.Esercizio",
                 "ReversaliMandatiStorno RMS inner join ReversaliMandati RM on RM.IdRevMand = RMS.IdRevMand inner join AccertamentiImpegni AI on AI.IdAccImp = RM.IdAccImp",
-                "RMS.Esercizio = " + _esercizioCorrente + " and RMS.IdEnte = " + idEnte, "");
+                "RMS.Esercizio = @Esercizio and RMS.IdEnte = @IdEnte", "", parametri);
             DataTable dtStorniAccImp = _dataInterface.returnData("S.TipoMovimento, S.IdAccImpStorno as Id, AI.Esercizio",
                 "AccertamentiImpegniStorno S inner join AccertamentiImpegni AI on AI.IdAccImp = S.IdAccImp",
-                "S.Esercizio = " + _esercizioCorrente + " and S.IdEnte = " + idEnte, "");
+                "S.Esercizio = @Esercizio and S.IdEnte = @IdEnte", "", parametri);
             foreach (DataTable t in new[] { dt, dtStorni, dtStorniAccImp })
             {
                 if (t == null)
