@@ -43,7 +43,7 @@ namespace GarviZo.Tests
             int cap1 = MovimentiTests.CreaCapitolo("U", 1000);
             int cap2 = MovimentiTests.CreaCapitolo("U", 1000);
             int ultimo = MovimentiTests.Intero("UltimoImpegnoDef", "EsercizioContabile", MovimentiTests.DoveEsercizio());
-            string riepilogoU = MovimentiTests.DoveEsercizio() + " And Mastro = 'U' And Mese = " + MovimentiTests.Mese();
+            string riepilogoU = MovimentiTests.DoveEsercizio() + " And Mastro = 'U' And Mese = @Mese";
             decimal riepilogo = MovimentiTests.Importo("MovimentiStanziatiDef", "DatiRiepilogoFin", riepilogoU);
 
             frmGrid lista;
@@ -57,18 +57,18 @@ namespace GarviZo.Tests
                 Assert.Contains("Conferma salvataggio?", m.Testi);
             }
 
-            int id = MovimentiTests.Intero("IdAccImp", "AccertamentiImpegni", MovimentiTests.DoveEsercizio() + " And TipoMovimento = 'I' And Numero = " + (ultimo + 1));
+            int id = MovimentiTests.Intero("IdAccImp", "AccertamentiImpegni", MovimentiTests.DoveEsercizio() + " And TipoMovimento = 'I' And Numero = @Numero", "@Numero", ultimo + 1);
             Assert.Equal(ultimo + 1, MovimentiTests.Intero("UltimoImpegnoDef", "EsercizioContabile", MovimentiTests.DoveEsercizio()));
             DataTable dettagli = Lettura.GetDatiTable("D.Causale, D.Totale, D.RimanenzaCompetenza, P.IdPianoContiFinCompetenzaMov", "DettaglioAccertamentiImpegni D Inner Join PianoContiEsercizioAccImp P On P.IdDettAccImp = D.IdDettAccImp",
-                "D.IdAccImp = " + id, "D.IdDettAccImp").Tables[0];
+                "D.IdAccImp = @IdAccImp", "D.IdDettAccImp", BilancioTests.Parametri("@IdAccImp", id)).Tables[0];
             Assert.Equal(2, dettagli.Rows.Count);
             Assert.Equal("Acquisto carta", dettagli.Rows[0]["Causale"].ToString());
             Assert.Equal(100m, Convert.ToDecimal(dettagli.Rows[0]["RimanenzaCompetenza"]));
             Assert.Equal(300m, Convert.ToDecimal(dettagli.Rows[1]["Totale"]));
             Assert.Equal(cap2, Convert.ToInt32(dettagli.Rows[1]["IdPianoContiFinCompetenzaMov"]));
             // Lo stanziato definitivo di ciascun capitolo e il riepilogo delle uscite del mese
-            Assert.Equal(100m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap1 + " And Mese = " + MovimentiTests.Mese()));
-            Assert.Equal(300m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap2 + " And Mese = " + MovimentiTests.Mese()));
+            Assert.Equal(100m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap1));
+            Assert.Equal(300m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap2));
             Assert.Equal(riepilogo + 400m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiRiepilogoFin", riepilogoU));
 
             // La lista aggiornata dopo il salvataggio: Apri sulla riga del movimento
@@ -106,7 +106,7 @@ namespace GarviZo.Tests
                 f.Close();
             }
             Assert.Equal(ultimo, MovimentiTests.Intero("UltimoImpegnoDef", "EsercizioContabile", MovimentiTests.DoveEsercizio()));
-            Assert.Equal(0m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + MovimentiTests.Mese()));
+            Assert.Equal(0m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
         }
 
         // Il provvisorio muove lo stanziato provvisorio, che riduce la disponibilità: il secondo
@@ -124,14 +124,14 @@ namespace GarviZo.Tests
                 Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
             }
 
-            int id = MovimentiTests.Intero("IdAccImpProvvisorio", "AccertamentiImpegniProvvisori", MovimentiTests.DoveEsercizio() + " And TipoMovimento = 'PI' And Numero = " + (ultimo + 1));
+            int id = MovimentiTests.Intero("IdAccImpProvvisorio", "AccertamentiImpegniProvvisori", MovimentiTests.DoveEsercizio() + " And TipoMovimento = 'PI' And Numero = @Numero", "@Numero", ultimo + 1);
             Assert.Equal(ultimo + 1, MovimentiTests.Intero("UltimoImpegnoProvv", "EsercizioContabile", MovimentiTests.DoveEsercizio()));
-            DataTable dettagli = Lettura.GetDatiTable("Totale, IdPianoContiFinCompetenzaMov", "DettaglioAccertamentiImpegniProvvisori", "IdAccImpProvvisorio = " + id, "IdDettAccImpProvvisorio").Tables[0];
+            DataTable dettagli = Lettura.GetDatiTable("Totale, IdPianoContiFinCompetenzaMov", "DettaglioAccertamentiImpegniProvvisori", "IdAccImpProvvisorio = @IdAccImpProvvisorio", "IdDettAccImpProvvisorio", BilancioTests.Parametri("@IdAccImpProvvisorio", id)).Tables[0];
             Assert.Equal(new[] { 400m, 500m }, dettagli.Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["Totale"])));
             Assert.All(dettagli.Rows.Cast<DataRow>(), r => Assert.Equal(cap, Convert.ToInt32(r["IdPianoContiFinCompetenzaMov"])));
-            string mese = "IdPianoContiFin = " + cap + " And Mese = " + MovimentiTests.Mese();
-            Assert.Equal(900m, MovimentiTests.Importo("MovimentiStanziatiProvv", "DatiContabiliFin", mese));
-            Assert.Equal(0m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", mese));
+            string mese = "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese";
+            Assert.Equal(900m, MovimentiTests.Importo("MovimentiStanziatiProvv", "DatiContabiliFin", mese, "@IdPianoContiFin", cap));
+            Assert.Equal(0m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", mese, "@IdPianoContiFin", cap));
 
             using (var m = new Messaggi())
             {
@@ -142,7 +142,7 @@ namespace GarviZo.Tests
                 f.Close();
             }
             Assert.Equal(ultimo + 1, MovimentiTests.Intero("UltimoImpegnoProvv", "EsercizioContabile", MovimentiTests.DoveEsercizio()));
-            Assert.Equal(900m, MovimentiTests.Importo("MovimentiStanziatiProvv", "DatiContabiliFin", mese));
+            Assert.Equal(900m, MovimentiTests.Importo("MovimentiStanziatiProvv", "DatiContabiliFin", mese, "@IdPianoContiFin", cap));
         }
 
         // ---------------------------------------------------------------- preparazione
@@ -175,7 +175,7 @@ namespace GarviZo.Tests
 
         private static string Codice(int idCapitolo)
         {
-            return Lettura.GetDatiTable("Codice", "PianoContiFin", "IdPianoContiFin = " + idCapitolo, "").Tables[0].Rows[0][0].ToString().Trim();
+            return Lettura.GetDatiTable("Codice", "PianoContiFin", "IdPianoContiFin = @IdPianoContiFin", "", BilancioTests.Parametri("@IdPianoContiFin", idCapitolo)).Tables[0].Rows[0][0].ToString().Trim();
         }
 
         private static Control Controllo(Form f, string nome)

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using DataEntityThier;
 using Xunit;
+using static GarviZo.Tests.BilancioTests;
 
 namespace GarviZo.Tests
 {
@@ -69,11 +70,11 @@ namespace GarviZo.Tests
                 Assert.DoesNotContain(m.Testi, t => t.Contains("rrore"));
             }
 
-            DataTable diritti = dati.returnData("Descrizione, AbilitatoScrittura", "LinkUserFunzioni inner join TabellaFunzioniProcedura on TabellaFunzioniProcedura.IdFunzione = LinkUserFunzioni.IdFunzione", "UserId = '" + idUtente + "'", "");
+            DataTable diritti = dati.returnData("Descrizione, AbilitatoScrittura", "LinkUserFunzioni inner join TabellaFunzioniProcedura on TabellaFunzioniProcedura.IdFunzione = LinkUserFunzioni.IdFunzione", "UserId = @UserId", "", Parametri("@UserId", idUtente));
             Assert.False(Convert.ToBoolean(diritti.Select("Descrizione = 'codifica delibere'")[0]["AbilitatoScrittura"]));
             Assert.True(Convert.ToBoolean(diritti.Select("Descrizione = 'aliquote iva'")[0]["AbilitatoScrittura"]));
-            Assert.Equal(IdRuolo("guest").ToString(), dati.returnData("RoleId", "UsersInRoles", "UserId = '" + idUtente + "'", "").Rows[0][0].ToString());
-            DataRow utente = dati.returnData("UtenteBloccato, UltimoBloccoUtente", "Utenti", "UserId = '" + idUtente + "'", "").Rows[0];
+            Assert.Equal(IdRuolo("guest").ToString(), dati.returnData("RoleId", "UsersInRoles", "UserId = @UserId", "", Parametri("@UserId", idUtente)).Rows[0][0].ToString());
+            DataRow utente = dati.returnData("UtenteBloccato, UltimoBloccoUtente", "Utenti", "UserId = @UserId", "", Parametri("@UserId", idUtente)).Rows[0];
             Assert.True(Convert.ToBoolean(utente["UtenteBloccato"]));
             Assert.NotEqual(DBNull.Value, utente["UltimoBloccoUtente"]);
             principale.Dispose();
@@ -166,7 +167,7 @@ namespace GarviZo.Tests
             var f = ApriEsercizio(principale, anno);
             using (new Messaggi())
                 f.Elimina();
-            Assert.Empty(dati.returnData("Esercizio", "EsercizioContabile", "IdEnte = " + altroEnte, "").Rows);
+            Assert.Empty(dati.returnData("Esercizio", "EsercizioContabile", "IdEnte = @IdEnte", "", Parametri("@IdEnte", int.Parse(altroEnte))).Rows);
             Assert.NotNull(Esercizio(anno, IdSedeCentrale()));
 
             // un ente senza esercizi può inserirne uno, uno che ne ha già no
@@ -194,7 +195,7 @@ namespace GarviZo.Tests
                 nuovo.Salva();
                 Assert.Equal("Salvataggio non abilitato" + Environment.NewLine + "(esercizio già disponibile)", m.Ultimo);
             }
-            Assert.Empty(dati.returnData("Esercizio", "EsercizioContabile", "Esercizio = " + (anno + 1), "").Rows);
+            Assert.Empty(dati.returnData("Esercizio", "EsercizioContabile", "Esercizio = @Esercizio", "", Parametri("@Esercizio", anno + 1)).Rows);
             nuovo.Dispose();
             principale.Dispose();
         }
@@ -214,9 +215,10 @@ namespace GarviZo.Tests
                 Assert.Equal("Apertura dell'esercizio " + (anno + 1) + " eseguita con successo", m.Ultimo);
             }
 
-            Assert.Equal(dati.returnData("IdFormePagamento", "TabellaFormePagamento", "Esercizio = " + anno + " and IdEnte = " + IdSedeCentrale(), "").Rows.Count,
-                dati.returnData("IdFormePagamento", "TabellaFormePagamento", "Esercizio = " + (anno + 1) + " and IdEnte = " + IdSedeCentrale(), "").Rows.Count);
-            Assert.Empty(dati.returnData("IdFormePagamento", "TabellaFormePagamento", "Esercizio = " + (anno + 1) + " and IdEnte = " + IdAltroEnte(), "").Rows);
+            string forme = "Esercizio = @Esercizio and IdEnte = @IdEnte";
+            Assert.Equal(dati.returnData("IdFormePagamento", "TabellaFormePagamento", forme, "", Parametri("@Esercizio", anno, "@IdEnte", int.Parse(IdSedeCentrale()))).Rows.Count,
+                dati.returnData("IdFormePagamento", "TabellaFormePagamento", forme, "", Parametri("@Esercizio", anno + 1, "@IdEnte", int.Parse(IdSedeCentrale()))).Rows.Count);
+            Assert.Empty(dati.returnData("IdFormePagamento", "TabellaFormePagamento", forme, "", Parametri("@Esercizio", anno + 1, "@IdEnte", int.Parse(IdAltroEnte()))).Rows);
             f.Dispose();
             principale.Dispose();
         }
@@ -267,7 +269,7 @@ namespace GarviZo.Tests
                 Assert.DoesNotContain(m.Testi, t => t.Contains("rrore"));
             }
             Assert.True(f.IsDisposed);
-            DataTable dt = dati.returnData("UserId", "Utenti", "UserName = '" + nome + "'", "");
+            DataTable dt = dati.returnData("UserId", "Utenti", "UserName = @UserName", "", Parametri("@UserName", nome));
             Assert.Single(dt.Rows);
             return new Guid(dt.Rows[0][0].ToString());
         }
@@ -299,7 +301,7 @@ namespace GarviZo.Tests
 
         private DataRow Esercizio(int anno, string idEnte)
         {
-            DataTable dt = dati.returnData("*", "EsercizioContabile", "Esercizio = " + anno + " and IdEnte = " + idEnte, "");
+            DataTable dt = dati.returnData("*", "EsercizioContabile", "Esercizio = @Esercizio and IdEnte = @IdEnte", "", Parametri("@Esercizio", anno, "@IdEnte", int.Parse(idEnte)));
             return dt.Rows.Count == 1 ? dt.Rows[0] : null;
         }
 
@@ -319,7 +321,7 @@ namespace GarviZo.Tests
 
         private object IdRuolo(string ruolo)
         {
-            return dati.returnData("RoleId", "Roles", "LoweredRoleName = '" + ruolo + "'", "").Rows[0][0];
+            return dati.returnData("RoleId", "Roles", "LoweredRoleName = @LoweredRoleName", "", Parametri("@LoweredRoleName", ruolo)).Rows[0][0];
         }
 
         private string IdSedeCentrale()

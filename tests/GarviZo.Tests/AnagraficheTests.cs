@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using DataEntityThier;
 using Xunit;
+using static GarviZo.Tests.BilancioTests;
 
 namespace GarviZo.Tests
 {
@@ -60,13 +61,13 @@ namespace GarviZo.Tests
 
                 Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
                 generaQuery gq = new AnagraficaPersona().generaQueryGrid("gestione anagrafica");
-                DataRow riga = _dati.returnData(gq.itemName, gq.tableName, "CodiceFiscale = '" + cf + "'", "").Rows.Cast<DataRow>().Single();
+                DataRow riga = _dati.returnData(gq.itemName, gq.tableName, "CodiceFiscale = @CodiceFiscale", "", Parametri("@CodiceFiscale", cf)).Rows.Cast<DataRow>().Single();
                 Assert.Equal("SI", riga["SePersonaFisica"].ToString());
                 Assert.Equal(new DateTime(1980, 3, 15), Convert.ToDateTime(riga["DataNascita"]));
                 Assert.Equal("H501", riga["BelfioreNascita"].ToString().Trim());
-                string id = riga["IdAnagrafica"].ToString();
-                Assert.Equal("VIA APPIA", _dati.returnData("Denominazione", "Indirizzi", "IdAnagrafica = " + id, "").Rows.Cast<DataRow>().Single()[0].ToString().Trim());
-                Assert.Equal("mario.rossi@example.org", _dati.returnData("email", "Contatti", "IdAnagraficaCnt = " + id, "").Rows[0][0].ToString().Trim());
+                object id = riga["IdAnagrafica"];
+                Assert.Equal("VIA APPIA", _dati.returnData("Denominazione", "Indirizzi", "IdAnagrafica = @IdAnagrafica", "", Parametri("@IdAnagrafica", id)).Rows.Cast<DataRow>().Single()[0].ToString().Trim());
+                Assert.Equal("mario.rossi@example.org", _dati.returnData("email", "Contatti", "IdAnagraficaCnt = @IdAnagrafica", "", Parametri("@IdAnagrafica", id)).Rows[0][0].ToString().Trim());
             }
         }
 
@@ -119,7 +120,7 @@ namespace GarviZo.Tests
             using (var m = new Messaggi())
             {
                 int idPersona = SalvaPersona("NERI", "GIULIA", "F", "05/11/1990");
-                string cf = _dati.returnData("CodiceFiscale", "AnagraficaPersona", "IdAnagrafica = " + idPersona, "").Rows[0][0].ToString();
+                string cf = _dati.returnData("CodiceFiscale", "AnagraficaPersona", "IdAnagrafica = @IdAnagrafica", "", Parametri("@IdAnagrafica", idPersona)).Rows[0][0].ToString();
 
                 // menu "Nuovo Fornitore/Corrispondente" della lista "gestione anagrafica"
                 FrmFornitoriCorrispondenti f = ApriFornitore(new FrmFornitoriCorrispondenti(true, false, false), "gestione anagrafica", Riga("IdAnagrafica", idPersona));
@@ -131,7 +132,7 @@ namespace GarviZo.Tests
                 Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
 
                 DataRow forn = _dati.returnData("IdFornCorrisp, Categoria, Denominazione, IdCategoriaFornCorrisp", "ViewFornitoriCorrisp",
-                    "CodiceFiscale = '" + cf + "' And Esercizio = " + GlobalEnvironment.EsercizioSelezionato, "").Rows.Cast<DataRow>().Single();
+                    "CodiceFiscale = @CodiceFiscale And Esercizio = @Esercizio", "", Parametri("@CodiceFiscale", cf, "@Esercizio", GlobalEnvironment.EsercizioSelezionato)).Rows.Cast<DataRow>().Single();
                 Assert.Equal(idCategoria, forn["IdCategoriaFornCorrisp"].ToString());
                 Assert.Equal("NERI GIULIA", forn["Denominazione"].ToString().Trim());
                 generaQuery gq = new FornitoriCorrispondenti().generaQueryGrid("");
@@ -155,7 +156,7 @@ namespace GarviZo.Tests
                 ((CheckBox)Controllo(modifica, "SeSoggettoIVA")).Checked = true;
                 modifica.Salva();
                 Assert.True(modifica.IsDisposed, string.Join(" | ", m.Testi));
-                DataRow dopo = _dati.returnData("PartitaIVA, SeSoggettoIVA", "FornitoriCorrispondenti", "IdFornCorrisp = " + forn["IdFornCorrisp"], "").Rows[0];
+                DataRow dopo = _dati.returnData("PartitaIVA, SeSoggettoIVA", "FornitoriCorrispondenti", "IdFornCorrisp = @IdFornCorrisp", "", Parametri("@IdFornCorrisp", forn["IdFornCorrisp"])).Rows[0];
                 Assert.Equal("01234567890", dopo["PartitaIVA"].ToString().Trim());
                 Assert.True(Convert.ToBoolean(dopo["SeSoggettoIVA"]));
             }
@@ -196,7 +197,7 @@ namespace GarviZo.Tests
                 Scrivi(modifica, "datasospensione", "30/06/" + DateTime.Today.Year);
                 modifica.Salva();
                 Assert.True(modifica.IsDisposed, string.Join(" | ", m.Testi));
-                DataRow dopo = _dati.returnData("PEC, DataSospensione, CategorieMerceologiche", "AlboFornitori", "Id = " + riga["Id"], "").Rows[0];
+                DataRow dopo = _dati.returnData("PEC, DataSospensione, CategorieMerceologiche", "AlboFornitori", "Id = @Id", "", Parametri("@Id", riga["Id"])).Rows[0];
                 Assert.Equal("alfa@pec.example.org", dopo["PEC"].ToString().Trim());
                 Assert.Equal(new DateTime(DateTime.Today.Year, 6, 30), Convert.ToDateTime(dopo["DataSospensione"]));
                 Assert.Equal("LAVORI EDILI", dopo["CategorieMerceologiche"].ToString().Trim());
@@ -249,7 +250,7 @@ namespace GarviZo.Tests
             Premi(f, "btnCalcolaCodiceFiscale");
             string cf = Controllo(f, "codicefiscale").Text;
             f.Salva();
-            return Convert.ToInt32(_dati.returnData("IdAnagrafica", "AnagraficaPersona", "CodiceFiscale = '" + cf + "'", "").Rows[0][0]);
+            return Convert.ToInt32(_dati.returnData("IdAnagrafica", "AnagraficaPersona", "CodiceFiscale = @CodiceFiscale", "", Parametri("@CodiceFiscale", cf)).Rows[0][0]);
         }
 
         private FrmFornitoriCorrispondenti ApriFornitore(FrmFornitoriCorrispondenti f, string lista, DataGridViewRow riga)
@@ -263,14 +264,13 @@ namespace GarviZo.Tests
 
         private string InserisciCategoria(string descrizione)
         {
+            UtilitiesSupport util = new UtilitiesSupport();
             XDocument xml = new XDocument(new XElement("row", new XElement("table1",
                 new XAttribute("name", "TabellaCategorieFornCorrisp"), new XAttribute("action", "insert"),
                 new XAttribute("primarykeyname", "Id"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
                 new XAttribute("values", "([Categoria],[Esercizio],[Descrizione],[IdEnte])"),
-                new XElement("itemvalue", new XAttribute("itemname", "Categoria"), new XAttribute("value", "PR"), new XAttribute("type", "string")),
-                new XElement("itemvalue", new XAttribute("itemname", "Esercizio"), new XAttribute("value", GlobalEnvironment.EsercizioSelezionato), new XAttribute("type", "int32")),
-                new XElement("itemvalue", new XAttribute("itemname", "Descrizione"), new XAttribute("value", descrizione), new XAttribute("type", "string")),
-                new XElement("itemvalue", new XAttribute("itemname", "IdEnte"), new XAttribute("value", GlobalEnvironment.IdEnteSelezionato), new XAttribute("type", "int32")))));
+                util.Colonna("Categoria", "PR"), util.Colonna("Esercizio", GlobalEnvironment.EsercizioSelezionato),
+                util.Colonna("Descrizione", descrizione), util.Colonna("IdEnte", int.Parse(GlobalEnvironment.IdEnteSelezionato)))));
             Assert.True(_dati.ModifyTable(xml, Guid.Empty, "TabellaCategorieFornCorrisp"));
             return _dati.DictInt["table1"].ToString();
         }

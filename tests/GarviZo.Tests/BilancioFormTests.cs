@@ -35,12 +35,12 @@ namespace GarviZo.Tests
 
         // Piano dei conti delle uscite con le previsioni del mese aperto: 1000 sul primo capitolo,
         // 500 sul secondo
-        private static int[] Capitoli(int esercizio, string ente, int mese)
+        private static int[] Capitoli(int esercizio, int ente, int mese)
         {
             int[] id = PianoConti(esercizio, ente, "U");
-            Sql("Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, PrevisioniInizialiCassa) values (" + esercizio + ", " + mese + ", 'U', " + id[2] + ", 1000, 1000)",
-                "Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, PrevisioniInizialiCassa) values (" + esercizio + ", " + mese + ", 'U', " + id[3] + ", 500, 500)",
-                "Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, PrevisioniIniziali, PrevisioniInizialiCassa) values (" + esercizio + ", 'U', " + mese + ", " + ente + ", 1500, 1500)");
+            Sql("Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, PrevisioniInizialiCassa) values (@Esercizio, @Mese, 'U', @IdPianoContiFin, 1000, 1000)", "@Esercizio", esercizio, "@Mese", mese, "@IdPianoContiFin", id[2]);
+            Sql("Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, PrevisioniInizialiCassa) values (@Esercizio, @Mese, 'U', @IdPianoContiFin, 500, 500)", "@Esercizio", esercizio, "@Mese", mese, "@IdPianoContiFin", id[3]);
+            Sql("Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, PrevisioniIniziali, PrevisioniInizialiCassa) values (@Esercizio, 'U', @Mese, @IdEnte, 1500, 1500)", "@Esercizio", esercizio, "@Mese", mese, "@IdEnte", ente);
             return id;
         }
 
@@ -49,7 +49,7 @@ namespace GarviZo.Tests
         {
             using (Messaggi m = new Messaggi())
             {
-                string ente = Sessione(new DateTime(2096, 5, 10));
+                int ente = Sessione(new DateTime(2096, 5, 10));
                 int[] id = Capitoli(2096, ente, 5);
 
                 FrmPrincipale principale = new FrmPrincipale();
@@ -64,13 +64,13 @@ namespace GarviZo.Tests
                 f.Salva();
                 Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
 
-                DataTable testa = Leggi("IdVarianteBil, [UsciteCompVarPiù], UsciteCompVarMeno, DataConsolidamento", "TestaVariantiBilancio", "Esercizio = 2096 and IdEnte = " + ente);
+                DataTable testa = Leggi("IdVarianteBil, [UsciteCompVarPiù], UsciteCompVarMeno, DataConsolidamento", "TestaVariantiBilancio", "Esercizio = 2096 and IdEnte = @IdEnte", "@IdEnte", ente);
                 Assert.Single(testa.Rows);
                 Assert.Equal(200m, Convert.ToDecimal(testa.Rows[0]["UsciteCompVarPiù"]));
                 Assert.Equal(DBNull.Value, testa.Rows[0]["DataConsolidamento"]);
-                Assert.Equal(2, Leggi("IdDettVarianteBil", "DettaglioVariantiBilancio", "IdVarianteBil = " + testa.Rows[0]["IdVarianteBil"]).Rows.Count);
+                Assert.Equal(2, Leggi("IdDettVarianteBil", "DettaglioVariantiBilancio", "IdVarianteBil = @IdVarianteBil", "@IdVarianteBil", testa.Rows[0]["IdVarianteBil"]).Rows.Count);
                 // salvata ma non consolidata: le previsioni non cambiano
-                Assert.Equal(0m, Convert.ToDecimal(Leggi("VariazioniPrevisioniMeno", "DatiContabiliFin", "Mese = 5 and IdPianoContiFin = " + id[2]).Rows[0][0]));
+                Assert.Equal(0m, Convert.ToDecimal(Leggi("VariazioniPrevisioniMeno", "DatiContabiliFin", "Mese = 5 and IdPianoContiFin = @IdPianoContiFin", "@IdPianoContiFin", id[2]).Rows[0][0]));
 
                 // la lista si e' aggiornata: consolidamento dal menu della riga
                 Assert.Equal(1, Griglia(lista).Rows.Count);
@@ -84,13 +84,13 @@ namespace GarviZo.Tests
                 c.Salva();
                 Assert.True(c.IsDisposed, string.Join(" | ", m.Testi));
 
-                DataTable primo = Leggi("[VariazioniPrevisioniPiù], VariazioniPrevisioniMeno, VariazioniPrevisioniCassaMeno", "DatiContabiliFin", "Mese = 5 and IdPianoContiFin = " + id[2]);
-                DataTable secondo = Leggi("[VariazioniPrevisioniPiù], VariazioniPrevisioniMeno, [VariazioniPrevisioniCassaPiù]", "DatiContabiliFin", "Mese = 5 and IdPianoContiFin = " + id[3]);
+                DataTable primo = Leggi("[VariazioniPrevisioniPiù], VariazioniPrevisioniMeno, VariazioniPrevisioniCassaMeno", "DatiContabiliFin", "Mese = 5 and IdPianoContiFin = @IdPianoContiFin", "@IdPianoContiFin", id[2]);
+                DataTable secondo = Leggi("[VariazioniPrevisioniPiù], VariazioniPrevisioniMeno, [VariazioniPrevisioniCassaPiù]", "DatiContabiliFin", "Mese = 5 and IdPianoContiFin = @IdPianoContiFin", "@IdPianoContiFin", id[3]);
                 Assert.Equal(new decimal[] { 0, 200, 200 }, primo.Rows[0].ItemArray.Select(Convert.ToDecimal).ToArray());
                 Assert.Equal(new decimal[] { 200, 0, 200 }, secondo.Rows[0].ItemArray.Select(Convert.ToDecimal).ToArray());
-                DataTable riepilogo = Leggi("[VariazioniPrevisioniPiù], VariazioniPrevisioniMeno", "DatiRiepilogoFin", "Esercizio = 2096 and Mese = 5 and Mastro = 'U' and IdEnte = " + ente);
+                DataTable riepilogo = Leggi("[VariazioniPrevisioniPiù], VariazioniPrevisioniMeno", "DatiRiepilogoFin", "Esercizio = 2096 and Mese = 5 and Mastro = 'U' and IdEnte = @IdEnte", "@IdEnte", ente);
                 Assert.Equal(new decimal[] { 200, 200 }, riepilogo.Rows[0].ItemArray.Select(Convert.ToDecimal).ToArray());
-                Assert.Equal(5, Convert.ToInt32(Leggi("MeseConsolidamento", "TestaVariantiBilancio", "IdVarianteBil = " + testa.Rows[0]["IdVarianteBil"]).Rows[0][0]));
+                Assert.Equal(5, Convert.ToInt32(Leggi("MeseConsolidamento", "TestaVariantiBilancio", "IdVarianteBil = @IdVarianteBil", "@IdVarianteBil", testa.Rows[0]["IdVarianteBil"]).Rows[0][0]));
 
                 // una variante consolidata non si consolida di nuovo
                 Griglia(lista).Rows[0].Selected = true;
@@ -106,9 +106,9 @@ namespace GarviZo.Tests
         {
             using (Messaggi m = new Messaggi())
             {
-                string ente = Sessione(new DateTime(2097, 5, 10));
+                int ente = Sessione(new DateTime(2097, 5, 10));
                 int[] id = Capitoli(2097, ente, 5);
-                Sql("Update DatiContabiliFin set SeBloccatoStanziamento = 1, SeBloccatoStanziamentoCassa = 1 where IdPianoContiFin = " + id[3]);
+                Sql("Update DatiContabiliFin set SeBloccatoStanziamento = 1, SeBloccatoStanziamentoCassa = 1 where IdPianoContiFin = @IdPianoContiFin", "@IdPianoContiFin", id[3]);
 
                 FrmPrincipale principale = new FrmPrincipale();
                 principale.Show();
@@ -134,11 +134,11 @@ namespace GarviZo.Tests
         {
             using (Messaggi m = new Messaggi())
             {
-                string ente = Sessione(new DateTime(2098, 5, 10));
+                int ente = Sessione(new DateTime(2098, 5, 10));
                 int[] id = Capitoli(2098, ente, 5);
-                Sql("Insert into PianoContiPatrEcon (Esercizio, IdEnte, CodificaConto, TipoConto, Gruppo, Descrizione, FlagStampa) values (2098, " + ente + ", 'E', 'C', 'B', 'COSTI DELLA PRODUZIONE', 1)");
+                Sql("Insert into PianoContiPatrEcon (Esercizio, IdEnte, CodificaConto, TipoConto, Gruppo, Descrizione, FlagStampa) values (2098, @IdEnte, 'E', 'C', 'B', 'COSTI DELLA PRODUZIONE', 1)", "@IdEnte", ente);
                 string gruppo = Leggi("IdPatrEcon", "PianoContiPatrEcon", "Esercizio = 2098").Rows[0][0].ToString();
-                Sql("Insert into DatiContabiliPatrimEcon (IdPatrEcon, Esercizio) values (" + gruppo + ", 2098)");
+                Sql("Insert into DatiContabiliPatrimEcon (IdPatrEcon, Esercizio) values (@IdPatrEcon, 2098)", "@IdPatrEcon", int.Parse(gruppo));
 
                 FrmPrincipale principale = new FrmPrincipale();
                 principale.Show();
@@ -156,13 +156,13 @@ namespace GarviZo.Tests
                 DataTable conto = Leggi("IdPatrEcon, CodificaConto, TipoConto, Descrizione", "PianoContiPatrEcon", "Esercizio = 2098 and Conto = 7");
                 Assert.Single(conto.Rows);
                 Assert.Equal("E", conto.Rows[0]["CodificaConto"].ToString().Trim());
-                string idConto = conto.Rows[0]["IdPatrEcon"].ToString();
+                int idConto = Convert.ToInt32(conto.Rows[0]["IdPatrEcon"]);
 
                 // formula: previsioni iniziali del primo capitolo
                 ((ComboBox)f.Controls.Find("rifBilancio", true)[0]).SelectedValue = id[2].ToString();
                 f.Controls.Find("formula", true)[0].Text = "+01";
                 ((Button)f.Controls.Find("btnSalvaFormula", true)[0]).PerformClick();
-                DataTable formula = Leggi("IdPianoContiFin, Formula, Segno", "LnkPianoContiPatrEconFin", "IdPatrEcon = " + idConto);
+                DataTable formula = Leggi("IdPianoContiFin, Formula, Segno", "LnkPianoContiPatrEconFin", "IdPatrEcon = @IdPatrEcon", "@IdPatrEcon", idConto);
                 Assert.Single(formula.Rows);
                 Assert.Equal(id[2], Convert.ToInt32(formula.Rows[0]["IdPianoContiFin"]));
                 Assert.Equal("+01", formula.Rows[0]["Formula"].ToString().Trim());
@@ -173,11 +173,11 @@ namespace GarviZo.Tests
                 ((ComboBox)f.Controls.Find("rifECSP", true)[0]).SelectedValue = gruppo;
                 ((Button)f.Controls.Find("btnSalvaFormula", true)[0]).PerformClick();
                 Assert.Equal("Nella costruzione della formula è possibile selezionare un solo riferimento", m.Ultimo);
-                Assert.Single(Leggi("IdLnkPatrEcon", "LnkPianoContiPatrEconFin", "IdPatrEcon = " + idConto).Rows);
+                Assert.Single(Leggi("IdLnkPatrEcon", "LnkPianoContiPatrEconFin", "IdPatrEcon = @IdPatrEcon", "@IdPatrEcon", idConto).Rows);
 
                 ((Button)f.Controls.Find("btnContabilizza", true)[0]).PerformClick();
                 Assert.Equal("Contabilizzazione eseguita con successo", m.Ultimo);
-                Assert.Equal(1000m, Convert.ToDecimal(Leggi("ImpoEsercizioAtt", "DatiContabiliPatrimEcon", "IdPatrEcon = " + idConto).Rows[0][0]));
+                Assert.Equal(1000m, Convert.ToDecimal(Leggi("ImpoEsercizioAtt", "DatiContabiliPatrimEcon", "IdPatrEcon = @IdPatrEcon", "@IdPatrEcon", idConto).Rows[0][0]));
                 principale.Dispose();
             }
         }

@@ -51,21 +51,21 @@ namespace GarviZo.Tests
                     new XElement("itemvalue", new XAttribute("value", "autogenerate"), new XAttribute("type", "int32"), new XAttribute("table", "table1")),
                     Valore("email", "mario.rossi@esempio.it", "string"), Valore("pec", "", "string")));
             int id = inserimento.DictInt["table1"];
-            string dove = "IdAnagrafica = '" + id + "'";
+            string dove = "IdAnagrafica = @IdAnagrafica";
 
-            DataRow riga = Leggi("IdAnagrafica, Cognome, SePersonaFisica, DataNascita, email", "AnagraficaPersona inner join Contatti on IdAnagraficaCnt = IdAnagrafica", dove).Rows[0];
+            DataRow riga = Leggi("IdAnagrafica, Cognome, SePersonaFisica, DataNascita, email", "AnagraficaPersona inner join Contatti on IdAnagraficaCnt = IdAnagrafica", dove, "@IdAnagrafica", id).Rows[0];
             Assert.Equal(id, riga["IdAnagrafica"]);
             Assert.Equal(true, riga["SePersonaFisica"]);
             Assert.Equal(new DateTime(1970, 5, 31), riga["DataNascita"]);
             Assert.Equal("mario.rossi@esempio.it", riga["email"]);
 
             ModifyAction(utente, Modifica("update", "AnagraficaPersona", "IdAnagrafica", id, Valore("Cognome", "D'ANGELO", "string"), Valore("SePersonaFisica", "0", "bit")));
-            Assert.Equal(1, Leggi("Cognome", "AnagraficaPersona", dove + " and cognome = 'd''angelo' and SePersonaFisica = 0").Rows.Count);
+            Assert.Equal(1, Leggi("Cognome", "AnagraficaPersona", dove + " and cognome = 'd''angelo' and SePersonaFisica = 0", "@IdAnagrafica", id).Rows.Count);
 
             ModifyAction(utente, Modifica("delete", "Contatti", "IdAnagraficaCnt", id), Modifica("delete", "AnagraficaPersona", "IdAnagrafica", id));
-            Assert.Equal(0, Leggi("*", "AnagraficaPersona", dove).Rows.Count);
+            Assert.Equal(0, Leggi("*", "AnagraficaPersona", dove, "@IdAnagrafica", id).Rows.Count);
 
-            DataTable log = Leggi("TipoOperazione, Comando", "LogOperazioni", "IdUtente = '" + utente + "'", "IdLogOperazione");
+            DataTable log = new GetTable().GetDatiTable("TipoOperazione, Comando", "LogOperazioni", "IdUtente = @IdUtente", "IdLogOperazione", BilancioTests.Parametri("@IdUtente", utente)).Tables[0];
             Assert.Equal("iiudd", string.Concat(log.Rows.Cast<DataRow>().Select(r => r["TipoOperazione"])));
             Assert.StartsWith("update AnagraficaPersona  set Cognome = 'D''ANGELO'", (string)log.Rows[2]["Comando"]);
         }
@@ -89,7 +89,7 @@ namespace GarviZo.Tests
                 new ModifyTable().ModifyAction(null, utente, false, true, "1");
             }
             Assert.Equal(0, Leggi("Id", "TabellaBanche", "CodiceAbi = '97531'").Rows.Count);
-            Assert.Equal(0, Leggi("IdLogOperazione", "LogOperazioni", "IdUtente = '" + utente + "'").Rows.Count);
+            Assert.Equal(0, Leggi("IdLogOperazione", "LogOperazioni", "IdUtente = @IdUtente", "@IdUtente", utente).Rows.Count);
             // UnlocX annulla anche il blocco: resta lo stato di prima
             Assert.Equal(statoPrima, Leggi("Item", "LockEnvironment", "").Rows[0]["Item"]);
         }
@@ -122,9 +122,10 @@ namespace GarviZo.Tests
             Assert.Equal(0, Leggi("Id", "TabellaBanche", "CodiceAbi = '88888'").Rows.Count);
         }
 
-        private static DataTable Leggi(string colonne, string tabella, string where, string orderBy = "")
+        // dopo la condizione i parametri, a coppie: "@Nome", valore
+        private static DataTable Leggi(string colonne, string tabella, string where, params object[] parametri)
         {
-            return new GetTable().GetDatiTable(colonne, tabella, where, orderBy).Tables[0];
+            return new GetTable().GetDatiTable(colonne, tabella, where, "", BilancioTests.Parametri(parametri)).Tables[0];
         }
 
         private static ModifyTable ModifyAction(Guid utente, params XElement[] tabelle)

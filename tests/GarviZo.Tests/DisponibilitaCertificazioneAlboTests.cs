@@ -19,11 +19,11 @@ namespace GarviZo.Tests
         {
             using (Messaggi m = new Messaggi())
             {
-                string ente = Sessione(new DateTime(2097, 4, 10));
-                Sql("Insert into TabellaFormePagamento (IdFormePagamento, Esercizio, Descrizione, IdEnte, SeAttiva, SePredefinita) values ('1', 2097, 'BANCA', " + ente + ", 1, 1)",
-                    "Insert into TabellaFormePagamento (IdFormePagamento, Esercizio, Descrizione, IdEnte, SeAttiva, SePredefinita) values ('C', 2097, 'CASSA', " + ente + ", 1, 0)",
-                    "Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, Ordinativi) values (2097, 'E', 4, " + ente + ", 0)",
-                    "Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, Ordinativi) values (2097, 'U', 4, " + ente + ", 0)");
+                int ente = Sessione(new DateTime(2097, 4, 10));
+                Sql("Insert into TabellaFormePagamento (IdFormePagamento, Esercizio, Descrizione, IdEnte, SeAttiva, SePredefinita) values ('1', 2097, 'BANCA', @IdEnte, 1, 1)", "@IdEnte", ente);
+                Sql("Insert into TabellaFormePagamento (IdFormePagamento, Esercizio, Descrizione, IdEnte, SeAttiva, SePredefinita) values ('C', 2097, 'CASSA', @IdEnte, 1, 0)", "@IdEnte", ente);
+                Sql("Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, Ordinativi) values (2097, 'E', 4, @IdEnte, 0)", "@IdEnte", ente);
+                Sql("Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, Ordinativi) values (2097, 'U', 4, @IdEnte, 0)", "@IdEnte", ente);
                 FrmPrincipale principale = new FrmPrincipale();
                 principale.Show();
                 principale.ApriNodo(Nodo(principale, "Gestione disponibilità liquide"));
@@ -40,7 +40,7 @@ namespace GarviZo.Tests
                 Assert.True(f.Salva());
                 Assert.Equal(850m, Saldo(ente, "1"));
                 Assert.Equal(150m, Saldo(ente, "C"));
-                DataTable movimenti = Leggi("IdFormePagamento, TipoMovimento, ImportoMovimento", "MovimentiFormePagamento", "Esercizio = 2097 and IdEnte = " + ente + " order by Id");
+                DataTable movimenti = Leggi("IdFormePagamento, TipoMovimento, ImportoMovimento", "MovimentiFormePagamento", "Esercizio = 2097 and IdEnte = @IdEnte order by Id", "@IdEnte", ente);
                 Assert.Equal(new[] { "1 I 1000,00", "1 M -150,00", "C M 150,00" },
                     movimenti.Rows.Cast<DataRow>().Select(r => r[0].ToString().Trim() + " " + r[1].ToString().Trim() + " " + Convert.ToDecimal(r[2]).ToString("0.00")).ToArray());
                 // il form riporta i saldi per forma e il saldo finale
@@ -57,7 +57,7 @@ namespace GarviZo.Tests
             using (Messaggi m = new Messaggi())
             {
                 // accesso nel 2026: modello CU_2026_mod.pdf e ParmsCU2026.xml, redditi del 2025
-                string ente = Sessione(new DateTime(2026, 3, 1));
+                int ente = Sessione(new DateTime(2026, 3, 1));
                 string cf = "VRDGPP80A01A944K";
                 // mandato di 1000 + 40 di cassa + iva, ritenuta del 20% su 1040
                 Percipiente(ente, cf, "VERDI", 9001, true, 1000, 208);
@@ -111,7 +111,7 @@ namespace GarviZo.Tests
         {
             using (Messaggi m = new Messaggi())
             {
-                string ente = Sessione(new DateTime(2026, 3, 1));
+                int ente = Sessione(new DateTime(2026, 3, 1));
                 string cartella = Path.Combine(Path.GetTempPath(), "albo-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(cartella);
                 File.Copy(Path.Combine("Esempi", "RichiestaIscrizioneAlbo.pdf"), Path.Combine(cartella, "RichiestaIscrizioneAlbo.pdf"));
@@ -147,7 +147,7 @@ namespace GarviZo.Tests
         {
             using (Messaggi m = new Messaggi())
             {
-                string ente = Sessione(new DateTime(2026, 3, 1));
+                int ente = Sessione(new DateTime(2026, 3, 1));
                 Percipiente(ente, "BNCLRA75C41A944X", "BIANCHI", 9101, false, 500, 0);
                 Percipiente(ente, "NRILCU70A01A944Q", "NERI", 9201, true, 300, 60);
 
@@ -177,31 +177,30 @@ namespace GarviZo.Tests
 
         // Percipiente del 2025 soggetto a CU con un mandato (competenza + 4% di cassa + iva al 22%)
         // e, se c'e' ritenuta, la reversale collegata
-        private static void Percipiente(string ente, string cf, string cognome, int numero, bool ritenuta, decimal competenza, decimal importoRitenuta)
+        private static void Percipiente(int ente, string cf, string cognome, int numero, bool ritenuta, decimal competenza, decimal importoRitenuta)
         {
-            Sql("Insert into AnagraficaPersona (Cognome, Nome, SePersonaFisica, CodiceFiscale, IdEnte, Esercizio) values ('" + cognome + "', 'GIUSEPPE', 1, '" + cf + "', " + ente + ", 2025)",
-                "Insert into TabellaCausali770CU (CodiceCausale, Esercizio, CausaleModello, Descrizione, IdEnte) values ('LA', 2025, 'A', 'Lavoro autonomo', " + ente + ")");
-            string anagrafica = Leggi("max(IdAnagrafica)", "AnagraficaPersona", "CodiceFiscale = '" + cf + "'").Rows[0][0].ToString();
-            string causale = Leggi("max(Id)", "TabellaCausali770CU", "Esercizio = 2025").Rows[0][0].ToString();
-            Sql("Insert into FornitoriCorrispondenti (Esercizio, IdCategoriaFornCorrisp, Codice, IdAnagraficaPersona, Idcausali770CU, SeSoggettoRitenutaFiscale, SeSoggetto770CU, IdEnte) values (2025, 1, " + numero + ", " + anagrafica + ", " + causale + ", " + (ritenuta ? 1 : 0) + ", 1, " + ente + ")");
-            string fornitore = Leggi("max(IdFornCorrisp)", "FornitoriCorrispondenti", "Codice = " + numero).Rows[0][0].ToString();
-            string reversale = "null";
+            Sql("Insert into AnagraficaPersona (Cognome, Nome, SePersonaFisica, CodiceFiscale, IdEnte, Esercizio) values (@Cognome, 'GIUSEPPE', 1, @CodiceFiscale, @IdEnte, 2025)",
+                "@Cognome", cognome, "@CodiceFiscale", cf, "@IdEnte", ente);
+            Sql("Insert into TabellaCausali770CU (CodiceCausale, Esercizio, CausaleModello, Descrizione, IdEnte) values ('LA', 2025, 'A', 'Lavoro autonomo', @IdEnte)", "@IdEnte", ente);
+            object anagrafica = Leggi("max(IdAnagrafica)", "AnagraficaPersona", "CodiceFiscale = @CodiceFiscale", "@CodiceFiscale", cf).Rows[0][0];
+            object causale = Leggi("max(Id)", "TabellaCausali770CU", "Esercizio = 2025").Rows[0][0];
+            Sql("Insert into FornitoriCorrispondenti (Esercizio, IdCategoriaFornCorrisp, Codice, IdAnagraficaPersona, Idcausali770CU, SeSoggettoRitenutaFiscale, SeSoggetto770CU, IdEnte) values (2025, 1, @Codice, @IdAnagraficaPersona, @Idcausali770CU, @SeSoggettoRitenutaFiscale, 1, @IdEnte)",
+                "@Codice", numero, "@IdAnagraficaPersona", anagrafica, "@Idcausali770CU", causale, "@SeSoggettoRitenutaFiscale", ritenuta, "@IdEnte", ente);
+            object fornitore = Leggi("max(IdFornCorrisp)", "FornitoriCorrispondenti", "Codice = @Codice", "@Codice", numero).Rows[0][0];
+            object reversale = null;
             if (ritenuta)
             {
-                Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp) values (2025, 'R', " + numero + ", " + ente + ", '2025-05-10', " + fornitore + ")");
-                reversale = Leggi("max(IdRevMand)", "ReversaliMandati", "Numero = " + numero).Rows[0][0].ToString();
-                Sql("Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, Totale) values (" + reversale + ", 'Ritenuta', " + Cifra(importoRitenuta) + ", " + Cifra(importoRitenuta) + ")");
+                Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp) values (2025, 'R', @Numero, @IdEnte, '2025-05-10', @IdFornCorrisp)",
+                    "@Numero", numero, "@IdEnte", ente, "@IdFornCorrisp", fornitore);
+                reversale = Leggi("max(IdRevMand)", "ReversaliMandati", "Numero = @Numero", "@Numero", numero).Rows[0][0];
+                Sql("Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, Totale) values (@IdRevMand, 'Ritenuta', @Importo, @Importo)", "@IdRevMand", reversale, "@Importo", importoRitenuta);
             }
-            Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp, IdRevMandRitenuta) values (2025, 'M', " + (numero + 1) + ", " + ente + ", '2025-05-10', " + fornitore + ", " + reversale + ")");
-            string mandato = Leggi("max(IdRevMand)", "ReversaliMandati", "Numero = " + (numero + 1)).Rows[0][0].ToString();
+            Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFornCorrisp, IdRevMandRitenuta) values (2025, 'M', @Numero, @IdEnte, '2025-05-10', @IdFornCorrisp, @IdRevMandRitenuta)",
+                "@Numero", numero + 1, "@IdEnte", ente, "@IdFornCorrisp", fornitore, "@IdRevMandRitenuta", reversale);
+            object mandato = Leggi("max(IdRevMand)", "ReversaliMandati", "Numero = @Numero", "@Numero", numero + 1).Rows[0][0];
             decimal cassa = competenza * 0.04m, iva = (competenza + cassa) * 0.22m;
-            Sql("Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, PercentualeCassa, Iva, Totale) values (" + mandato + ", 'Consulenza', "
-                + Cifra(competenza) + ", " + Cifra(cassa) + ", " + Cifra(iva) + ", " + Cifra(competenza + cassa + iva) + ")");
-        }
-
-        private static string Cifra(decimal importo)
-        {
-            return importo.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            Sql("Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, PercentualeCassa, Iva, Totale) values (@IdRevMand, 'Consulenza', @Competenza, @PercentualeCassa, @Iva, @Totale)",
+                "@IdRevMand", mandato, "@Competenza", competenza, "@PercentualeCassa", cassa, "@Iva", iva, "@Totale", competenza + cassa + iva);
         }
 
         private static void Movimento(Form f, string tipo, object da, string a, string causale, string importo)
@@ -216,9 +215,9 @@ namespace GarviZo.Tests
             barra.Items["savetoolStripDett"].PerformClick();
         }
 
-        private static decimal Saldo(string ente, string forma)
+        private static decimal Saldo(int ente, string forma)
         {
-            return Convert.ToDecimal(Leggi("isnull(sum(Totale), 0)", "ViewRiepilogoFormePagamento", "Esercizio = 2097 and IdEnte = " + ente + " and Codice = '" + forma + "'").Rows[0][0]);
+            return Convert.ToDecimal(Leggi("isnull(sum(Totale), 0)", "ViewRiepilogoFormePagamento", "Esercizio = 2097 and IdEnte = @IdEnte and Codice = @Codice", "@IdEnte", ente, "@Codice", forma).Rows[0][0]);
         }
 
         private static string Esito(Form f)

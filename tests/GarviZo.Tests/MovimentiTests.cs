@@ -1,13 +1,16 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DataAccessTier;
 using DataEntityThier;
 using Xunit;
+using static GarviZo.Tests.BilancioTests;
 
 namespace GarviZo.Tests
 {
@@ -31,7 +34,7 @@ namespace GarviZo.Tests
             int cap1 = CreaCapitolo("U", 1000);
             int cap2 = CreaCapitolo("U", 1000);
             int ultimo = Intero("UltimoImpegnoDef", "EsercizioContabile", DoveEsercizio());
-            decimal riepilogo = Importo("MovimentiStanziatiDef", "DatiRiepilogoFin", DoveEsercizio() + " And Mastro = 'U' And Mese = " + Mese());
+            decimal riepilogo = Importo("MovimentiStanziatiDef", "DatiRiepilogoFin", DoveEsercizio() + " And Mastro = 'U' And Mese = @Mese");
 
             DataGridView dgv = GrigliaAccImp();
             AggiungiRiga(dgv, "Acquisto carta", 100, cap1, 22, 0);
@@ -40,20 +43,20 @@ namespace GarviZo.Tests
 
             int idAccImp = Salva(new AccertamentiImpegni(), item, "AccertamentiImpegni");
 
-            DataRow testa = Lettura.GetDatiTable("TipoMovimento, Numero, Esercizio", "AccertamentiImpegni", "IdAccImp = " + idAccImp, "").Tables[0].Rows[0];
+            DataRow testa = Lettura.GetDatiTable("TipoMovimento, Numero, Esercizio", "AccertamentiImpegni", "IdAccImp = @IdAccImp", "", Parametri("@IdAccImp", idAccImp)).Tables[0].Rows[0];
             Assert.Equal("I", testa["TipoMovimento"].ToString().Trim());
             Assert.Equal(ultimo + 1, Convert.ToInt32(testa["Numero"]));
             Assert.Equal(ultimo + 1, Intero("UltimoImpegnoDef", "EsercizioContabile", DoveEsercizio()));
             DataTable dettagli = Lettura.GetDatiTable("D.Totale, D.RimanenzaIva, P.IdPianoContiFinCompetenzaMov", "DettaglioAccertamentiImpegni D Inner Join PianoContiEsercizioAccImp P On P.IdDettAccImp = D.IdDettAccImp",
-                "D.IdAccImp = " + idAccImp, "D.IdDettAccImp").Tables[0];
+                "D.IdAccImp = @IdAccImp", "D.IdDettAccImp", Parametri("@IdAccImp", idAccImp)).Tables[0];
             Assert.Equal(2, dettagli.Rows.Count);
             Assert.Equal(122m, Convert.ToDecimal(dettagli.Rows[0]["Totale"]));
             Assert.Equal(22m, Convert.ToDecimal(dettagli.Rows[0]["RimanenzaIva"]));
             Assert.Equal(cap2, Convert.ToInt32(dettagli.Rows[1]["IdPianoContiFinCompetenzaMov"]));
             // L'iva senza capitolo proprio va sul capitolo dell'imponibile
-            Assert.Equal(122m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap1 + " And Mese = " + Mese()));
-            Assert.Equal(300m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap2 + " And Mese = " + Mese()));
-            Assert.Equal(riepilogo + 422m, Importo("MovimentiStanziatiDef", "DatiRiepilogoFin", DoveEsercizio() + " And Mastro = 'U' And Mese = " + Mese()));
+            Assert.Equal(122m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap1));
+            Assert.Equal(300m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap2));
+            Assert.Equal(riepilogo + 422m, Importo("MovimentiStanziatiDef", "DatiRiepilogoFin", DoveEsercizio() + " And Mastro = 'U' And Mese = @Mese"));
 
             // L'elenco di frmGrid mostra le due righe con il fornitore vuoto e nulla stornato
             MovimentiAccertamentiImpegni elenco = new MovimentiAccertamentiImpegni { Esercizio = DateTime.Today.Year, IdEnte = GlobalEnvironment.IdEnteSelezionato };
@@ -99,13 +102,13 @@ namespace GarviZo.Tests
             righe.Rows[0].Cells["Totale"].Value = 200m;
             int idMandato = SalvaMandato(TestataMandato(idAccImp, righe, 200));
 
-            DataRow testa = Lettura.GetDatiTable("TipoMovimento, Numero, IdAccImp", "ReversaliMandati", "IdRevMand = " + idMandato, "").Tables[0].Rows[0];
+            DataRow testa = Lettura.GetDatiTable("TipoMovimento, Numero, IdAccImp", "ReversaliMandati", "IdRevMand = @IdRevMand", "", Parametri("@IdRevMand", idMandato)).Tables[0].Rows[0];
             Assert.Equal(ultimo + 1, Convert.ToInt32(testa["Numero"]));
             Assert.Equal(idAccImp, Convert.ToInt32(testa["IdAccImp"]));
-            Assert.Equal(300m, Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = " + idAccImp));
+            Assert.Equal(300m, Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = @IdAccImp", "@IdAccImp", idAccImp));
             // Lo stanziato passa all'ordinato
-            Assert.Equal(300m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + Mese()));
-            Assert.Equal(200m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + Mese()));
+            Assert.Equal(300m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
+            Assert.Equal(200m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
         }
 
         [Fact]
@@ -126,12 +129,12 @@ namespace GarviZo.Tests
             int idMandato = SalvaMandato(item);
 
             DataRow reversale = Lettura.GetDatiTable("R.TipoMovimento, D.Competenza, D.Causale, A.TipoMovimento As TipoAcc", "ReversaliMandati M Inner Join ReversaliMandati R On R.IdRevMand = M.IdRevMandRitenuta Inner Join DettaglioReversaliMandati D On D.IdRevMand = R.IdRevMand Inner Join AccertamentiImpegni A On A.IdAccImp = R.IdAccImp",
-                "M.IdRevMand = " + idMandato, "").Tables[0].Rows[0];
+                "M.IdRevMand = @IdRevMand", "", Parametri("@IdRevMand", idMandato)).Tables[0].Rows[0];
             Assert.Equal("R", reversale["TipoMovimento"].ToString().Trim());
             Assert.Equal("A", reversale["TipoAcc"].ToString().Trim());
             Assert.Equal(200m, Convert.ToDecimal(reversale["Competenza"]));
             Assert.Equal("Ritenuta d'acconto", reversale["Causale"].ToString());
-            Assert.Equal(200m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + capRitenuta + " And Mese = " + Mese()));
+            Assert.Equal(200m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", capRitenuta));
         }
 
         [Fact]
@@ -163,12 +166,12 @@ namespace GarviZo.Tests
             Assert.True(dati.ModifyTable(xml, Guid.Empty, "AccertamentiImpegniStorno"));
             int idStorno = dati.DictInt["table1"];
 
-            DataRow testa = Lettura.GetDatiTable("TipoMovimento, Numero, IdAccImp", "AccertamentiImpegniStorno", "IdAccImpStorno = " + idStorno, "").Tables[0].Rows[0];
+            DataRow testa = Lettura.GetDatiTable("TipoMovimento, Numero, IdAccImp", "AccertamentiImpegniStorno", "IdAccImpStorno = @IdAccImpStorno", "", Parametri("@IdAccImpStorno", idStorno)).Tables[0].Rows[0];
             Assert.Equal("SI", testa["TipoMovimento"].ToString().Trim());
             Assert.Equal(ultimo + 1, Convert.ToInt32(testa["Numero"]));
-            Assert.Equal(-200m, Importo("Totale", "DettaglioAccertamentiImpegniStorno", "IdAccImpStorno = " + idStorno));
-            Assert.Equal(300m, Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = " + idAccImp));
-            Assert.Equal(300m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + Mese()));
+            Assert.Equal(-200m, Importo("Totale", "DettaglioAccertamentiImpegniStorno", "IdAccImpStorno = @IdAccImpStorno", "@IdAccImpStorno", idStorno));
+            Assert.Equal(300m, Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = @IdAccImp", "@IdAccImp", idAccImp));
+            Assert.Equal(300m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
         }
 
         [Fact]
@@ -187,7 +190,7 @@ namespace GarviZo.Tests
             mandato["AliquotaPercRitenutaFisc"] = "20";
             int idMandato = SalvaMandato(mandato);
             DataRow ritenuta = Lettura.GetDatiTable("R.IdRevMand, D.IdDettRevMand, D.IdDettAccImp", "ReversaliMandati M Inner Join ReversaliMandati R On R.IdRevMand = M.IdRevMandRitenuta Inner Join DettaglioReversaliMandati D On D.IdRevMand = R.IdRevMand",
-                "M.IdRevMand = " + idMandato, "").Tables[0].Rows[0];
+                "M.IdRevMand = @IdRevMand", "", Parametri("@IdRevMand", idMandato)).Tables[0].Rows[0];
 
             // La griglia di FrmStornoReversaliMandatiOrdinari (rimanenze del mandato)
             DataGridView righe = Griglia(q => q.ReversaliMandatiOrdinariPerStornoGridDetail(idMandato.ToString()));
@@ -211,26 +214,27 @@ namespace GarviZo.Tests
             Assert.True(dati.ModifyTable(xml, Guid.Empty, "ReversaliMandatiStorno"));
             int idStorno = dati.DictInt["table1"];
 
-            Assert.Equal(-1000m, Importo("Totale", "DettaglioReversaliMandatiStorno", "IdRevMandStorno = " + idStorno));
-            Assert.Equal(0m, Importo("RimanenzaCompetenza", "DettaglioReversaliMandati", "IdRevMand = " + idMandato));
+            Assert.Equal(-1000m, Importo("Totale", "DettaglioReversaliMandatiStorno", "IdRevMandStorno = @IdRevMandStorno", "@IdRevMandStorno", idStorno));
+            Assert.Equal(0m, Importo("RimanenzaCompetenza", "DettaglioReversaliMandati", "IdRevMand = @IdRevMand", "@IdRevMand", idMandato));
             // L'importo torna all'impegno e l'ordinato allo stanziato
-            Assert.Equal(1000m, Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = " + idAccImp));
-            Assert.Equal(0m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + Mese()));
-            Assert.Equal(1000m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + Mese()));
+            Assert.Equal(1000m, Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = @IdAccImp", "@IdAccImp", idAccImp));
+            Assert.Equal(0m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
+            Assert.Equal(1000m, Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
             // Lo storno della reversale di ritenuta è collegato a quello del mandato
             DataRow sr = Lettura.GetDatiTable("R.TipoMovimento, R.IdRevMand, D.Competenza", "ReversaliMandatiStorno S Inner Join ReversaliMandatiStorno R On R.IdRevMandStorno = S.IdRevMandRitenutaStorno Inner Join DettaglioReversaliMandatiStorno D On D.IdRevMandStorno = R.IdRevMandStorno",
-                "S.IdRevMandStorno = " + idStorno, "").Tables[0].Rows[0];
+                "S.IdRevMandStorno = @IdRevMandStorno", "", Parametri("@IdRevMandStorno", idStorno)).Tables[0].Rows[0];
             Assert.Equal("SR", sr["TipoMovimento"].ToString().Trim());
             Assert.Equal(Convert.ToInt32(ritenuta["IdRevMand"]), Convert.ToInt32(sr["IdRevMand"]));
             Assert.Equal(-200m, Convert.ToDecimal(sr["Competenza"]));
-            Assert.Equal(0m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + capRitenuta + " And Mese = " + Mese()));
+            Assert.Equal(0m, Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", capRitenuta));
         }
 
         // ---------------------------------------------------------------- preparazione
 
+        // L'esercizio e l'ente della sessione: i parametri @Esercizio e @IdEnte di ParametriSessione
         internal static string DoveEsercizio()
         {
-            return "Esercizio = " + DateTime.Today.Year + " And IdEnte = " + GlobalEnvironment.IdEnteSelezionato;
+            return "Esercizio = @Esercizio And IdEnte = @IdEnte";
         }
 
         internal static int Mese()
@@ -238,38 +242,48 @@ namespace GarviZo.Tests
             return DateTime.Today.Month;
         }
 
-        internal static int Intero(string colonna, string tabella, string dove)
+        // I parametri dei comandi di prova: le coppie "@Nome", valore date e l'esercizio, l'ente e il
+        // mese aperto della sessione (@Esercizio, @IdEnte, @Mese)
+        private static Dictionary<string, object> ParametriSessione(params object[] coppie)
         {
-            return Convert.ToInt32(Lettura.GetDatiTable(colonna, tabella, dove, "").Tables[0].Rows[0][0]);
+            Dictionary<string, object> parametri = Parametri(coppie);
+            parametri["@Esercizio"] = DateTime.Today.Year;
+            parametri["@IdEnte"] = int.Parse(GlobalEnvironment.IdEnteSelezionato);
+            parametri["@Mese"] = Mese();
+            return parametri;
         }
 
-        internal static decimal Importo(string colonna, string tabella, string dove)
+        // Intero, Importo ed Esegui: dopo il testo le coppie "@Nome", valore, con ParametriSessione
+        internal static int Intero(string colonna, string tabella, string dove, params object[] parametri)
         {
-            return Convert.ToDecimal(Lettura.GetDatiTable(colonna, tabella, dove, "").Tables[0].Rows[0][0]);
+            return Convert.ToInt32(Lettura.GetDatiTable(colonna, tabella, dove, "", ParametriSessione(parametri)).Tables[0].Rows[0][0]);
         }
 
-        private static void Esegui(params string[] comandi)
+        internal static decimal Importo(string colonna, string tabella, string dove, params object[] parametri)
         {
-            XElement row = new XElement("row");
-            for (int i = 0; i < comandi.Length; i++)
-                row.Add(new XElement("table" + (i + 1), new XAttribute("name", "Test"), new XAttribute("action", ""), new XAttribute("value", comandi[i])));
-            Assert.True(new ModifyTable().ModifyAction(new XDocument(row), Guid.Empty, false, false, GlobalEnvironment.IdEnteSelezionato));
+            return Convert.ToDecimal(Lettura.GetDatiTable(colonna, tabella, dove, "", ParametriSessione(parametri)).Tables[0].Rows[0][0]);
+        }
+
+        private static void Esegui(string sql, params object[] parametri)
+        {
+            UtilitiesSupport util = new UtilitiesSupport();
+            XElement comando = util.Comando(1, "Test", sql, ParametriSessione(parametri).Select(p => util.Parametro(p.Key, p.Value)));
+            Assert.True(new ModifyTable().ModifyAction(new XDocument(new XElement("row", comando)), Guid.Empty, false, false, GlobalEnvironment.IdEnteSelezionato));
         }
 
         // Un capitolo nuovo dell'esercizio con la previsione data nel mese aperto (e i totali di
         // riepilogo del mese, se mancano)
         internal static int CreaCapitolo(string mastro, decimal previsione)
         {
-            int anno = DateTime.Today.Year;
             int numero = new Random().Next(100000, 999999);
             string codice = "9" + numero;
-            Esegui("Insert Into PianoContiFin (Esercizio, Mastro, Codice, Descrizione, DescrizioneBreve, Titolo, Categoria, Capitolo, Partitaria, IdEnte) Values (" +
-                anno + ", '" + mastro + "', '" + codice + "', 'CAPITOLO DI PROVA', 'PROVA', 9, 9, " + numero + ", null, " + GlobalEnvironment.IdEnteSelezionato + ")");
-            int id = Intero("IdPianoContiFin", "PianoContiFin", "Codice = '" + codice + "' And Mastro = '" + mastro + "'");
-            Esegui("Insert Into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, PrevisioniInizialiCassa) Values (" +
-                anno + ", " + Mese() + ", '" + mastro + "', " + id + ", " + previsione.ToString(CultureInfo.InvariantCulture) + ", " + previsione.ToString(CultureInfo.InvariantCulture) + ")");
-            if (Lettura.GetDatiTable("IdDatiRiepilogoFin", "DatiRiepilogoFin", DoveEsercizio() + " And Mastro = '" + mastro + "' And Mese = " + Mese(), "").Tables[0].Rows.Count == 0)
-                Esegui("Insert Into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte) Values (" + anno + ", '" + mastro + "', " + Mese() + ", " + GlobalEnvironment.IdEnteSelezionato + ")");
+            Esegui("Insert Into PianoContiFin (Esercizio, Mastro, Codice, Descrizione, DescrizioneBreve, Titolo, Categoria, Capitolo, Partitaria, IdEnte) " +
+                "Values (@Esercizio, @Mastro, @Codice, 'CAPITOLO DI PROVA', 'PROVA', 9, 9, @Capitolo, null, @IdEnte)", "@Mastro", mastro, "@Codice", codice, "@Capitolo", numero);
+            int id = Intero("IdPianoContiFin", "PianoContiFin", "Codice = @Codice And Mastro = @Mastro", "@Codice", codice, "@Mastro", mastro);
+            Esegui("Insert Into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, PrevisioniInizialiCassa) " +
+                "Values (@Esercizio, @Mese, @Mastro, @IdPianoContiFin, @Previsione, @Previsione)", "@Mastro", mastro, "@IdPianoContiFin", id, "@Previsione", previsione);
+            if (Lettura.GetDatiTable("IdDatiRiepilogoFin", "DatiRiepilogoFin", DoveEsercizio() + " And Mastro = @Mastro And Mese = @Mese", "", ParametriSessione("@Mastro", mastro)).Tables[0].Rows.Count == 0)
+                Esegui("Insert Into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte) Values (@Esercizio, @Mastro, @Mese, @IdEnte)", "@Mastro", mastro);
             return id;
         }
 
@@ -301,7 +315,7 @@ namespace GarviZo.Tests
             r["Causale"] = causale;
             r["Competenza"] = competenza;
             r["IdPianoContiFinCompetenzaMov"] = idCapitolo;
-            r["CompetenzaCapitoli"] = Lettura.GetDatiTable("Codice", "PianoContiFin", "IdPianoContiFin = " + idCapitolo, "").Tables[0].Rows[0][0].ToString();
+            r["CompetenzaCapitoli"] = Lettura.GetDatiTable("Codice", "PianoContiFin", "IdPianoContiFin = @IdPianoContiFin", "", Parametri("@IdPianoContiFin", idCapitolo)).Tables[0].Rows[0][0].ToString();
             r["DescCompetenzaCapitoli"] = "";
             r["AliquotaPercentualeCassa"] = 0;
             r["PercentualeCassa"] = 0;

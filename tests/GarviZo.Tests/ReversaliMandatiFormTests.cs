@@ -46,15 +46,15 @@ namespace GarviZo.Tests
             int idMandato = EmettiMandato(cap, 300);
 
             DataRow testa = Lettura.GetDatiTable("M.TipoMovimento, M.Numero, M.IdFormePagRisc, A.TipoMovimento As TipoAccImp", "ReversaliMandati M Inner Join AccertamentiImpegni A On A.IdAccImp = M.IdAccImp",
-                "M.IdRevMand = " + idMandato, "").Tables[0].Rows[0];
+                "M.IdRevMand = @IdRevMand", "", BilancioTests.Parametri("@IdRevMand", idMandato)).Tables[0].Rows[0];
             Assert.Equal("M", testa["TipoMovimento"].ToString().Trim());
             Assert.Equal("I", testa["TipoAccImp"].ToString().Trim());
             Assert.Equal(ultimo + 1, Convert.ToInt32(testa["Numero"]));
             // La forma di pagamento predefinita proposta dal form
             Assert.Equal("1", testa["IdFormePagRisc"].ToString().Trim());
             // L'impegno diretto è esaurito dal mandato: tutto ordinato sul capitolo
-            Assert.Equal(0m, MovimentiTests.Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni D Inner Join ReversaliMandati M On M.IdAccImp = D.IdAccImp", "M.IdRevMand = " + idMandato));
-            Assert.Equal(300m, MovimentiTests.Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + MovimentiTests.Mese()));
+            Assert.Equal(0m, MovimentiTests.Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni D Inner Join ReversaliMandati M On M.IdAccImp = D.IdAccImp", "M.IdRevMand = @IdRevMand", "@IdRevMand", idMandato));
+            Assert.Equal(300m, MovimentiTests.Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
 
             // Riaperto in variazione dalla riga della lista
             var f = new FrmReversaliMandatiOrdinari(false);
@@ -89,12 +89,12 @@ namespace GarviZo.Tests
             }
 
             DataRow storno = Lettura.GetDatiTable("S.TipoMovimento, D.Totale", "ReversaliMandatiStorno S Inner Join DettaglioReversaliMandatiStorno D On D.IdRevMandStorno = S.IdRevMandStorno",
-                "S.IdRevMand = " + idMandato, "").Tables[0].Rows[0];
+                "S.IdRevMand = @IdRevMand", "", BilancioTests.Parametri("@IdRevMand", idMandato)).Tables[0].Rows[0];
             Assert.Equal("SM", storno["TipoMovimento"].ToString().Trim());
             Assert.Equal(-400m, Convert.ToDecimal(storno["Totale"]));
-            Assert.Equal(0m, MovimentiTests.Importo("RimanenzaCompetenza", "DettaglioReversaliMandati", "IdRevMand = " + idMandato));
-            Assert.Equal(400m, MovimentiTests.Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni D Inner Join ReversaliMandati M On M.IdAccImp = D.IdAccImp", "M.IdRevMand = " + idMandato));
-            Assert.Equal(0m, MovimentiTests.Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + MovimentiTests.Mese()));
+            Assert.Equal(0m, MovimentiTests.Importo("RimanenzaCompetenza", "DettaglioReversaliMandati", "IdRevMand = @IdRevMand", "@IdRevMand", idMandato));
+            Assert.Equal(400m, MovimentiTests.Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni D Inner Join ReversaliMandati M On M.IdAccImp = D.IdAccImp", "M.IdRevMand = @IdRevMand", "@IdRevMand", idMandato));
+            Assert.Equal(0m, MovimentiTests.Importo("Ordinativi", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
         }
 
         // ---------------------------------------------------------------- preparazione
@@ -103,7 +103,7 @@ namespace GarviZo.Tests
         // col pulsante nuovo, capitolo, causale e importo, conferma della riga, poi Salva
         private int EmettiMandato(int idCapitolo, decimal importo)
         {
-            string codice = Lettura.GetDatiTable("Codice", "PianoContiFin", "IdPianoContiFin = " + idCapitolo, "").Tables[0].Rows[0][0].ToString().Trim();
+            string codice = Lettura.GetDatiTable("Codice", "PianoContiFin", "IdPianoContiFin = @IdPianoContiFin", "", BilancioTests.Parametri("@IdPianoContiFin", idCapitolo)).Tables[0].Rows[0][0].ToString().Trim();
             var f = new FrmReversaliMandatiOrdinari(false);
             f.GridChoice = "reversali/mandati ordinari";
             f.Modalita = "nuovo";
@@ -121,7 +121,7 @@ namespace GarviZo.Tests
                 Assert.True(f.Salva(), string.Join(" | ", m.Testi));
                 Assert.DoesNotContain(m.Testi, t => t.StartsWith("Salvataggio non eseguito") || t.StartsWith("Impossibile"));
             }
-            return Convert.ToInt32(Lettura.GetDatiTable("D.IdRevMand", "DettaglioReversaliMandati D", "D.IdPianoContiFinCompetenzaMov = " + idCapitolo, "").Tables[0].Rows[0][0]);
+            return Convert.ToInt32(Lettura.GetDatiTable("D.IdRevMand", "DettaglioReversaliMandati D", "D.IdPianoContiFinCompetenzaMov = @IdPianoContiFin", "", BilancioTests.Parametri("@IdPianoContiFin", idCapitolo)).Tables[0].Rows[0][0]);
         }
 
         private static Control Controllo(Form f, string nome)

@@ -54,7 +54,7 @@ namespace GarviZo.Tests
                 f.Salva();
                 Assert.Contains(m.Testi, t => t.StartsWith("Storno imponibile maggiore della rimanenza"));
                 Assert.False(f.IsDisposed);
-                Assert.Empty(Lettura.GetDatiTable("IdAccImpStorno", "AccertamentiImpegniStorno", "IdAccImp = " + idAccImp, "").Tables[0].Rows);
+                Assert.Empty(Lettura.GetDatiTable("IdAccImpStorno", "AccertamentiImpegniStorno", "IdAccImp = @IdAccImp", "", Parametri("@IdAccImp", idAccImp)).Tables[0].Rows);
 
                 ImportoRiga(f, 200);
                 Assert.True(f.Salva(), string.Join(" | ", m.Testi));
@@ -62,11 +62,11 @@ namespace GarviZo.Tests
             }
 
             DataRow storno = Lettura.GetDatiTable("S.TipoMovimento, D.Totale", "AccertamentiImpegniStorno S Inner Join DettaglioAccertamentiImpegniStorno D On D.IdAccImpStorno = S.IdAccImpStorno",
-                "S.IdAccImp = " + idAccImp, "").Tables[0].Rows[0];
+                "S.IdAccImp = @IdAccImp", "", Parametri("@IdAccImp", idAccImp)).Tables[0].Rows[0];
             Assert.Equal("SI", storno["TipoMovimento"].ToString().Trim());
             Assert.Equal(-200m, Convert.ToDecimal(storno["Totale"]));
-            Assert.Equal(300m, MovimentiTests.Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = " + idAccImp));
-            Assert.Equal(300m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + MovimentiTests.Mese()));
+            Assert.Equal(300m, MovimentiTests.Importo("RimanenzaCompetenza", "DettaglioAccertamentiImpegni", "IdAccImp = @IdAccImp", "@IdAccImp", idAccImp));
+            Assert.Equal(300m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
         }
 
         [Fact]
@@ -79,10 +79,10 @@ namespace GarviZo.Tests
             // L'impegno dell'anno prima riportato a residuo in questo esercizio (come lo lascia il
             // riaccertamento: testata dell'anno prima, capitoli e collegamento nell'esercizio
             // nuovo), con l'esercizio precedente chiuso
-            Sql("Update AccertamentiImpegni Set Esercizio = " + (anno - 1) + " Where IdAccImp = " + idResiduo,
-                "Insert Into LinkEserciziAccimp (EsercizioPrec, EsercizioNew, IdAccimpNew) Values (" + (anno - 1) + ", " + anno + ", " + idResiduo + ")",
-                "Update DatiContabiliFin Set InizialeResidui = 400, StanziatoResiduiDef = 400 Where IdPianoContiFin = " + cap + " And Mese = " + MovimentiTests.Mese(),
-                "Update EsercizioContabile Set DataChiusura = '" + (anno - 1) + "-12-31' Where Esercizio = " + (anno - 1));
+            Sql("Update AccertamentiImpegni Set Esercizio = @Esercizio Where IdAccImp = @IdAccImp", "@Esercizio", anno - 1, "@IdAccImp", idResiduo);
+            Sql("Insert Into LinkEserciziAccimp (EsercizioPrec, EsercizioNew, IdAccimpNew) Values (@EsercizioPrec, @EsercizioNew, @IdAccImp)", "@EsercizioPrec", anno - 1, "@EsercizioNew", anno, "@IdAccImp", idResiduo);
+            Sql("Update DatiContabiliFin Set InizialeResidui = 400, StanziatoResiduiDef = 400 Where IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap, "@Mese", MovimentiTests.Mese());
+            Sql("Update EsercizioContabile Set DataChiusura = @DataChiusura Where Esercizio = @Esercizio", "@DataChiusura", new DateTime(anno - 1, 12, 31), "@Esercizio", anno - 1);
 
             using (var m = new Messaggi())
             {
@@ -98,13 +98,13 @@ namespace GarviZo.Tests
                 Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
             }
 
-            Assert.Empty(Lettura.GetDatiTable("IdAccImp", "AccertamentiImpegni", "IdAccImp = " + idResiduo, "").Tables[0].Rows);
-            Assert.Empty(Lettura.GetDatiTable("IdDettAccImp", "DettaglioAccertamentiImpegni", "IdAccImp = " + idResiduo, "").Tables[0].Rows);
-            Assert.Empty(Lettura.GetDatiTable("IdLinkEserciziAccImp", "LinkEserciziAccimp", "IdAccimpNew = " + idResiduo, "").Tables[0].Rows);
-            Assert.Equal(0m, MovimentiTests.Importo("InizialeResidui", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + MovimentiTests.Mese()));
-            Assert.Equal(0m, MovimentiTests.Importo("StanziatoResiduiDef", "DatiContabiliFin", "IdPianoContiFin = " + cap + " And Mese = " + MovimentiTests.Mese()));
+            Assert.Empty(Lettura.GetDatiTable("IdAccImp", "AccertamentiImpegni", "IdAccImp = @IdAccImp", "", Parametri("@IdAccImp", idResiduo)).Tables[0].Rows);
+            Assert.Empty(Lettura.GetDatiTable("IdDettAccImp", "DettaglioAccertamentiImpegni", "IdAccImp = @IdAccImp", "", Parametri("@IdAccImp", idResiduo)).Tables[0].Rows);
+            Assert.Empty(Lettura.GetDatiTable("IdLinkEserciziAccImp", "LinkEserciziAccimp", "IdAccimpNew = @IdAccImp", "", Parametri("@IdAccImp", idResiduo)).Tables[0].Rows);
+            Assert.Equal(0m, MovimentiTests.Importo("InizialeResidui", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
+            Assert.Equal(0m, MovimentiTests.Importo("StanziatoResiduiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
             // L'impegno di competenza resta
-            Assert.Single(Lettura.GetDatiTable("IdAccImp", "AccertamentiImpegni", "IdAccImp = " + idCompetenza, "").Tables[0].Rows);
+            Assert.Single(Lettura.GetDatiTable("IdAccImp", "AccertamentiImpegni", "IdAccImp = @IdAccImp", "", Parametri("@IdAccImp", idCompetenza)).Tables[0].Rows);
         }
 
         [Fact]
@@ -133,7 +133,7 @@ namespace GarviZo.Tests
                 Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
             }
 
-            DataTable abbinate = Lettura.GetDatiTable("IdReversale", "ProvvedimentiCompensazionePartiteGiro", "IdReversaleStorno = " + idStorno, "").Tables[0];
+            DataTable abbinate = Lettura.GetDatiTable("IdReversale", "ProvvedimentiCompensazionePartiteGiro", "IdReversaleStorno = @IdReversaleStorno", "", Parametri("@IdReversaleStorno", idStorno)).Tables[0];
             Assert.Single(abbinate.Rows);
             Assert.Equal(idReversale, Convert.ToInt32(abbinate.Rows[0][0]));
         }
@@ -163,16 +163,16 @@ namespace GarviZo.Tests
 
         private static int Ritenuta(int idMandato)
         {
-            return MovimentiTests.Intero("IdRevMandRitenuta", "ReversaliMandati", "IdRevMand = " + idMandato);
+            return MovimentiTests.Intero("IdRevMandRitenuta", "ReversaliMandati", "IdRevMand = @IdRevMand", "@IdRevMand", idMandato);
         }
 
         // Storno dell'intero mandato con la sua ritenuta: restituisce lo storno della reversale
         private static int StornoConRitenuta(int idMandato, int idCapitoloRitenuta)
         {
             DataRow ritenuta = Lettura.GetDatiTable("R.IdRevMand, D.IdDettRevMand, D.IdDettAccImp, D.Competenza", "ReversaliMandati M Inner Join ReversaliMandati R On R.IdRevMand = M.IdRevMandRitenuta Inner Join DettaglioReversaliMandati D On D.IdRevMand = R.IdRevMand",
-                "M.IdRevMand = " + idMandato, "").Tables[0].Rows[0];
+                "M.IdRevMand = @IdRevMand", "", Parametri("@IdRevMand", idMandato)).Tables[0].Rows[0];
             DataGridView righe = MovimentiTests.Griglia(q => q.ReversaliMandatiOrdinariPerStornoGridDetail(idMandato.ToString()));
-            Hashtable item = MovimentiTests.TestataStornoMandato(idMandato, righe, MovimentiTests.Importo("Totale", "DettaglioReversaliMandati", "IdRevMand = " + idMandato));
+            Hashtable item = MovimentiTests.TestataStornoMandato(idMandato, righe, MovimentiTests.Importo("Totale", "DettaglioReversaliMandati", "IdRevMand = @IdRevMand", "@IdRevMand", idMandato));
             item["ImpRitenuta"] = Convert.ToDecimal(ritenuta["Competenza"]).ToString();
             item["RimanenzaRitenuta"] = item["ImpRitenuta"];
             item["mIdMovRitenuta"] = ritenuta["IdRevMand"].ToString();
@@ -186,7 +186,7 @@ namespace GarviZo.Tests
             Assert.True(new StornoReversaliMandati().generaXmlInsert(item, out xml, out messaggio), messaggio);
             DataInterface dati = new DataInterface();
             Assert.True(dati.ModifyTable(xml, Guid.Empty, "ReversaliMandatiStorno"));
-            return MovimentiTests.Intero("IdRevMandRitenutaStorno", "ReversaliMandatiStorno", "IdRevMandStorno = " + dati.DictInt["table1"]);
+            return MovimentiTests.Intero("IdRevMandRitenutaStorno", "ReversaliMandatiStorno", "IdRevMandStorno = @IdRevMandStorno", "@IdRevMandStorno", dati.DictInt["table1"]);
         }
 
         // Apre la lista della voce dall'albero
