@@ -85,7 +85,7 @@ namespace GarviZo.Tests
         }
 
         // righe scritte dal test, cancellate alla fine
-        private readonly List<string> cancellazioni = new List<string>();
+        private readonly List<Action> cancellazioni = new List<Action>();
         private static readonly Dictionary<string, string> chiavi = new Dictionary<string, string>
         {
             { "AccertamentiImpegni", "IdAccImp" }, { "DettaglioAccertamentiImpegni", "IdDettAccImp" }, { "PianoContiEsercizioAccImp", "Id" },
@@ -95,43 +95,48 @@ namespace GarviZo.Tests
 
         public void Dispose()
         {
-            foreach (string sql in Enumerable.Reverse(cancellazioni))
-                Esegui(sql, false);
+            foreach (Action cancella in Enumerable.Reverse(cancellazioni))
+                cancella();
         }
 
-        private int Esegui(string sql, bool identity)
+        private readonly UtilitiesSupport util = new UtilitiesSupport();
+
+        // comando con i suoi parametri (util.Parametro)
+        private int Esegui(string sql, bool identity, params XElement[] parametri)
         {
             XElement t = new XElement("table1", new XAttribute("name", "Test"), new XAttribute("action", identity ? "insertSQL" : ""),
-                new XAttribute("value", sql), new XAttribute("auto", identity ? "yes" : "no"), new XAttribute("primarykeytype", "int32"));
+                new XAttribute("value", sql), new XAttribute("auto", identity ? "yes" : "no"), new XAttribute("primarykeytype", "int32"), parametri);
             using (var m = new Messaggi())
                 Assert.True(dati.ModifyTable(new XDocument(new XElement("row", t)), Program.idutente, "Movimenti"), string.Join(" | ", m.Testi));
             return identity ? dati.DictInt["table1"] : 0;
         }
 
-        // riga scritta come la scrive ModifyTable (insertSQL); restituisce l'identity
-        private int Inserisci(string tabella, string colonne, string valori)
+        // riga scritta come la scrive ModifyTable (insertSQL), i valori nell'ordine delle colonne nei
+        // parametri @colonna; restituisce l'identity
+        private int Inserisci(string tabella, string colonne, params object[] valori)
         {
-            int id = Esegui("Insert into " + tabella + " (" + colonne + ") values (" + valori + ")", true);
-            cancellazioni.Add("Delete from " + tabella + " where " + chiavi[tabella] + " = " + id);
+            string[] nomi = colonne.Split(',').Select(c => "@" + c.Trim()).ToArray();
+            int id = Esegui("Insert into " + tabella + " (" + colonne + ") values (" + string.Join(", ", nomi) + ")", true, nomi.Select((n, i) => util.Parametro(n, valori[i])).ToArray());
+            cancellazioni.Add(() => Esegui("Delete from " + tabella + " where " + chiavi[tabella] + " = @Id", false, util.Parametro("@Id", id)));
             return id;
         }
 
         // accertamento/impegno dell'esercizio dato con un dettaglio sul capitolo e sul piano conti degli anni dati
-        private int AccImp(string tipo, int numero, int esercizio, decimal competenza, decimal rimanenza, int idCapitolo, string idFornitore, params int[] anniPiano)
+        private int AccImp(string tipo, int numero, int esercizio, decimal competenza, decimal rimanenza, int idCapitolo, int? idFornitore, params int[] anniPiano)
         {
             int id = Inserisci("AccertamentiImpegni", "Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, SeChiuso, SeAttivoContabIscritti, IdFornCorrisp",
-                esercizio + ", '" + tipo + "', " + numero + ", 1, '" + esercizio + "-01-15', 0, 0, " + idFornitore);
+                esercizio, tipo, numero, 1, new DateTime(esercizio, 1, 15), false, false, idFornitore);
             int idDett = Inserisci("DettaglioAccertamentiImpegni", "IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza, PercentualeCassa, Iva, Spese, RimanenzaPercentuale, RimanenzaIva, RimanenzaSpese",
-                id + ", 'CAUSALE " + tipo + numero + "', " + competenza + ", " + competenza + ", " + rimanenza + ", 0, 0, 0, 0, 0, 0");
+                id, "CAUSALE " + tipo + numero, competenza, competenza, rimanenza, 0m, 0m, 0m, 0m, 0m, 0m);
             foreach (int a in anniPiano)
-                Inserisci("PianoContiEsercizioAccImp", "IdDettAccImp, Esercizio, IdPianoContiFinCompetenzaMov, IdEnte", idDett + ", " + a + ", " + idCapitolo + ", 1");
+                Inserisci("PianoContiEsercizioAccImp", "IdDettAccImp, Esercizio, IdPianoContiFinCompetenzaMov, IdEnte", idDett, a, idCapitolo, 1);
             return id;
         }
 
         private int Capitolo(int esercizio, string mastro, string codice)
         {
             return Inserisci("PianoContiFin", "Esercizio, Mastro, Codice, Descrizione, DescrizioneBreve, Titolo, Categoria, Capitolo, IdEnte",
-                esercizio + ", '" + mastro + "', '" + codice + "', 'CAPITOLO " + codice + "', '" + codice + "', 9, 9, " + codice + ", " + Program.idEnteAccessoLogIn);
+                esercizio, mastro, codice, "CAPITOLO " + codice, codice, 9, 9, int.Parse(codice), int.Parse(Program.idEnteAccessoLogIn));
         }
 
         [Fact]
@@ -142,7 +147,7 @@ namespace GarviZo.Tests
             {
                 principale.ApriNodo(Nodo(principale, "Codici disponibilità liquide"));
                 frmGrid griglia = Assert.IsType<frmGrid>(principale.ActiveMdiChild);
-                DataTable forme = dati.returnData("IdFormePagamento", "TabellaFormePagamento", "Esercizio = " + anno + " And IdEnte = 1", "");
+                DataTable forme = dati.returnData("IdFormePagamento", "TabellaFormePagamento", "Esercizio = @Esercizio And IdEnte = 1", "", BilancioTests.Parametri("@Esercizio", anno));
                 Assert.Equal(forme.Rows.Count, Righe(griglia).Rows.Count);
                 Assert.Contains(Righe(griglia).Rows.Cast<DataRow>(), r => r["Descrizione"].ToString() == "BANCA - CONTO DI TESORERIA");
 
@@ -222,7 +227,7 @@ namespace GarviZo.Tests
             FrmPrincipale principale = Sessione.Apri();
             Program.collegamTiIscritti = false;
             int capitolo = Capitolo(anno, "E", "9812");
-            int idAcc = AccImp("A", 9812, anno, 300m, 300m, capitolo, "null", anno);
+            int idAcc = AccImp("A", 9812, anno, 300m, 300m, capitolo, null, anno);
             using (var m = new Messaggi())
             {
                 principale.ApriNodo(Nodo(principale, "Accertamenti per contab. ricevute"));
@@ -245,7 +250,7 @@ namespace GarviZo.Tests
                 Assert.Equal("Conferma salvataggio?", m.Ultimo);
                 DataRow riga = Assert.Single(Righe(griglia).Rows.Cast<DataRow>(), r => Convert.ToInt32(r["IdAccImp"]) == idAcc);
                 Assert.Equal(anno - 2, Convert.ToInt32(riga["AnnoDa"]));
-                Assert.True(Convert.ToBoolean(dati.returnData("SeAttivoContabIscritti", "AccertamentiImpegni", "IdAccImp = " + idAcc, "").Rows[0][0]));
+                Assert.True(Convert.ToBoolean(dati.returnData("SeAttivoContabIscritti", "AccertamentiImpegni", "IdAccImp = @IdAccImp", "", BilancioTests.Parametri("@IdAccImp", idAcc)).Rows[0][0]));
             }
             principale.Dispose();
         }
@@ -283,13 +288,13 @@ namespace GarviZo.Tests
         public void CancellazioneFornitoriNonMovimentati_EliminaSoloIlFornitoreScelto()
         {
             FrmPrincipale principale = Sessione.Apri();
-            int categoria = Inserisci("TabellaCategorieFornCorrisp", "Categoria, Esercizio, Descrizione, IdEnte, SeAssociatoIscritti", "'T5', " + anno + ", 'CATEGORIA ANA05', 1, 0");
+            int categoria = Inserisci("TabellaCategorieFornCorrisp", "Categoria, Esercizio, Descrizione, IdEnte, SeAssociatoIscritti", "T5", anno, "CATEGORIA ANA05", 1, false);
             // la funzione elimina il fornitore insieme alla sua persona dell'anagrafica
-            Func<string, int> fornitore = codice => Inserisci("FornitoriCorrispondenti", "Esercizio, IdCategoriaFornCorrisp, IdEnte, CodiceRicerca, IdAnagraficaPersona", anno + ", " + categoria + ", 1, '" + codice + "', " +
-                Inserisci("AnagraficaPersona", "SePersonaFisica, Cognome, Nome", "1, '" + codice + "', 'PROVA'"));
+            Func<string, int> fornitore = codice => Inserisci("FornitoriCorrispondenti", "Esercizio, IdCategoriaFornCorrisp, IdEnte, CodiceRicerca, IdAnagraficaPersona", anno, categoria, 1, codice,
+                Inserisci("AnagraficaPersona", "SePersonaFisica, Cognome, Nome", true, codice, "PROVA"));
             int fermo = fornitore("ANA05FERMO");
             int movimentato = fornitore("ANA05MOVIM");
-            AccImp("I", 9805, anno, 10m, 10m, Capitolo(anno, "U", "9805"), movimentato.ToString(), anno);
+            AccImp("I", 9805, anno, 10m, 10m, Capitolo(anno, "U", "9805"), movimentato, anno);
             using (var m = new Messaggi())
             {
                 principale.ApriNodo(Nodo(principale, "Cancellazione fornitori/corrispondenti non movimentati"));
@@ -302,8 +307,8 @@ namespace GarviZo.Tests
                 principale.EseguiPulsante("deletetoolstripbutton");
                 Assert.Equal("Conferma eliminazione dei fornitori/corrispondenti selezionati?", m.Ultimo);
             }
-            Assert.Equal(0, dati.returnData("IdFornCorrisp", "FornitoriCorrispondenti", "IdFornCorrisp = " + fermo, "").Rows.Count);
-            Assert.Equal(1, dati.returnData("IdFornCorrisp", "FornitoriCorrispondenti", "IdFornCorrisp = " + movimentato, "").Rows.Count);
+            Assert.Equal(0, dati.returnData("IdFornCorrisp", "FornitoriCorrispondenti", "IdFornCorrisp = @IdFornCorrisp", "", BilancioTests.Parametri("@IdFornCorrisp", fermo)).Rows.Count);
+            Assert.Equal(1, dati.returnData("IdFornCorrisp", "FornitoriCorrispondenti", "IdFornCorrisp = @IdFornCorrisp", "", BilancioTests.Parametri("@IdFornCorrisp", movimentato)).Rows.Count);
             principale.Dispose();
         }
     
@@ -314,8 +319,8 @@ namespace GarviZo.Tests
         {
             FrmPrincipale principale = Sessione.Apri();
             int capitolo = Capitolo(anno, "U", "9804");
-            AccImp("I", 9803, anno - 1, 50m, 50m, capitolo, "null", anno - 1, anno);
-            AccImp("I", 9804, anno - 1, 100m, 80m, capitolo, "null", anno - 1, anno);
+            AccImp("I", 9803, anno - 1, 50m, 50m, capitolo, null, anno - 1, anno);
+            AccImp("I", 9804, anno - 1, 100m, 80m, capitolo, null, anno - 1, anno);
             using (var m = new Messaggi())
             {
                 principale.ApriNodo(Nodo(principale, "Controllo allineamento movimenti residui"));
@@ -337,8 +342,8 @@ namespace GarviZo.Tests
             FrmPrincipale principale = Sessione.Apri(2);
             foreach (var c in new[] { new { Codice = "9806", Residui = 1000m }, new { Codice = "9807", Residui = 500m } })
             {
-                Inserisci("DatiContabiliFin", "Esercizio, Mese, Mastro, IdPianoContiFin, InizialeResidui", anno + ", " + Program.meseAperto + ", 'U', " + Capitolo(anno, "U", c.Codice) + ", " + c.Residui);
-                Inserisci("DatiContabiliFin", "Esercizio, Mese, Mastro, IdPianoContiFin, MovimentiStanziatiDef, StanziatoResiduiDef", (anno - 1) + ", 12, 'U', " + Capitolo(anno - 1, "U", c.Codice) + ", 400, 100");
+                Inserisci("DatiContabiliFin", "Esercizio, Mese, Mastro, IdPianoContiFin, InizialeResidui", anno, Program.meseAperto, "U", Capitolo(anno, "U", c.Codice), c.Residui);
+                Inserisci("DatiContabiliFin", "Esercizio, Mese, Mastro, IdPianoContiFin, MovimentiStanziatiDef, StanziatoResiduiDef", anno - 1, 12, "U", Capitolo(anno - 1, "U", c.Codice), 400m, 100m);
             }
             using (var m = new Messaggi())
             {
@@ -357,7 +362,7 @@ namespace GarviZo.Tests
         {
             FrmPrincipale principale = Sessione.Apri();
             int persona = Inserisci("AnagraficaPersona", "SePersonaFisica, Cognome, Nome, Sesso, DataNascita, BelfioreNascita",
-                "1, 'VERDI', 'GIANFRANCA', 'F', '1975-06-05', 'F205'");
+                true, "VERDI", "GIANFRANCA", "F", new DateTime(1975, 6, 5), "F205");
             using (var m = new Messaggi())
             {
                 principale.ApriNodo(Nodo(principale, "Utilità di sistema"));
@@ -369,7 +374,7 @@ namespace GarviZo.Tests
                 f.Close();
             }
             // simulazione: nulla e' scritto
-            Assert.Equal(DBNull.Value, dati.returnData("CodiceFiscale", "AnagraficaPersona", "IdAnagrafica = " + persona, "").Rows[0][0]);
+            Assert.Equal(DBNull.Value, dati.returnData("CodiceFiscale", "AnagraficaPersona", "IdAnagrafica = @IdAnagrafica", "", BilancioTests.Parametri("@IdAnagrafica", persona)).Rows[0][0]);
             principale.Dispose();
         }
 

@@ -21,7 +21,7 @@ namespace GarviZo.Tests
     public class StampeTests : IDisposable
     {
         private readonly int anno = DateTime.Today.Year;
-        private readonly List<string> cancellazioni = new List<string>();
+        private readonly List<Action> cancellazioni = new List<Action>();
         private readonly FrmPrincipale principale;
         // gli errori SQL arrivano come MessageBox: chiusi e annotati invece di bloccare il test
         private readonly Messaggi messaggi;
@@ -35,27 +35,32 @@ namespace GarviZo.Tests
 
         public void Dispose()
         {
-            foreach (string sql in Enumerable.Reverse(cancellazioni))
-                Esegui(sql, false);
+            foreach (Action cancella in Enumerable.Reverse(cancellazioni))
+                cancella();
             messaggi.Dispose();
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is ReportViewer).ToList())
                 f.Close();
             principale.Close();
         }
 
-        // una riga scritta con l'insertSQL di ModifyTable; restituisce l'identity
-        private int Inserisci(string tabella, string chiave, string colonne, string valori)
+        private readonly UtilitiesSupport util = new UtilitiesSupport();
+
+        // una riga scritta con l'insertSQL di ModifyTable, i valori nell'ordine delle colonne nei
+        // parametri @colonna; restituisce l'identity
+        private int Inserisci(string tabella, string chiave, string colonne, params object[] valori)
         {
-            int id = Esegui("Insert into " + tabella + " (" + colonne + ") values (" + valori + ")", true);
-            cancellazioni.Add("Delete from " + tabella + " where " + chiave + " = " + id);
+            string[] nomi = colonne.Split(',').Select(c => "@" + c.Trim()).ToArray();
+            int id = Esegui("Insert into " + tabella + " (" + colonne + ") values (" + string.Join(", ", nomi) + ")", true, nomi.Select((n, i) => util.Parametro(n, valori[i])).ToArray());
+            cancellazioni.Add(() => Esegui("Delete from " + tabella + " where " + chiave + " = @Id", false, util.Parametro("@Id", id)));
             return id;
         }
 
-        private int Esegui(string sql, bool identity)
+        // comando con i suoi parametri (util.Parametro)
+        private int Esegui(string sql, bool identity, params XElement[] parametri)
         {
             DataInterface dati = new DataInterface();
             XElement t = new XElement("table1", new XAttribute("name", "Test"), new XAttribute("action", identity ? "insertSQL" : ""),
-                new XAttribute("value", sql), new XAttribute("auto", identity ? "yes" : "no"), new XAttribute("primarykeytype", "int32"));
+                new XAttribute("value", sql), new XAttribute("auto", identity ? "yes" : "no"), new XAttribute("primarykeytype", "int32"), parametri);
             Assert.True(dati.ModifyTable(new XDocument(new XElement("row", t)), Program.idutente, "Movimenti"), string.Join(" | ", messaggi.Testi));
             return identity ? dati.DictInt["table1"] : 0;
         }
@@ -63,28 +68,26 @@ namespace GarviZo.Tests
         private int Capitolo(string mastro, string codice, int titolo, int categoria)
         {
             return Inserisci("PianoContiFin", "IdPianoContiFin", "Esercizio, Mastro, Codice, Descrizione, DescrizioneBreve, Titolo, Categoria, Capitolo, Partitaria, IdEnte",
-                anno + ", '" + mastro + "', '" + codice + "', 'CAPITOLO " + codice + "', '" + codice + "', " + titolo + ", " + categoria + ", " + codice + ", null, 1");
+                anno, mastro, codice, "CAPITOLO " + codice, codice, titolo, categoria, int.Parse(codice), null, 1);
         }
 
         // accertamento/impegno con un dettaglio sul capitolo, imputato all'anno corrente
-        private int[] AccImp(string tipo, int numero, decimal importo, int idCapitolo, int esercizio = 0, string data = null)
+        private int[] AccImp(string tipo, int numero, decimal importo, int idCapitolo, int esercizio = 0, DateTime? data = null)
         {
             int id = Inserisci("AccertamentiImpegni", "IdAccImp", "Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, SeChiuso, SeAttivoContabIscritti",
-                (esercizio == 0 ? anno : esercizio) + ", '" + tipo + "', " + numero + ", 1, '" + (data ?? DateTime.Today.ToString("yyyy-MM-dd")) + "', 0, 0");
-            string imp = importo.ToString(CultureInfo.InvariantCulture);
+                esercizio == 0 ? anno : esercizio, tipo, numero, 1, data ?? DateTime.Today, false, false);
             int idDett = Inserisci("DettaglioAccertamentiImpegni", "IdDettAccImp", "IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza",
-                id + ", 'CAUSALE " + tipo + numero + "', " + imp + ", " + imp + ", " + imp);
-            Inserisci("PianoContiEsercizioAccImp", "Id", "IdDettAccImp, Esercizio, IdPianoContiFinCompetenzaMov, IdEnte", idDett + ", " + anno + ", " + idCapitolo + ", 1");
+                id, "CAUSALE " + tipo + numero, importo, importo, importo);
+            Inserisci("PianoContiEsercizioAccImp", "Id", "IdDettAccImp, Esercizio, IdPianoContiFinCompetenzaMov, IdEnte", idDett, anno, idCapitolo, 1);
             return new[] { id, idDett };
         }
 
         private int RevMand(string tipo, int numero, decimal importo, int idCapitolo, int[] accImp)
         {
             int id = Inserisci("ReversaliMandati", "IdRevMand", "Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdAccImp",
-                anno + ", '" + tipo + "', " + numero + ", 1, '" + DateTime.Today.ToString("yyyy-MM-dd") + "', '1', " + accImp[0]);
-            string imp = importo.ToString(CultureInfo.InvariantCulture);
+                anno, tipo, numero, 1, DateTime.Today, "1", accImp[0]);
             Inserisci("DettaglioReversaliMandati", "IdDettRevMand", "IdRevMand, IdDettAccImp, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale",
-                id + ", " + accImp[1] + ", 'CAUSALE " + tipo + numero + "', " + imp + ", " + idCapitolo + ", " + imp);
+                id, accImp[1], "CAUSALE " + tipo + numero, importo, idCapitolo, importo);
             return id;
         }
 
@@ -111,7 +114,7 @@ namespace GarviZo.Tests
             RevMand("M", 9001, 120.50m, capitolo, impegno);
             RevMand("M", 9002, 80m, capitolo, impegno);
             // la maschera carica le categorie dei fornitori dell'anno
-            Inserisci("TabellaCategorieFornCorrisp", "Id", "Categoria, Esercizio, Descrizione, IdEnte, SeAssociatoIscritti", "'T9', " + anno + ", 'CATEGORIA DI PROVA', 1, 0");
+            Inserisci("TabellaCategorieFornCorrisp", "Id", "Categoria, Esercizio, Descrizione, IdEnte, SeAssociatoIscritti", "T9", anno, "CATEGORIA DI PROVA", 1, false);
 
             {
                 var f = new FrmStampaMovimenti();
@@ -266,8 +269,8 @@ namespace GarviZo.Tests
         public void LibroGiornale_PdfEsportatoConISoliMovimentiDelPeriodo()
         {
             int capitolo = Capitolo("E", "9908", 9, 9);
-            AccImp("A", 9101, 100m, capitolo, 0, anno + "-01-10");
-            AccImp("A", 9102, 200m, capitolo, 0, anno + "-01-20");
+            AccImp("A", 9101, 100m, capitolo, 0, new DateTime(anno, 1, 10));
+            AccImp("A", 9102, 200m, capitolo, 0, new DateTime(anno, 1, 20));
             string cartella = Path.Combine(Path.GetTempPath(), "libro" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(cartella);
             try
@@ -298,20 +301,20 @@ namespace GarviZo.Tests
         public void ListaRitenute_IlReportRiceveIMandatiDelMeseConLaRitenuta()
         {
             int capitolo = Capitolo("U", "9909", 9, 9);
-            int ritenutaFiscale = Inserisci("TabellaRitenuteFiscali", "Id", "CodiceRitenuta, Esercizio, Descrizione, IdEnte", "'Z09', " + anno + ", 'RITENUTA PRN09', 1");
-            int categoria = Inserisci("TabellaCategorieFornCorrisp", "Id", "Categoria, Esercizio, Descrizione, IdEnte, SeAssociatoIscritti", "'T9', " + anno + ", 'CATEGORIA PRN09', 1, 0");
+            int ritenutaFiscale = Inserisci("TabellaRitenuteFiscali", "Id", "CodiceRitenuta, Esercizio, Descrizione, IdEnte", "Z09", anno, "RITENUTA PRN09", 1);
+            int categoria = Inserisci("TabellaCategorieFornCorrisp", "Id", "Categoria, Esercizio, Descrizione, IdEnte, SeAssociatoIscritti", "T9", anno, "CATEGORIA PRN09", 1, false);
             int fornitore = Inserisci("FornitoriCorrispondenti", "IdFornCorrisp", "Esercizio, IdCategoriaFornCorrisp, IdEnte, CodiceRicerca, IdRitenuteFiscali, SeSoggettoRitenutaFiscale",
-                anno + ", " + categoria + ", 1, 'PRN09', " + ritenutaFiscale + ", 1");
+                anno, categoria, 1, "PRN09", ritenutaFiscale, true);
             DateTime oggi = DateTime.Today;
             DateTime altroMese = new DateTime(anno, oggi.Month == 1 ? 2 : 1, 10);
             foreach (var mandato in new[] { new { Numero = 9201, Data = oggi }, new { Numero = 9202, Data = altroMese } })
             {
                 int reversale = Inserisci("ReversaliMandati", "IdRevMand", "Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc",
-                    anno + ", 'R', " + mandato.Numero + ", 1, '" + mandato.Data.ToString("yyyy-MM-dd") + "', '1'");
-                Inserisci("DettaglioReversaliMandati", "IdDettRevMand", "IdRevMand, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale", reversale + ", 'RITENUTA', 20, " + capitolo + ", 20");
+                    anno, "R", mandato.Numero, 1, mandato.Data, "1");
+                Inserisci("DettaglioReversaliMandati", "IdDettRevMand", "IdRevMand, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale", reversale, "RITENUTA", 20m, capitolo, 20m);
                 int id = Inserisci("ReversaliMandati", "IdRevMand", "Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdFornCorrisp, IdRevMandRitenuta",
-                    anno + ", 'M', " + mandato.Numero + ", 1, '" + mandato.Data.ToString("yyyy-MM-dd") + "', '1', " + fornitore + ", " + reversale);
-                Inserisci("DettaglioReversaliMandati", "IdDettRevMand", "IdRevMand, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale", id + ", 'COMPENSO " + mandato.Numero + "', 100, " + capitolo + ", 100");
+                    anno, "M", mandato.Numero, 1, mandato.Data, "1", fornitore, reversale);
+                Inserisci("DettaglioReversaliMandati", "IdDettRevMand", "IdRevMand, Causale, Competenza, IdPianoContiFinCompetenzaMov, Totale", id, "COMPENSO " + mandato.Numero, 100m, capitolo, 100m);
             }
 
             Form f = ApriDallAlbero("Stampa lista ritenute mensili");
