@@ -86,13 +86,13 @@ namespace GarviZo.Tests
                 { "CodiceIpa", "", "string" }, { "Email", "", "string" }, { "PEC", "", "string" },
                 { "AcronimoIPA", "", "string" }, { "SeSedeCentrale", "0", "bit" }, { "IntestazioneStampa", "", "string" }
             };
+            UtilitiesSupport util = new UtilitiesSupport();
             XElement tabella = new XElement("table1",
                 new XAttribute("name", "DatiEnte"), new XAttribute("action", "insert"),
                 new XAttribute("primarykeyname", "Id"), new XAttribute("primarykeytype", "int32"),
                 new XAttribute("auto", "yes"), new XAttribute("values", ""));
             for (int i = 0; i < valori.GetLength(0); i++)
-                tabella.Add(new XElement("itemvalue", new XAttribute("itemname", valori[i, 0]),
-                    new XAttribute("value", valori[i, 1]), new XAttribute("type", valori[i, 2])));
+                tabella.Add(util.Colonna(valori[i, 0], util.valoreParametro(valori[i, 1], valori[i, 2])));
 
             DataInterface dati = new DataInterface();
             Assert.True(EntroUnMinuto(() => dati.ModifyTable(new XDocument(new XElement("row", tabella)), Guid.Empty, "DatiEnte")));
@@ -103,8 +103,8 @@ namespace GarviZo.Tests
         {
             XDocument cancella = new XDocument(new XElement("row", new XElement("table1",
                 new XAttribute("name", "DatiEnte"), new XAttribute("action", "delete"), new XAttribute("nkeyaggiuntive", "0"),
-                new XAttribute("primarykeyname", "Id"), new XAttribute("primarykeytype", "int32"),
-                new XAttribute("primarykeyvalue", idEnte.ToString()))));
+                new XAttribute("primarykeyname", "Id"), new XAttribute("primarykeytype", "param"),
+                new XAttribute("primarykeyvalue", "@Chiave"), new UtilitiesSupport().Parametro("@Chiave", idEnte))));
             EntroUnMinuto(() => new DataInterface().ModifyTable(cancella, Guid.Empty, "DatiEnte"));
         }
 

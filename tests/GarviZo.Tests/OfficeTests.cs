@@ -63,8 +63,10 @@ namespace GarviZo.Tests
             finally
             {
                 File.Delete(pdf);
-                new DataInterface().ModifyTable(new XDocument(new XElement("row",
-                    Sql("Delete From Indirizzi Where IdAnagrafica = " + id), Sql("Delete From AnagraficaPersona Where IdAnagrafica = " + id))), Guid.Empty, "AnagraficaPersona");
+                UtilitiesSupport util = new UtilitiesSupport();
+                XElement chiave = util.Parametro("@IdAnagrafica", id);
+                new DataInterface().ModifyTable(new XDocument(new XElement("row", util.Comando(1, "Indirizzi", "Delete From Indirizzi Where IdAnagrafica = @IdAnagrafica", chiave),
+                    util.Comando(2, "AnagraficaPersona", "Delete From AnagraficaPersona Where IdAnagrafica = @IdAnagrafica", chiave))), Guid.Empty, "AnagraficaPersona");
             }
         }
 
@@ -111,7 +113,7 @@ namespace GarviZo.Tests
             }
             finally
             {
-                dati.ModifyTable(new XDocument(new XElement("row", Sql("Delete From Belfiore Where Catastale In ('A999', 'Z999')"))), Guid.Empty, "Belfiore");
+                dati.ModifyTable(new XDocument(new XElement("row", new UtilitiesSupport().Comando(1, "Belfiore", "Delete From Belfiore Where Catastale In ('A999', 'Z999')"))), Guid.Empty, "Belfiore");
                 Directory.Delete(cartella, true);
             }
         }
@@ -144,31 +146,22 @@ namespace GarviZo.Tests
         // Una persona giuridica con un indirizzo, come la registra l'anagrafica
         private static int InserisciAnagrafica(Messaggi messaggi)
         {
+            UtilitiesSupport util = new UtilitiesSupport();
             DataInterface dati = new DataInterface();
             XDocument xml = new XDocument(new XElement("row",
                 new XElement("table1", new XAttribute("name", "AnagraficaPersona"), new XAttribute("action", "insert"),
                     new XAttribute("values", "([DenominazioneAna],[CodiceFiscale],[SePersonaFisica],[IdEnte],[Esercizio])"),
                     new XAttribute("auto", "yes"), new XAttribute("primarykeytype", "int32"),
-                    Valore("DenominazioneAna", "VERDI COSTRUZIONI SRL", "string"), Valore("CodiceFiscale", "01234567890", "string"),
-                    Valore("SePersonaFisica", "0", "bit"), Valore("IdEnte", "1", "int32"), Valore("Esercizio", DateTime.Today.Year.ToString(), "int32")),
+                    util.Colonna("DenominazioneAna", "VERDI COSTRUZIONI SRL"), util.Colonna("CodiceFiscale", "01234567890"),
+                    util.Colonna("SePersonaFisica", false), util.Colonna("IdEnte", 1), util.Colonna("Esercizio", DateTime.Today.Year)),
                 new XElement("table2", new XAttribute("name", "Indirizzi"), new XAttribute("action", "insert"),
                     new XAttribute("values", "([IdAnagrafica],[Denominazione],[NumeroCivico],[CAP],[Comune],[Provincia])"),
                     new XAttribute("auto", "yes"), new XAttribute("primarykeytype", "int32"),
                     new XElement("itemvalue", new XAttribute("value", "autogenerate"), new XAttribute("type", "int32"), new XAttribute("table", "table1")),
-                    Valore("Denominazione", "VIA GARIBALDI", "string"), Valore("NumeroCivico", "12", "string"), Valore("CAP", "20121", "string"),
-                    Valore("Comune", "MILANO", "string"), Valore("Provincia", "MI", "string"))));
+                    util.Colonna("Denominazione", "VIA GARIBALDI"), util.Colonna("NumeroCivico", "12"), util.Colonna("CAP", "20121"),
+                    util.Colonna("Comune", "MILANO"), util.Colonna("Provincia", "MI"))));
             Assert.True(dati.ModifyTable(xml, Guid.Empty, "AnagraficaPersona"), messaggi.Ultimo);
             return dati.DictInt["table1"];
-        }
-
-        private static XElement Valore(string nome, string valore, string tipo)
-        {
-            return new XElement("itemvalue", new XAttribute("itemname", nome), new XAttribute("value", valore), new XAttribute("type", tipo));
-        }
-
-        private static XElement Sql(string sql)
-        {
-            return new XElement("table1", new XAttribute("action", ""), new XAttribute("value", sql), new XAttribute("auto", "no"));
         }
     }
 }

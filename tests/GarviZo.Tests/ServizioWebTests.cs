@@ -22,8 +22,8 @@ namespace GarviZo.Tests
             File.Delete(caricato);
 
             FrmPrincipale principale = Sessione.Apri();
-            int beni = InserisciFornitore("FORNITURE D'UFFICIO SRL", "1", "0");
-            int consulenti = InserisciFornitore("STUDIO BIANCHI", "0", "1");
+            int beni = InserisciFornitore("FORNITURE D'UFFICIO SRL", true, false);
+            int consulenti = InserisciFornitore("STUDIO BIANCHI", false, true);
             try
             {
                 using (Messaggi messaggi = new Messaggi())
@@ -48,14 +48,15 @@ namespace GarviZo.Tests
             }
         }
 
-        private static int InserisciFornitore(string ragioneSociale, string seFornitori, string seConsulenti)
+        private static int InserisciFornitore(string ragioneSociale, bool seFornitori, bool seConsulenti)
         {
+            UtilitiesSupport util = new UtilitiesSupport();
             DataInterface dati = new DataInterface();
             XElement tabella = new XElement("table1", new XAttribute("name", "AlboFornitori"), new XAttribute("action", "insert"),
                 new XAttribute("values", "([RagioneSociale],[SeCategoriaFornitori],[SeCategoriaConsulenti],[CategorieMerceologiche])"),
                 new XAttribute("auto", "yes"), new XAttribute("primarykeytype", "int32"),
-                Valore("RagioneSociale", ragioneSociale, "string"), Valore("SeCategoriaFornitori", seFornitori, "bit"),
-                Valore("SeCategoriaConsulenti", seConsulenti, "bit"), Valore("CategorieMerceologiche", "CANCELLERIA", "string"));
+                util.Colonna("RagioneSociale", ragioneSociale), util.Colonna("SeCategoriaFornitori", seFornitori),
+                util.Colonna("SeCategoriaConsulenti", seConsulenti), util.Colonna("CategorieMerceologiche", "CANCELLERIA"));
             Assert.True(dati.ModifyTable(new XDocument(new XElement("row", tabella)), Guid.Empty, "AlboFornitori"));
             return dati.DictInt["table1"];
         }
@@ -64,12 +65,8 @@ namespace GarviZo.Tests
         {
             new DataInterface().ModifyTable(new XDocument(new XElement("row", new XElement("table1",
                 new XAttribute("name", "AlboFornitori"), new XAttribute("action", "delete"), new XAttribute("nkeyaggiuntive", "0"),
-                new XAttribute("primarykeyname", "Id"), new XAttribute("primarykeytype", "int32"), new XAttribute("primarykeyvalue", id)))), Guid.Empty, "AlboFornitori");
-        }
-
-        private static XElement Valore(string nome, string valore, string tipo)
-        {
-            return new XElement("itemvalue", new XAttribute("itemname", nome), new XAttribute("value", valore), new XAttribute("type", tipo));
+                new XAttribute("primarykeyname", "Id"), new XAttribute("primarykeytype", "param"), new XAttribute("primarykeyvalue", "@Chiave"),
+                new UtilitiesSupport().Parametro("@Chiave", id)))), Guid.Empty, "AlboFornitori");
         }
     }
 }
