@@ -209,7 +209,8 @@ namespace GarviZo
                 // Modifica returns false.
                 dr = _dataInterface.returnData("Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, DataRiaccReimp, IdFornCorrisp, SeChiuso",
                                                "AccertamentiImpegni",
-                                               "IdAccImp = " + mIdAccImp, "").Rows[0];
+                                               "IdAccImp = @IdAccImp", "",
+                                               new Dictionary<string, object> { { "@IdAccImp", mIdAccImp } }).Rows[0];
 
                 esercizio.Text = dr["Esercizio"].ToString();
                 numero.Text = dr["Numero"].ToString();
@@ -245,7 +246,7 @@ namespace GarviZo
                     // otherwise from ViewAnagraficaPersonaTiIscritti.
                     string itemAna = "FornitoriCorrispondenti.SeSoggettoIVA, Case When IdAnagraficaTiIscritti Is Null Then 'NO' Else 'SI' End As IscrittoCollegio, CodiceRicerca, Case When IdAnagraficaPersona Is Null Then ViewAnagraficaPersonaTiIscritti.Cognome Else AnagraficaPersona.Cognome End As Cognome, Case When IdAnagraficaPersona Is Null Then ViewAnagraficaPersonaTiIscritti.Nome Else AnagraficaPersona.Nome End As Nome, Case When IdAnagraficaPersona Is Null Then ViewAnagraficaPersonaTiIscritti.DenominazioneAna Else AnagraficaPersona.DenominazioneAna End As Denominazione";
                     string tabAna = "FornitoriCorrispondenti Left Join AnagraficaPersona On FornitoriCorrispondenti.IdAnagraficaPersona = AnagraficaPersona.IdAnagrafica Left Join ViewAnagraficaPersonaTiIscritti On FornitoriCorrispondenti.IdAnagraficaTiIscritti = ViewAnagraficaPersonaTiIscritti.IdAnagrafica";
-                    DataTable dtFornitore = _dataInterface.returnData(itemAna, tabAna, "IdFornCorrisp = " + mIdFornCorrisp, "");
+                    DataTable dtFornitore = _dataInterface.returnData(itemAna, tabAna, "IdFornCorrisp = @IdFornCorrisp", "", new Dictionary<string, object> { { "@IdFornCorrisp", mIdFornCorrisp } });
                     DataRow rec = dtFornitore.Rows[0];
 
                     codicericercafornitore.Text = rec["CodiceRicerca"].ToString();
@@ -478,8 +479,9 @@ namespace GarviZo
                 cboTipoDelibera.Items.Clear();
 
                 DataTable tbMovimenti = _dataInterface.returnData("Id, CodiceDelibera, Descrizione", "TabellaCodificaDelibere",
-                        "Esercizio = " + DataEntityThier.GlobalEnvironment.EsercizioSelezionato +
-                        " And IdEnte = " + DataEntityThier.GlobalEnvironment.IdEnteSelezionato, "Descrizione");
+                        "Esercizio = @Esercizio And IdEnte = @IdEnte", "Descrizione",
+                        new Dictionary<string, object> { { "@Esercizio", DataEntityThier.GlobalEnvironment.EsercizioSelezionato },
+                                                         { "@IdEnte", utilitiesSupport.valoreParametro(DataEntityThier.GlobalEnvironment.IdEnteSelezionato, "int32ID") } });
 
                 // If no delibera is coded for the year and body, the combo is left without a data
                 // source.
@@ -1145,10 +1147,11 @@ namespace GarviZo
 
             if (_IdPercentuale != "")
             {
-                itemWhere = "IdPercentuale = " + _IdPercentuale;
+                itemWhere = "IdPercentuale = @IdPercentuale";
 
                 DataTable tb = new DataTable();
-                tb = _dataInterface.returnData("Aliquota", "TabellaAliquotePercentuale", itemWhere, "");
+                tb = _dataInterface.returnData("Aliquota", "TabellaAliquotePercentuale", itemWhere, "",
+                                               new Dictionary<string, object> { { "@IdPercentuale", utilitiesSupport.valoreParametro(_IdPercentuale, "int32ID") } });
 
                 // The rate is used only when exactly one row matches. With none, or more than one,
                 // the fields stay as they are and the amount remains editable.
@@ -1165,13 +1168,13 @@ namespace GarviZo
             {
                 //Recupero la percentuale IVA 
                 //Vale la data di sistema per recuperare l'iva interessata
-                string dataIn = utilitiesSupport.normalize(Program.dataSistemaAccesso.ToShortDateString(), "datenull");
+                object dataIn = utilitiesSupport.valoreParametro(Program.dataSistemaAccesso.ToShortDateString(), "datenull");
                 // The IVA rate is picked by the system access date falling between DataDecorrenza
                 // and DataTermine. As with cassa, exactly one match is required.
-                itemWhere = dataIn + " Between DataDecorrenza And DataTermine";
+                itemWhere = "@DataIn Between DataDecorrenza And DataTermine";
 
                 DataTable tb = new DataTable();
-                tb = _dataInterface.returnData("Aliquota", "TabellaAliquoteIVA", itemWhere, "");
+                tb = _dataInterface.returnData("Aliquota", "TabellaAliquoteIVA", itemWhere, "", new Dictionary<string, object> { { "@DataIn", dataIn } });
 
                 if (tb.Rows.Count == 1)
                 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -58,7 +59,7 @@ namespace GarviZo
             mId = Convert.ToInt32(recordDaModificare.Cells[0].Value);
             try
             {
-                dr = _dataInterface.returnData("*", "AlboFornitori", "Id = " + mId, "").Rows[0];
+                dr = _dataInterface.returnData("*", "AlboFornitori", "Id = @Id", "", new Dictionary<string, object> { { "@Id", mId } }).Rows[0];
                 rappresentante.Text = dr["Rappresentante"].ToString().Trim();
                 datanascitarapp.Text = testoData(dr["DataNascitaRapp"]);
                 luogonascitarapp.Text = dr["LuogoNascitaRapp"].ToString().Trim();

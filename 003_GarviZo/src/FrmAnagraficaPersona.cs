@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
@@ -79,7 +80,7 @@ namespace GarviZo
             mIdAnagrafica = idAnagrafica;
             try
             {
-                dr = _dataInterface.returnData("*", "AnagraficaPersona", "IdAnagrafica = " + mIdAnagrafica, "").Rows[0];
+                dr = _dataInterface.returnData("*", "AnagraficaPersona", "IdAnagrafica = @IdAnagrafica", "", parametriPersona()).Rows[0];
                 sepersonafisica.Checked = Convert.ToBoolean(dr["SePersonaFisica"]);
                 cognome.Text = dr["Cognome"].ToString().Trim();
                 nome.Text = dr["Nome"].ToString().Trim();
@@ -91,7 +92,7 @@ namespace GarviZo
                 provincianascita.Text = dr["ProvinciaNascita"].ToString().Trim();
                 belfiorenascita.Text = dr["BelfioreNascita"].ToString().Trim();
 
-                DataTable dtContatti = _dataInterface.returnData("email, pec", "Contatti", "IdAnagraficaCnt = " + mIdAnagrafica, "");
+                DataTable dtContatti = _dataInterface.returnData("email, pec", "Contatti", "IdAnagraficaCnt = @IdAnagrafica", "", parametriPersona());
                 if (dtContatti.Rows.Count > 0)
                 {
                     email.Text = dtContatti.Rows[0]["email"].ToString().Trim();
@@ -139,7 +140,7 @@ namespace GarviZo
             if (MessageBox.Show("Conferma eliminazione?", "Conferma", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 // la persona usata da un fornitore/corrispondente resta
-                if (_dataInterface.returnData("IdFornCorrisp", "FornitoriCorrispondenti", "IdAnagraficaPersona = " + mIdAnagrafica, "").Rows.Count > 0)
+                if (_dataInterface.returnData("IdFornCorrisp", "FornitoriCorrispondenti", "IdAnagraficaPersona = @IdAnagrafica", "", parametriPersona()).Rows.Count > 0)
                 {
                     MessageBox.Show("Impossibile eliminare: la persona è collegata a un fornitore/corrispondente", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
@@ -324,7 +325,8 @@ namespace GarviZo
             sesso.Text = dati.sesso;
             datanascita.Text = dati.datanascita.ToString("dd/MM/yyyy");
             belfiorenascita.Text = dati.belfiore;
-            DataTable dt = _dataInterface.returnData("Comune, Provincia", "Belfiore", "Catastale = " + utilitiesSupport.normalize(dati.belfiore, "stringID"), "");
+            DataTable dt = _dataInterface.returnData("Comune, Provincia", "Belfiore", "Catastale = @Catastale", "",
+                new Dictionary<string, object> { { "@Catastale", utilitiesSupport.valoreParametro(dati.belfiore, "stringID") } });
             if (dt.Rows.Count > 0)
             {
                 comunenascita.Text = dt.Rows[0]["Comune"].ToString().Trim();
@@ -340,10 +342,16 @@ namespace GarviZo
         // posizione, una riga per indirizzo
         private void caricaIndirizzi()
         {
-            dtIndirizzi = _dataInterface.returnData("*", "Indirizzi", "IdAnagrafica = " + mIdAnagrafica, "Progressivo");
+            dtIndirizzi = _dataInterface.returnData("*", "Indirizzi", "IdAnagrafica = @IdAnagrafica", "Progressivo", parametriPersona());
             dataGridindirizzi.DataSource = dtIndirizzi;
             if (dataGridindirizzi.Columns.Contains("Progressivo")) dataGridindirizzi.Columns["Progressivo"].Visible = false;
             if (dataGridindirizzi.Columns.Contains("IdAnagrafica")) dataGridindirizzi.Columns["IdAnagrafica"].Visible = false;
+        }
+
+        // L'id della persona in modifica nel parametro @IdAnagrafica
+        private Dictionary<string, object> parametriPersona()
+        {
+            return new Dictionary<string, object> { { "@IdAnagrafica", mIdAnagrafica } };
         }
 
         private void btnAggiungiIndirizzo_Click(object sender, EventArgs e)

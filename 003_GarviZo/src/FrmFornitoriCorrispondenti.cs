@@ -62,7 +62,7 @@ namespace GarviZo
         {
             mIdFornCorrisp = 0;
             // codice proposto: il successivo dell'esercizio e dell'ente
-            DataTable dt = _dataInterface.returnData("IsNull(Max(Codice), 0) + 1 As Codice", "FornitoriCorrispondenti", whereEsercizioEnte(""), "");
+            DataTable dt = _dataInterface.returnData("IsNull(Max(Codice), 0) + 1 As Codice", "FornitoriCorrispondenti", whereEsercizioEnte(""), "", parametriEsercizioEnte());
             if (dt != null && dt.Rows.Count > 0)
                 CodiceForn.Text = dt.Rows[0]["Codice"].ToString();
         }
@@ -86,7 +86,7 @@ namespace GarviZo
                 else
                 {
                     mIdFornCorrisp = Convert.ToInt32(recordDaModificare.Cells[0].Value);
-                    dr = _dataInterface.returnData("*", "FornitoriCorrispondenti", "IdFornCorrisp = " + mIdFornCorrisp, "").Rows[0];
+                    dr = _dataInterface.returnData("*", "FornitoriCorrispondenti", "IdFornCorrisp = @IdFornCorrisp", "", new Dictionary<string, object> { { "@IdFornCorrisp", mIdFornCorrisp } }).Rows[0];
                     mIdAnagrafica = dr["IdAnagraficaPersona"].ToString();
                     mIdAnagTiIscritti = dr["IdAnagraficaTiIscritti"].ToString();
                     _daAnagraficaTiIscritti = mIdAnagrafica == "" && mIdAnagTiIscritti != "";
@@ -128,8 +128,10 @@ namespace GarviZo
         public void AggiornaDatiAnagrafica()
         {
             DataTable dt = _daAnagraficaTiIscritti
-                ? _dataInterface.returnData("Cognome, Nome, DenominazioneAna, SePersonaFisica, CodiceFiscale", "ViewAnagraficaPersonaTiIscritti", "IdAnagrafica = " + utilitiesSupport.normalize(mIdAnagTiIscritti, "int32ID"), "")
-                : _dataInterface.returnData("Cognome, Nome, DenominazioneAna, SePersonaFisica, CodiceFiscale", "AnagraficaPersona", "IdAnagrafica = " + utilitiesSupport.normalize(mIdAnagrafica, "int32ID"), "");
+                ? _dataInterface.returnData("Cognome, Nome, DenominazioneAna, SePersonaFisica, CodiceFiscale", "ViewAnagraficaPersonaTiIscritti", "IdAnagrafica = @IdAnagrafica", "",
+                    new Dictionary<string, object> { { "@IdAnagrafica", utilitiesSupport.valoreParametro(mIdAnagTiIscritti, "int32ID") } })
+                : _dataInterface.returnData("Cognome, Nome, DenominazioneAna, SePersonaFisica, CodiceFiscale", "AnagraficaPersona", "IdAnagrafica = @IdAnagrafica", "",
+                    new Dictionary<string, object> { { "@IdAnagrafica", utilitiesSupport.valoreParametro(mIdAnagrafica, "int32ID") } });
             if (dt == null || dt.Rows.Count == 0)
                 return;
             DataRow persona = dt.Rows[0];
@@ -176,8 +178,9 @@ namespace GarviZo
             if (MessageBox.Show("Conferma eliminazione?", "Conferma", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 // un fornitore con movimenti resta
-                if (_dataInterface.returnData("IdFornCorrisp", "AccertamentiImpegni", "IdFornCorrisp = " + mIdFornCorrisp, "").Rows.Count > 0 ||
-                    _dataInterface.returnData("IdFornCorrisp", "ReversaliMandati", "IdFornCorrisp = " + mIdFornCorrisp, "").Rows.Count > 0)
+                var parametri = new Dictionary<string, object> { { "@IdFornCorrisp", mIdFornCorrisp } };
+                if (_dataInterface.returnData("IdFornCorrisp", "AccertamentiImpegni", "IdFornCorrisp = @IdFornCorrisp", "", parametri).Rows.Count > 0 ||
+                    _dataInterface.returnData("IdFornCorrisp", "ReversaliMandati", "IdFornCorrisp = @IdFornCorrisp", "", parametri).Rows.Count > 0)
                 {
                     MessageBox.Show("Impossibile eliminare un fornitore/corrispondente movimentato", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
@@ -310,19 +313,25 @@ namespace GarviZo
 
         #region Combo
 
+        // Condizione sull'esercizio e sull'ente selezionati, con i valori in parametriEsercizioEnte
         private string whereEsercizioEnte(string altro)
         {
-            return "Esercizio = " + GlobalEnvironment.EsercizioSelezionato + " And IdEnte = " + utilitiesSupport.normalize(GlobalEnvironment.IdEnteSelezionato, "int32ID") + altro;
+            return "Esercizio = @Esercizio And IdEnte = @IdEnte" + altro;
+        }
+
+        private Dictionary<string, object> parametriEsercizioEnte()
+        {
+            return new Dictionary<string, object> { { "@Esercizio", GlobalEnvironment.EsercizioSelezionato }, { "@IdEnte", utilitiesSupport.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } };
         }
 
         // Voci delle tabelle dell'esercizio e dell'ente; la prima, vuota, ha chiave "0" (nessuna scelta)
         private void caricaCombo()
         {
-            riempiCombo(cboCategorie, _dataInterface.returnData("Id, Descrizione", "TabellaCategorieFornCorrisp", whereEsercizioEnte(""), "Descrizione"));
-            riempiCombo(cboModPagam, _dataInterface.returnData("Id, Descrizione", "TabellaModalitaPagRisc", whereEsercizioEnte(" And SePagamenti <> 0"), "Descrizione"));
-            riempiCombo(cboModRisco, _dataInterface.returnData("Id, Descrizione", "TabellaModalitaPagRisc", whereEsercizioEnte(" And SeRiscossioni <> 0"), "Descrizione"));
-            riempiCombo(cboRitenuteFiscali, _dataInterface.returnData("Id, RTrim(CodiceRitenuta) + ' - ' + Descrizione As Descrizione", "TabellaRitenuteFiscali", whereEsercizioEnte(""), "CodiceRitenuta"));
-            riempiCombo(cboCausali770CU, _dataInterface.returnData("Id, RTrim(CodiceCausale) + ' - ' + Descrizione As Descrizione", "TabellaCausali770CU", whereEsercizioEnte(""), "CodiceCausale"));
+            riempiCombo(cboCategorie, _dataInterface.returnData("Id, Descrizione", "TabellaCategorieFornCorrisp", whereEsercizioEnte(""), "Descrizione", parametriEsercizioEnte()));
+            riempiCombo(cboModPagam, _dataInterface.returnData("Id, Descrizione", "TabellaModalitaPagRisc", whereEsercizioEnte(" And SePagamenti <> 0"), "Descrizione", parametriEsercizioEnte()));
+            riempiCombo(cboModRisco, _dataInterface.returnData("Id, Descrizione", "TabellaModalitaPagRisc", whereEsercizioEnte(" And SeRiscossioni <> 0"), "Descrizione", parametriEsercizioEnte()));
+            riempiCombo(cboRitenuteFiscali, _dataInterface.returnData("Id, RTrim(CodiceRitenuta) + ' - ' + Descrizione As Descrizione", "TabellaRitenuteFiscali", whereEsercizioEnte(""), "CodiceRitenuta", parametriEsercizioEnte()));
+            riempiCombo(cboCausali770CU, _dataInterface.returnData("Id, RTrim(CodiceCausale) + ' - ' + Descrizione As Descrizione", "TabellaCausali770CU", whereEsercizioEnte(""), "CodiceCausale", parametriEsercizioEnte()));
             riempiCombo(cboBanche, _dataInterface.returnData("Id, Descrizione", "TabellaBanche", "", "Descrizione"));
             riempiCombo(cboPercCassa, _dataInterface.returnData("IdPercentuale As Id, Aliquota As Descrizione", "TabellaAliquotePercentuale", "", "DataDecorrenza"));
         }
@@ -356,7 +365,7 @@ namespace GarviZo
         {
             if (valoreCombo(cboBanche) == "0")
                 return;
-            DataTable dt = _dataInterface.returnData("CodiceAbi, CodiceCab", "TabellaBanche", "Id = " + Convert.ToInt32(valoreCombo(cboBanche)), "");
+            DataTable dt = _dataInterface.returnData("CodiceAbi, CodiceCab", "TabellaBanche", "Id = @Id", "", new Dictionary<string, object> { { "@Id", Convert.ToInt32(valoreCombo(cboBanche)) } });
             if (dt != null && dt.Rows.Count > 0)
             {
                 codiceabi.Text = dt.Rows[0]["CodiceAbi"].ToString().Trim();

@@ -68,7 +68,8 @@ namespace GarviZo
             mEsercizio = Convert.ToInt32(recordDaModificare.Cells[0].Value);
             try
             {
-                dr = _dataInterface.returnData("*", "EsercizioContabile", "Esercizio = " + mEsercizio + " and IdEnte = " + Convert.ToInt32(GlobalEnvironment.IdEnteSelezionato), "").Rows[0];
+                dr = _dataInterface.returnData("*", "EsercizioContabile", "Esercizio = @Esercizio and IdEnte = @IdEnte", "",
+                    new Dictionary<string, object> { { "@Esercizio", mEsercizio }, { "@IdEnte", Convert.ToInt32(GlobalEnvironment.IdEnteSelezionato) } }).Rows[0];
                 esercizio.Text = mEsercizio.ToString();
                 dataapertura.Text = Data(dr["DataApertura"]);
                 datachiusura.Text = Data(dr["DataChiusura"]);
@@ -104,7 +105,8 @@ namespace GarviZo
         // gli enti dell'utente: la sede centrale è già selezionata
         private void CaricaDataSedi()
         {
-            DgvSedi.DataSource = _dataInterface.returnData("Convert(bit,SeSedeCentrale) as Seleziona, Id,RagioneSociale", "DatiEnte inner join UtentiEnte on UtentiEnte.IdEnte = DatiEnte.Id", "UtentiEnte.IdUtente = '" + Program.idutente.ToString() + "'", "RagioneSociale");
+            DgvSedi.DataSource = _dataInterface.returnData("Convert(bit,SeSedeCentrale) as Seleziona, Id,RagioneSociale", "DatiEnte inner join UtentiEnte on UtentiEnte.IdEnte = DatiEnte.Id", "UtentiEnte.IdUtente = @IdUtente", "RagioneSociale",
+                new Dictionary<string, object> { { "@IdUtente", Program.idutente } });
             DgvSedi.Columns["Id"].Visible = false;
             DgvSedi.Columns["RagioneSociale"].ReadOnly = true;
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DataEntityThier;
@@ -44,7 +45,8 @@ namespace GarviZo
         {
             try
             {
-                DgvSedi.DataSource = _dataInterface.returnData("Convert(bit,SeSedeCentrale) as Seleziona, Id,RagioneSociale", "DatiEnte inner join UtentiEnte on UtentiEnte.IdEnte = DatiEnte.Id", "UtentiEnte.IdUtente = '" + Program.idutente.ToString() + "'", "RagioneSociale");
+                DgvSedi.DataSource = _dataInterface.returnData("Convert(bit,SeSedeCentrale) as Seleziona, Id,RagioneSociale", "DatiEnte inner join UtentiEnte on UtentiEnte.IdEnte = DatiEnte.Id", "UtentiEnte.IdUtente = @IdUtente", "RagioneSociale",
+                    new Dictionary<string, object> { { "@IdUtente", Program.idutente } });
                 DgvSedi.Columns["Id"].Visible = false;
                 DgvSedi.Columns["RagioneSociale"].ReadOnly = true;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -70,10 +71,14 @@ namespace GarviZo
             try
             {
                 treeViewPconti.Nodes.Clear();
-                string where = "Esercizio = " + Esercizio + " and IdEnte = " + Convert.ToInt64(Program.idEnteAccessoLogIn);
+                string where = "Esercizio = @Esercizio and IdEnte = @IdEnte";
+                Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", Esercizio }, { "@IdEnte", Convert.ToInt32(Program.idEnteAccessoLogIn) } };
                 if (_mastro.Trim() != "")
-                    where += " and Mastro = '" + _mastro.Trim().Replace("'", "''") + "'";
-                DataTable dt = _dataInterface.returnData("IdPianoContiFin, Mastro, Codice, DescrizioneBreve, Titolo, Categoria, Capitolo, Partitaria", "PianoContiFin", where, "Mastro, Codice");
+                {
+                    where += " and Mastro = @Mastro";
+                    parametri.Add("@Mastro", _mastro.Trim());
+                }
+                DataTable dt = _dataInterface.returnData("IdPianoContiFin, Mastro, Codice, DescrizioneBreve, Titolo, Categoria, Capitolo, Partitaria", "PianoContiFin", where, "Mastro, Codice", parametri);
                 new PianoContiFin().generateTreenode(treeViewPconti, dt);
                 if (treeViewPconti.Nodes.Count > 0)
                     treeViewPconti.Nodes[0].Expand();

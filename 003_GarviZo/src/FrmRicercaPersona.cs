@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DataEntityThier;
@@ -29,11 +30,18 @@ namespace GarviZo
             }
             generaQuery gq = new RicercaAnagrafica().generaQueryGrid("");
             string where = "0 = 0";
+            Dictionary<string, object> parametri = new Dictionary<string, object>();
             if (cognome.Text.Trim() != "")
-                where += " And Cognome Like " + utilitiesSupport.normalize(cognome.Text.Trim() + "%", "stringID");
+            {
+                where += " And Cognome Like @Cognome";
+                parametri.Add("@Cognome", utilitiesSupport.valoreParametro(cognome.Text.Trim() + "%", "stringID"));
+            }
             if (codicefiscale.Text.Trim() != "")
-                where += " And CodiceFiscale = " + utilitiesSupport.normalize(codicefiscale.Text.Trim(), "stringID");
-            DgvPersone.DataSource = _dataInterface.returnData(gq.itemName, gq.tableName, where, "Cognome, Nome");
+            {
+                where += " And CodiceFiscale = @CodiceFiscale";
+                parametri.Add("@CodiceFiscale", utilitiesSupport.valoreParametro(codicefiscale.Text.Trim(), "stringID"));
+            }
+            DgvPersone.DataSource = _dataInterface.returnData(gq.itemName, gq.tableName, where, "Cognome, Nome", parametri);
             lblTrovati.Text = "Persone trovate: " + DgvPersone.Rows.Count;
         }
 

@@ -244,7 +244,8 @@ namespace GarviZo
                     this.ImpostaCampi();
                     mIdAccImpStorno = Convert.ToInt32(recordDaModificare.Cells["IdMovimento"].Value.ToString());
 
-                    dr = _dataInterface.returnData("Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, DataRiaccReimp, IdFornCorrisp, IdAccImp", "AccertamentiImpegniStorno", "IdAccImpStorno = " + mIdAccImpStorno, "").Rows[0];
+                    dr = _dataInterface.returnData("Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, DataRiaccReimp, IdFornCorrisp, IdAccImp", "AccertamentiImpegniStorno", "IdAccImpStorno = @IdAccImpStorno", "",
+                        new Dictionary<string, object> { { "@IdAccImpStorno", mIdAccImpStorno } }).Rows[0];
 
                     esercizio.Text = dr["Esercizio"].ToString();
                     numero.Text = dr["Numero"].ToString();
@@ -288,7 +289,7 @@ namespace GarviZo
                     string columns = "FornitoriCorrispondenti.SeSoggettoIVA, FornitoriCorrispondenti.SeSoggettoRitenutaFiscale, Case When IdAnagraficaTiIscritti Is Null Then 'NO' Else 'SI' End As IscrittoCollegio, CodiceRicerca, Case When IdAnagraficaPersona Is Null Then ViewAnagraficaPersonaTiIscritti.Cognome Else AnagraficaPersona.Cognome End As Cognome, Case When IdAnagraficaPersona Is Null Then ViewAnagraficaPersonaTiIscritti.Nome Else AnagraficaPersona.Nome End As Nome, Case When IdAnagraficaPersona Is Null Then ViewAnagraficaPersonaTiIscritti.DenominazioneAna Else AnagraficaPersona.DenominazioneAna End As Denominazione";
                     string table = "FornitoriCorrispondenti Left Join AnagraficaPersona On FornitoriCorrispondenti.IdAnagraficaPersona = AnagraficaPersona.IdAnagrafica Left Join ViewAnagraficaPersonaTiIscritti On FornitoriCorrispondenti.IdAnagraficaTiIscritti = ViewAnagraficaPersonaTiIscritti.IdAnagrafica";
 
-                    DataTable dtPrelFornitore = _dataInterface.returnData(columns, table, "IdFornCorrisp = " + mIdFornCorrisp.ToString(), "");
+                    DataTable dtPrelFornitore = _dataInterface.returnData(columns, table, "IdFornCorrisp = @IdFornCorrisp", "", new Dictionary<string, object> { { "@IdFornCorrisp", mIdFornCorrisp } });
                     // The lookup must return a row for the id. An empty table makes Rows[0] throw,
                     // and the outer catch reports it.
                     DataRow drPrelFornitore = dtPrelFornitore.Rows[0];
@@ -320,7 +321,7 @@ namespace GarviZo
                     // with no row at all, the check passes.
                     if (Convert.ToInt32(esercizioAccImp.Text) < Program.annoAccesso)
                     {
-                        DataTable dtPrel = _dataInterface.returnData("DataChiusura", "EsercizioContabile", "Esercizio = " + (Program.annoAccesso - 1).ToString(), "");
+                        DataTable dtPrel = _dataInterface.returnData("DataChiusura", "EsercizioContabile", "Esercizio = @Esercizio", "", new Dictionary<string, object> { { "@Esercizio", Program.annoAccesso - 1 } });
                         if (dtPrel != null && dtPrel.Rows.Count > 0 && dtPrel.Rows[0]["DataChiusura"] == DBNull.Value)
                         {
                             MessageBox.Show("Impossibile salvare:" + Environment.NewLine +
@@ -350,7 +351,7 @@ namespace GarviZo
                     // Storni successivi sono ammessi finché resta una rimanenza (controllo sopra).
                     // Un movimento con reversali/mandati si storna solo in quadratura, cioè per
                     // l'intera rimanenza non ancora riscossa/pagata.
-                    DataTable dtVerificaConMandRever = _dataInterface.returnData("IdRevMand", "ReversaliMandati", "IdAccImp = " + mIdAccImp, "");
+                    DataTable dtVerificaConMandRever = _dataInterface.returnData("IdRevMand", "ReversaliMandati", "IdAccImp = @IdAccImp", "", new Dictionary<string, object> { { "@IdAccImp", mIdAccImp } });
                     if (!_quadratura && dtVerificaConMandRever.Rows.Count != 0)
                     {
                         MessageBox.Show("Impossibile salvare: c'è un mandato/reversale collegato al movimento !" + Environment.NewLine +
@@ -385,7 +386,8 @@ namespace GarviZo
             {
                 DataTable dt = _dataInterface.returnData("Esercizio, Numero, " +
                                                          "Case TipoMovimento When 'A' Then 'Accertamento' Else 'Impegno' End As DescTipoMov, " +
-                                                         "Numero, DataEmissione, DataRiaccReimp, IdFornCorrisp", "AccertamentiImpegni", "IdAccImp = " + mIdAccImp, "");
+                                                         "Numero, DataEmissione, DataRiaccReimp, IdFornCorrisp", "AccertamentiImpegni", "IdAccImp = @IdAccImp", "",
+                                                         new Dictionary<string, object> { { "@IdAccImp", mIdAccImp } });
                 DataRow dr = dt.Rows[0];
 
                 esercizioAccImp.Text = dr["Esercizio"].ToString();
@@ -620,7 +622,8 @@ namespace GarviZo
                 cboTipoDelibera.Items.Clear();
 
                 // The list is filtered by the year and entity held in GlobalEnvironment.
-                DataTable dt = _dataInterface.returnData("Id, CodiceDelibera, Descrizione", "TabellaCodificaDelibere", "Esercizio = " + DataEntityThier.GlobalEnvironment.EsercizioSelezionato + " And IdEnte = " + DataEntityThier.GlobalEnvironment.IdEnteSelezionato, "Descrizione");
+                DataTable dt = _dataInterface.returnData("Id, CodiceDelibera, Descrizione", "TabellaCodificaDelibere", "Esercizio = @Esercizio And IdEnte = @IdEnte", "Descrizione",
+                    new Dictionary<string, object> { { "@Esercizio", DataEntityThier.GlobalEnvironment.EsercizioSelezionato }, { "@IdEnte", utilitiesSupport.valoreParametro(DataEntityThier.GlobalEnvironment.IdEnteSelezionato, "int32ID") } });
                 
                 // When the year and entity have no codes, the method returns here. The combo is
                 // then left with no data source and no entries.

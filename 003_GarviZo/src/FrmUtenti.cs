@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -69,7 +70,8 @@ namespace GarviZo
             mUserId = recordDaModificare.Cells[0].Value.ToString();
             try
             {
-                dr = _dataInterface.returnData("*", "Utenti", "UserId = '" + mUserId.Replace("'", "''") + "'", "").Rows[0];
+                var parametri = new Dictionary<string, object> { { "@UserId", new Guid(mUserId) } };
+                dr = _dataInterface.returnData("*", "Utenti", "UserId = @UserId", "", parametri).Rows[0];
                 UserName.Text = dr["UserName"].ToString().Trim();
                 Password.Text = dr["Password"].ToString().Trim();
                 Cognome.Text = dr["Cognome"].ToString().Trim();
@@ -78,15 +80,15 @@ namespace GarviZo
                 PasswordDomanda.Text = dr["PasswordDomanda"].ToString().Trim();
                 PasswordRisposta.Text = dr["PasswordRisposta"].ToString().Trim();
                 UtenteBloccato.Checked = Convert.ToBoolean(dr["UtenteBloccato"]);
-                DataTable ruolo = _dataInterface.returnData("RoleId", "UsersInRoles", "UserId = '" + mUserId.Replace("'", "''") + "'", "");
+                DataTable ruolo = _dataInterface.returnData("RoleId", "UsersInRoles", "UserId = @UserId", "", parametri);
                 if (ruolo.Rows.Count > 0)
                     RoleId.SelectedValue = ruolo.Rows[0]["RoleId"];
                 // l'aggiornamento riscrive solo le abilitazioni che l'utente ha già
                 CaricaAbilitazioni("TabellaFunzioniProcedura.IdFunzione, Descrizione, AbilitatoScrittura",
                     "LinkUserFunzioni inner join TabellaFunzioniProcedura on TabellaFunzioniProcedura.IdFunzione = LinkUserFunzioni.IdFunzione",
-                    "LinkUserFunzioni.UserId = '" + mUserId.Replace("'", "''") + "'");
+                    "LinkUserFunzioni.UserId = @UserId", parametri);
                 dgvEnti.DataSource = _dataInterface.returnData("RagioneSociale", "DatiEnte inner join UtentiEnte on UtentiEnte.IdEnte = DatiEnte.Id",
-                    "UtentiEnte.IdUtente = '" + mUserId.Replace("'", "''") + "'", "RagioneSociale");
+                    "UtentiEnte.IdUtente = @UserId", "RagioneSociale", parametri);
             }
             catch (Exception exC)
             {
@@ -111,9 +113,9 @@ namespace GarviZo
             }
         }
 
-        private void CaricaAbilitazioni(string select, string from, string where)
+        private void CaricaAbilitazioni(string select, string from, string where, Dictionary<string, object> parametri = null)
         {
-            DataTable dt = _dataInterface.returnData(select, from, where, "Descrizione");
+            DataTable dt = _dataInterface.returnData(select, from, where, "Descrizione", parametri);
             dataGridAbilitazioni.DataSource = dt;
             // si modifica solo il flag di scrittura; IdFunzione resta nella riga per il salvataggio
             dataGridAbilitazioni.Columns["IdFunzione"].Visible = false;

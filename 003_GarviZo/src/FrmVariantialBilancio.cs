@@ -66,8 +66,7 @@ namespace GarviZo
             try
             {
                 DataTable tb = _dataInterface.returnData("Id, CodiceDelibera, Descrizione", "TabellaCodificaDelibere",
-                        "Esercizio = " + DataEntityThier.GlobalEnvironment.EsercizioSelezionato +
-                        " And IdEnte = " + DataEntityThier.GlobalEnvironment.IdEnteSelezionato, "Descrizione");
+                        "Esercizio = @Esercizio And IdEnte = @IdEnte", "Descrizione", parametriEsercizioEnte());
                 if (tb == null || tb.Rows.Count == 0)
                     return;
 
@@ -85,6 +84,12 @@ namespace GarviZo
             {
                 MessageBox.Show("Elenco tipo delibera\r\n" + ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+        }
+
+        // Esercizio e ente selezionati nei parametri @Esercizio e @IdEnte
+        private Dictionary<string, object> parametriEsercizioEnte()
+        {
+            return new Dictionary<string, object> { { "@Esercizio", GlobalEnvironment.EsercizioSelezionato }, { "@IdEnte", utilitiesSupport.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } };
         }
 
         private void CreaDettaglio()
@@ -134,7 +139,8 @@ namespace GarviZo
                 DataTable dt = _dataInterface.returnData("DettaglioVariantiBilancio.IdDettVarianteBil, rtrim(PianoContiFin.Mastro) + PianoContiFin.Codice as Capitolo, PianoContiFin.DescrizioneBreve, " +
                     "DettaglioVariantiBilancio.[CompetenzaPiù], DettaglioVariantiBilancio.CompetenzaMeno, DettaglioVariantiBilancio.[CassaPiù], DettaglioVariantiBilancio.CassaMeno",
                     "DettaglioVariantiBilancio inner join PianoContiFin on DettaglioVariantiBilancio.IdPianoContiFin = PianoContiFin.IdPianoContiFin",
-                    "DettaglioVariantiBilancio.IdVarianteBil = " + mIdTestaVariante.ToString(), "DettaglioVariantiBilancio.IdDettVarianteBil");
+                    "DettaglioVariantiBilancio.IdVarianteBil = @IdVarianteBil", "DettaglioVariantiBilancio.IdDettVarianteBil",
+                    new Dictionary<string, object> { { "@IdVarianteBil", mIdTestaVariante } });
                 foreach (DataRow riga in dt.Rows)
                     dtDettaglio.Rows.Add(riga.ItemArray);
                 RicalcolaTotali();
@@ -196,8 +202,9 @@ namespace GarviZo
             if (warning && messaggio != "" && MessageBox.Show(messaggio + "\n\nContinuare?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                 return;
 
-            DataTable voce = _dataInterface.returnData("DescrizioneBreve", "PianoContiFin", "Esercizio = " + GlobalEnvironment.EsercizioSelezionato +
-                " and IdEnte = " + GlobalEnvironment.IdEnteSelezionato + " and rtrim(Mastro) + Codice = '" + itemDett["capitolo"].ToString().Replace("'", "''") + "'", "");
+            Dictionary<string, object> parametri = parametriEsercizioEnte();
+            parametri.Add("@Capitolo", itemDett["capitolo"].ToString());
+            DataTable voce = _dataInterface.returnData("DescrizioneBreve", "PianoContiFin", "Esercizio = @Esercizio and IdEnte = @IdEnte and rtrim(Mastro) + Codice = @Capitolo", "", parametri);
             dtDettaglio.Rows.Add(0, itemDett["capitolo"], voce != null && voce.Rows.Count > 0 ? voce.Rows[0][0] : "",
                 utilitiesSupport.RoundEuro(competenzapiù.Text), utilitiesSupport.RoundEuro(competenzameno.Text),
                 utilitiesSupport.RoundEuro(cassapiù.Text), utilitiesSupport.RoundEuro(cassameno.Text));
