@@ -1,6 +1,7 @@
 # Funzioni comuni ai comandi del README (test e avvio). Da includere con: . scripts/common.sh
 RADICE="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
 BIN="$RADICE/003_GarviZo/bin/Debug/net48"
+export MONO_IOMAP=all
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 # Installa con apt-get solo cio' che manca: Mono con le librerie di WinForms, System.Data,

@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml.Linq;
-using DataAccessTier;
-using DataEntityThier;
 using Xunit;
 using static GarviZo.Tests.BilancioTests;
 
@@ -16,29 +12,9 @@ namespace GarviZo.Tests
     // esercizio tutto suo, tranne quello del piano CE/SP (l'anno dei dati di riferimento).
     public class PianoContiFormTests
     {
-        private static readonly GetTable Lettura = new GetTable();
-
-        private static DataTable Righe(string colonne, string tabella, string dove, params object[] parametri)
-        {
-            Dictionary<string, object> p = new Dictionary<string, object>();
-            for (int i = 0; i < parametri.Length; i += 2)
-                p.Add((string)parametri[i], parametri[i + 1]);
-            return Lettura.GetDatiTable(colonne, tabella, dove, "", p).Tables[0];
-        }
-
-        // Comando di preparazione dei dati con i suoi parametri (nome, valore, ...)
-        private static void Esegui(string sql, params object[] parametri)
-        {
-            UtilitiesSupport util = new UtilitiesSupport();
-            XElement comando = util.Comando(1, "Test", sql);
-            for (int i = 0; i < parametri.Length; i += 2)
-                comando.Add(util.Parametro((string)parametri[i], parametri[i + 1]));
-            Assert.True(new DataInterface().ModifyTable(new XDocument(new XElement("row", comando)), Guid.Empty, "TestPianoConti"));
-        }
-
         private static decimal Importo(string colonna, string tabella, string dove, params object[] parametri)
         {
-            return Convert.ToDecimal(Righe(colonna, tabella, dove, parametri).Rows[0][0]);
+            return Convert.ToDecimal(Leggi(colonna, tabella, dove, parametri).Rows[0][0]);
         }
 
         // Apre la voce della lista sulla riga scelta, come Apri della barra
@@ -82,10 +58,10 @@ namespace GarviZo.Tests
         // li scrivono i dati di riferimento e la creazione del preventivo
         private static void Riepiloghi(int esercizio, int mese)
         {
-            foreach (DataRow ente in Righe("Id", "DatiEnte", "").Rows)
+            foreach (DataRow ente in Leggi("Id", "DatiEnte", "").Rows)
                 foreach (string mastro in new[] { "E", "U" })
                     for (int m = 0; m <= mese; m++)
-                        Esegui("Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte) values (@anno, @mastro, @mese, @ente)", "@anno", esercizio, "@mastro", mastro, "@mese", m, "@ente", ente[0]);
+                        Sql("Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte) values (@anno, @mastro, @mese, @ente)", "@anno", esercizio, "@mastro", mastro, "@mese", m, "@ente", ente[0]);
         }
 
         [Fact]
@@ -93,7 +69,7 @@ namespace GarviZo.Tests
         {
             using (Messaggi m = new Messaggi())
             {
-                string ente = Sessione(new DateTime(2083, 4, 10));
+                int ente = Sessione(new DateTime(2083, 4, 10));
                 Riepiloghi(2083, 4);
                 FrmPrincipale principale = new FrmPrincipale();
                 principale.Show();
@@ -106,8 +82,8 @@ namespace GarviZo.Tests
                 Conto(f, "U", "8", "", "", "TITOLO 8");
                 Conto(f, "U", "8", "1", "", "CATEGORIA 81");
                 Conto(f, "U", "8", "1", "1", "PRIMO CAPITOLO");
-                int primo = Convert.ToInt32(Righe("IdPianoContiFin", "PianoContiFin", "Esercizio = @anno and IdEnte = @ente and Codice = @codice", "@anno", 2083, "@ente", int.Parse(ente), "@codice", "81001").Rows[0][0]);
-                Assert.Equal(5, Righe("Mese", "DatiContabiliFin", "IdPianoContiFin = @id", "@id", primo).Rows.Count);
+                int primo = Convert.ToInt32(Leggi("IdPianoContiFin", "PianoContiFin", "Esercizio = @anno and IdEnte = @ente and Codice = @codice", "@anno", 2083, "@ente", ente, "@codice", "81001").Rows[0][0]);
+                Assert.Equal(5, Leggi("Mese", "DatiContabiliFin", "IdPianoContiFin = @id", "@id", primo).Rows.Count);
                 Assert.True(((TextBox)C(f, "previsioniiniziali")).ReadOnly);
 
                 // le previsioni si scrivono sul mese 0, e vanno nel riepilogo del solo ente
@@ -118,14 +94,14 @@ namespace GarviZo.Tests
                 f.Salva();
                 string riepilogo = "Esercizio = @anno and Mastro = 'U' and Mese = 0 and IdEnte = @ente";
                 Assert.Equal(1000m, Importo("PrevisioniIniziali", "DatiContabiliFin", "IdPianoContiFin = @id and Mese = 0", "@id", primo));
-                Assert.Equal(1300m, Importo("PrevisioniIniziali", "DatiRiepilogoFin", riepilogo, "@anno", 2083, "@ente", int.Parse(ente)));
-                Assert.Equal(0m, Importo("sum(PrevisioniIniziali)", "DatiRiepilogoFin", "Esercizio = @anno and IdEnte <> @ente", "@anno", 2083, "@ente", int.Parse(ente)));
+                Assert.Equal(1300m, Importo("PrevisioniIniziali", "DatiRiepilogoFin", riepilogo, "@anno", 2083, "@ente", ente));
+                Assert.Equal(0m, Importo("sum(PrevisioniIniziali)", "DatiRiepilogoFin", "Esercizio = @anno and IdEnte <> @ente", "@anno", 2083, "@ente", ente));
 
                 // il secondo capitolo si elimina: il riepilogo perde la sua previsione
                 Seleziona(f, "U;8;1;2");
                 f.Elimina();
-                Assert.Empty(Righe("IdPianoContiFin", "PianoContiFin", "Esercizio = @anno and Codice = @codice", "@anno", 2083, "@codice", "81002").Rows);
-                Assert.Equal(1000m, Importo("PrevisioniInizialiCassa", "DatiRiepilogoFin", riepilogo, "@anno", 2083, "@ente", int.Parse(ente)));
+                Assert.Empty(Leggi("IdPianoContiFin", "PianoContiFin", "Esercizio = @anno and Codice = @codice", "@anno", 2083, "@codice", "81002").Rows);
+                Assert.Equal(1000m, Importo("PrevisioniInizialiCassa", "DatiRiepilogoFin", riepilogo, "@anno", 2083, "@ente", ente));
                 Assert.All(m.Testi, t => Assert.DoesNotContain("Errore", t));
                 f.Close();
 
@@ -145,7 +121,7 @@ namespace GarviZo.Tests
         {
             using (Messaggi m = new Messaggi())
             {
-                string ente = Sessione(new DateTime(2085, 6, 1));
+                int ente = Sessione(new DateTime(2085, 6, 1));
                 Riepiloghi(2086, 0);
                 FrmPrincipale principale = new FrmPrincipale();
                 principale.Show();
@@ -157,10 +133,10 @@ namespace GarviZo.Tests
                 Conto(f, "E", "7", "", "", "TITOLO 7");
                 Conto(f, "E", "7", "2", "", "CATEGORIA 72");
                 Conto(f, "E", "7", "2", "3", "CAPITOLO 72003", "2500,50");
-                DataTable conto = Righe("IdPianoContiFin, Esercizio", "PianoContiFin", "Codice = @codice and IdEnte = @ente", "@codice", "72003", "@ente", int.Parse(ente));
+                DataTable conto = Leggi("IdPianoContiFin, Esercizio", "PianoContiFin", "Codice = @codice and IdEnte = @ente", "@codice", "72003", "@ente", ente);
                 Assert.Equal(2086, Convert.ToInt32(conto.Rows[0]["Esercizio"]));
                 Assert.Equal(2500.50m, Importo("PrevisioniIniziali", "DatiContabiliFin", "IdPianoContiFin = @id and Mese = 0", "@id", conto.Rows[0][0]));
-                Assert.Equal(2500.50m, Importo("PrevisioniInizialiCassa", "DatiRiepilogoFin", "Esercizio = 2086 and Mastro = 'E' and Mese = 0 and IdEnte = @ente", "@ente", int.Parse(ente)));
+                Assert.Equal(2500.50m, Importo("PrevisioniInizialiCassa", "DatiRiepilogoFin", "Esercizio = 2086 and Mastro = 'E' and Mese = 0 and IdEnte = @ente", "@ente", ente));
                 Assert.All(m.Testi, t => Assert.DoesNotContain("Errore", t));
                 principale.Dispose();
             }
@@ -171,21 +147,21 @@ namespace GarviZo.Tests
         {
             using (Messaggi m = new Messaggi())
             {
-                string ente = Sessione(new DateTime(2084, 3, 15));
+                int ente = Sessione(new DateTime(2084, 3, 15));
                 Riepiloghi(2084, 3);
                 int[] entrate = PianoConti(2084, ente, "E");
                 int[] uscite = PianoConti(2084, ente, "U");
                 // titolo 1 per le riscossioni e i pagamenti che la presunta conta
-                Esegui("Update PianoContiFin set Titolo = 1 where IdPianoContiFin in (@entrate, @uscite)", "@entrate", entrate[3], "@uscite", uscite[3]);
+                Sql("Update PianoContiFin set Titolo = 1 where IdPianoContiFin in (@entrate, @uscite)", "@entrate", entrate[3], "@uscite", uscite[3]);
                 // le scritture dei movimenti del mese: riscossioni 700 (di cui 200 sul titolo 1),
                 // pagamenti 300 (100 sul titolo 1), residui attivi 50, saldo iniziale di cassa 1000
                 string scrittura = "Insert into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, Ordinativi, MovimentiStanziatiDef) values (2084, 3, @mastro, @id, @ordinativi, @stanziati)";
-                Esegui(scrittura, "@mastro", "E", "@id", entrate[2], "@ordinativi", 500m, "@stanziati", 50m);
-                Esegui(scrittura, "@mastro", "E", "@id", entrate[3], "@ordinativi", 200m, "@stanziati", 0m);
-                Esegui(scrittura, "@mastro", "U", "@id", uscite[2], "@ordinativi", 200m, "@stanziati", 0m);
-                Esegui(scrittura, "@mastro", "U", "@id", uscite[3], "@ordinativi", 100m, "@stanziati", 0m);
-                Esegui("Insert into MovimentiFormePagamento (Esercizio, IdEnte, TipoMovimento, ImportoMovimento, DataMovimento) values (2084, @ente, 'I', 1000, @data)",
-                    "@ente", int.Parse(ente), "@data", new DateTime(2084, 1, 1));
+                Sql(scrittura, "@mastro", "E", "@id", entrate[2], "@ordinativi", 500m, "@stanziati", 50m);
+                Sql(scrittura, "@mastro", "E", "@id", entrate[3], "@ordinativi", 200m, "@stanziati", 0m);
+                Sql(scrittura, "@mastro", "U", "@id", uscite[2], "@ordinativi", 200m, "@stanziati", 0m);
+                Sql(scrittura, "@mastro", "U", "@id", uscite[3], "@ordinativi", 100m, "@stanziati", 0m);
+                Sql("Insert into MovimentiFormePagamento (Esercizio, IdEnte, TipoMovimento, ImportoMovimento, DataMovimento) values (2084, @ente, 'I', 1000, @data)",
+                    "@ente", ente, "@data", new DateTime(2084, 1, 1));
                 FrmPrincipale principale = new FrmPrincipale();
                 principale.Show();
 
