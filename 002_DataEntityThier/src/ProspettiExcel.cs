@@ -95,7 +95,8 @@ namespace DataEntityThier
 
     /// <summary>
     /// Prospetto Excel di riconciliazione del bilancio consuntivo: per mastro e titolo, gli
-    /// importi registrati nei dati contabili del mese (stanziato definitivo, ordinativi di
+    /// importi registrati nei dati contabili del mese (accertato/impegnato di competenza, cioe'
+    /// stanziato definitivo non ancora ordinato piu' ordinativi di competenza; ordinativi di
     /// competenza e residui) accanto a quelli ricalcolati dai movimenti dell'esercizio fino al
     /// mese, con la differenza. Parte dal modello .xltx e scrive il foglio sul desktop.
     /// </summary>
@@ -114,14 +115,16 @@ namespace DataEntityThier
             int anno = int.Parse(esercizio.Trim(), CultureInfo.InvariantCulture);
             int meseFin = int.Parse(mese.Trim(), CultureInfo.InvariantCulture);
             ImportiMovimenti importi = new ImportiMovimenti(anno, meseFin);
-            string idEnte = ImportiMovimenti.NumeroSql(GlobalEnvironment.IdEnteSelezionato);
 
-            // dati contabili del mese per capitolo (senza le partitarie, gia' nel capitolo)
+            // dati contabili del mese per capitolo (senza le partitarie, gia' nel capitolo): lo
+            // stanziato definitivo e' cio' che resta da ordinare, gli ordinativi di competenza ne
+            // sono gia' usciti
             DataTable dati = _dataInterface.returnData(
-                "PianoContiFin.Mastro, PianoContiFin.Titolo, sum(DatiContabiliFin.MovimentiStanziatiDef) as Stanziato, sum(DatiContabiliFin.Ordinativi + DatiContabiliFin.OrdinatoResidui) as Ordinativi",
+                "PianoContiFin.Mastro, PianoContiFin.Titolo, sum(DatiContabiliFin.MovimentiStanziatiDef + DatiContabiliFin.Ordinativi) as Stanziato, sum(DatiContabiliFin.Ordinativi + DatiContabiliFin.OrdinatoResidui) as Ordinativi",
                 "DatiContabiliFin inner join PianoContiFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin and DatiContabiliFin.Esercizio = PianoContiFin.Esercizio",
-                "PianoContiFin.Esercizio = " + anno + " and PianoContiFin.IdEnte = " + idEnte + " and DatiContabiliFin.Mese = " + meseFin +
-                " and not PianoContiFin.Capitolo is null and isnull(PianoContiFin.Partitaria,0) = 0 group by PianoContiFin.Mastro, PianoContiFin.Titolo", "");
+                "PianoContiFin.Esercizio = @Esercizio and PianoContiFin.IdEnte = @IdEnte and DatiContabiliFin.Mese = @Mese" +
+                " and not PianoContiFin.Capitolo is null and isnull(PianoContiFin.Partitaria,0) = 0 group by PianoContiFin.Mastro, PianoContiFin.Titolo", "",
+                new Dictionary<string, object> { { "@Esercizio", anno }, { "@IdEnte", ImportiMovimenti.IdEnte() }, { "@Mese", meseFin } });
             if (dati == null)
                 throw new Exception("Errore nell'estrazione dei dati contabili");
 
@@ -170,21 +173,22 @@ namespace DataEntityThier
         public readonly DataTable Capitoli;
         private readonly Dictionary<string, decimal[]> _perCapitolo = new Dictionary<string, decimal[]>();
 
-        internal static string NumeroSql(string valore)
+        // l'ente della sessione
+        internal static int IdEnte()
         {
-            return long.Parse((valore ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+            return int.Parse((GlobalEnvironment.IdEnteSelezionato ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
         }
 
         public ImportiMovimenti(int anno, int meseFin)
         {
             DataInterface dataInterface = new DataInterface();
-            string idEnte = NumeroSql(GlobalEnvironment.IdEnteSelezionato);
+            Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", anno }, { "@IdEnte", IdEnte() }, { "@Mese", meseFin } };
 
             Capitoli = dataInterface.returnData("Mastro, Codice, Titolo, Categoria, Capitolo, Descrizione", "PianoContiFin",
-                "Esercizio = " + anno + " and IdEnte = " + idEnte, "Mastro, Codice");
+                "Esercizio = @Esercizio and IdEnte = @IdEnte", "Mastro, Codice", parametri);
             DataTable movimenti = dataInterface.returnData("Mastro, Codice, TipoMovimento, Esercizio, sum(Importo) as Importo", "ViewNormalizeMovimentiByCapitolo",
-                "EsercizioContabile = " + anno + " and IdEnte = " + idEnte + " and month(DataEmissione) <= " + meseFin +
-                " group by Mastro, Codice, TipoMovimento, Esercizio", "");
+                "EsercizioContabile = @Esercizio and IdEnte = @IdEnte and month(DataEmissione) <= @Mese" +
+                " group by Mastro, Codice, TipoMovimento, Esercizio", "", parametri);
             if (Capitoli == null || movimenti == null)
                 throw new Exception("Errore nell'estrazione dei movimenti");
 

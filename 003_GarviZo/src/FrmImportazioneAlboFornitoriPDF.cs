@@ -110,7 +110,7 @@ namespace GarviZo
                                     item.Add("datadocumento", Program.dataSistemaAccesso.ToShortDateString());
                                     // Keeps only the file name, e.g. "C:\in\modulo.pdf" becomes
                                     // "modulo.pdf".
-                                    item.Add("documentoassociato", file.Split('\\').Last());
+                                    item.Add("documentoassociato", file.Split('\\', '/').Last());
                                     item.Add("hashdocumento", HashDocumentGen);
 
                                     item.Add("dataiscrizione", "");

@@ -218,7 +218,7 @@ namespace GarviZo
         private void textBox1_DoubleClick(object sender, EventArgs e)
         {
             OpenFileDialog op = new OpenFileDialog();
-            op.Filter = "Images (*.XLSX;*.XLS)|*.XLSX;*.XLS";
+            op.Filter = "Images (*.XLSX;*.XLS)|*.XLSX;*.XLS;*.xlsx;*.xls";
             op.Title = "Selezionare un file Excel";
             if (op.ShowDialog() == DialogResult.OK)
             {

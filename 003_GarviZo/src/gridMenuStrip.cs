@@ -196,7 +196,7 @@ namespace GarviZo
         }
 
         /// <summary>
-        /// Sostituisce BELFIORE con i codici dei file ISTAT scelti dall'utente (.xls, anche
+        /// Sostituisce BELFIORE con i codici dei file ISTAT scelti dall'utente (.xls o .xlsx, anche
         /// zippati): prima i comuni italiani, poi gli stati esteri, nella stessa cartella. True se
         /// la tabella e' stata aggiornata.
         /// </summary>
@@ -204,7 +204,7 @@ namespace GarviZo
         {
             const string titolo = "Aggiorna codici catastali";
             OpenFileDialog dialogo = new OpenFileDialog();
-            dialogo.Filter = "File ISTAT (*.xls, *.zip)|*.xls;*.XLS;*.zip;*.ZIP";
+            dialogo.Filter = "File ISTAT (*.xls, *.xlsx, *.zip)|*.xls;*.XLS;*.xlsx;*.XLSX;*.zip;*.ZIP";
             dialogo.Title = "Selezionare il file dei comuni italiani";
             if (dialogo.ShowDialog() != DialogResult.OK) return false;
             string fileItalia = dialogo.FileName;

@@ -124,8 +124,9 @@ namespace GarviZo.Tests
                 Trova<Button>(f, "btnElaborazione").PerformClick();
                 Assert.Equal("Ok", Esito(f));
 
+                // del documento resta il solo nome del file
                 DataTable albo = Leggi("RagioneSociale, PartitaIVA, CAP, DataNascitaRapp, CategorieMerceologiche, SeCategoriaFornitori, SeCategoriaConsulenti, IBAN",
-                    "AlboFornitori", "DocumentoAssociato like '%RichiestaIscrizioneAlbo.pdf'");
+                    "AlboFornitori", "DocumentoAssociato = @Documento", "@Documento", "RichiestaIscrizioneAlbo.pdf");
                 Assert.Single(albo.Rows);
                 DataRow r = albo.Rows[0];
                 Assert.Equal("Cartoleria Esempio srl", r["RagioneSociale"]);
@@ -137,7 +138,7 @@ namespace GarviZo.Tests
 
                 Trova<Button>(f, "btnElaborazione").PerformClick();
                 Assert.Equal("Modello già acquisito", Esito(f));
-                Assert.Single(Leggi("Id", "AlboFornitori", "DocumentoAssociato like '%RichiestaIscrizioneAlbo.pdf'").Rows);
+                Assert.Single(Leggi("Id", "AlboFornitori", "DocumentoAssociato = @Documento", "@Documento", "RichiestaIscrizioneAlbo.pdf").Rows);
                 principale.Dispose();
             }
         }

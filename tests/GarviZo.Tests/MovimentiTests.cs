@@ -271,14 +271,14 @@ namespace GarviZo.Tests
             Assert.True(new ModifyTable().ModifyAction(new XDocument(new XElement("row", comando)), Guid.Empty, false, false, GlobalEnvironment.IdEnteSelezionato));
         }
 
-        // Un capitolo nuovo dell'esercizio con la previsione data nel mese aperto (e i totali di
+        // Un capitolo nuovo dell'esercizio (titolo 9 se non dato) con la previsione data nel mese aperto (e i totali di
         // riepilogo del mese, se mancano)
-        internal static int CreaCapitolo(string mastro, decimal previsione)
+        internal static int CreaCapitolo(string mastro, decimal previsione, int titolo = 9)
         {
             int numero = new Random().Next(100000, 999999);
-            string codice = "9" + numero;
+            string codice = titolo.ToString() + numero;
             Esegui("Insert Into PianoContiFin (Esercizio, Mastro, Codice, Descrizione, DescrizioneBreve, Titolo, Categoria, Capitolo, Partitaria, IdEnte) " +
-                "Values (@Esercizio, @Mastro, @Codice, 'CAPITOLO DI PROVA', 'PROVA', 9, 9, @Capitolo, null, @IdEnte)", "@Mastro", mastro, "@Codice", codice, "@Capitolo", numero);
+                "Values (@Esercizio, @Mastro, @Codice, 'CAPITOLO DI PROVA', 'PROVA', @Titolo, 9, @Capitolo, null, @IdEnte)", "@Mastro", mastro, "@Codice", codice, "@Titolo", titolo, "@Capitolo", numero);
             int id = Intero("IdPianoContiFin", "PianoContiFin", "Codice = @Codice And Mastro = @Mastro", "@Codice", codice, "@Mastro", mastro);
             Esegui("Insert Into DatiContabiliFin (Esercizio, Mese, Mastro, IdPianoContiFin, PrevisioniIniziali, PrevisioniInizialiCassa) " +
                 "Values (@Esercizio, @Mese, @Mastro, @IdPianoContiFin, @Previsione, @Previsione)", "@Mastro", mastro, "@IdPianoContiFin", id, "@Previsione", previsione);

@@ -112,13 +112,14 @@ namespace GarviZo.Tests
         {
             int cap = MovimentiTests.CreaCapitolo("U", 1000);
             _elabora = true;
+            var aperti = Application.OpenForms.OfType<ReportThier.ReportViewer>().ToList();
             using (var m = new Messaggi())
             {
                 EmettiMandato(cap, 250);
                 Assert.DoesNotContain(m.Testi, t => t.Contains("DataType") || t.Contains("conflicting"));
             }
             // a video il mandato e l'impegno diretto collegato, uniti nella stessa stampa
-            ReportThier.ReportViewer viewer = Application.OpenForms.OfType<ReportThier.ReportViewer>().Single();
+            ReportThier.ReportViewer viewer = Application.OpenForms.OfType<ReportThier.ReportViewer>().Except(aperti).Single();
             DataTable movimenti = Griglie(viewer).Select(g => g.DataSource as DataTable).Single(t => t != null && t.TableName == "Movimenti");
             Assert.Equal(new[] { "I", "M" }, movimenti.Rows.Cast<DataRow>().Select(r => r["TipoMovimento"].ToString().Trim()).OrderBy(t => t));
             viewer.Close();

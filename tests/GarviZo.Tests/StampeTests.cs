@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
@@ -207,8 +208,31 @@ namespace GarviZo.Tests
             Assert.Equal(30m, (decimal)cap["OrdinatoResidui"]);
         }
 
+        // Il prospetto dalla sua voce dell'albero: il foglio che scrive sul desktop, cella per cella
+        private Dictionary<string, string> Prospetto(string voce, string file, Action<Form> parametri)
+        {
+            string percorso = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), file);
+            File.Delete(percorso);
+            principale.ApriNodo(BilancioTests.Nodo(principale, voce));
+            Form f = principale.ActiveMdiChild;
+            parametri(f);
+            ((Button)f.Controls.Find("btnElaborazione", true)[0]).PerformClick();
+            Assert.Equal("Il prospetto Excel generato è disponibile nel desktop", messaggi.Ultimo);
+            f.Close();
+            try
+            {
+                using (SpreadsheetDocument doc = SpreadsheetDocument.Open(percorso, false))
+                    return doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>()
+                        .ToDictionary(c => c.CellReference.Value, c => c.InlineString != null ? c.InlineString.InnerText : c.CellValue?.Text);
+            }
+            finally
+            {
+                File.Delete(percorso);
+            }
+        }
+
         [Fact]
-        public void ProspettoQuadraturaPartiteGiro_CelleConGliImportiCalcolati()
+        public void ProspettoQuadraturaPartiteGiro_DallaMaschera_CelleConGliImportiCalcolati()
         {
             int entrata = Capitolo("E", "9901", 9, 99);
             int uscita = Capitolo("U", "9902", 7, 99);
@@ -216,30 +240,55 @@ namespace GarviZo.Tests
             RevMand("R", 9001, 60m, entrata, acc);
             AccImp("I", 9001, 80m, uscita);
 
-            string modello = Path.Combine(Path.GetDirectoryName(typeof(FrmPrincipale).Assembly.Location), "Modelli", "Prospetto quadratura partite di giro.xltx");
-            ProspettoQuadraturaPartitediGiro prospetto = new ProspettoQuadraturaPartitediGiro();
-            prospetto.ElaboraProspetto(modello, anno.ToString(), "12", DateTime.Today, "999", "799", "9902");
-            try
+            Dictionary<string, string> celle = Prospetto("Prospetto quadratura partite di giro", "Prospetto quadratura partite di giro " + anno + " mese 12.xlsx", f =>
             {
-                using (SpreadsheetDocument doc = SpreadsheetDocument.Open(prospetto.FileGenerato, false))
-                {
-                    Dictionary<string, string> celle = doc.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<Cell>()
-                        .ToDictionary(c => c.CellReference.Value, c => c.InlineString != null ? c.InlineString.InnerText : c.CellValue?.Text);
-                    Assert.Equal("PROSPETTO QUADRATURA PARTITE DI GIRO", celle["A1"]);
-                    string riga = celle.Single(c => c.Value == "E9901").Key.Substring(1);
-                    Assert.Equal(100m, decimal.Parse(celle["C" + riga], CultureInfo.InvariantCulture));
-                    Assert.Equal(60m, decimal.Parse(celle["D" + riga], CultureInfo.InvariantCulture));
-                    string differenza = celle.Single(c => c.Value == "Differenza entrate - uscite").Key.Substring(1);
-                    Assert.Equal(20m, decimal.Parse(celle["C" + differenza], CultureInfo.InvariantCulture));
-                    Assert.Equal(60m, decimal.Parse(celle["D" + differenza], CultureInfo.InvariantCulture));
-                }
-            }
-            finally
+                ((ComboBox)f.Controls.Find("cboMese", true)[0]).SelectedValue = "12";
+                f.Controls.Find("titoloCategoriaEntrate", true)[0].Text = "999";
+                f.Controls.Find("titoloCategoriaUscite", true)[0].Text = "799";
+                f.Controls.Find("capitoloSindacali", true)[0].Text = "9902";
+            });
+            Assert.Equal("PROSPETTO QUADRATURA PARTITE DI GIRO", celle["A1"]);
+            string riga = celle.Single(c => c.Value == "E9901").Key.Substring(1);
+            Assert.Equal(100m, decimal.Parse(celle["C" + riga], CultureInfo.InvariantCulture));
+            Assert.Equal(60m, decimal.Parse(celle["D" + riga], CultureInfo.InvariantCulture));
+            string differenza = celle.Single(c => c.Value == "Differenza entrate - uscite").Key.Substring(1);
+            Assert.Equal(20m, decimal.Parse(celle["C" + differenza], CultureInfo.InvariantCulture));
+            Assert.Equal(60m, decimal.Parse(celle["D" + differenza], CultureInfo.InvariantCulture));
+        }
+
+        // Impegno, mandato da impegno con ritenuta: scritture e movimenti coerenti, nessuna differenza
+        [Fact]
+        public void ProspettoRiconciliazione_DallaMaschera_MovimentiDelProgrammaSenzaDifferenze()
+        {
+            int uscita = MovimentiTests.CreaCapitolo("U", 1000, 6);
+            int ritenuta = MovimentiTests.CreaCapitolo("E", 0, 6);
+            foreach (string mastro in new[] { "E", "U" })
+                Inserisci("PianoContiFin", "IdPianoContiFin", "Esercizio, Mastro, Codice, Descrizione, DescrizioneBreve, Titolo, IdEnte", anno, mastro, "6", "TITOLO 6 " + mastro, "TITOLO 6", 6, 1);
+            DataGridView dgv = MovimentiTests.GrigliaAccImp();
+            MovimentiTests.AggiungiRiga(dgv, "Servizio", 500, uscita, 0, 0);
+            int impegno = MovimentiTests.Salva(new AccertamentiImpegni(), MovimentiTests.Testata("I", dgv, 500), "AccertamentiImpegni");
+            DataGridView righe = MovimentiTests.GrigliaMandatoDaImpegno(impegno);
+            righe.Rows[0].Cells["Competenza"].Value = righe.Rows[0].Cells["Totale"].Value = 200m;
+            Hashtable mandato = MovimentiTests.TestataMandato(impegno, righe, 200);
+            mandato["ImpRitenuta"] = "40";
+            mandato["mIdCapitoloRitenuta"] = ritenuta.ToString();
+            mandato["RitenutaCapitolo"] = "x";
+            mandato["CausaleRitenuta"] = "Ritenuta d'acconto";
+            mandato["AliquotaPercRitenutaFisc"] = "20";
+            MovimentiTests.SalvaMandato(mandato);
+
+            Dictionary<string, string> celle = Prospetto("Prospetto riconciliazione bilancio consuntivo", "Riconciliazione bilancio consuntivo " + anno + " mese " + Program.meseAperto + ".xlsx", f => { });
+            foreach (var atteso in new[] { Tuple.Create("U", 500m, 200m), Tuple.Create("E", 40m, 40m) })
             {
-                File.Delete(prospetto.FileGenerato);
+                string riga = celle.Single(c => c.Value == "TITOLO 6 " + atteso.Item1).Key.Substring(1);
+                Assert.Equal(atteso.Item2, decimal.Parse(celle["D" + riga], CultureInfo.InvariantCulture));
+                Assert.Equal(atteso.Item2, decimal.Parse(celle["E" + riga], CultureInfo.InvariantCulture));
+                Assert.Equal(0m, decimal.Parse(celle["F" + riga], CultureInfo.InvariantCulture));
+                Assert.Equal(atteso.Item3, decimal.Parse(celle["G" + riga], CultureInfo.InvariantCulture));
+                Assert.Equal(0m, decimal.Parse(celle["I" + riga], CultureInfo.InvariantCulture));
             }
         }
-    
+
         // il testo delle pagine di un PDF: le stringhe dei suoi operatori di testo
         private static string TestoPdf(string file)
         {
