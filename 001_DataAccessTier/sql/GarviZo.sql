@@ -1034,8 +1034,9 @@ LEFT JOIN Indirizzi I ON I.Progressivo = (SELECT MIN(I2.Progressivo) FROM Indiri
 GO
 
 -- Movimenti delle forme di pagamento: saldi iniziali (Tipo I), movimenti extracontabili (E),
--- reversali (+ totale) e mandati (- totale al netto di ritenuta e split IVA), storni con segno
--- opposto. Le reversali di ritenuta e di split IVA non muovono la cassa.
+-- reversali (+ totale) e mandati (- totale al netto di ritenuta e split IVA), storni col segno
+-- del movimento stornato (i loro totali sono negativi: lo storno restituisce cio' che il
+-- movimento aveva preso). Le reversali di ritenuta e di split IVA non muovono la cassa.
 CREATE VIEW ViewRiepilogoFormePagamento
 AS
 SELECT M.IdFormePagamento AS Codice, M.Esercizio, M.IdEnte,
@@ -1055,7 +1056,7 @@ WHERE NOT EXISTS (SELECT * FROM ReversaliMandati RM WHERE RM.IdRevMandRitenuta =
   AND NOT EXISTS (SELECT * FROM LinkMandRevSplitIVA L WHERE L.IdRevSplitIVA = R.IdRevMand)
 UNION ALL
 SELECT S.IdFormePagRisc, S.Esercizio, S.IdEnte, S.TipoMovimento, S.DataEmissione,
-       CASE WHEN S.TipoMovimento = 'SR' THEN -1 ELSE 1 END *
+       CASE WHEN S.TipoMovimento = 'SR' THEN 1 ELSE -1 END *
        (ISNULL((SELECT SUM(D.Totale) FROM DettaglioReversaliMandatiStorno D WHERE D.IdRevMandStorno = S.IdRevMandStorno), 0)
         - ISNULL((SELECT SUM(D.Totale) FROM DettaglioReversaliMandatiStorno D WHERE D.IdRevMandStorno = S.IdRevMandRitenutaStorno), 0)
         - ISNULL((SELECT SUM(D.Totale) FROM DettaglioReversaliMandatiStorno D

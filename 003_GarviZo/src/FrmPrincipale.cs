@@ -66,7 +66,8 @@ namespace GarviZo
 
             TreeNode anagrafiche = nodoGruppo("Anagrafiche");
             nodoLista(anagrafiche, "Gestione anagrafica");
-            nodoLista(anagrafiche, "Gestione anagrafica iscritti collegio");
+            if (Program.collegamTiIscritti)
+                nodoLista(anagrafiche, "Gestione anagrafica iscritti collegio");
             nodoLista(anagrafiche, "Gestione fornitori/corrispondenti");
             nodoLista(anagrafiche, "Gestione albo fornitori");
 
@@ -202,6 +203,10 @@ namespace GarviZo
         {
             if (Program.childFormNumber <= 0)
                 abilitaPulsanti(false);
+            // a chiusura avvenuta la finestra che torna attiva rimette i suoi pulsanti (sotto Mono
+            // non arriva MdiChildActivate); nessuna finestra: tutti spenti
+            if (IsHandleCreated && !Disposing && !IsDisposed)
+                BeginInvoke(new Action(() => { if (!IsDisposed) FrmPrincipale_MdiChildActivate(this, EventArgs.Empty); }));
         }
 
         public override void enableTree()

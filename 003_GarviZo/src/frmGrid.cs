@@ -777,6 +777,7 @@ namespace GarviZo
                 else
                 {
                     dataGridView1.DataSource = null;
+                    _filterDataSet = null;
 
                     MessageBox.Show("Nessun dato trovato", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }

@@ -223,24 +223,57 @@ namespace GarviZo.Tests
             principale.Dispose();
         }
 
+        // Dalla lista di controllo che mostra un residuo non allineato: Nuovo, elaborazione, la
+        // lista si ricarica (ora vuota) senza errori
         [Fact]
         public void RiallineamentoEsercizi_DallaListaDiControllo_EseguitoPerGliEntiSelezionati()
         {
+            int anno = DateTime.Today.Year;
             FrmPrincipale principale = Sessione.Apri();
-            var f = new FrmRiallineamentoEsercizi();
-            f.Modalita = "nuovo";
-            principale.ShowNewForm(f);
-            Assert.Contains(Trova<DataGridView>(f, "DgvSedi").Rows.Cast<DataGridViewRow>(), r => Convert.ToBoolean(r.Cells["Seleziona"].Value));
-            using (var m = new Messaggi())
+            // impegno dell'anno prima con rimanenza 80 e la sua copia riportata in quest'anno per 100
+            object[] impegni = new object[2], dettagli = new object[2];
+            for (int i = 0; i < 2; i++)
             {
-                Trova<Button>(f, "btnElaborazione").PerformClick();
-                Assert.Equal("Riallineamento dei residui eseguito con successo", m.Ultimo);
+                Sql("Insert into AccertamentiImpegni (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, SeChiuso, SeAttivoContabIscritti) values (@Anno, 'I', 9805, 1, @Data, 0, 0)",
+                    "@Anno", anno - 1, "@Data", new DateTime(anno - 1, 6, 1));
+                impegni[i] = Leggi("max(IdAccImp)", "AccertamentiImpegni", "Esercizio = @Anno and Numero = 9805 and IdEnte = 1", "@Anno", anno - 1).Rows[0][0];
+                Sql("Insert into DettaglioAccertamentiImpegni (IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza) values (@Id, 'RESIDUO', @Importo, @Importo, 80)",
+                    "@Id", impegni[i], "@Importo", i == 0 ? 80m : 100m);
+                dettagli[i] = Leggi("IdDettAccImp", "DettaglioAccertamentiImpegni", "IdAccImp = @Id", "@Id", impegni[i]).Rows[0][0];
+                Sql("Insert into PianoContiEsercizioAccImp (IdDettAccImp, Esercizio, IdEnte) values (@Id, @Anno, 1)", "@Id", dettagli[i], "@Anno", anno - 1 + i);
             }
-            // l'elaborazione libera l'ambiente riservato
-            Assert.True(dati.ModifyTable(null, Guid.Empty, "LocXBilancio", false));
-            dati.ModifyTable(null, Guid.Empty, "UnlocX", false);
-            f.Dispose();
-            principale.Dispose();
+            Sql("Insert into LinkEserciziAccimp (EsercizioPrec, EsercizioNew, IdAccimpPrec, IdAccimpNew, IdDettAccimpPrec, IdDettAccimpNew) values (@Prec, @Anno, @Impegno0, @Impegno1, @Dettaglio0, @Dettaglio1)",
+                "@Prec", anno - 1, "@Anno", anno, "@Impegno0", impegni[0], "@Impegno1", impegni[1], "@Dettaglio0", dettagli[0], "@Dettaglio1", dettagli[1]);
+            try
+            {
+                using (var m = new Messaggi())
+                {
+                    principale.ApriNodo(Nodo(principale, "Controllo allineamento movimenti residui"));
+                    frmGrid lista = Assert.IsType<frmGrid>(principale.ActiveMdiChild);
+                    Assert.NotEmpty(((DataGridView)lista.Controls.Find("dataGridView1", true)[0]).Rows);
+                    principale.EseguiPulsante("newToolStripButton");
+                    var f = Assert.IsType<FrmRiallineamentoEsercizi>(principale.ActiveMdiChild);
+                    Assert.Contains(Trova<DataGridView>(f, "DgvSedi").Rows.Cast<DataGridViewRow>(), r => Convert.ToBoolean(r.Cells["Seleziona"].Value));
+                    Trova<Button>(f, "btnElaborazione").PerformClick();
+                    Assert.Contains("Riallineamento dei residui eseguito con successo", m.Testi);
+                    Assert.DoesNotContain(m.Testi, t => t.Contains("rrore"));
+                    f.Dispose();
+                }
+                // l'elaborazione libera l'ambiente riservato
+                Assert.True(dati.ModifyTable(null, Guid.Empty, "LocXBilancio", false));
+                dati.ModifyTable(null, Guid.Empty, "UnlocX", false);
+            }
+            finally
+            {
+                Sql("Delete from LinkEserciziAccimp where IdDettAccimpNew = @Id", "@Id", dettagli[1]);
+                for (int i = 0; i < 2; i++)
+                {
+                    Sql("Delete from PianoContiEsercizioAccImp where IdDettAccImp = @Id", "@Id", dettagli[i]);
+                    Sql("Delete from DettaglioAccertamentiImpegni where IdAccImp = @Id", "@Id", impegni[i]);
+                    Sql("Delete from AccertamentiImpegni where IdAccImp = @Id", "@Id", impegni[i]);
+                }
+                principale.Dispose();
+            }
         }
 
         #region Aiuti

@@ -162,6 +162,53 @@ namespace GarviZo.Tests
             }
         }
 
+        // ANA-03/04: la lista degli iscritti al collegio c'e' solo col collegamento; il fornitore
+        // fatto da un iscritto si apre poi dalla lista dei fornitori
+        [Fact]
+        public void FornitoreDaUnIscritto_SoloColCollegamento_ApertoDallaListaDeiFornitori()
+        {
+            const string voce = "Gestione anagrafica iscritti collegio";
+            TreeView albero = (TreeView)Controllo(_principale, "treeFunzioni");
+            Assert.DoesNotContain(albero.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()), n => n.Text == voce);
+            string idCategoria = InserisciCategoria("ISCRITTI", "IS");
+            int idPersona;
+            using (new Messaggi())
+                idPersona = SalvaPersona("BIANCHI", "MARCO", "M", "10/02/1980");
+
+            Program.collegamTiIscritti = GlobalEnvironment.CollegamTiIscritti = true;
+            FrmPrincipale principale = new FrmPrincipale();
+            principale.Show();
+            try
+            {
+                using (var m = new Messaggi())
+                {
+                    principale.ApriNodo(Nodo(principale, voce));
+                    DataGridView iscritti = (DataGridView)Controllo(principale.ActiveMdiChild, "dataGridView1");
+                    iscritti.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt32(r.Cells["IdAnagrafica"].Value) == idPersona).Selected = true;
+                    iscritti.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Nuovo Fornitore/Corrispondente").PerformClick();
+                    FrmFornitoriCorrispondenti nuovo = principale.MdiChildren.OfType<FrmFornitoriCorrispondenti>().Single();
+                    ((ComboBox)Controllo(nuovo, "cboCategorie")).SelectedValue = idCategoria;
+                    nuovo.Salva();
+                    Assert.True(nuovo.IsDisposed, string.Join(" | ", m.Testi));
+
+                    principale.ApriNodo(Nodo(principale, "Gestione fornitori/corrispondenti"));
+                    frmGrid fornitori = (frmGrid)principale.ActiveMdiChild;
+                    DataGridViewRow riga = ((DataGridView)Controllo(fornitori, "dataGridView1")).Rows.Cast<DataGridViewRow>()
+                        .Single(r => r.Cells["Cognome"].Value.ToString().Trim() == "BIANCHI" && r.Cells["IscrittoCollegio"].Value.ToString() == "SI");
+                    riga.Selected = true;
+                    fornitori.apriInModifica();
+                    FrmFornitoriCorrispondenti aperto = principale.MdiChildren.OfType<FrmFornitoriCorrispondenti>().Single(f => !f.IsDisposed);
+                    Assert.Equal(idCategoria, ((ComboBox)Controllo(aperto, "cboCategorie")).SelectedValue);
+                    Assert.Empty(m.Testi.Where(t => t.Contains("rrore")));
+                }
+            }
+            finally
+            {
+                Program.collegamTiIscritti = GlobalEnvironment.CollegamTiIscritti = false;
+                principale.Dispose();
+            }
+        }
+
         [Fact]
         public void Albo_RigaSalvataEPoiModificata()
         {
@@ -262,14 +309,14 @@ namespace GarviZo.Tests
             return f;
         }
 
-        private string InserisciCategoria(string descrizione)
+        private string InserisciCategoria(string descrizione, string categoria = "PR")
         {
             UtilitiesSupport util = new UtilitiesSupport();
             XDocument xml = new XDocument(new XElement("row", new XElement("table1",
                 new XAttribute("name", "TabellaCategorieFornCorrisp"), new XAttribute("action", "insert"),
                 new XAttribute("primarykeyname", "Id"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes"),
                 new XAttribute("values", "([Categoria],[Esercizio],[Descrizione],[IdEnte])"),
-                util.Colonna("Categoria", "PR"), util.Colonna("Esercizio", GlobalEnvironment.EsercizioSelezionato),
+                util.Colonna("Categoria", categoria), util.Colonna("Esercizio", GlobalEnvironment.EsercizioSelezionato),
                 util.Colonna("Descrizione", descrizione), util.Colonna("IdEnte", int.Parse(GlobalEnvironment.IdEnteSelezionato)))));
             Assert.True(_dati.ModifyTable(xml, Guid.Empty, "TabellaCategorieFornCorrisp"));
             return _dati.DictInt["table1"].ToString();

@@ -173,7 +173,8 @@ namespace GarviZo.Tests
         }
 
         // TAB-01..14 (tranne TAB-12, sotto): dalla lista, Nuovo, i campi, Salva: la riga e' nella
-        // lista; prima un dato rifiutato dall'entita' (messaggio, nessuna scrittura)
+        // lista e la barra torna quella della lista; prima un dato rifiutato dall'entita'
+        // (messaggio, nessuna scrittura)
         [Theory]
         [InlineData("Categorie fornitori/corrispondenti", "categoria=TZ|descrizione=CATEGORIA TAB01", "CATEGORIA TAB01", "descrizione=", "Valorizzare la descrizione")]
         [InlineData("Modalità pagamento/riscossione", "codice=ZZ|descrizione=MODALITA TAB02|sepagamenti=1", "MODALITA TAB02", "sepagamenti=0", "Valorizzare la check Pagamenti e/o Riscossioni")]
@@ -213,6 +214,10 @@ namespace GarviZo.Tests
                 Assert.Equal("Conferma salvataggio?", m.Ultimo);
                 Assert.True(nuova.IsDisposed);
                 Assert.Equal(prima + 1, Righe(griglia).Rows.Count);
+                // chiuso il dettaglio, la barra e' di nuovo quella della lista
+                Application.DoEvents();
+                Assert.True(principale.ToolStripPrincipale.Items["newToolStripButton"].Enabled);
+                Assert.False(principale.ToolStripPrincipale.Items["saveToolStripButton"].Enabled);
                 Assert.Contains(Righe(griglia).Rows.Cast<DataRow>(), r => r.ItemArray.Any(v => Convert.ToString(v).Trim() == cercato));
             }
             principale.Dispose();

@@ -51,6 +51,39 @@ namespace GarviZo.Tests
             }
         }
 
+        // Lo storno di un mandato (totali negativi) restituisce alla forma cio' che il mandato le
+        // aveva tolto: la griglia per forma concorda col riepilogo
+        [Fact]
+        public void DisponibilitaLiquide_StornoDiMandato_LaFormaRiaveLImportoStornato()
+        {
+            using (Messaggi m = new Messaggi())
+            {
+                int ente = Sessione(new DateTime(2081, 4, 10));
+                DateTime data = new DateTime(2081, 4, 2);
+                Sql("Insert into TabellaFormePagamento (IdFormePagamento, Esercizio, Descrizione, IdEnte, SeAttiva, SePredefinita) values ('1', 2081, 'BANCA', @IdEnte, 1, 1)", "@IdEnte", ente);
+                Sql("Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, OrdinatoCassa) values (2081, 'E', 4, @IdEnte, 0)", "@IdEnte", ente);
+                // il mandato di 500 meno lo storno di 200
+                Sql("Insert into DatiRiepilogoFin (Esercizio, Mastro, Mese, IdEnte, OrdinatoCassa) values (2081, 'U', 4, @IdEnte, 300)", "@IdEnte", ente);
+                Sql("Insert into ReversaliMandati (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc) values (2081, 'M', 1, @IdEnte, @Data, '1')", "@IdEnte", ente, "@Data", data);
+                object mandato = Leggi("IdRevMand", "ReversaliMandati", "Esercizio = 2081 and IdEnte = @IdEnte", "@IdEnte", ente).Rows[0][0];
+                Sql("Insert into DettaglioReversaliMandati (IdRevMand, Causale, Competenza, Totale) values (@Id, 'FORNITURA', 500, 500)", "@Id", mandato);
+                Sql("Insert into ReversaliMandatiStorno (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, IdFormePagRisc, IdRevMand) values (2081, 'SM', 1, @IdEnte, @Data, '1', @Id)",
+                    "@IdEnte", ente, "@Data", data, "@Id", mandato);
+                object storno = Leggi("IdRevMandStorno", "ReversaliMandatiStorno", "IdRevMand = @Id", "@Id", mandato).Rows[0][0];
+                Sql("Insert into DettaglioReversaliMandatiStorno (IdRevMandStorno, Causale, Competenza, Totale) values (@Id, 'STORNO', -200, -200)", "@Id", storno);
+
+                FrmPrincipale principale = new FrmPrincipale();
+                principale.Show();
+                principale.ApriNodo(Nodo(principale, "Gestione disponibilità liquide"));
+                childForm f = (childForm)principale.MdiChildren.Single(x => x.GetType().Name == "FrmGestioneDisponibilitàLiquide");
+                Assert.Equal("-300,00", Trova<TextBox>(f, "saldoFinale").Text);
+                DataGridViewRow banca = Trova<DataGridView>(f, "dataGridCodici").Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Codice"].Value.ToString().Trim() == "1");
+                Assert.Equal(-300m, Convert.ToDecimal(banca.Cells["RevMandEmessi"].Value));
+                Assert.Equal(-300m, Convert.ToDecimal(banca.Cells["SaldoFinale"].Value));
+                principale.Dispose();
+            }
+        }
+
         [Fact]
         public void CertificazioneUnica_PercipienteConRitenuta_PdfConGliImportiEFlussoConIRecord()
         {
