@@ -47,13 +47,18 @@ namespace GarviZo
         // la chiave "0" e' nessun riferimento
         private void CaricaRiferimenti()
         {
-            string ente = GlobalEnvironment.IdEnteSelezionato;
             CaricaRiferimento(rifBilancio, _dataInterface.returnData("IdPianoContiFin, rtrim(Mastro) + Codice + ' - ' + DescrizioneBreve as Testo", "PianoContiFin",
-                "Esercizio = " + Program.annoAccesso + " and IdEnte = " + ente, "Mastro, Codice"));
+                "Esercizio = @Esercizio and IdEnte = @IdEnte", "Mastro, Codice", ParametriEsercizioEnte()));
             CaricaRiferimento(rifFpag, _dataInterface.returnData("IdFormePagamento, rtrim(IdFormePagamento) + ' - ' + Descrizione as Testo", "TabellaFormePagamento",
-                "Esercizio = " + Program.annoAccesso + " and IdEnte = " + ente, "IdFormePagamento"));
+                "Esercizio = @Esercizio and IdEnte = @IdEnte", "IdFormePagamento", ParametriEsercizioEnte()));
             CaricaRiferimento(rifECSP, _dataInterface.returnData("IdPatrEcon, CodificaConto + ' ' + TipoConto + ' ' + isnull(Gruppo, '') + ' ' + isnull(cast(Conto as nvarchar(10)), '') + ' ' + isnull(cast(SottoConto as nvarchar(10)), '') + ' - ' + Descrizione as Testo",
-                "PianoContiPatrEcon", "Esercizio = " + Program.annoAccesso + " and IdEnte = " + ente, "CodificaConto, TipoConto, Gruppo, Conto, SottoConto"));
+                "PianoContiPatrEcon", "Esercizio = @Esercizio and IdEnte = @IdEnte", "CodificaConto, TipoConto, Gruppo, Conto, SottoConto", ParametriEsercizioEnte()));
+        }
+
+        // esercizio della sessione ed ente, per le letture del piano
+        private Dictionary<string, object> ParametriEsercizioEnte()
+        {
+            return new Dictionary<string, object> { { "@Esercizio", Program.annoAccesso }, { "@IdEnte", utilitiesSupport.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } };
         }
 
         private void CaricaRiferimento(ComboBox cbo, DataTable dt)
@@ -105,8 +110,8 @@ namespace GarviZo
             CaricaRiferimenti();
             treeViewPconti.BeginUpdate();
             treeViewPconti.Nodes.Clear();
-            DataTable dt = _dataInterface.returnData("*", "PianoContiPatrEcon", "Esercizio = " + Program.annoAccesso + " and IdEnte = " + GlobalEnvironment.IdEnteSelezionato,
-                "CodificaConto, TipoConto, Gruppo, Conto, SottoConto");
+            DataTable dt = _dataInterface.returnData("*", "PianoContiPatrEcon", "Esercizio = @Esercizio and IdEnte = @IdEnte",
+                "CodificaConto, TipoConto, Gruppo, Conto, SottoConto", ParametriEsercizioEnte());
             if (dt != null)
                 _pianoConti.generateTreenode(treeViewPconti, dt);
             treeViewPconti.EndUpdate();
@@ -165,7 +170,7 @@ namespace GarviZo
                     return;
                 dr = dt.Rows[0];
                 mIdPianoConti = id;
-                DataTable codifica = _dataInterface.returnData("CodificaConto", "PianoContiPatrEcon", "IdPatrEcon = " + id, "");
+                DataTable codifica = _dataInterface.returnData("CodificaConto", "PianoContiPatrEcon", "IdPatrEcon = @IdPatrEcon", "", new Dictionary<string, object> { { "@IdPatrEcon", id } });
                 codificaconto.SelectedValue = codifica.Rows[0][0].ToString().Trim();
                 tipoconto.SelectedValue = dr["TipoConto"].ToString().Trim();
                 gruppo.Text = dr["Gruppo"].ToString().Trim();
@@ -278,12 +283,16 @@ namespace GarviZo
             {
                 if (mIdPianoConti == 0)
                 {
-                    string where = "Esercizio = " + Program.annoAccesso + " and IdEnte = " + GlobalEnvironment.IdEnteSelezionato +
-                        " and CodificaConto = '" + item["codificaconto"].ToString().Replace("'", "''") + "' and TipoConto = '" + item["tipoconto"].ToString().Replace("'", "''") +
-                        "' and Gruppo = '" + item["gruppo"].ToString().Trim().ToUpper().Replace("'", "''") + "'" +
-                        (item["conto"].ToString().Trim() == "" ? " and Conto is null" : " and Conto = " + Convert.ToInt32(item["conto"].ToString().Trim())) +
-                        (item["sottoconto"].ToString().Trim() == "" ? " and SottoConto is null" : " and SottoConto = " + Convert.ToInt32(item["sottoconto"].ToString().Trim()));
-                    if (_dataInterface.returnData("IdPatrEcon", "PianoContiPatrEcon", where, "").Rows.Count > 0)
+                    Dictionary<string, object> voce = ParametriEsercizioEnte();
+                    voce.Add("@CodificaConto", item["codificaconto"].ToString());
+                    voce.Add("@TipoConto", item["tipoconto"].ToString());
+                    voce.Add("@Gruppo", item["gruppo"].ToString().Trim().ToUpper());
+                    voce.Add("@Conto", utilitiesSupport.valoreParametro(item["conto"].ToString(), "int32ID"));
+                    voce.Add("@SottoConto", utilitiesSupport.valoreParametro(item["sottoconto"].ToString(), "int32ID"));
+                    string where = "Esercizio = @Esercizio and IdEnte = @IdEnte and CodificaConto = @CodificaConto and TipoConto = @TipoConto and Gruppo = @Gruppo" +
+                        (item["conto"].ToString().Trim() == "" ? " and Conto is null" : " and Conto = @Conto") +
+                        (item["sottoconto"].ToString().Trim() == "" ? " and SottoConto is null" : " and SottoConto = @SottoConto");
+                    if (_dataInterface.returnData("IdPatrEcon", "PianoContiPatrEcon", where, "", voce).Rows.Count > 0)
                     {
                         MessageBox.Show("Voce già presente", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return true;
@@ -296,7 +305,7 @@ namespace GarviZo
                     {
                         if (id == 0)
                         {
-                            DataTable nuova = _dataInterface.returnData("max(IdPatrEcon)", "PianoContiPatrEcon", "Esercizio = " + Program.annoAccesso + " and IdEnte = " + GlobalEnvironment.IdEnteSelezionato, "");
+                            DataTable nuova = _dataInterface.returnData("max(IdPatrEcon)", "PianoContiPatrEcon", "Esercizio = @Esercizio and IdEnte = @IdEnte", "", ParametriEsercizioEnte());
                             id = Convert.ToInt32(nuova.Rows[0][0]);
                         }
                         CaricaPianoConti();

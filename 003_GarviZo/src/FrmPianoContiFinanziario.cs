@@ -1,5 +1,6 @@
 ﻿using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -78,7 +79,7 @@ namespace GarviZo
             esercizio.Text = _esercizio.ToString();
             treeViewPconti.BeginUpdate();
             treeViewPconti.Nodes.Clear();
-            DataTable dt = _dataInterface.returnData("*", "PianoContiFin", "Esercizio = " + _esercizio + " and IdEnte = " + GlobalEnvironment.IdEnteSelezionato, "Mastro, Codice");
+            DataTable dt = _dataInterface.returnData("*", "PianoContiFin", "Esercizio = @Esercizio and IdEnte = @IdEnte", "Mastro, Codice", ParametriEsercizioEnte());
             if (dt != null)
                 _pianoConti.generateTreenode(treeViewPconti, dt);
             treeViewPconti.EndUpdate();
@@ -159,11 +160,17 @@ namespace GarviZo
             }
             try
             {
-                string where = "Esercizio = " + _esercizio + " and IdEnte = " + GlobalEnvironment.IdEnteSelezionato + " and Mastro = '" + chiave[0].Replace("'", "''") + "'";
+                Dictionary<string, object> parametri = ParametriEsercizioEnte();
+                parametri.Add("@Mastro", chiave[0]);
+                string where = "Esercizio = @Esercizio and IdEnte = @IdEnte and Mastro = @Mastro";
                 string[] colonne = { "Titolo", "Categoria", "Capitolo", "Partitaria" };
                 for (int i = 0; i < 4; i++)
-                    where += " and " + colonne[i] + (i + 1 < chiave.Length ? " = " + Convert.ToInt32(chiave[i + 1]) : " is null");
-                DataTable dt = _dataInterface.returnData("*", "PianoContiFin", where, "");
+                {
+                    where += " and " + colonne[i] + (i + 1 < chiave.Length ? " = @" + colonne[i] : " is null");
+                    if (i + 1 < chiave.Length)
+                        parametri.Add("@" + colonne[i], Convert.ToInt32(chiave[i + 1]));
+                }
+                DataTable dt = _dataInterface.returnData("*", "PianoContiFin", where, "", parametri);
                 if (dt == null || dt.Rows.Count == 0)
                     return;
                 dr = dt.Rows[0];
@@ -278,6 +285,12 @@ namespace GarviZo
             item = utilitiesSupport.setHashTableItem(item, this.Controls, false);
         }
 
+        // esercizio del form ed ente della sessione, per le letture del piano dei conti
+        private Dictionary<string, object> ParametriEsercizioEnte()
+        {
+            return new Dictionary<string, object> { { "@Esercizio", _esercizio }, { "@IdEnte", utilitiesSupport.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } };
+        }
+
         private decimal Importo(TextBox t)
         {
             return utilitiesSupport.RoundEuroRetZeroIfInvalid(t.Text);
@@ -312,8 +325,10 @@ namespace GarviZo
                     try
                     {
                         bool nuovo = mIdPianoConti == 0;
-                        if (nuovo && _dataInterface.returnData("IdPianoContiFin", "PianoContiFin", "Esercizio = " + _esercizio + " and IdEnte = " + GlobalEnvironment.IdEnteSelezionato +
-                            " and Mastro = '" + item["mastro"].ToString().Replace("'", "''") + "' and Codice = '" + item["codice"].ToString().Replace("'", "''") + "'", "").Rows.Count > 0)
+                        Dictionary<string, object> conto = ParametriEsercizioEnte();
+                        conto.Add("@Mastro", item["mastro"].ToString());
+                        conto.Add("@Codice", item["codice"].ToString());
+                        if (nuovo && _dataInterface.returnData("IdPianoContiFin", "PianoContiFin", "Esercizio = @Esercizio and IdEnte = @IdEnte and Mastro = @Mastro and Codice = @Codice", "", conto).Rows.Count > 0)
                         {
                             MessageBox.Show("Conto già presente", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return true;
@@ -359,8 +374,9 @@ namespace GarviZo
                 MessageBox.Show("Il conto ha dei conti collegati: eliminarli prima", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return true;
             }
-            DataTable mov = _dataInterface.returnData("IdPianoContiFin", "DatiContabiliFin", "IdPianoContiFin = " + mIdPianoConti +
-                " and (MovimentiStanziatiProvv <> 0 or MovimentiStanziatiDef <> 0 or Liquidazioni <> 0 or Ordinativi <> 0 or InizialeResidui <> 0 or OrdinatoCassa <> 0)", "");
+            DataTable mov = _dataInterface.returnData("IdPianoContiFin", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin" +
+                " and (MovimentiStanziatiProvv <> 0 or MovimentiStanziatiDef <> 0 or Liquidazioni <> 0 or Ordinativi <> 0 or InizialeResidui <> 0 or OrdinatoCassa <> 0)", "",
+                new Dictionary<string, object> { { "@IdPianoContiFin", mIdPianoConti } });
             if (mov != null && mov.Rows.Count > 0)
             {
                 MessageBox.Show("Il conto ha dei movimenti: impossibile eliminarlo", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
