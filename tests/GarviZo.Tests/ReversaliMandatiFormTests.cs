@@ -80,6 +80,19 @@ namespace GarviZo.Tests
             f.Close();
         }
 
+        // I comandi nuovi passano i valori come parametri: un testo con l'apostrofo e un importo
+        // con i decimali tornano dal database come li ha scritti l'utente
+        [Fact]
+        public void Mandato_CausaleConApostrofoEImportoConDecimali_RilettiUguali()
+        {
+            int cap = MovimentiTests.CreaCapitolo("U", 5000);
+            int idMandato = EmettiMandato(cap, 1234.56m, "Manutenzione dell'impianto d'allarme");
+            DataRow riga = Lettura.GetDatiTable("Causale, Competenza, Totale", "DettaglioReversaliMandati", "IdRevMand = @IdRevMand", "", BilancioTests.Parametri("@IdRevMand", idMandato)).Tables[0].Rows[0];
+            Assert.Equal("Manutenzione dell'impianto d'allarme", riga["Causale"]);
+            Assert.Equal(1234.56m, Convert.ToDecimal(riga["Competenza"]));
+            Assert.Equal(1234.56m, Convert.ToDecimal(riga["Totale"]));
+        }
+
         [Fact]
         public void StornoMandato_DalForm_RestituisceLaRimanenzaAllImpegno()
         {
@@ -143,7 +156,7 @@ namespace GarviZo.Tests
 
         // Un mandato diretto come lo emette l'utente dalla lista (NuovoRecord): riga di dettaglio
         // col pulsante nuovo, capitolo, causale e importo, conferma della riga, poi Salva
-        private int EmettiMandato(int idCapitolo, decimal importo)
+        private int EmettiMandato(int idCapitolo, decimal importo, string causale = "Servizio di prova")
         {
             string codice = Lettura.GetDatiTable("Codice", "PianoContiFin", "IdPianoContiFin = @IdPianoContiFin", "", BilancioTests.Parametri("@IdPianoContiFin", idCapitolo)).Tables[0].Rows[0][0].ToString().Trim();
             var f = new FrmReversaliMandatiOrdinari(false);
@@ -154,7 +167,7 @@ namespace GarviZo.Tests
                 Assert.True(_principale.ShowNewForm(f));
                 ToolStrip dett = (ToolStrip)Controllo(f, "toolStripDett");
                 dett.Items["newtoolStripDett"].PerformClick();
-                Controllo(f, "causale").Text = "Servizio di prova";
+                Controllo(f, "causale").Text = causale;
                 Controllo(f, "competenzacapitoli").Text = codice;
                 Controllo(f, "competenza").Text = importo.ToString();
                 Controllo(f, "totale").Text = importo.ToString();
