@@ -27,14 +27,16 @@ namespace GarviZo.Tests
             _stampa.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f is FrmDatiStampaMovimenti && f.Visible && f.Tag == null)
+                    if (f is FrmDatiStampaMovimenti && f.Visible && (string)f.Tag != "stampa")
                     {
-                        if (!_elabora)
+                        // ancora aperta dopo "Stampa movimento": si chiude, e il test fallisce sulle sue verifiche
+                        if (!_elabora || f.Tag != null)
                             f.DialogResult = DialogResult.Cancel;
                         else
                         {
                             f.Tag = "stampa";
                             ((Button)Controllo(f, "btnElabora")).PerformClick();
+                            f.Tag = "stampata";
                         }
                     }
             };
