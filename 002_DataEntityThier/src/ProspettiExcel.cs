@@ -115,6 +115,8 @@ namespace DataEntityThier
             int anno = int.Parse(esercizio.Trim(), CultureInfo.InvariantCulture);
             int meseFin = int.Parse(mese.Trim(), CultureInfo.InvariantCulture);
             ImportiMovimenti importi = new ImportiMovimenti(anno, meseFin);
+            Dictionary<string, object> parametri = new UtilitiesSupport().ParametriEsercizioEnte(anno);
+            parametri.Add("@Mese", meseFin);
 
             // dati contabili del mese per capitolo (senza le partitarie, gia' nel capitolo): lo
             // stanziato definitivo e' cio' che resta da ordinare, gli ordinativi di competenza ne
@@ -124,7 +126,7 @@ namespace DataEntityThier
                 "DatiContabiliFin inner join PianoContiFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin and DatiContabiliFin.Esercizio = PianoContiFin.Esercizio",
                 "PianoContiFin.Esercizio = @Esercizio and PianoContiFin.IdEnte = @IdEnte and DatiContabiliFin.Mese = @Mese" +
                 " and not PianoContiFin.Capitolo is null and isnull(PianoContiFin.Partitaria,0) = 0 group by PianoContiFin.Mastro, PianoContiFin.Titolo", "",
-                new Dictionary<string, object> { { "@Esercizio", anno }, { "@IdEnte", ImportiMovimenti.IdEnte() }, { "@Mese", meseFin } });
+                parametri);
             if (dati == null)
                 throw new Exception("Errore nell'estrazione dei dati contabili");
 
@@ -173,16 +175,11 @@ namespace DataEntityThier
         public readonly DataTable Capitoli;
         private readonly Dictionary<string, decimal[]> _perCapitolo = new Dictionary<string, decimal[]>();
 
-        // l'ente della sessione
-        internal static int IdEnte()
-        {
-            return int.Parse((GlobalEnvironment.IdEnteSelezionato ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
-        }
-
         public ImportiMovimenti(int anno, int meseFin)
         {
             DataInterface dataInterface = new DataInterface();
-            Dictionary<string, object> parametri = new Dictionary<string, object> { { "@Esercizio", anno }, { "@IdEnte", IdEnte() }, { "@Mese", meseFin } };
+            Dictionary<string, object> parametri = new UtilitiesSupport().ParametriEsercizioEnte(anno);
+            parametri.Add("@Mese", meseFin);
 
             Capitoli = dataInterface.returnData("Mastro, Codice, Titolo, Categoria, Capitolo, Descrizione", "PianoContiFin",
                 "Esercizio = @Esercizio and IdEnte = @IdEnte", "Mastro, Codice", parametri);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -94,6 +95,12 @@ namespace DataEntityThier
         public XElement[] Colonna(string nome, object valore)
         {
             return new XElement[] { new XElement("itemvalue", new XAttribute("itemname", nome), new XAttribute("value", "@" + nome), new XAttribute("type", "param")), Parametro("@" + nome, valore) };
+        }
+
+        // L'esercizio dato e l'ente della sessione nei parametri @Esercizio e @IdEnte
+        public Dictionary<string, object> ParametriEsercizioEnte(int esercizio)
+        {
+            return new Dictionary<string, object> { { "@Esercizio", esercizio }, { "@IdEnte", valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } };
         }
 
         // Elemento table<numero> di ModifyTable con un comando SQL e i suoi parametri

@@ -321,7 +321,7 @@ namespace GarviZo
 
         private Dictionary<string, object> parametriEsercizioEnte()
         {
-            return new Dictionary<string, object> { { "@Esercizio", GlobalEnvironment.EsercizioSelezionato }, { "@IdEnte", utilitiesSupport.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } };
+            return utilitiesSupport.ParametriEsercizioEnte(GlobalEnvironment.EsercizioSelezionato);
         }
 
         // Voci delle tabelle dell'esercizio e dell'ente; la prima, vuota, ha chiave "0" (nessuna scelta)

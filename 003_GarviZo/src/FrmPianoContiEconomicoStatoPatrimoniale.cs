@@ -48,17 +48,11 @@ namespace GarviZo
         private void CaricaRiferimenti()
         {
             CaricaRiferimento(rifBilancio, _dataInterface.returnData("IdPianoContiFin, rtrim(Mastro) + Codice + ' - ' + DescrizioneBreve as Testo", "PianoContiFin",
-                "Esercizio = @Esercizio and IdEnte = @IdEnte", "Mastro, Codice", ParametriEsercizioEnte()));
+                "Esercizio = @Esercizio and IdEnte = @IdEnte", "Mastro, Codice", utilitiesSupport.ParametriEsercizioEnte(Program.annoAccesso)));
             CaricaRiferimento(rifFpag, _dataInterface.returnData("IdFormePagamento, rtrim(IdFormePagamento) + ' - ' + Descrizione as Testo", "TabellaFormePagamento",
-                "Esercizio = @Esercizio and IdEnte = @IdEnte", "IdFormePagamento", ParametriEsercizioEnte()));
+                "Esercizio = @Esercizio and IdEnte = @IdEnte", "IdFormePagamento", utilitiesSupport.ParametriEsercizioEnte(Program.annoAccesso)));
             CaricaRiferimento(rifECSP, _dataInterface.returnData("IdPatrEcon, CodificaConto + ' ' + TipoConto + ' ' + isnull(Gruppo, '') + ' ' + isnull(cast(Conto as nvarchar(10)), '') + ' ' + isnull(cast(SottoConto as nvarchar(10)), '') + ' - ' + Descrizione as Testo",
-                "PianoContiPatrEcon", "Esercizio = @Esercizio and IdEnte = @IdEnte", "CodificaConto, TipoConto, Gruppo, Conto, SottoConto", ParametriEsercizioEnte()));
-        }
-
-        // esercizio della sessione ed ente, per le letture del piano
-        private Dictionary<string, object> ParametriEsercizioEnte()
-        {
-            return new Dictionary<string, object> { { "@Esercizio", Program.annoAccesso }, { "@IdEnte", utilitiesSupport.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } };
+                "PianoContiPatrEcon", "Esercizio = @Esercizio and IdEnte = @IdEnte", "CodificaConto, TipoConto, Gruppo, Conto, SottoConto", utilitiesSupport.ParametriEsercizioEnte(Program.annoAccesso)));
         }
 
         private void CaricaRiferimento(ComboBox cbo, DataTable dt)
@@ -111,7 +105,7 @@ namespace GarviZo
             treeViewPconti.BeginUpdate();
             treeViewPconti.Nodes.Clear();
             DataTable dt = _dataInterface.returnData("*", "PianoContiPatrEcon", "Esercizio = @Esercizio and IdEnte = @IdEnte",
-                "CodificaConto, TipoConto, Gruppo, Conto, SottoConto", ParametriEsercizioEnte());
+                "CodificaConto, TipoConto, Gruppo, Conto, SottoConto", utilitiesSupport.ParametriEsercizioEnte(Program.annoAccesso));
             if (dt != null)
                 _pianoConti.generateTreenode(treeViewPconti, dt);
             treeViewPconti.EndUpdate();
@@ -283,7 +277,7 @@ namespace GarviZo
             {
                 if (mIdPianoConti == 0)
                 {
-                    Dictionary<string, object> voce = ParametriEsercizioEnte();
+                    Dictionary<string, object> voce = utilitiesSupport.ParametriEsercizioEnte(Program.annoAccesso);
                     voce.Add("@CodificaConto", item["codificaconto"].ToString());
                     voce.Add("@TipoConto", item["tipoconto"].ToString());
                     voce.Add("@Gruppo", item["gruppo"].ToString().Trim().ToUpper());
@@ -305,7 +299,7 @@ namespace GarviZo
                     {
                         if (id == 0)
                         {
-                            DataTable nuova = _dataInterface.returnData("max(IdPatrEcon)", "PianoContiPatrEcon", "Esercizio = @Esercizio and IdEnte = @IdEnte", "", ParametriEsercizioEnte());
+                            DataTable nuova = _dataInterface.returnData("max(IdPatrEcon)", "PianoContiPatrEcon", "Esercizio = @Esercizio and IdEnte = @IdEnte", "", utilitiesSupport.ParametriEsercizioEnte(Program.annoAccesso));
                             id = Convert.ToInt32(nuova.Rows[0][0]);
                         }
                         CaricaPianoConti();

@@ -79,7 +79,7 @@ namespace GarviZo
             esercizio.Text = _esercizio.ToString();
             treeViewPconti.BeginUpdate();
             treeViewPconti.Nodes.Clear();
-            DataTable dt = _dataInterface.returnData("*", "PianoContiFin", "Esercizio = @Esercizio and IdEnte = @IdEnte", "Mastro, Codice", ParametriEsercizioEnte());
+            DataTable dt = _dataInterface.returnData("*", "PianoContiFin", "Esercizio = @Esercizio and IdEnte = @IdEnte", "Mastro, Codice", utilitiesSupport.ParametriEsercizioEnte(_esercizio));
             if (dt != null)
                 _pianoConti.generateTreenode(treeViewPconti, dt);
             treeViewPconti.EndUpdate();
@@ -160,7 +160,7 @@ namespace GarviZo
             }
             try
             {
-                Dictionary<string, object> parametri = ParametriEsercizioEnte();
+                Dictionary<string, object> parametri = utilitiesSupport.ParametriEsercizioEnte(_esercizio);
                 parametri.Add("@Mastro", chiave[0]);
                 string where = "Esercizio = @Esercizio and IdEnte = @IdEnte and Mastro = @Mastro";
                 string[] colonne = { "Titolo", "Categoria", "Capitolo", "Partitaria" };
@@ -285,12 +285,6 @@ namespace GarviZo
             item = utilitiesSupport.setHashTableItem(item, this.Controls, false);
         }
 
-        // esercizio del form ed ente della sessione, per le letture del piano dei conti
-        private Dictionary<string, object> ParametriEsercizioEnte()
-        {
-            return new Dictionary<string, object> { { "@Esercizio", _esercizio }, { "@IdEnte", utilitiesSupport.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } };
-        }
-
         private decimal Importo(TextBox t)
         {
             return utilitiesSupport.RoundEuroRetZeroIfInvalid(t.Text);
@@ -325,7 +319,7 @@ namespace GarviZo
                     try
                     {
                         bool nuovo = mIdPianoConti == 0;
-                        Dictionary<string, object> conto = ParametriEsercizioEnte();
+                        Dictionary<string, object> conto = utilitiesSupport.ParametriEsercizioEnte(_esercizio);
                         conto.Add("@Mastro", item["mastro"].ToString());
                         conto.Add("@Codice", item["codice"].ToString());
                         if (nuovo && _dataInterface.returnData("IdPianoContiFin", "PianoContiFin", "Esercizio = @Esercizio and IdEnte = @IdEnte and Mastro = @Mastro and Codice = @Codice", "", conto).Rows.Count > 0)

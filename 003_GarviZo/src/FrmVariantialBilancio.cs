@@ -66,7 +66,7 @@ namespace GarviZo
             try
             {
                 DataTable tb = _dataInterface.returnData("Id, CodiceDelibera, Descrizione", "TabellaCodificaDelibere",
-                        "Esercizio = @Esercizio And IdEnte = @IdEnte", "Descrizione", parametriEsercizioEnte());
+                        "Esercizio = @Esercizio And IdEnte = @IdEnte", "Descrizione", utilitiesSupport.ParametriEsercizioEnte(GlobalEnvironment.EsercizioSelezionato));
                 if (tb == null || tb.Rows.Count == 0)
                     return;
 
@@ -84,12 +84,6 @@ namespace GarviZo
             {
                 MessageBox.Show("Elenco tipo delibera\r\n" + ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-        }
-
-        // Esercizio e ente selezionati nei parametri @Esercizio e @IdEnte
-        private Dictionary<string, object> parametriEsercizioEnte()
-        {
-            return new Dictionary<string, object> { { "@Esercizio", GlobalEnvironment.EsercizioSelezionato }, { "@IdEnte", utilitiesSupport.valoreParametro(GlobalEnvironment.IdEnteSelezionato, "int32ID") } };
         }
 
         private void CreaDettaglio()
@@ -202,7 +196,7 @@ namespace GarviZo
             if (warning && messaggio != "" && MessageBox.Show(messaggio + "\n\nContinuare?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                 return;
 
-            Dictionary<string, object> parametri = parametriEsercizioEnte();
+            Dictionary<string, object> parametri = utilitiesSupport.ParametriEsercizioEnte(GlobalEnvironment.EsercizioSelezionato);
             parametri.Add("@Capitolo", itemDett["capitolo"].ToString());
             DataTable voce = _dataInterface.returnData("DescrizioneBreve", "PianoContiFin", "Esercizio = @Esercizio and IdEnte = @IdEnte and rtrim(Mastro) + Codice = @Capitolo", "", parametri);
             dtDettaglio.Rows.Add(0, itemDett["capitolo"], voce != null && voce.Rows.Count > 0 ? voce.Rows[0][0] : "",

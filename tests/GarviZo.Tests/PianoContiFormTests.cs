@@ -29,7 +29,7 @@ namespace GarviZo.Tests
             return (T)principale.MdiChildren.Single(x => x.GetType() == typeof(T) && !x.IsDisposed);
         }
 
-        private static Control C(Form f, string nome)
+        private static Control Controllo(Form f, string nome)
         {
             return f.Controls.Find(nome, true)[0];
         }
@@ -37,20 +37,20 @@ namespace GarviZo.Tests
         // Conto nuovo dal pulsante Nuovo del form, salvato con Salva
         private static void Conto(FrmPianoContiFinanziario f, string mastro, string titolo, string categoria, string capitolo, string descrizione, string previsione = "")
         {
-            ((Button)C(f, "btnNuovo")).PerformClick();
-            ((ComboBox)C(f, "mastro")).SelectedItem = mastro;
-            C(f, "titolo").Text = titolo;
-            C(f, "categoria").Text = categoria;
-            C(f, "capitolo").Text = capitolo;
-            C(f, "descrizione").Text = C(f, "descrizionebreve").Text = descrizione;
+            ((Button)Controllo(f, "btnNuovo")).PerformClick();
+            ((ComboBox)Controllo(f, "mastro")).SelectedItem = mastro;
+            Controllo(f, "titolo").Text = titolo;
+            Controllo(f, "categoria").Text = categoria;
+            Controllo(f, "capitolo").Text = capitolo;
+            Controllo(f, "descrizione").Text = Controllo(f, "descrizionebreve").Text = descrizione;
             if (previsione != "")
-                C(f, "previsioniiniziali").Text = C(f, "previsioniinizialicassa").Text = previsione;
+                Controllo(f, "previsioniiniziali").Text = Controllo(f, "previsioniinizialicassa").Text = previsione;
             f.Salva();
         }
 
         private static void Seleziona(FrmPianoContiFinanziario f, string chiave)
         {
-            TreeView albero = (TreeView)C(f, "treeViewPconti");
+            TreeView albero = (TreeView)Controllo(f, "treeViewPconti");
             albero.SelectedNode = albero.Nodes.Find(chiave, true).Single();
         }
 
@@ -75,7 +75,7 @@ namespace GarviZo.Tests
                 principale.Show();
                 FrmPianoContiFinanziario f = Apri<FrmPianoContiFinanziario>(principale, "Bilancio consuntivo",
                     r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2083 && r.Cells["Mastro"].Value.ToString().Trim() == "U" && Convert.ToInt32(r.Cells["Mese"].Value) == 4);
-                ComboBox mese = (ComboBox)C(f, "cboMeseBilancio");
+                ComboBox mese = (ComboBox)Controllo(f, "cboMeseBilancio");
                 Assert.Equal("4", mese.SelectedValue.ToString());
 
                 // nel mese aperto un capitolo nuovo ha le righe dei mesi fino a 0, senza importi
@@ -84,13 +84,13 @@ namespace GarviZo.Tests
                 Conto(f, "U", "8", "1", "1", "PRIMO CAPITOLO");
                 int primo = Convert.ToInt32(Leggi("IdPianoContiFin", "PianoContiFin", "Esercizio = @anno and IdEnte = @ente and Codice = @codice", "@anno", 2083, "@ente", ente, "@codice", "81001").Rows[0][0]);
                 Assert.Equal(5, Leggi("Mese", "DatiContabiliFin", "IdPianoContiFin = @id", "@id", primo).Rows.Count);
-                Assert.True(((TextBox)C(f, "previsioniiniziali")).ReadOnly);
+                Assert.True(((TextBox)Controllo(f, "previsioniiniziali")).ReadOnly);
 
                 // le previsioni si scrivono sul mese 0, e vanno nel riepilogo del solo ente
                 mese.SelectedValue = "0";
                 Conto(f, "U", "8", "1", "2", "SECONDO CAPITOLO", "300");
                 Seleziona(f, "U;8;1;1");
-                C(f, "previsioniiniziali").Text = C(f, "previsioniinizialicassa").Text = "1000";
+                Controllo(f, "previsioniiniziali").Text = Controllo(f, "previsioniinizialicassa").Text = "1000";
                 f.Salva();
                 string riepilogo = "Esercizio = @anno and Mastro = 'U' and Mese = 0 and IdEnte = @ente";
                 Assert.Equal(1000m, Importo("PrevisioniIniziali", "DatiContabiliFin", "IdPianoContiFin = @id and Mese = 0", "@id", primo));
@@ -108,10 +108,10 @@ namespace GarviZo.Tests
                 // riaperto dalla lista: il capitolo con la sua previsione
                 f = Apri<FrmPianoContiFinanziario>(principale, "Bilancio consuntivo",
                     r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2083 && r.Cells["Mastro"].Value.ToString().Trim() == "U" && Convert.ToInt32(r.Cells["Mese"].Value) == 1);
-                ((ComboBox)C(f, "cboMeseBilancio")).SelectedValue = "0";
+                ((ComboBox)Controllo(f, "cboMeseBilancio")).SelectedValue = "0";
                 Seleziona(f, "U;8;1;1");
-                Assert.Equal("PRIMO CAPITOLO", C(f, "descrizione").Text);
-                Assert.Equal(1000m.ToString("N2"), C(f, "previsioniiniziali").Text);
+                Assert.Equal("PRIMO CAPITOLO", Controllo(f, "descrizione").Text);
+                Assert.Equal(1000m.ToString("N2"), Controllo(f, "previsioniiniziali").Text);
                 principale.Dispose();
             }
         }
@@ -127,8 +127,8 @@ namespace GarviZo.Tests
                 principale.Show();
                 FrmBilancioPrevisione f = Apri<FrmBilancioPrevisione>(principale, "Bilancio di previsione",
                     r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2086 && r.Cells["Mastro"].Value.ToString().Trim() == "E");
-                Assert.Equal("2086", C(f, "esercizio").Text);
-                Assert.False(C(f, "cboMeseBilancio").Enabled);
+                Assert.Equal("2086", Controllo(f, "esercizio").Text);
+                Assert.False(Controllo(f, "cboMeseBilancio").Enabled);
 
                 Conto(f, "E", "7", "", "", "TITOLO 7");
                 Conto(f, "E", "7", "2", "", "CATEGORIA 72");
@@ -167,7 +167,7 @@ namespace GarviZo.Tests
 
                 FrmPianoContiFinanziario f = Apri<FrmPianoContiFinanziario>(principale, "Bilancio consuntivo",
                     r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2084 && r.Cells["Mastro"].Value.ToString().Trim() == "E" && Convert.ToInt32(r.Cells["Mese"].Value) == 3);
-                ((Button)C(f, "btnSituazione")).PerformClick();
+                ((Button)Controllo(f, "btnSituazione")).PerformClick();
                 Assert.Contains("Riscossioni: " + 700m.ToString("N2"), m.Ultimo);
                 Assert.Contains("Pagamenti: " + 300m.ToString("N2"), m.Ultimo);
                 Assert.Contains("Saldo di cassa a fine esercizio: " + 1400m.ToString("N2"), m.Ultimo);
@@ -176,7 +176,7 @@ namespace GarviZo.Tests
 
                 FrmBilancioPrevisione p = Apri<FrmBilancioPrevisione>(principale, "Bilancio di previsione",
                     r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2084 && r.Cells["Mastro"].Value.ToString().Trim() == "E");
-                ((Button)C(p, "btnSituazione")).PerformClick();
+                ((Button)Controllo(p, "btnSituazione")).PerformClick();
                 Assert.Contains("Riscossioni: " + 200m.ToString("N2"), m.Ultimo);
                 Assert.Contains("Pagamenti: " + 100m.ToString("N2"), m.Ultimo);
                 Assert.Contains("Residui attivi: " + 0m.ToString("N2"), m.Ultimo);
@@ -193,25 +193,25 @@ namespace GarviZo.Tests
             {
                 FrmPianoContiEconomicoStatoPatrimoniale f = Apri<FrmPianoContiEconomicoStatoPatrimoniale>(principale, "Conto economico/stato patrimoniale",
                     r => r.Cells["Descrizione"].Value.ToString().Trim() == "COSTI DELLA PRODUZIONE");
-                TreeView albero = (TreeView)C(f, "treeViewPconti");
+                TreeView albero = (TreeView)Controllo(f, "treeViewPconti");
                 TreeNode costi = albero.Nodes.Cast<TreeNode>().Single(n => n.Text == "C - COSTI");
                 Assert.Contains(costi.Nodes.Cast<TreeNode>(), n => n.Text == "C B - COSTI DELLA PRODUZIONE");
                 Assert.Contains(albero.Nodes.Cast<TreeNode>().Single(n => n.Text == "A - ATTIVITA'").Nodes.Cast<TreeNode>(), n => n.Text == "A C - ATTIVO CIRCOLANTE");
 
                 // conto 7 sotto il gruppo selezionato
                 albero.SelectedNode = costi.Nodes.Cast<TreeNode>().Single(n => n.Text == "C B - COSTI DELLA PRODUZIONE");
-                ((Button)C(f, "btnNuovo")).PerformClick();
-                C(f, "conto").Text = "7";
-                C(f, "descrizione").Text = "PER SERVIZI";
+                ((Button)Controllo(f, "btnNuovo")).PerformClick();
+                Controllo(f, "conto").Text = "7";
+                Controllo(f, "descrizione").Text = "PER SERVIZI";
                 f.Salva();
-                TreeNode gruppo = ((TreeView)C(f, "treeViewPconti")).Nodes.Cast<TreeNode>().Single(n => n.Text == "C - COSTI").Nodes.Cast<TreeNode>().Single(n => n.Text == "C B - COSTI DELLA PRODUZIONE");
+                TreeNode gruppo = ((TreeView)Controllo(f, "treeViewPconti")).Nodes.Cast<TreeNode>().Single(n => n.Text == "C - COSTI").Nodes.Cast<TreeNode>().Single(n => n.Text == "C B - COSTI DELLA PRODUZIONE");
                 Assert.Contains(gruppo.Nodes.Cast<TreeNode>(), n => n.Text == "C B7 - PER SERVIZI");
 
                 // formula sulle previsioni del capitolo, poi Contabilizza
-                ((ComboBox)C(f, "rifBilancio")).SelectedValue = capitolo.ToString();
-                C(f, "formula").Text = "+01";
-                ((Button)C(f, "btnSalvaFormula")).PerformClick();
-                ((Button)C(f, "btnContabilizza")).PerformClick();
+                ((ComboBox)Controllo(f, "rifBilancio")).SelectedValue = capitolo.ToString();
+                Controllo(f, "formula").Text = "+01";
+                ((Button)Controllo(f, "btnSalvaFormula")).PerformClick();
+                ((Button)Controllo(f, "btnContabilizza")).PerformClick();
                 Assert.Equal("Contabilizzazione eseguita con successo", m.Ultimo);
                 Assert.Equal(1000m, Importo("ImpoEsercizioAtt", "DatiContabiliPatrimEcon D inner join PianoContiPatrEcon P on P.IdPatrEcon = D.IdPatrEcon",
                     "P.Esercizio = @anno and P.IdEnte = 1 and P.Gruppo = 'B' and P.Conto = 7", "@anno", DateTime.Today.Year));

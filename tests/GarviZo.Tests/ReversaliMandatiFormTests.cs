@@ -135,23 +135,12 @@ namespace GarviZo.Tests
             }
             // a video il mandato e l'impegno diretto collegato, uniti nella stessa stampa
             ReportThier.ReportViewer viewer = Application.OpenForms.OfType<ReportThier.ReportViewer>().Except(aperti).Single();
-            DataTable movimenti = Griglie(viewer).Select(g => g.DataSource as DataTable).Single(t => t != null && t.TableName == "Movimenti");
+            DataTable movimenti = StampeTests.TabellaDelVisualizzatore(viewer, "Movimenti");
             Assert.Equal(new[] { "I", "M" }, movimenti.Rows.Cast<DataRow>().Select(r => r["TipoMovimento"].ToString().Trim()).OrderBy(t => t));
             viewer.Close();
             // chiusa la stampa (modale), la finestra principale riceve di nuovo i comandi
             var abilitata = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
             Assert.True((bool)abilitata.Invoke(null, new object[] { _principale.Handle }));
-        }
-
-        private static System.Collections.Generic.IEnumerable<DataGridView> Griglie(Control c)
-        {
-            foreach (Control figlio in c.Controls)
-            {
-                if (figlio is DataGridView g)
-                    yield return g;
-                foreach (DataGridView n in Griglie(figlio))
-                    yield return n;
-            }
         }
 
         // ---------------------------------------------------------------- preparazione

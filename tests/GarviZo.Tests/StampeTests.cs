@@ -92,7 +92,7 @@ namespace GarviZo.Tests
             return id;
         }
 
-        private static DataTable TabellaDelVisualizzatore(ReportViewer viewer, string nome)
+        internal static DataTable TabellaDelVisualizzatore(ReportViewer viewer, string nome)
         {
             return Controlli(viewer).OfType<DataGridView>().Select(g => g.DataSource as DataTable).Single(t => t != null && t.TableName == nome);
         }
