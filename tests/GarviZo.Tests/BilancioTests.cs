@@ -123,9 +123,19 @@ namespace GarviZo.Tests
                 Form f = principale.MdiChildren.Single(x => x.GetType().Name == "FrmCreazionePreventivo");
                 ((Button)f.Controls.Find("btnElaborazione", true)[0]).PerformClick();
                 Assert.Equal("Creazione del preventivo eseguita con successo", m.Ultimo);
+                f.Close();
+
+                // l'esercizio ha capitoli di entrata soltanto: la lista ha anche la riga delle spese,
+                // e un capitolo di spesa scritto nel nuovo preventivo e' nel suo riepilogo
+                FrmBilancioPrevisione p = PianoContiFormTests.Apri<FrmBilancioPrevisione>(principale, "Bilancio di previsione",
+                    r => Convert.ToInt32(r.Cells["Esercizio"].Value) == 2095 && r.Cells["Mastro"].Value.ToString().Trim() == "U");
+                PianoContiFormTests.Conto(p, "U", "1", "", "", "TITOLO 1");
+                PianoContiFormTests.Conto(p, "U", "1", "1", "", "CATEGORIA 11");
+                PianoContiFormTests.Conto(p, "U", "1", "1", "1", "CANCELLERIA", "300");
+                Assert.Equal(300m, Convert.ToDecimal(Leggi("PrevisioniIniziali", "DatiRiepilogoFin", "Esercizio = 2095 and Mese = 0 and Mastro = 'U' and IdEnte = @IdEnte", "@IdEnte", ente).Rows[0][0]));
                 principale.Dispose();
 
-                Assert.Equal(5, Leggi("IdPianoContiFin", "PianoContiFin", "Esercizio = 2095 and IdEnte = @IdEnte", "@IdEnte", ente).Rows.Count);
+                Assert.Equal(8, Leggi("IdPianoContiFin", "PianoContiFin", "Esercizio = 2095 and IdEnte = @IdEnte", "@IdEnte", ente).Rows.Count);
                 DataTable cap = Leggi("PrevisioniIniziali, VariazioniPrevisioniPiù, PrevisioniInizialiCassa", "DatiContabiliFin inner join PianoContiFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin",
                     "DatiContabiliFin.Esercizio = 2095 and DatiContabiliFin.Mese = 0 and PianoContiFin.Codice = '91001' and PianoContiFin.IdEnte = @IdEnte", "@IdEnte", ente);
                 Assert.Equal(new decimal[] { 1150, 0, 800 }, cap.Rows[0].ItemArray.Select(Convert.ToDecimal).ToArray());

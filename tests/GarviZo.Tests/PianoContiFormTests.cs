@@ -18,7 +18,7 @@ namespace GarviZo.Tests
         }
 
         // Apre la voce della lista sulla riga scelta, come Apri della barra
-        private static T Apri<T>(FrmPrincipale principale, string voce, Func<DataGridViewRow, bool> riga) where T : Form
+        internal static T Apri<T>(FrmPrincipale principale, string voce, Func<DataGridViewRow, bool> riga) where T : Form
         {
             principale.ApriNodo(Nodo(principale, voce));
             frmGrid lista = (frmGrid)principale.MdiChildren.Single(x => x is frmGrid);
@@ -35,7 +35,7 @@ namespace GarviZo.Tests
         }
 
         // Conto nuovo dal pulsante Nuovo del form, salvato con Salva
-        private static void Conto(FrmPianoContiFinanziario f, string mastro, string titolo, string categoria, string capitolo, string descrizione, string previsione = "")
+        internal static void Conto(FrmPianoContiFinanziario f, string mastro, string titolo, string categoria, string capitolo, string descrizione, string previsione = "")
         {
             ((Button)Controllo(f, "btnNuovo")).PerformClick();
             ((ComboBox)Controllo(f, "mastro")).SelectedItem = mastro;
