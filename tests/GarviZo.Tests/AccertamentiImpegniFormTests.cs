@@ -15,20 +15,11 @@ namespace GarviZo.Tests
     {
         private static readonly GetTable Lettura = new GetTable();
         private readonly FrmPrincipale _principale;
-        private readonly Timer _stampa = new Timer { Interval = 50 };
+        private readonly Timer _stampa = Sessione.ChiudiStampe();
 
         public AccertamentiImpegniFormTests()
         {
             _principale = Sessione.Apri();
-            // Dopo il salvataggio il form apre (modale) la stampa del movimento: la chiude come
-            // farebbe l'utente
-            _stampa.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f is FrmDatiStampaMovimenti && f.Visible)
-                        f.DialogResult = DialogResult.Cancel;
-            };
-            _stampa.Start();
         }
 
         public void Dispose()

@@ -1,7 +1,9 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using GarviZo;
 
 namespace GarviZo.Tests
@@ -32,6 +34,21 @@ namespace GarviZo.Tests
             FrmPrincipale principale = new FrmPrincipale();
             principale.Show();
             return principale;
+        }
+
+        // Dopo il salvataggio i form aprono (modale) la stampa del movimento: il timer la chiude
+        // con Annulla, come farebbe l'utente
+        public static Timer ChiudiStampe()
+        {
+            Timer stampa = new Timer { Interval = 50 };
+            stampa.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    if (f is FrmDatiStampaMovimenti && f.Visible)
+                        f.DialogResult = DialogResult.Cancel;
+            };
+            stampa.Start();
+            return stampa;
         }
     }
 }
