@@ -56,6 +56,7 @@ namespace DataEntityThier
             string codice ="";
             string comune = "";
             string provincia = "";
+            System.Collections.Generic.List<int> excelPreesistenti = System.Diagnostics.Process.GetProcessesByName("Excel").Select(p => p.Id).ToList();
             try
             {
                 // Both names must be turned into the extracted .XLS names before opening. The
@@ -144,11 +145,12 @@ namespace DataEntityThier
                 releaseObject(DataSheet);
                 releaseObject(myBook);
                 releaseObject(ExcelToImport);
-                // Every running process named Excel is ended here, not only the instance opened
-                // above.
+                // Every process named Excel that was not already running before this method is
+                // ended here.
                 System.Diagnostics.Process[] excelProcs = System.Diagnostics.Process.GetProcessesByName("Excel");
                 foreach (System.Diagnostics.Process process in excelProcs)
                 {
+                    if (excelPreesistenti.Contains(process.Id)) continue;
                     process.Kill(); // must be careful, sometimes this kills even needed processes
                     System.Threading.Thread.Sleep(200);
                 }
@@ -225,11 +227,12 @@ namespace DataEntityThier
             }
             finally
             {
-                // This runs on both success and failure, so Excel processes are ended even when
-                // reading or saving throws.
+                // This runs on both success and failure, so Excel processes started by this
+                // method are ended even when reading or saving throws.
                 System.Diagnostics.Process[] excelProcs = System.Diagnostics.Process.GetProcessesByName("Excel");
                 foreach (System.Diagnostics.Process process in excelProcs)
                 {
+                    if (excelPreesistenti.Contains(process.Id)) continue;
                     process.Kill(); // must be careful, sometimes this kills even needed processes
                     System.Threading.Thread.Sleep(200);
                 }
@@ -260,7 +263,7 @@ namespace DataEntityThier
                     // the name this method returns, whatever it was called inside the zip.
                     e.FileName = fileName.ToUpper().Replace(".ZIP", ".XLS");
                     zip1.Save(path + @"\" + fileName);
-                    e.Extract(path + @"\");
+                    e.Extract(path + @"\", ExtractExistingFileAction.OverwriteSilently);
                     // Only the first entry is extracted. An empty archive extracts nothing, but
                     // the .XLS name is still returned.
                     break;
