@@ -379,6 +379,14 @@ namespace DataEntityThier
                                             value += row[column.ColumnName].ToString().Replace("'", "''") + ",";
                                         if (column.DataType == typeof(Int16))
                                             value += row[column.ColumnName].ToString().Replace("'", "''") + ",";
+                                        if (column.DataType == typeof(long))
+                                            value += ((long)row[column.ColumnName]).ToString(CultureInfo.InvariantCulture) + ",";
+                                        if (column.DataType == typeof(decimal))
+                                            value += ((decimal)row[column.ColumnName]).ToString(CultureInfo.InvariantCulture) + ",";
+                                        if (column.DataType == typeof(DateTime))
+                                            value += "#" + ((DateTime)row[column.ColumnName]).ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "#,";
+                                        if (column.DataType == typeof(bool))
+                                            value += ((bool)row[column.ColumnName] ? "True" : "False") + ",";
                                     }
                                 }
                                 value = value.Substring(0, value.Length - 1);
@@ -537,7 +545,8 @@ namespace DataEntityThier
                                 }
                                 if (validaEmail & nomeColonnedaValidare != "")
                                 {
-                                    errore = false;
+                                    if (column.Ordinal == 0)
+                                        errore = false;
                                     foreach (string item1 in nomeColonnedaValidare.Split(';'))
                                     {
                                         if (item1.Trim().ToLower() == column.ColumnName.Trim().ToLower() & row[column.ColumnName].Equals(DBNull.Value) == false && row[column.ColumnName].ToString() != string.Empty && row[column.ColumnName].ToString().Trim() != "")
