@@ -117,20 +117,20 @@ namespace DataEntityThier
                     foreach (DataRow item in dtMov.Rows)
                     {
                         // Each movement or movement reversal lowers the entry's amounts. A null
-                        // amount becomes an empty string, and the decimal conversion then throws.
-                        dr["rai_comp"] = Convert.ToDecimal(dr["rai_comp"].ToString()) + Convert.ToDecimal(item["rmr_comp"].ToString())*-1;
-                        dr["rai_iva"] = Convert.ToDecimal(dr["rai_iva"].ToString()) + Convert.ToDecimal(item["rmr_iva"].ToString())*-1;
-                        dr["rai_perc"] = Convert.ToDecimal(dr["rai_perc"].ToString()) + Convert.ToDecimal(item["rmr_perc"].ToString())*-1;
-                        dr["rai_spese"] = Convert.ToDecimal(dr["rai_spese"].ToString()) + Convert.ToDecimal(item["rmr_spese"].ToString())*-1;
+                        // amount counts as zero.
+                        dr["rai_comp"] = ImportoONullZero(dr["rai_comp"]) + ImportoONullZero(item["rmr_comp"])*-1;
+                        dr["rai_iva"] = ImportoONullZero(dr["rai_iva"]) + ImportoONullZero(item["rmr_iva"])*-1;
+                        dr["rai_perc"] = ImportoONullZero(dr["rai_perc"]) + ImportoONullZero(item["rmr_perc"])*-1;
+                        dr["rai_spese"] = ImportoONullZero(dr["rai_spese"]) + ImportoONullZero(item["rmr_spese"])*-1;
                     }
 
                     foreach (DataRow item in dtTmpMov.Rows)
                     {
-                        // Amounts of the entry's own reversals are added as stored.
-                        dr["rai_comp"] = Convert.ToDecimal(dr["rai_comp"].ToString()) + Convert.ToDecimal(item["rai_comp"].ToString());
-                        dr["rai_iva"] = Convert.ToDecimal(dr["rai_iva"].ToString()) + Convert.ToDecimal(item["rai_iva"].ToString());
-                        dr["rai_perc"] = Convert.ToDecimal(dr["rai_perc"].ToString()) + Convert.ToDecimal(item["rai_perc"].ToString());
-                        dr["rai_spese"] = Convert.ToDecimal(dr["rai_spese"].ToString()) + Convert.ToDecimal(item["rai_spese"].ToString());
+                        // Amounts of the entry's own reversals are added as stored, a null amount as zero.
+                        dr["rai_comp"] = ImportoONullZero(dr["rai_comp"]) + ImportoONullZero(item["rai_comp"]);
+                        dr["rai_iva"] = ImportoONullZero(dr["rai_iva"]) + ImportoONullZero(item["rai_iva"]);
+                        dr["rai_perc"] = ImportoONullZero(dr["rai_perc"]) + ImportoONullZero(item["rai_perc"]);
+                        dr["rai_spese"] = ImportoONullZero(dr["rai_spese"]) + ImportoONullZero(item["rai_spese"]);
                     }
 
 				}
@@ -151,6 +151,11 @@ namespace DataEntityThier
 				}
 
 			}
+        }
+
+        internal static decimal ImportoONullZero(object valore)
+        {
+            return valore == DBNull.Value ? 0m : Convert.ToDecimal(valore.ToString());
         }
 
         /// <summary>

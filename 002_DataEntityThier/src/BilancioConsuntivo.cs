@@ -45,10 +45,10 @@ namespace DataEntityThier
                     stato = "";
                     DataRow driga;
                     driga = oggAllRes.DsDati.Tables["dtAccimp"].Rows[i];
-                    decimal competenzaOLDCOGE = Convert.ToDecimal(driga["Rai_comp"].ToString());
-                    decimal ivaOLDCOGE = Convert.ToDecimal(driga["Rai_iva"].ToString());
-                    decimal percentualeCassaOLDCOGE = Convert.ToDecimal(driga["Rai_perc"].ToString());
-                    decimal spesaOLDCOGE = Convert.ToDecimal(driga["Rai_spese"].ToString());
+                    decimal competenzaOLDCOGE = AllineaMovResiduiVbCoge.ImportoONullZero(driga["Rai_comp"]);
+                    decimal ivaOLDCOGE = AllineaMovResiduiVbCoge.ImportoONullZero(driga["Rai_iva"]);
+                    decimal percentualeCassaOLDCOGE = AllineaMovResiduiVbCoge.ImportoONullZero(driga["Rai_perc"]);
+                    decimal spesaOLDCOGE = AllineaMovResiduiVbCoge.ImportoONullZero(driga["Rai_spese"]);
                     decimal importoOLDCOGE = competenzaOLDCOGE + ivaOLDCOGE + percentualeCassaOLDCOGE + spesaOLDCOGE;
                     // A negative remaining part in the older ledger is reported and the row is not
                     // touched.
