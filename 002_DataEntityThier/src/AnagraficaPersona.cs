@@ -208,7 +208,7 @@ namespace DataEntityThier
                                                new XAttribute("primarykeytype", "int32"),
                                                new XAttribute("auto", "none"),
                                                new XAttribute("values", ""),
-                                               new XElement("itemvalue", new XAttribute("itemname", "IdAnagrafica"),
+                                               new XElement("itemvalue", new XAttribute("itemname", "IdAnagraficaCnt"),
                                                                           new XAttribute("value", "autogenerate"),
                                                                           new XAttribute("type", "int32"),
                                                                           new XAttribute("table", "table1")),
@@ -222,11 +222,12 @@ namespace DataEntityThier
                                         );
                 XElement tabpri = xsql.Element("row");
                 // The Hashtable carries the grid control itself under dataGridindirizzi, not a
-                // copy of its data. Every row in dg.Rows is emitted, so an empty grid produces no
+                // copy of its data. Every row in dg.Rows except the new-row placeholder is emitted, so an empty grid produces no
                 // address elements.
                 DataGridView dg = (DataGridView)item["dataGridindirizzi"];
                 foreach (DataGridViewRow dr in dg.Rows)
                 {
+                    if (dr.IsNewRow) continue;
                     // Each address row becomes its own element, named table3, table4 and so on by
                     // grid row index. table1 and table2 already hold the person and the contacts,
                     // so grid row 0 maps to table3. The name must be unique within "row" because
@@ -257,7 +258,7 @@ namespace DataEntityThier
                                                                           new XAttribute("table", "table1")));
                             else
                                 tabsec.Add(new XElement("itemvalue", new XAttribute("itemname", dg.Columns[dc.ColumnIndex].Name),
-                                                                          new XAttribute("value", util.normalize(dc.Value.ToString(), "string")),
+                                                                          new XAttribute("value", util.normalize(Convert.ToString(dc.Value), "string")),
                                                                           new XAttribute("type", "string")));                                               
                         }
                    
@@ -368,6 +369,7 @@ namespace DataEntityThier
                 DataGridView dg = (DataGridView)item["dataGridindirizzi"];
                 foreach (DataGridViewRow dr in dg.Rows)
                 {
+                    if (dr.IsNewRow) continue;
                     // Numbering starts at 5 because table1 through table4 are taken above. Grid
                     // row 0 becomes table5.
                     tabpri.Add(new XElement("table" + (5 + dr.Index),
@@ -390,7 +392,7 @@ namespace DataEntityThier
                                                                           new XAttribute("type", "int32")));
                             else
                                 tabsec.Add(new XElement("itemvalue", new XAttribute("itemname", dg.Columns[dc.ColumnIndex].Name),
-                                                                          new XAttribute("value", util.normalize(dc.Value.ToString(), "string")),
+                                                                          new XAttribute("value", util.normalize(Convert.ToString(dc.Value), "string")),
                                                                           new XAttribute("type", "string")));
                         }
 
