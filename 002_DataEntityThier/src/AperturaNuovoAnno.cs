@@ -499,7 +499,7 @@ namespace DataEntityThier
                         // This depends on the links just inserted. Each reference is moved to the
                         // new header through IdAccimpPrec and EsercizioPrec.
                         c = DocumentoSql("RiferimentoPeriodiContabIscritti", "",
-                            "Insert into RiferimentoPeriodiContabIscritti  Select " + nuovoEsercizio + ",LinkEserciziAccimp.IdAccimpNew, AnnoDa, AnnoA, IdEnte FROM RiferimentoPeriodiContabIscritti inner join LinkEserciziAccimp on RiferimentoPeriodiContabIscritti.idAccimp =  LinkEserciziAccimp.IdAccimpPrec and RiferimentoPeriodiContabIscritti.Esercizio = LinkEserciziAccimp.EsercizioPrec where RiferimentoPeriodiContabIscritti.Esercizio = " + GlobalEnvironment.EsercizioSelezionato + " and IdEnte = " + idEnte);
+                            "Insert into RiferimentoPeriodiContabIscritti  Select " + nuovoEsercizio + ",LinkEserciziAccimp.IdAccimpNew, AnnoDa, AnnoA, IdEnte FROM RiferimentoPeriodiContabIscritti inner join (select distinct IdAccimpPrec, IdAccimpNew, EsercizioPrec from LinkEserciziAccimp) LinkEserciziAccimp on RiferimentoPeriodiContabIscritti.idAccimp =  LinkEserciziAccimp.IdAccimpPrec and RiferimentoPeriodiContabIscritti.Esercizio = LinkEserciziAccimp.EsercizioPrec where RiferimentoPeriodiContabIscritti.Esercizio = " + GlobalEnvironment.EsercizioSelezionato + " and IdEnte = " + idEnte);
                         if (!_dataInterface.ModifyTable(c, UserId, "RiferimentoPeriodiContabIscritti", true))
                             throw new Exception("Errore nella fase di aggiornamento dei riferimenti contabilizzazione iscritti");
 
