@@ -119,6 +119,10 @@ namespace DataEntityThier
                 {
                     lockSet = true;
                 }
+                else
+                {
+                    throw new Exception("Impossibile ottenere il blocco del bilancio");
+                }
 
                 #region inizio aggiCaricamento
 
@@ -210,9 +214,9 @@ namespace DataEntityThier
                         decimal rimPercentualeCassa = 0;
                         decimal rimIva = 0;
                         decimal rimSpese = 0;
-                        // Built anew for each header and filled across that header's details. Each
-                        // call to GroupingCapitoliGridMovimenti below receives all the details
-                        // added so far.
+                        // Built anew for each header and emptied after each grouping. Each call to
+                        // GroupingCapitoliGridMovimenti below receives only the detail added just
+                        // before it.
                         List<GridStrucMovimenti> listImportiMovimenti = new List<GridStrucMovimenti>();
                         List<ImportiPerCapitolo> listCapitoli = new List<ImportiPerCapitolo>();
 
@@ -329,7 +333,7 @@ namespace DataEntityThier
                                     {
                                         // se per l'elemento nuovo esistono storni o reversali nuovi significa che l'elemento
                                         // esiste nell'entità economica e non va toccato.
-                                        break;
+                                        continue;
                                     }
                                 }
                                 else
@@ -456,6 +460,7 @@ namespace DataEntityThier
 
                                 //si passa alla restrizione degli importi per poterli caricare singolarmente sui capitoli dei residui
                                 listCapitoli = GroupingCapitoliGridMovimenti(listImportiMovimenti);
+                                listImportiMovimenti.Clear();
                                 foreach(ImportiPerCapitolo importo in listCapitoli)
                                 { 
                                     //s écosì si scarica il vecchio e si aggiorna il nuovo caricamento
