@@ -218,7 +218,7 @@ namespace DataEntityThier
                     dataDoc = new XDocument(
                         new XElement("row", new XElement("table1", new XAttribute("name", "DettaglioAccertamentiImpegni"), new XAttribute("action", "insert"), new XAttribute("primarykeyname", "IdDettAccImp"), new XAttribute("primarykeytype", "int32"),
                             new XAttribute("auto", "yes"), new XAttribute("values", ""),
-                            new XElement("itemvalue", new XAttribute("itemname", "IdAccImp"), new XAttribute("value", accImp), new XAttribute("type", "int32"),
+                            new XElement("itemvalue", new XAttribute("itemname", "IdAccImp"), new XAttribute("value", accImp), new XAttribute("type", "int32")),
                             new XElement("itemvalue", new XAttribute("itemname", "IdCodificaDelibera"), new XAttribute("value", util.normalize(idCodDel, "int32ID")), new XAttribute("type", "int32")),
                             new XElement("itemvalue", new XAttribute("itemname", "DataDelibera"), new XAttribute("value", util.normalize(dataDeliberaIns, "datenull")), new XAttribute("type", "int32")),
                             new XElement("itemvalue", new XAttribute("itemname", "NumeroDelibera"), new XAttribute("value", util.normalize("0", "int32")), new XAttribute("type", "int32")),
@@ -238,7 +238,7 @@ namespace DataEntityThier
                             new XElement("itemvalue", new XAttribute("itemname", "RimanenzaCompetenza"), new XAttribute("value", util.normalize(importoQuoteCompetenzaTotali.ToString(), "float")), new XAttribute("type", "float")),
                             new XElement("itemvalue", new XAttribute("itemname", "RimanenzaPercentuale"), new XAttribute("value", util.normalize(importoQuotePercentualeTotali.ToString(), "float")), new XAttribute("type", "float")),
                             new XElement("itemvalue", new XAttribute("itemname", "RimanenzaIva"), new XAttribute("value", util.normalize(importoQuoteIvaTotali.ToString(), "float")), new XAttribute("type", "float")),
-                            new XElement("itemvalue", new XAttribute("itemname", "RimanenzaSpese"), new XAttribute("value", util.normalize(importoQuoteSpeseTotali.ToString(), "float")), new XAttribute("type", "float"))))));
+                            new XElement("itemvalue", new XAttribute("itemname", "RimanenzaSpese"), new XAttribute("value", util.normalize(importoQuoteSpeseTotali.ToString(), "float")), new XAttribute("type", "float")))));
 
                     // Inserimento dettaglio movimenti
                     XElement data1 = dataDoc.Element("row");
