@@ -139,6 +139,8 @@ namespace DataEntityThier
                 }
                 K = 0;
 
+                if (!seSimulazione && oggAllRes.DsDati.Tables["dtRfpagt"].Rows.Count > 0)
+                {
                 DataTable dtRfpagt = _dataInterface.returnData("*", "MovimentiFormePagamento",
                     "Esercizio = " + _esercizio + " and IdEnte = " + _idEnte + " and TipoMovimento = 'I' and IdFormePagamento in ('C','1','2','3','E','P')", "");
                 if (dtRfpagt.Rows.Count > 0)
@@ -154,9 +156,8 @@ namespace DataEntityThier
                 if (docXml == null)
                     docXml = new XDocument(new XElement("row"));
                 XElement root = docXml.Element("row");
-                // Opening balances are always rewritten, even in simulation and even when no
-                // residual needed aligning; Rows[0] of dtRfpagt must exist or this throws and the
-                // lock is released in the catch.
+                // Opening balances are rewritten only in a real run with a balance row in the older
+                // ledger, which is also when the lock is held.
                 root.Add(new XElement("table" + K++, new XAttribute("name", "MovimentiFormePagamento"),
                     new XAttribute("action", ""), new XAttribute("value", "Insert into MovimentiFormePagamento values  ('C'," + _esercizio + ",'I','" +
                     util.normalize(_dataSistema.ToShortDateString(), "date") + "','SALDO INIZIALE'," + util.normalize(oggAllRes.DsDati.Tables["dtRfpagt"].Rows[0]["RFT_S_C"].ToString(), "float") + "," +
@@ -188,6 +189,7 @@ namespace DataEntityThier
                 // ones.
                 if (!_dataInterface.ModifyTable(docXml, UserId, "MovimentiFormePagamento", true))
                     throw new Exception("Allineamento interrotto per errato aggiornamento della base dati");
+                }
 
                 // The lock is cleared only after the data update succeeded; on failure the catch
                 // releases it instead.
