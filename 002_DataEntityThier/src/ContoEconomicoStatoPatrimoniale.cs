@@ -242,6 +242,7 @@ namespace DataEntityThier
                 //Potrei  inserire le voci elaborate
                 if (_dataInterface.ModifyTable(xmlDocUnblock, Idutente, "LocXBilancio", false))
                 {
+                    BlockEseguito = true;
                     foreach (DataRow dtRow in dt.Rows)
                     {
                         xmlDocUnblock = new XDocument(new XElement("row",
@@ -275,7 +276,7 @@ namespace DataEntityThier
             }
             catch (Exception ex)
             {
-                // BlockEseguito is never set to true, so this unlock never runs.
+                // BlockEseguito is true once the reservation succeeded, so the unlock runs only then.
                 if (BlockEseguito)
                     _dataInterface.ModifyTable(xmlDocUnblock, Idutente, "UnlocX", false);
 
@@ -399,7 +400,7 @@ namespace DataEntityThier
                                 DataTable dtdatiRiferimPREC = new DataTable();
                                 if (!dtdatiPrec.Rows[0]["Capitolo"].Equals(System.DBNull.Value))
                                     dtdatiRiferimPREC = _dataInterface.returnData("DatiContabiliFin.*", "DatiContabiliFin inner join PianoContiFin on DatiContabiliFin.IdPianoContiFin = PianoContiFin.IdPianoContiFin", "DatiContabiliFin.Esercizio = " +
-                                                                                (_esercizio - 1).ToString() + " and DatiContabiliFin.Mese = 12 and PianoContiFin.Mastro = '" + SqlText(dtdatiPrec.Rows[0]["Mastro"].ToString()) + "' and PianoContiFin.Codice = '" + SqlText(dtdatiPrec.Rows[0]["Codice"].ToString()) + "'", "");
+                                                                                (_esercizio - 1).ToString() + " and DatiContabiliFin.Mese = 12 and PianoContiFin.Mastro = '" + SqlText(dtdatiPrec.Rows[0]["Mastro"].ToString()) + "' and PianoContiFin.Codice = '" + SqlText(dtdatiPrec.Rows[0]["Codice"].ToString()) + "' and PianoContiFin.IdEnte = " + SqlInteger(_idEnte), "");
                                 else
                                 {
                                     BilancioConsuntivo bilCon = new BilancioConsuntivo();
