@@ -95,10 +95,10 @@ namespace DataEntityThier
                 {
                     ModifyTable tabellaModifyTable = new ModifyTable();
                     tabellaModifyTable.DisableCommitTrans = DisableCommit;
-                    if (entità.Substring(0, 4) == "LocX")
+                    if (entità.StartsWith("LocX", StringComparison.Ordinal))
                         statusInsert = tabellaModifyTable.ModifyAction(xsql, idutente, true, false, GlobalEnvironment.IdEnteSelezionato);
                     else
-                        if (entità.Substring(0, 6) == "UnlocX")
+                        if (entità.StartsWith("UnlocX", StringComparison.Ordinal))
                         statusInsert = tabellaModifyTable.ModifyAction(xsql, idutente, false, true, GlobalEnvironment.IdEnteSelezionato);
                     else
                         {
