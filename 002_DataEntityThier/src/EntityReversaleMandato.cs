@@ -19,10 +19,10 @@ namespace DataEntityThier
         {
             get
             {
-                // TipoMovimento is read without a null check, so a null code throws here.
+                // A null TipoMovimento is treated as empty, so it gives an empty description.
                 // Lower-casing and trimming mean " LM " and "lm" both map to the provisional
                 // payment order.
-                switch (TipoMovimento.ToLower().Trim())
+                switch ((TipoMovimento ?? "").ToLower().Trim())
                 {
                     case "lr":
                         return "Reversale provvisoria";
