@@ -86,11 +86,12 @@ namespace DataEntityThier
                 strVal = m_strNome.Replace("'","").ToUpper();
             else
                 strVal = m_strCognome.Replace("'", "").ToUpper();
+            strVal = strVal.Replace("-", "").Replace("À", "A").Replace("Á", "A").Replace("È", "E").Replace("É", "E").Replace("Ì", "I").Replace("Í", "I").Replace("Ò", "O").Replace("Ó", "O").Replace("Ù", "U").Replace("Ú", "U");
 
             string strRetVal = "";
 
             // Despite the name, this holds the vowels; any character not in it and not a space
-            // counts as a consonant, including digits and accented letters.
+            // counts as a consonant, including digits and accented consonants.
             string strCons = "AaEeIiOoUu";    // Non considera vocali e spazi
             int j = 0;
             int k = 0;
