@@ -61,8 +61,8 @@ namespace DataEntityThier
 
 
                     // Checks that the parent conto (same gruppo and conto) exists for this
-                    // CodificaConto, TipoConto, year and body. Unlike the checks around it, this
-                    // one does not return.
+                    // CodificaConto, TipoConto, year and body. A missing conto is returned as a
+                    // warning.
                     if (item["sottoconto"].ToString().Trim() != "")
                     {
                         // Text values are quoted with single quotes doubled. Numeric values pass
@@ -79,6 +79,7 @@ namespace DataEntityThier
                             message = "Conto non presente";
                             focusname = "gruppo";
                             warning = true;
+                            return false;
                         }
                     }
 
@@ -348,7 +349,7 @@ namespace DataEntityThier
                                                             new XAttribute("itemname", "IdPatrEcon"),
                                                             new XAttribute("value", "autogenerate"),
                                                             new XAttribute("type", "int32"),
-                                                            new XAttribute("table", "table1"),
+                                                            new XAttribute("table", "table1")),
                                                         new XElement("itemvalue",
                                                             new XAttribute("itemname", "Esercizio"),
                                                             new XAttribute("value", util.normalize(item["esercizio"].ToString(), "int32")),
@@ -360,7 +361,7 @@ namespace DataEntityThier
                                                         new XElement("itemvalue",
                                                             new XAttribute("itemname", "ImpoEsercizioatt"),
                                                             new XAttribute("value", util.normalize(item["impoesercizioatt"].ToString(), "float")),
-                                                            new XAttribute("type", "float"))))
+                                                            new XAttribute("type", "float")))
                                              );
                       
                 }
