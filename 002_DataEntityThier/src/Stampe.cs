@@ -105,10 +105,12 @@ namespace DataEntityThier
             string where = "PianoContiFin.Esercizio = " + _esercizioCorrente;
             try
             {
-                // When both flags are set, both conditions are added together.
-                if (_seEntrate)
+                // When both flags are set, either book letter is accepted.
+                if (_seEntrate && _seUscite)
+                    where += " and PianoContiFin.Mastro in ('E','U')";
+                else if (_seEntrate)
                     where += " and PianoContiFin.Mastro = 'E'";
-                if (_seUscite)
+                else if (_seUscite)
                     where += " and PianoContiFin.Mastro = 'U'";
                 where = where + " and IdEnte = " + NumeroSql(_idEnte);
                 // Without sub-accounts, rows whose Partitaria is null are treated like 0 and kept.
