@@ -404,8 +404,12 @@ namespace DataEntityThier
                             objCompetenza = dr.Cells["IdPianoContiFinCompetenzaMov"].Value;
                             objCompetenzaCapitoli = dr.Cells["CompetenzaCapitoli"].Value;
                             // A part reversed by zero loses its chapter, so it moves no chapter
-                            // total and is stored with no plan account.
-                            if (Convert.ToDecimal(dr.Cells["Competenza"].Value) == 0)
+                            // total and is stored with no plan account. The competence chapter is
+                            // kept while a nonzero part without its own chapter still relies on it.
+                            if (Convert.ToDecimal(dr.Cells["Competenza"].Value) == 0 &&
+                                (dr.Cells["PercentualeCapitoli"].Value.ToString() != "" || Convert.ToDecimal(dr.Cells["PercentualeCassa"].Value) == 0) &&
+                                (dr.Cells["IvaCapitoli"].Value.ToString() != "" || Convert.ToDecimal(dr.Cells["Iva"].Value) == 0) &&
+                                (dr.Cells["SpeseCapitoli"].Value.ToString() != "" || Convert.ToDecimal(dr.Cells["Spese"].Value) == 0))
                             {
                                 dr.Cells["IdPianoContiFinCompetenzaMov"].Value = 0;
                                 dr.Cells["CompetenzaCapitoli"].Value = "";
