@@ -15,16 +15,16 @@ namespace DataEntityThier
             Int16 cMese = 0;
             //Calcolo sesso e giorno
 
-            if (Convert.ToInt16(codiceFiscale.Substring(9, 2)) < 40)
+            if (ToNumero(codiceFiscale.Substring(9, 2)) < 40)
             {
                 sesso = "M";
-                cMese = Convert.ToInt16(codiceFiscale.Substring(9, 2));
+                cMese = ToNumero(codiceFiscale.Substring(9, 2));
             }
 
             else
             {
                 sesso = "F";
-                cMese = Convert.ToInt16(codiceFiscale.Substring(9, 2));
+                cMese = ToNumero(codiceFiscale.Substring(9, 2));
                 cMese = (short)(cMese - 40);
             }
 
@@ -75,14 +75,27 @@ namespace DataEntityThier
             //Calcolo L'anno
 
             Int16 CAnno = 0;
-            CAnno = Convert.ToInt16(codiceFiscale.Substring(6,2));
-            if(CAnno < Convert.ToInt16(DateTime.Now.ToString("yy")))
+            CAnno = ToNumero(codiceFiscale.Substring(6,2));
+            if(CAnno <= Convert.ToInt16(DateTime.Now.ToString("yy")))
                 CAnno = (short)(CAnno + 2000);
             else
                 CAnno = (short)(CAnno + 1900);
 
             //Data di nascita
-            datanascita = Convert.ToDateTime(cMese.ToString() + "/" + cGiorno.ToString() + "/" + CAnno.ToString());
+            datanascita = new DateTime(CAnno, cGiorno, cMese);
+        }
+
+        private static Int16 ToNumero(string s)
+        {
+            const string omocodia = "LMNPQRSTUV";
+            char[] c = s.ToCharArray();
+            for (int i = 0; i < c.Length; i++)
+            {
+                int k = omocodia.IndexOf(c[i]);
+                if (k >= 0)
+                    c[i] = (char)('0' + k);
+            }
+            return Convert.ToInt16(new string(c));
         }
         #endregion
     }
