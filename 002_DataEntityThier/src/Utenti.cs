@@ -155,11 +155,11 @@ namespace DataEntityThier
                                 new XAttribute("itemname", "UserId"),
                                 new XAttribute("value", "autogenerate"),
                                 new XAttribute("type", "guid"),
-                                new XAttribute("table", "table1"),
+                                new XAttribute("table", "table1")),
                             new XElement("itemvalue",
                                 new XAttribute("itemname", "RoleId"),
                                 new XAttribute("value", item["RoleId"].ToString().Trim()),
-                                new XAttribute("type", "guid")))
+                                new XAttribute("type", "guid"))
                              )
                         )
                     );
@@ -301,7 +301,7 @@ namespace DataEntityThier
                             new XAttribute("nkeyaggiuntive", "1"),
                             new XAttribute("primarykeyname", "IdFunzione"),
                             new XAttribute("primarykeyvalue", util.normalize(r.Cells["IdFunzione"].Value.ToString(),"int32")),
-                            new XAttribute("primarykeytype", "guid"),
+                            new XAttribute("primarykeytype", "int32"),
                             new XAttribute("primarykeyname1", "UserId"),
                             new XAttribute("primarykeyvalue1", item["mUserId"].ToString()),
                             new XAttribute("primarykeytype1", "guid")));
