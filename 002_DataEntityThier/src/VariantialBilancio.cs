@@ -161,8 +161,9 @@ namespace DataEntityThier
 
                     // Messages from every row are appended into one string, so the user sees all
                     // the chapter problems at once instead of only the first one.
-                    message += objBilCons.ControlloVarianteBilancioByPianoConti(util.RoundEuro(row.Cells["competenzapiù"].Value.ToString()) - util.RoundEuro(row.Cells["competenzameno"].Value.ToString()), util.RoundEuro(row.Cells["cassapiù"].Value.ToString()) - util.RoundEuro(row.Cells["cassameno"].Value.ToString()), objBilCons.ListCapitoli[0],out warning);
-                    if (message != "")
+                    string rowMessage = objBilCons.ControlloVarianteBilancioByPianoConti(util.RoundEuro(row.Cells["competenzapiù"].Value.ToString()) - util.RoundEuro(row.Cells["competenzameno"].Value.ToString()), util.RoundEuro(row.Cells["cassapiù"].Value.ToString()) - util.RoundEuro(row.Cells["cassameno"].Value.ToString()), objBilCons.ListCapitoli[0],out warning);
+                    message += rowMessage;
+                    if (rowMessage != "")
                     {
                         // If one row gives a blocking (not warning) result while SeForzaReg is
                         // "0", the whole check fails. Otherwise the problem is kept only as a
