@@ -69,6 +69,7 @@ namespace DataEntityThier
             try
             {
                 Process[] p;
+                ((_Application)_wordOBJ).Quit();
                 do
                 {
                     p = Process.GetProcessesByName("WINWORD");
@@ -123,7 +124,7 @@ namespace DataEntityThier
                             // Semicolons inside values become spaces, since a semicolon would
                             // otherwise split the value into an extra field and shift every later
                             // column.
-                            riga += dr[dc].ToString().Trim().Replace(";", " ") + ";";
+                            riga += dr[dc].ToString().Trim().Replace(";", " ").Replace("\r", " ").Replace("\n", " ") + ";";
                         }
                         sw.Write(riga + "\r\n");
                     }

@@ -40,7 +40,12 @@ namespace Microsoft.Office.Interop.Word
     {
     }
 
-    public class Application
+    public interface _Application
+    {
+        void Quit();
+    }
+
+    public class Application : _Application
     {
         public Application()
         {
@@ -58,6 +63,11 @@ namespace Microsoft.Office.Interop.Word
         /// L'ultimo documento aperto, aggiunto o prodotto dall'unione.
         /// </summary>
         public Document ActiveDocument { get; internal set; }
+
+        public void Quit()
+        {
+            ActiveDocument = null;
+        }
 
         internal Document Attiva(Document documento)
         {
