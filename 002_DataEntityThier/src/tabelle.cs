@@ -365,10 +365,10 @@ namespace DataEntityThier
                                         );
                         message = ""; return true;
                     case "TabellaFormePagamento":
-                        // This table declares a string key with auto "no". Codice is sent as a
-                        // column and the key name is IdFormePagamento.
+                        // This table declares a string key with auto "no". The code entered in the
+                        // form is sent as the key column IdFormePagamento.
                         xsql = new XDocument(new XElement("row", new XElement("table1", new XAttribute("name", "TabellaFormePagamento"), new XAttribute("action", "insert"), new XAttribute("primarykeyname", "IdFormePagamento"), new XAttribute("primarykeytype", "string"), new XAttribute("auto", "no"), new XAttribute("values", ""),
-                                              new XElement("itemvalue", new XAttribute("itemname", "Codice"), new XAttribute("value", util.normalize(item["codice"].ToString().Trim(), "string")), new XAttribute("type", "string")),
+                                              new XElement("itemvalue", new XAttribute("itemname", "IdFormePagamento"), new XAttribute("value", util.normalize(item["codice"].ToString().Trim(), "string")), new XAttribute("type", "string")),
                                               new XElement("itemvalue", new XAttribute("itemname", "Esercizio"), new XAttribute("value", GlobalEnvironment.EsercizioSelezionato), new XAttribute("type", "int32")),
                                               new XElement("itemvalue", new XAttribute("itemname", "Descrizione"), new XAttribute("value", util.normalize(item["descrizione"].ToString(), "string")), new XAttribute("type", "string")),
                                               new XElement("itemvalue", new XAttribute("itemname", "IdEnte"), new XAttribute("value", util.normalize(GlobalEnvironment.IdEnteSelezionato, "int32ID")), new XAttribute("type", "int32")),
