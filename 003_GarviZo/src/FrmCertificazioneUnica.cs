@@ -91,8 +91,9 @@ namespace GarviZo
                 // The action buttons appear only here. They are hidden again at the start of every
                 // attempt, so a failed or empty run leaves them hidden.
                 btnAvvia.Visible = btnStampa.Visible = btnAvvia.Visible = btnEsportaFlusso.Visible = btnInvioSendEmail.Visible = true;
-                // After a successful control print the code and the regime flag are locked, so
-                // later steps work on the same figures that were printed.
+                // After a successful control print the year, the code and the regime flag are
+                // locked, so later steps work on the same figures that were printed.
+                AnnoElaborazione.Enabled = false;
                 txtCodice.Enabled = false;
                 ckEsentiDaRitenFisc.Enabled = false;
             }
