@@ -238,6 +238,8 @@ namespace GarviZo
                         _tabella + "." + _nomeId + " = " + mIdTestaMovim, "").Rows[0];
                 }
 
+                this.dr = dr;
+
                 esercizio.Text = dr["Esercizio"].ToString();
                 numero.Text = dr["Numero"].ToString();
                 TipoMovim.Text = _descMovim;
@@ -930,7 +932,7 @@ namespace GarviZo
                             rpt.DataDefinition.FormulaFields["Intestazione"].Text = "'" + idTipoMovimIntest + "'";
                         }
 
-                        rpt.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede.ToString() + "'";
+                        rpt.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede.ToString().Replace("'", "''") + "'";
                         rpt.DataDefinition.FormulaFields["Esercizio"].Text = "'" + Program.annoAccesso.ToString() + "'";
 
                         // The merged rows include linked entries, so only rows of the main entry's
@@ -941,7 +943,7 @@ namespace GarviZo
                             {
                                 rpt.DataDefinition.FormulaFields["NumMandato"].Text = "'" + dr["Numero"].ToString() + "'";
                                 rpt.DataDefinition.FormulaFields["DataEmissMandato"].Text = "'" + Convert.ToDateTime(dr["DataEmissione"]).ToShortDateString() + "'";
-                                rpt.DataDefinition.FormulaFields["DescFormapagMandato"].Text = "'" + dr["DescrizioneFPag"].ToString().Trim() + "'";
+                                rpt.DataDefinition.FormulaFields["DescFormapagMandato"].Text = "'" + dr["DescrizioneFPag"].ToString().Trim().Replace("'", "''") + "'";
                             }
                         }
 
