@@ -118,7 +118,8 @@ namespace GarviZo
                     CrExportOptions.DestinationOptions = CrDiskFileDestinationOptions;
 
                     crystalReport.Export();
-                    crystalReport.Dispose();
+                    if (!ckStampa.Checked)
+                        crystalReport.Dispose();
                     
                     Byte[] byteData = File.ReadAllBytes(CrDiskFileDestinationOptions.DiskFileName);
                     // The whole PDF travels as Base64 text, which is 4/3 the file size: a
