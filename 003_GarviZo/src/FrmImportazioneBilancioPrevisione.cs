@@ -66,8 +66,8 @@ namespace GarviZo
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["printToolStripButton"].Enabled = true;
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["deletetoolstripbutton"].Enabled = false;
             ((mdiForm)MdiParent).ToolStripPrincipale.Items["helpToolStripButton"].Enabled = true;
-            // Enabled only for roles granted "chiusura mensile". Picking a file also enables it
-            // (see textBox1_DoubleClick).
+            // Enabled only for roles granted "chiusura mensile". Picking a file applies the same
+            // rule (see textBox1_DoubleClick).
             btnElaborazione.Enabled = new LevelSecurityUser("chiusura mensile", Program.userRoles, true).UserEnable;
         }
 
@@ -213,7 +213,7 @@ namespace GarviZo
 
         /// <summary>
         /// The path box is read-only, so a double click is the only way to choose the file.
-        /// Choosing one enables the run button.
+        /// Choosing one enables the run button for roles granted "chiusura mensile".
         /// </summary>
         private void textBox1_DoubleClick(object sender, EventArgs e)
         {
@@ -223,7 +223,7 @@ namespace GarviZo
             if (op.ShowDialog() == DialogResult.OK)
             {
                 txtPath.Text = op.FileName;
-                btnElaborazione.Enabled = true;
+                btnElaborazione.Enabled = new LevelSecurityUser("chiusura mensile", Program.userRoles, true).UserEnable;
             }     
         }
 
