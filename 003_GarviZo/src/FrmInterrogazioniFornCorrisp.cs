@@ -121,12 +121,9 @@ namespace GarviZo
                 cboCategoriaForn.Items.Clear();
                 DataTable dt = _dataInterface.returnData("Id, Categoria, Descrizione", "TabellaCategorieFornCorrisp",
                                                         "Esercizio = " + this.EsercizContabRicerca.Text + " And IdEnte = " + Program.idEnteAccessoLogIn, "Descrizione");
-                if (dt.Rows.Count == 0)
-                    return;
                 List<MyCollection> lstCategoriaForn = new List<MyCollection>();
                 // Key 0 with blank text stands for "no category"; ControlloDati and ImpostaFiltri
-                // test SelectedValue against "0". With no rows the combo is left empty and
-                // unbound.
+                // test SelectedValue against "0". With no rows the combo holds only this entry.
                 lstCategoriaForn.Add(new MyCollection(0, ""));
                 foreach (DataRow r in dt.Rows)
                 {
@@ -746,7 +743,7 @@ namespace GarviZo
                 {
                     ctr.Text = "";
                 }
-                if (ctr is ComboBox)
+                if (ctr is ComboBox && ((ComboBox)ctr).Items.Count > 0)
                 {
                     ((ComboBox)ctr).SelectedIndex = 0;
                 }
