@@ -187,7 +187,7 @@ namespace GarviZo
                 // Formula text must be a Crystal string literal, hence the single quotes around
                 // the value. Rows[0] requires a DatiEnte row for Program.idEnteAccessoLogIn;
                 // without one, the exception ends in the catch below and no report is shown.
-                rpt.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + dTable.Rows[0]["RagioneSociale"].ToString() + "'";
+                rpt.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + dTable.Rows[0]["RagioneSociale"].ToString().Replace("'", "''") + "'";
 
                 // When both months are the same, the period reads "MESE <month>/<year>"; otherwise
                 // it reads "DAL MESE DI <from> AL MESE DI <to>/<year>". The year is always
