@@ -103,7 +103,6 @@ namespace GarviZo
                 this.cboCategorie.Items.Clear();
                 DataTable dtCateg = new DataTable();
                 dtCateg = _dataInterface.returnData("Id, Categoria, Descrizione", "TabellaCategorieFornCorrisp", "Esercizio = " + GlobalEnvironment.EsercizioSelezionato + " And IdEnte = " + GlobalEnvironment.IdEnteSelezionato, "Descrizione");
-                if (dtCateg.Rows.Count == 0) return;
                 List<MyCollection> listaCollection = new List<MyCollection>();
                 listaCollection.Add(new MyCollection("", ""));
                 foreach (DataRow dtMyRow in dtCateg.Rows)
