@@ -185,7 +185,7 @@ namespace GarviZo {
                 // This condition must match the SeSoloResidui formula above, so that the header
                 // describes what the report actually filters.
                 if (ckSoloResidui.Checked && !ckQuadraturaMensile.Checked) headerCampi += "residui iniziali  ";
-                else headerCampi += "residui iniziali (solo ordinativi per quadratura mensile) ";
+                else if (ckQuadraturaMensile.Checked) headerCampi += "residui iniziali (solo ordinativi per quadratura mensile) ";
 
                 if (ckSoloMaggMinAccImp.Checked) headerCampi += "maggiori/minori residui ";
 
