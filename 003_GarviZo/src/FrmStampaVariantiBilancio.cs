@@ -125,7 +125,7 @@ namespace GarviZo
 
                 // Passaggio parametri al Report
                 // ----------------------------------------
-                rptDoc.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede.Trim() + "'";
+                rptDoc.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede.Trim().Replace("'", "''") + "'";
 
                 var frm = new ReportViewer(rptDoc);
                 frm.Show();
