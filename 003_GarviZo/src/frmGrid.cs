@@ -71,6 +71,7 @@ namespace GarviZo
 
             // _nomeTabella is set before the loaders run because they read it.
             _nomeTabella = nomeTabella;
+            _textFilters = null;
 
             switch (nomeTabella)
             {
@@ -777,6 +778,7 @@ namespace GarviZo
                 else
                 {
                     dataGridView1.DataSource = null;
+                    this.Text = Program.lastSelectedNode.ToUpper().Replace("ROOT", string.Empty);
                     _filterDataSet = null;
 
                     MessageBox.Show("Nessun dato trovato", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -894,7 +896,9 @@ namespace GarviZo
                 }
                 else
                 {
+                    _filterDataSet = null;
                     dataGridView1.DataSource = null;
+                    this.Text = Program.lastSelectedNode.ToUpper().Replace("ROOT", string.Empty);
 
                     MessageBox.Show("Nessun dato trovato", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
@@ -2448,6 +2452,9 @@ namespace GarviZo
         /// </summary>
         private void dataGridView1_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
         {
+            if (!(dataGridView1.DataSource is DataTable))
+                return;
+
             // Per colorare le righe in caso di movimenti storni
             if (((DataTable)dataGridView1.DataSource).TableName.Equals("EntityReversaleMandato", StringComparison.InvariantCultureIgnoreCase))
             {
