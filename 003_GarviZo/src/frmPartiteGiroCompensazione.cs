@@ -67,7 +67,7 @@ namespace GarviZo
             {
                 // Rows[0] throws when no pairing has this Id. The catch below reports it and
                 // returns false.
-                DataRow dr = _dataInterface.returnData("*", "ProvvedimentiCompensazionePartiteGiro", "Id = " + mId, "").Rows[0];
+                dr = _dataInterface.returnData("*", "ProvvedimentiCompensazionePartiteGiro", "Id = " + mId, "").Rows[0];
 
                 // Both lists must be loaded before SelectedValue is set, or the stored Ids would
                 // match no item.
