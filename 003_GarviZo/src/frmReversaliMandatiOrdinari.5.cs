@@ -494,6 +494,7 @@ namespace GarviZo
         {
             if (Modalita.ToLower() == "nuovo" && cboTipoMovimento.SelectedValue.ToString() == "M" && _bFornitore)
             {
+                if (competenza.Text.Trim() == "") competenza.Text = "0";
                 //ELABORAZIONE PERCENTUALE DI CASSA (SE PRESENTE)
                 if (aliquotapercentualecassa.Text.Trim() != "" && Convert.ToDecimal(aliquotapercentualecassa.Text) > 0)
                 {
