@@ -611,7 +611,7 @@ namespace GarviZo
             item.Add("dataemissione", utilitiesSupport.normalizzacampoVuotoGrid(dataemissione.Text.Trim()));
             item.Add("DataEmissCaricata", dataEmissCaricata);
 
-            item.Add("IdCodificaDelibera", cboTipoDelibera.SelectedValue.ToString());
+            item.Add("IdCodificaDelibera", (cboTipoDelibera.SelectedValue ?? 0).ToString());
             item.Add("numerodelibera", numerodelibera.Text);
             item.Add("datadelibera", datadelibera.Text);
             item.Add("contratto", contratto.Text.Trim());

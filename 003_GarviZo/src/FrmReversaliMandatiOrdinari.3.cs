@@ -123,7 +123,7 @@ namespace GarviZo
                 item.Add("dataemissRR", utilitiesSupport.normalizzacampoVuotoGrid(dataemissRR.Text.Trim()));
             }
             item.Add("DataEmissCaricata", dataEmissCaricata);
-            item.Add("IdCodificaDelibera", cboTipoDelibera.SelectedValue.ToString());
+            item.Add("IdCodificaDelibera", (cboTipoDelibera.SelectedValue ?? 0).ToString());
             item.Add("numerodelibera", numerodelibera.Text);
             item.Add("datadelibera", datadelibera.Text);
             item.Add("contratto", contratto.Text.Trim());
@@ -175,7 +175,7 @@ namespace GarviZo
                 item.Add("dataemissRR", utilitiesSupport.normalizzacampoVuotoGrid(dataemissRR.Text.Trim()));
             }
             item.Add("DataEmissCaricata", dataEmissCaricata);
-            item.Add("IdCodificaDelibera", cboTipoDelibera.SelectedValue.ToString());
+            item.Add("IdCodificaDelibera", (cboTipoDelibera.SelectedValue ?? 0).ToString());
             item.Add("numerodelibera", numerodelibera.Text);
             item.Add("datadelibera", datadelibera.Text);
             item.Add("contratto", contratto.Text.Trim());
