@@ -139,7 +139,7 @@ namespace GarviZo
                             
                             // Crystal formula fields take a formula expression, so text values are
                             // wrapped in single quotes to become string literals.
-                            reportStampa.DataDefinition.FormulaFields["Ente"].Text = "'" + Program.denominazioneSede + "'";
+                            reportStampa.DataDefinition.FormulaFields["Ente"].Text = "'" + Program.denominazioneSede.Replace("'", "''") + "'";
                             reportStampa.DataDefinition.FormulaFields["EsercizioCorr"].Text = "'" + Program.annoAccesso.ToString() + "'";
                             reportStampa.DataDefinition.FormulaFields["EsercizioPrec"].Text = "'" + esercizio.Text + "'";
                             reportStampa.SetDataSource(datAnomalie);

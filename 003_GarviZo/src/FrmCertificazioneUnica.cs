@@ -81,7 +81,7 @@ namespace GarviZo
                 myReportDocument.Load(System.Configuration.ConfigurationManager.AppSettings[Program.prefixTest+"PathReport"] + @"\ControlloCU.rpt");
                 // Text formulas need quoted literals, so the values are wrapped in single quotes.
                 // The Soggetti count is numeric and left unquoted.
-                myReportDocument.DataDefinition.FormulaFields["DenominazioneEnte"].Text = @"'" + Program.denominazioneSede + "'";
+                myReportDocument.DataDefinition.FormulaFields["DenominazioneEnte"].Text = @"'" + Program.denominazioneSede.Replace("'", "''") + "'";
                 myReportDocument.DataDefinition.FormulaFields["Periodo"].Text = "'" + AnnoElaborazione.Text + "'";
                 myReportDocument.DataDefinition.FormulaFields["Soggetti"].Text = datisource.Rows.Count.ToString();
                 myReportDocument.SetDataSource(datisource);

@@ -358,7 +358,7 @@ namespace GarviZo
                 myReport.DataDefinition.FormulaFields["MovimExtraCont"].Text = "'" + this.totaleExtra.Text + "'";
                 myReport.DataDefinition.FormulaFields["SaldoIniziale"].Text = "'" + this.saldoIniziale.Text + "'";
                 myReport.DataDefinition.FormulaFields["SaldoFinale"].Text = "'" + this.saldoFinale.Text + "'";
-                myReport.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede + "'";
+                myReport.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede.Replace("'", "''") + "'";
                 
                 myReport.DataDefinition.FormulaFields["SeMovimento"].Text = "0";
                 // Same per-form query as the grid, restricted to active forms (SeAttiva <> 0).
@@ -789,7 +789,7 @@ namespace GarviZo
                     myReport.DataDefinition.FormulaFields["causale"].Text = "'" + this.dataGridMov.Rows[e.RowIndex].Cells["Causale"].Value.ToString().Replace("'", "''") + "'"; ;
                     myReport.DataDefinition.FormulaFields["datamovimento"].Text = "'" + Convert.ToDateTime(this.dataGridMov.Rows[e.RowIndex].Cells["datamovimento"].Value.ToString()).ToShortDateString() + "'";
                     myReport.DataDefinition.FormulaFields["importo"].Text = "'" + string.Format(CultureInfo.GetCultureInfo("it-IT"), "{0:#,##0.00}", Convert.ToDecimal(this.dataGridMov.Rows[e.RowIndex].Cells["ImportoMovimento"].Value.ToString())) + "'";
-                    myReport.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede + "'";
+                    myReport.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede.Replace("'", "''") + "'";
 
                     // The flag is "1" for single-movement prints, with an empty data source, and
                     // "0" for the summary print, which gets the per-form table.
@@ -838,7 +838,7 @@ namespace GarviZo
                     myReport.DataDefinition.FormulaFields["causale"].Text = "'" + DgvDett.Rows[e.RowIndex].Cells["Causale"].Value.ToString().Replace("'", "''") + "'"; ;
                     myReport.DataDefinition.FormulaFields["datamovimento"].Text = "'" + Convert.ToDateTime(DgvDett.Rows[e.RowIndex].Cells["datamovimento"].Value.ToString()).ToShortDateString() + "'";
                     myReport.DataDefinition.FormulaFields["importo"].Text = "'" + string.Format(CultureInfo.GetCultureInfo("it-IT"), "{0:#,##0.00}", Convert.ToDecimal(DgvDett.Rows[e.RowIndex].Cells["ImportoMovimento"].Value.ToString())) + "'";
-                    myReport.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede + "'";
+                    myReport.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede.Replace("'", "''") + "'";
 
                     myReport.DataDefinition.FormulaFields["SeMovimento"].Text = "1";
                     DataTable dt = new DataTable();

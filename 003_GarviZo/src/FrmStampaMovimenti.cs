@@ -530,7 +530,7 @@ namespace GarviZo
                         cReportDocument.Load(ConfigurationManager.AppSettings[Program.prefixTest + "PathReport"] + "\\RiepilogoContabilizzazioneRicevute.rpt");
                         cReportDocument.SetDataSource(dtMovimenti);
 
-                        cReportDocument.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede.ToString() + "'";
+                        cReportDocument.DataDefinition.FormulaFields["DenominazioneEnte"].Text = "'" + Program.denominazioneSede.ToString().Replace("'", "''") + "'";
                         cReportDocument.DataDefinition.FormulaFields["DataAl"].Text = "'" + Convert.ToDateTime(mskDataRicevute.Text).ToShortDateString() + "'";
                         cReportDocument.DataDefinition.FormulaFields["Esercizio"].Text = "'" + Program.annoAccesso.ToString() + "'";
 
