@@ -138,6 +138,7 @@ namespace GarviZo
         public void CreaMailmerge(string where, string pathModello, bool seRegistro, bool SeAlbo, bool waitClose, bool documento, string tabella, string aliasItem, string OrderBY)
         {
             WordClass w;
+            System.Collections.Generic.List<int> wordPreesistenti = new System.Collections.Generic.List<int>(Array.ConvertAll(Process.GetProcessesByName("WinWord"), p => p.Id));
 
             //Programma Protocollaione Automatizzata
             if (!_protocollAutomatica) 
@@ -227,11 +228,12 @@ namespace GarviZo
                     oDoc = null;
                     m = null;
                     w = null;
-                    // Kills every WinWord process on the machine, including Word windows the user
-                    // opened separately, with unsaved work lost.
+                    // Kills the WinWord processes that were not already running before this method,
+                    // so Word windows the user opened separately stay open.
                     Process[] pProcess = Process.GetProcessesByName("WinWord");
                     foreach (Process pKill in pProcess)
                     {
+                        if (wordPreesistenti.Contains(pKill.Id)) continue;
                         pKill.Kill();
                         Thread.Sleep(100); //wait for process be really killed
                     }
