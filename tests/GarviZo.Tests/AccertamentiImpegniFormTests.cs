@@ -136,6 +136,32 @@ namespace GarviZo.Tests
             Assert.Equal(900m, MovimentiTests.Importo("MovimentiStanziatiProvv", "DatiContabiliFin", mese, "@IdPianoContiFin", cap));
         }
 
+        // Senza delibere codificate per l'esercizio e l'ente la lista dei tipi resta vuota: i
+        // movimenti si salvano lo stesso, senza delibera
+        [Fact]
+        public void ImpegnoOrdinarioEProvvisorio_SenzaDelibereCodificate_Salvati()
+        {
+            int cap = MovimentiTests.CreaCapitolo("U", 1000);
+            BilancioTests.Sql("Update TabellaCodificaDelibere Set Esercizio = Esercizio + 1000 Where Esercizio = @Esercizio And IdEnte = 1", "@Esercizio", DateTime.Today.Year);
+            try
+            {
+                foreach (string voce in new[] { "Accertamenti/impegni ordinari", "Accertamenti/impegni provvisori" })
+                    using (var m = new Messaggi())
+                    {
+                        ApriLista(voce);
+                        childForm f = voce.EndsWith("ordinari") ? (childForm)Emetti<FrmAccertamentiImpegniOrdinari>(m, Tuple.Create("Cancelleria", cap, 50m))
+                            : Emetti<FrmAccertamentiImpegniProvvisori>(m, Tuple.Create("Cancelleria", cap, 50m));
+                        _principale.EseguiPulsante("saveToolStripButton");
+                        Assert.True(f.IsDisposed, string.Join(" | ", m.Testi));
+                    }
+            }
+            finally
+            {
+                BilancioTests.Sql("Update TabellaCodificaDelibere Set Esercizio = Esercizio - 1000 Where Esercizio = @Esercizio And IdEnte = 1", "@Esercizio", DateTime.Today.Year + 1000);
+            }
+            Assert.Equal(50m, MovimentiTests.Importo("MovimentiStanziatiDef", "DatiContabiliFin", "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese", "@IdPianoContiFin", cap));
+        }
+
         // ---------------------------------------------------------------- preparazione
 
         private frmGrid ApriLista(string voce)

@@ -109,6 +109,12 @@ namespace GarviZo.Tests
                 Assert.Equal("MILANO", Controllo(f, "comunenascita").Text);
                 Assert.Equal("MI", Controllo(f, "provincianascita").Text);
                 Assert.Equal("F205", Controllo(f, "belfiorenascita").Text);
+
+                // codice omocodico: la seconda cifra del giorno sostituita dalla lettera N
+                string omocodico = genera.Codice_Fiscale.Substring(0, 10) + "N" + genera.Codice_Fiscale.Substring(11, 4);
+                Scrivi(f, "codicefiscale", omocodico + "ABCDEFGHIJKLMNOPQRSTUVWXYZ".First(c => new UtilitiesSupport().CheckCodiceFiscale(omocodico + c)));
+                Premi(f, "btnDatiDaCodiceFiscale");
+                Assert.Equal("22/07/1985", Controllo(f, "datanascita").Text);
                 f.Dispose();
             }
         }

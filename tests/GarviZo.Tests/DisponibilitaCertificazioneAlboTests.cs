@@ -102,6 +102,8 @@ namespace GarviZo.Tests
                 Assert.Equal("2025", Trova<Control>(f, "AnnoElaborazione").Text);
                 Trova<Button>(f, "btnStampaControllo").PerformClick();
                 Assert.True(Trova<Button>(f, "btnAvvia").Visible, m.Ultimo);
+                // l'anno stampato resta quello dei passi seguenti
+                Assert.False(Trova<Control>(f, "AnnoElaborazione").Enabled);
 
                 string cartella = Path.Combine(Path.GetTempPath(), "cu-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(cartella);
