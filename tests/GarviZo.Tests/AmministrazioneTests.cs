@@ -224,26 +224,36 @@ namespace GarviZo.Tests
         }
 
         // Dalla lista di controllo che mostra un residuo non allineato: Nuovo, elaborazione, la
-        // lista si ricarica (ora vuota) senza errori
+        // lista si ricarica (ora vuota) senza errori; i residui iniziali del capitolo scendono di
+        // quanto ciascuna riga riportata supera la sua rimanenza, una volta sola per riga
         [Fact]
         public void RiallineamentoEsercizi_DallaListaDiControllo_EseguitoPerGliEntiSelezionati()
         {
             int anno = DateTime.Today.Year;
             FrmPrincipale principale = Sessione.Apri();
-            // impegno dell'anno prima con rimanenza 80 e la sua copia riportata in quest'anno per 100
-            object[] impegni = new object[2], dettagli = new object[2];
+            int capitolo = MovimentiTests.CreaCapitolo("U", 0);
+            // impegno dell'anno prima con due righe di rimanenza 80 e la sua copia riportata in
+            // quest'anno con le due righe per 100 sul capitolo
+            object[] impegni = new object[2], dettagli = new object[4];
             for (int i = 0; i < 2; i++)
             {
                 Sql("Insert into AccertamentiImpegni (Esercizio, TipoMovimento, Numero, IdEnte, DataEmissione, SeChiuso, SeAttivoContabIscritti) values (@Anno, 'I', 9805, 1, @Data, 0, 0)",
                     "@Anno", anno - 1, "@Data", new DateTime(anno - 1, 6, 1));
                 impegni[i] = Leggi("max(IdAccImp)", "AccertamentiImpegni", "Esercizio = @Anno and Numero = 9805 and IdEnte = 1", "@Anno", anno - 1).Rows[0][0];
-                Sql("Insert into DettaglioAccertamentiImpegni (IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza) values (@Id, 'RESIDUO', @Importo, @Importo, 80)",
-                    "@Id", impegni[i], "@Importo", i == 0 ? 80m : 100m);
-                dettagli[i] = Leggi("IdDettAccImp", "DettaglioAccertamentiImpegni", "IdAccImp = @Id", "@Id", impegni[i]).Rows[0][0];
-                Sql("Insert into PianoContiEsercizioAccImp (IdDettAccImp, Esercizio, IdEnte) values (@Id, @Anno, 1)", "@Id", dettagli[i], "@Anno", anno - 1 + i);
+                for (int k = 0; k < 2; k++)
+                {
+                    Sql("Insert into DettaglioAccertamentiImpegni (IdAccImp, Causale, Competenza, Totale, RimanenzaCompetenza) values (@Id, 'RESIDUO', @Importo, @Importo, @Importo)",
+                        "@Id", impegni[i], "@Importo", i == 0 ? 80m : 100m);
+                    dettagli[2 * i + k] = Leggi("max(IdDettAccImp)", "DettaglioAccertamentiImpegni", "IdAccImp = @Id", "@Id", impegni[i]).Rows[0][0];
+                    Sql("Insert into PianoContiEsercizioAccImp (IdDettAccImp, Esercizio, IdEnte, IdPianoContiFinCompetenzaMov) values (@Id, @Anno, 1, @Capitolo)",
+                        "@Id", dettagli[2 * i + k], "@Anno", anno - 1 + i, "@Capitolo", i == 0 ? null : (object)capitolo);
+                }
             }
-            Sql("Insert into LinkEserciziAccimp (EsercizioPrec, EsercizioNew, IdAccimpPrec, IdAccimpNew, IdDettAccimpPrec, IdDettAccimpNew) values (@Prec, @Anno, @Impegno0, @Impegno1, @Dettaglio0, @Dettaglio1)",
-                "@Prec", anno - 1, "@Anno", anno, "@Impegno0", impegni[0], "@Impegno1", impegni[1], "@Dettaglio0", dettagli[0], "@Dettaglio1", dettagli[1]);
+            for (int k = 0; k < 2; k++)
+                Sql("Insert into LinkEserciziAccimp (EsercizioPrec, EsercizioNew, IdAccimpPrec, IdAccimpNew, IdDettAccimpPrec, IdDettAccimpNew) values (@Prec, @Anno, @Impegno0, @Impegno1, @Dettaglio0, @Dettaglio1)",
+                    "@Prec", anno - 1, "@Anno", anno, "@Impegno0", impegni[0], "@Impegno1", impegni[1], "@Dettaglio0", dettagli[k], "@Dettaglio1", dettagli[2 + k]);
+            string residui = "IdPianoContiFin = @IdPianoContiFin And Mese = @Mese";
+            decimal iniziali = MovimentiTests.Importo("InizialeResidui", "DatiContabiliFin", residui, "@IdPianoContiFin", capitolo);
             try
             {
                 using (var m = new Messaggi())
@@ -259,16 +269,17 @@ namespace GarviZo.Tests
                     Assert.DoesNotContain(m.Testi, t => t.Contains("rrore"));
                     f.Dispose();
                 }
+                Assert.Equal(iniziali - 40m, MovimentiTests.Importo("InizialeResidui", "DatiContabiliFin", residui, "@IdPianoContiFin", capitolo));
                 // l'elaborazione libera l'ambiente riservato
                 Assert.True(dati.ModifyTable(null, Guid.Empty, "LocXBilancio", false));
                 dati.ModifyTable(null, Guid.Empty, "UnlocX", false);
             }
             finally
             {
-                Sql("Delete from LinkEserciziAccimp where IdDettAccimpNew = @Id", "@Id", dettagli[1]);
+                Sql("Delete from LinkEserciziAccimp where IdAccimpNew = @Id", "@Id", impegni[1]);
                 for (int i = 0; i < 2; i++)
                 {
-                    Sql("Delete from PianoContiEsercizioAccImp where IdDettAccImp = @Id", "@Id", dettagli[i]);
+                    Sql("Delete from PianoContiEsercizioAccImp where IdDettAccImp in (select IdDettAccImp from DettaglioAccertamentiImpegni where IdAccImp = @Id)", "@Id", impegni[i]);
                     Sql("Delete from DettaglioAccertamentiImpegni where IdAccImp = @Id", "@Id", impegni[i]);
                     Sql("Delete from AccertamentiImpegni where IdAccImp = @Id", "@Id", impegni[i]);
                 }
