@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GarviZo.Tests
 {
-    // Issue 13: accertamenti/impegni ordinari e provvisori emessi come li emette l'utente: voce
+    // Accertamenti/impegni ordinari e provvisori emessi come li emette l'utente: voce
     // dell'albero, Nuovo della barra, righe col pulsante nuovo/salva del dettaglio, Salva della
     // barra; riaperti con Apri dalla riga della lista
     public class AccertamentiImpegniFormTests : IDisposable

@@ -10,7 +10,7 @@ using static GarviZo.Tests.BilancioTests;
 
 namespace GarviZo.Tests
 {
-    // Amministrazione (issue 10): utenti e abilitazioni, gestione esercizi, apertura nuovo anno e
+    // Amministrazione: utenti e abilitazioni, gestione esercizi, apertura nuovo anno e
     // riallineamento residui, aperti come li apre frmGrid dentro la finestra principale
     public class AmministrazioneTests
     {

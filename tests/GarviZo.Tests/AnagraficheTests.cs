@@ -11,7 +11,7 @@ using static GarviZo.Tests.BilancioTests;
 
 namespace GarviZo.Tests
 {
-    // Issue 11: anagrafica persone, fornitori/corrispondenti, albo fornitori e ricerca persona,
+    // Anagrafica persone, fornitori/corrispondenti, albo fornitori e ricerca persona,
     // aperti come li apre frmGrid (GridChoice, Modalita, ShowNewForm, Modifica della riga)
     public class AnagraficheTests : IDisposable
     {
@@ -168,7 +168,7 @@ namespace GarviZo.Tests
             }
         }
 
-        // ANA-03/04: la lista degli iscritti al collegio c'e' solo col collegamento; il fornitore
+        // La lista degli iscritti al collegio c'e' solo col collegamento; il fornitore
         // fatto da un iscritto si apre poi dalla lista dei fornitori
         [Fact]
         public void FornitoreDaUnIscritto_SoloColCollegamento_ApertoDallaListaDeiFornitori()

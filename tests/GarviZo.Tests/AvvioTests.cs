@@ -47,7 +47,7 @@ namespace GarviZo.Tests
             }
         }
     
-        // ---- La finestra principale: albero, liste di frmGrid e funzioni (issue 6) ----
+        // ---- La finestra principale: albero, liste di frmGrid e funzioni ----
 
         private readonly DataInterface dati = new DataInterface();
         private readonly int anno = DateTime.Today.Year;
@@ -172,7 +172,7 @@ namespace GarviZo.Tests
             principale.Dispose();
         }
 
-        // TAB-01..14 (tranne TAB-12, sotto): dalla lista, Nuovo, i campi, Salva: la riga e' nella
+        // Le tabelle (tranne la voce degli iscritti, sotto): dalla lista, Nuovo, i campi, Salva: la riga e' nella
         // lista e la barra torna quella della lista; prima un dato rifiutato dall'entita'
         // (messaggio, nessuna scrittura)
         [Theory]
@@ -223,7 +223,7 @@ namespace GarviZo.Tests
             principale.Dispose();
         }
 
-        // TAB-12: con il collegamento agli iscritti (CollegamTiIscritti = "1") c'e' la voce; il
+        // Con il collegamento agli iscritti (CollegamTiIscritti = "1") c'e' la voce; il
         // periodo si lega a un accertamento con rimanenza scelto dalla ricerca
         [Fact]
         public void AccertamentiPerContabRicevute_PeriodoLegatoAllAccertamentoScelto()
@@ -260,7 +260,7 @@ namespace GarviZo.Tests
             principale.Dispose();
         }
 
-        // ADM-01: dalla lista "Dati ente" si apre l'ente e se ne salvano i dati; un CAP corto e' rifiutato
+        // Dalla lista "Dati ente" si apre l'ente e se ne salvano i dati; un CAP corto e' rifiutato
         [Fact]
         public void DatiEnte_DallaListaModificatoESalvato_CapCortoRifiutato()
         {
@@ -288,7 +288,7 @@ namespace GarviZo.Tests
             principale.Dispose();
         }
 
-        // ANA-05: la funzione elenca solo i fornitori senza movimenti nell'anno ed elimina quelli scelti
+        // La funzione elenca solo i fornitori senza movimenti nell'anno ed elimina quelli scelti
         [Fact]
         public void CancellazioneFornitoriNonMovimentati_EliminaSoloIlFornitoreScelto()
         {
@@ -317,7 +317,7 @@ namespace GarviZo.Tests
             principale.Dispose();
         }
     
-        // BAT-04: la lista di controllo mostra i residui il cui importo non torna con la rimanenza
+        // La lista di controllo mostra i residui il cui importo non torna con la rimanenza
         // dello stesso movimento nel piano dei conti dell'anno prima
         [Fact]
         public void ControlloAllineamentoMovimentiResidui_ElencaSoloIlResiduoNonAllineato()
@@ -337,7 +337,7 @@ namespace GarviZo.Tests
             principale.Dispose();
         }
 
-        // BAT-06: i residui iniziali del mese aperto confrontati con gli stanziamenti di dicembre
+        // I residui iniziali del mese aperto confrontati con gli stanziamenti di dicembre
         // dell'anno prima, capitolo per capitolo
         [Fact]
         public void ControlloAllineamentoResiduiVociBilancio_ElencaIlCapitoloConLaDifferenza()
@@ -361,7 +361,7 @@ namespace GarviZo.Tests
             principale.Dispose();
         }
 
-        // BAT-09: in simulazione la utilita' calcola il codice fiscale delle persone che non lo hanno
+        // In simulazione la utilita' calcola il codice fiscale delle persone che non lo hanno
         [Fact]
         public void UtilitaDiSistema_CodiceFiscaleCalcolatoPerChiNonLoHa()
         {

@@ -7,7 +7,7 @@ using static GarviZo.Tests.BilancioTests;
 
 namespace GarviZo.Tests
 {
-    // Bilancio (issue 16): varianti al bilancio e conto economico/stato patrimoniale aperti dalle
+    // Bilancio: varianti al bilancio e conto economico/stato patrimoniale aperti dalle
     // liste di frmGrid, come li apre l'utente. Ogni test lavora su un esercizio tutto suo.
     public class BilancioFormTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GarviZo.Tests
 {
-    // Bilancio (issue 12 e 16): chiusura mensile del consuntivo, ricerca del capitolo, preventivo
+    // Bilancio: chiusura mensile del consuntivo, ricerca del capitolo, preventivo
     // del nuovo esercizio, varianti al bilancio, conto economico/stato patrimoniale. Ogni test
     // lavora su un esercizio tutto suo, con piano dei conti e importi scritti dal test.
     public class BilancioTests

@@ -10,7 +10,7 @@ using static GarviZo.Tests.BilancioTests;
 
 namespace GarviZo.Tests
 {
-    // Issue 18: gestione delle disponibilità liquide, Certificazione Unica e importazione dei
+    // Gestione delle disponibilità liquide, Certificazione Unica e importazione dei
     // moduli PDF dell'albo fornitori, aperti dall'albero della finestra principale
     public class DisponibilitaCertificazioneAlboTests
     {

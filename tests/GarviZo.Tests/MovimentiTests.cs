@@ -14,7 +14,7 @@ using static GarviZo.Tests.BilancioTests;
 
 namespace GarviZo.Tests
 {
-    // Movimenti (issue 13-15): accertamenti/impegni ordinari, reversali/mandati e storni, scritti
+    // Movimenti: accertamenti/impegni ordinari, reversali/mandati e storni, scritti
     // dalle entità con la Hashtable e la griglia di dettaglio come le preparano i form
     public class MovimentiTests
     {

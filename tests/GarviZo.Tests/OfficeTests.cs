@@ -13,7 +13,7 @@ using Xunit;
 
 namespace GarviZo.Tests
 {
-    // Issue 8: modelli Word (stampa unione sul modello di Modelli) e aggiornamento dei codici
+    // Modelli Word (stampa unione sul modello di Modelli) e aggiornamento dei codici
     // catastali dai file ISTAT
     public class OfficeTests
     {

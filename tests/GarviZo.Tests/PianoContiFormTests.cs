@@ -7,7 +7,7 @@ using static GarviZo.Tests.BilancioTests;
 
 namespace GarviZo.Tests
 {
-    // Issue 21: bilancio consuntivo e di previsione aperti dalle loro liste, situazione
+    // Bilancio consuntivo e di previsione aperti dalle loro liste, situazione
     // amministrativa (e presunta), piano CE/SP dei dati di riferimento. Ogni test lavora su un
     // esercizio tutto suo, tranne quello del piano CE/SP (l'anno dei dati di riferimento).
     public class PianoContiFormTests

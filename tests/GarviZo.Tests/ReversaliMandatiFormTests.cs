@@ -8,7 +8,7 @@ using Xunit;
 
 namespace GarviZo.Tests
 {
-    // Issue 14-15: reversali/mandati e loro storni emessi dai form, aperti come li apre frmGrid
+    // Reversali/mandati e loro storni emessi dai form, aperti come li apre frmGrid
     // (NuovoRecord: Modalita "nuovo" e ShowNewForm; menu "Storno Reversale/Mandato ordinario":
     // Modalita "modifica", ShowNewForm e Modifica della riga)
     public class ReversaliMandatiFormTests : IDisposable

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GarviZo.Tests
 {
-    // Issue 9: "Aggiornamento sito" di FrmGenerazioneAlboFornitori esporta l'albo in PDF e lo carica
+    // "Aggiornamento sito" di FrmGenerazioneAlboFornitori esporta l'albo in PDF e lo carica
     // col proxy ServizioWeb sul servizio (lo stand-in avviato da scripts/test.sh)
     public class ServizioWebTests
     {

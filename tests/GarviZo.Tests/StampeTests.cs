@@ -17,7 +17,7 @@ using Xunit;
 
 namespace GarviZo.Tests
 {
-    // Stampe (issue 17): i dati che ricevono i report e i prospetti Excel, su movimenti scritti
+    // Stampe: i dati che ricevono i report e i prospetti Excel, su movimenti scritti
     // dal test nell'anno corrente dell'ente 1 e cancellati alla fine
     public class StampeTests : IDisposable
     {
@@ -313,7 +313,7 @@ namespace GarviZo.Tests
             return principale.ActiveMdiChild;
         }
 
-        // PRN-08: il PDF del libro giornale ha i movimenti del periodo scelto e non gli altri
+        // Il PDF del libro giornale ha i movimenti del periodo scelto e non gli altri
         [Fact]
         public void LibroGiornale_PdfEsportatoConISoliMovimentiDelPeriodo()
         {
@@ -344,7 +344,7 @@ namespace GarviZo.Tests
             }
         }
 
-        // PRN-09: la lista delle ritenute del mese riceve il mandato del mese con la sua ritenuta,
+        // La lista delle ritenute del mese riceve il mandato del mese con la sua ritenuta,
         // non quello di un altro mese
         [Fact]
         public void ListaRitenute_IlReportRiceveIMandatiDelMeseConLaRitenuta()

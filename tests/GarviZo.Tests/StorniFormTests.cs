@@ -11,7 +11,7 @@ using static GarviZo.Tests.BilancioTests;
 
 namespace GarviZo.Tests
 {
-    // Issue 14-15 dai form, come li usa l'utente: storno di parte di un impegno e annullamento di
+    // Storni dai form, come li usa l'utente: storno di parte di un impegno e annullamento di
     // un residuo dal menu della lista "Accertamenti/impegni ordinari", partite di giro a
     // compensazione dalla loro voce dell'albero
     public class StorniFormTests : IDisposable
