@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace GarviZo
-{
-    public partial class FrmStornoReversaliMandatiOrdinari : childForm
-    {
-    }
-}
