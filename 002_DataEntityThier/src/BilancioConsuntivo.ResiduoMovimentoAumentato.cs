@@ -361,21 +361,21 @@ namespace DataEntityThier
                                 // Collects the grid amounts for each chapter from both branches,
                                 // so the residual totals grow by exactly what was carried over in
                                 // this run.
-                                GridStrucMovimenti xxxx = new GridStrucMovimenti();
+                                GridStrucMovimenti importiRiga = new GridStrucMovimenti();
 
-                                xxxx.CompetenzaCapitolo = dr.Cells["CompetenzaCapitoli"].Value.ToString().Trim();
-                                xxxx.Competenza = Convert.ToDecimal(dr.Cells["Competenza"].Value);
+                                importiRiga.CompetenzaCapitolo = dr.Cells["CompetenzaCapitoli"].Value.ToString().Trim();
+                                importiRiga.Competenza = Convert.ToDecimal(dr.Cells["Competenza"].Value);
 
-                                xxxx.IvaCapitolo = dr.Cells["IvaCapitoli"].Value.ToString().Trim();
-                                xxxx.Iva = Convert.ToDecimal(dr.Cells["Iva"].Value);
+                                importiRiga.IvaCapitolo = dr.Cells["IvaCapitoli"].Value.ToString().Trim();
+                                importiRiga.Iva = Convert.ToDecimal(dr.Cells["Iva"].Value);
 
-                                xxxx.PercentualeCapitolo = dr.Cells["PercentualeCapitoli"].Value.ToString().Trim();
-                                xxxx.Percentuale = Convert.ToDecimal(dr.Cells["PercentualeCassa"].Value);
+                                importiRiga.PercentualeCapitolo = dr.Cells["PercentualeCapitoli"].Value.ToString().Trim();
+                                importiRiga.Percentuale = Convert.ToDecimal(dr.Cells["PercentualeCassa"].Value);
 
-                                xxxx.SpeseCapitolo = dr.Cells["SpeseCapitoli"].Value.ToString().Trim();
-                                xxxx.Spese = Convert.ToDecimal(dr.Cells["Spese"].Value);
+                                importiRiga.SpeseCapitolo = dr.Cells["SpeseCapitoli"].Value.ToString().Trim();
+                                importiRiga.Spese = Convert.ToDecimal(dr.Cells["Spese"].Value);
 
-                                totaliPerCapitolo.Add(xxxx);
+                                totaliPerCapitolo.Add(importiRiga);
                             }
                             else
                             {

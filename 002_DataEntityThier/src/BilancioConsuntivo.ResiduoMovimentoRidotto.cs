@@ -24,9 +24,9 @@ namespace DataEntityThier
             {
                 // Only the existence of a link for the header is checked here. The returned table
                 // is not used, and the variable is reused for the detail queries below.
-                DataTable transaction = _dataInterface.returnData("*", "LinkEserciziAccimp", "IdAccimpPrec = " + idMovEserPrec + " and EsercizioPrec = " + _esercizio + " and EsercizioNew = " + (_esercizio + 1), "");
+                DataTable dtDati = _dataInterface.returnData("*", "LinkEserciziAccimp", "IdAccimpPrec = " + idMovEserPrec + " and EsercizioPrec = " + _esercizio + " and EsercizioNew = " + (_esercizio + 1), "");
 
-                if (transaction.Rows.Count == 0)
+                if (dtDati.Rows.Count == 0)
                     throw new Exception("Impossibile identificare il movimento da allineare nell'esercizio " + (_esercizio + 1));
 
 
@@ -47,11 +47,11 @@ namespace DataEntityThier
                     {
                         // This follows the link from the previous-year detail to the next-year
                         // detail. Only the first match is used if several links exist.
-                        transaction = _dataInterface.returnData("DettaglioAccertamentiImpegni.*", "DettaglioAccertamentiImpegni inner join LinkEserciziAccimp on  LinkEserciziAccimp.IdDettAccimpNew = DettaglioAccertamentiImpegni.IdDettAccImp ", "IdDettAccimpPrec = " + Convert.ToInt64(r.Cells[CampoWhere].Value).ToString() + " and EsercizioPrec = " + _esercizio + " and EsercizioNew = " + (_esercizio + 1), "");
-                        if (transaction.Rows.Count == 0)
+                        dtDati = _dataInterface.returnData("DettaglioAccertamentiImpegni.*", "DettaglioAccertamentiImpegni inner join LinkEserciziAccimp on  LinkEserciziAccimp.IdDettAccimpNew = DettaglioAccertamentiImpegni.IdDettAccImp ", "IdDettAccimpPrec = " + Convert.ToInt64(r.Cells[CampoWhere].Value).ToString() + " and EsercizioPrec = " + _esercizio + " and EsercizioNew = " + (_esercizio + 1), "");
+                        if (dtDati.Rows.Count == 0)
                             throw new Exception("Impossibile identificare il dettaglio del movimento da allineare nell'esercizio " + _esercizio);
 
-                        DataRow rowAccimp = transaction.Rows[0];
+                        DataRow rowAccimp = dtDati.Rows[0];
 
                         string messaggio = "l'Accertamento/Impegno nell'esercizio " + (_esercizio + 1) + " non ha sufficiente disponibilità per eseguire l'operazione.";
 
@@ -123,13 +123,13 @@ namespace DataEntityThier
                                 {
                                     // Verifico se il dettaglio dell'accertamento_impegno nel nuovo esercizio ha 
                                     // capienza sufficiente
-                                    transaction = _dataInterface.returnData("DettaglioAccertamentiImpegni.*, AccertamentiImpegni.TipoMovimento, IdPianoContiFinCompetenzaMov, IdPianoContiFinPercentualeCassa, IdPianoContiFinIva, IdPianoContiFinSpese", "DettaglioAccertamentiImpegni Inner Join LinkEserciziAccimp On LinkEserciziAccimp.IdDettAccimpNew = DettaglioAccertamentiImpegni.IdDettAccImp Inner Join AccertamentiImpegni On DettaglioAccertamentiImpegni.IdAccImp = AccertamentiImpegni.IdAccImp Inner Join PianoContiEsercizioAccImp On DettaglioAccertamentiImpegni.IdDettAccImp = PianoContiEsercizioAccImp.IdDettAccImp", "IdDettAccimpPrec = " + Convert.ToInt64(r.Cells[CampoWhere].Value).ToString() + " and EsercizioPrec = " + _esercizio + " And EsercizioNew = " + (_esercizio + 1), "");
+                                    dtDati = _dataInterface.returnData("DettaglioAccertamentiImpegni.*, AccertamentiImpegni.TipoMovimento, IdPianoContiFinCompetenzaMov, IdPianoContiFinPercentualeCassa, IdPianoContiFinIva, IdPianoContiFinSpese", "DettaglioAccertamentiImpegni Inner Join LinkEserciziAccimp On LinkEserciziAccimp.IdDettAccimpNew = DettaglioAccertamentiImpegni.IdDettAccImp Inner Join AccertamentiImpegni On DettaglioAccertamentiImpegni.IdAccImp = AccertamentiImpegni.IdAccImp Inner Join PianoContiEsercizioAccImp On DettaglioAccertamentiImpegni.IdDettAccImp = PianoContiEsercizioAccImp.IdDettAccImp", "IdDettAccimpPrec = " + Convert.ToInt64(r.Cells[CampoWhere].Value).ToString() + " and EsercizioPrec = " + _esercizio + " And EsercizioNew = " + (_esercizio + 1), "");
 
                                     // Unlike the verification pass, there is no empty-result check
                                     // here. A missing link makes Rows[0] throw, which the catch
                                     // turns into a plain error and an unlock. The inner joins also
                                     // require a PianoContiEsercizioAccImp row to exist.
-                                    DataRow rowAccimp = transaction.Rows[0];
+                                    DataRow rowAccimp = dtDati.Rows[0];
 
                                     IdAccImp = rowAccimp["IdAccImp"].ToString();
                                     // Maps the movement kind to the ledger prefix used in mastro

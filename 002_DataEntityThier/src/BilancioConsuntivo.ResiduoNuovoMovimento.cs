@@ -18,7 +18,7 @@ namespace DataEntityThier
         /// </summary>
         private void CheckAllineamentoResiduoMovimentoNewMov(int idMovEserPrec, DataGridView gridStrutturaMov, bool seVerifica, string ultimoMeseAperto)
         {
-            bool enjoy = false;
+            bool seLock = false;
             XDocument xDoc = null;
 
             try
@@ -48,13 +48,13 @@ namespace DataEntityThier
 
                     try
                     {
-                        // Takes the processing lock before any insert. enjoy is set only once the
+                        // Takes the processing lock before any insert. seLock is set only once the
                         // lock is held, so the catch releases it only when this call took it. If
                         // the lock is refused, nothing is written and the "Impossibile riservare"
                         // exception is raised.
                         if (_dataInterface.ModifyTable(xDoc, _userId, "LocXBilancio", false))
                         {
-                            enjoy = true;
+                            seLock = true;
                             xDoc = new XDocument(new XElement("row",
                             new XElement("table1",
                             new XAttribute("name", "AccertamentiImpegni"), new XAttribute("action", "insertSQL"), new XAttribute("primarykeyname", "IdAccImp"), new XAttribute("primarykeytype", "int32"), new XAttribute("auto", "yes")
@@ -253,7 +253,7 @@ namespace DataEntityThier
                         // chapter row or a bad month string. The lock is released, then the
                         // exception is rethrown. Inserts that already succeeded are not undone
                         // here.
-                        if (enjoy) _dataInterface.ModifyTable(xDoc, _userId, "UnlocX", false);
+                        if (seLock) _dataInterface.ModifyTable(xDoc, _userId, "UnlocX", false);
                         throw;
                     }
 

@@ -12,61 +12,61 @@ namespace DataEntityThier
         public UnpackedCodFis(string codiceFiscale)
         {
             belfiore = codiceFiscale.Substring(11, 4);
-            Int16 cMese = 0;
+            Int16 cGiorno = 0;
             //Calcolo sesso e giorno
 
             if (ToNumero(codiceFiscale.Substring(9, 2)) < 40)
             {
                 sesso = "M";
-                cMese = ToNumero(codiceFiscale.Substring(9, 2));
+                cGiorno = ToNumero(codiceFiscale.Substring(9, 2));
             }
 
             else
             {
                 sesso = "F";
-                cMese = ToNumero(codiceFiscale.Substring(9, 2));
-                cMese = (short)(cMese - 40);
+                cGiorno = ToNumero(codiceFiscale.Substring(9, 2));
+                cGiorno = (short)(cGiorno - 40);
             }
 
             //Calcolo il Mese
-            Int16 cGiorno = 0;
+            Int16 cMese = 0;
             switch (codiceFiscale.Substring(8, 1))
             {
                 case "A":
-                    cGiorno = 1;
+                    cMese = 1;
                     break;
                 case "B":
-                    cGiorno = 2;
+                    cMese = 2;
                     break;
                 case "C":
-                    cGiorno = 3;
+                    cMese = 3;
                     break;
                 case "D":
-                    cGiorno = 4;
+                    cMese = 4;
                     break;
                 case "E":
-                    cGiorno = 5;
+                    cMese = 5;
                     break;
                 case "H":
-                    cGiorno = 6;
+                    cMese = 6;
                     break;
                 case "L":
-                    cGiorno = 7;
+                    cMese = 7;
                     break;
                 case "M":
-                    cGiorno = 8;
+                    cMese = 8;
                     break;
                 case "P":
-                    cGiorno = 9;
+                    cMese = 9;
                     break;
                 case "R":
-                    cGiorno = 10;
+                    cMese = 10;
                     break;
                 case "S":
-                    cGiorno = 11;
+                    cMese = 11;
                     break;
                 case "T":
-                    cGiorno = 12;
+                    cMese = 12;
                     break;
                 default:
 
@@ -82,7 +82,7 @@ namespace DataEntityThier
                 CAnno = (short)(CAnno + 1900);
 
             //Data di nascita
-            datanascita = new DateTime(CAnno, cGiorno, cMese);
+            datanascita = new DateTime(CAnno, cMese, cGiorno);
         }
 
         private static Int16 ToNumero(string s)

@@ -597,9 +597,9 @@ namespace GarviZo
                 StornoReversaliMandati _storno = new StornoReversaliMandati();
                 string mes;
                 string ctrl;
-                bool debuggingRit;
+                bool warning;
                 impostaHashTableCampi();
-                if (_storno.controlloDati(item, out mes, out ctrl, out debuggingRit))
+                if (_storno.controlloDati(item, out mes, out ctrl, out warning))
                 {
                     BilancioConsuntivo bc = new BilancioConsuntivo();
                     bc.Esercizio = Program.annoAccesso; bc.Mese = Program.dataSistemaAccesso.Month;
