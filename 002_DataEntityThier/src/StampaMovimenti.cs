@@ -251,8 +251,7 @@ namespace DataEntityThier
         /// </summary>
         private static DataTable Colonne(DataTable dati, string nome, params string[] colonne)
         {
-            DataTable dt = new DataView(dati).ToTable(nome, true, colonne);
-            return dt;
+            return new DataView(dati).ToTable(nome, true, colonne);
         }
         #endregion
     }

@@ -491,7 +491,7 @@ namespace GarviZo
                 List<MyCollection> ListaOperatori = new List<MyCollection>();
 
                 // Key 0 with blank text is the "no delibera" entry, selected by default below.
-                ListaOperatori.Add(new MyCollection((object)0, ""));
+                ListaOperatori.Add(new MyCollection(0, ""));
 
                 foreach (DataRow rec in tbMovimenti.Rows)
                     ListaOperatori.Add(new MyCollection(rec["Id"], rec["Descrizione"].ToString().Trim()));
@@ -1149,8 +1149,7 @@ namespace GarviZo
             {
                 itemWhere = "IdPercentuale = @IdPercentuale";
 
-                DataTable tb = new DataTable();
-                tb = _dataInterface.returnData("Aliquota", "TabellaAliquotePercentuale", itemWhere, "",
+                DataTable tb = _dataInterface.returnData("Aliquota", "TabellaAliquotePercentuale", itemWhere, "",
                                                new Dictionary<string, object> { { "@IdPercentuale", utilitiesSupport.valoreParametro(_IdPercentuale, "int32ID") } });
 
                 // The rate is used only when exactly one row matches. With none, or more than one,
@@ -1173,8 +1172,7 @@ namespace GarviZo
                 // and DataTermine. As with cassa, exactly one match is required.
                 itemWhere = "@DataIn Between DataDecorrenza And DataTermine";
 
-                DataTable tb = new DataTable();
-                tb = _dataInterface.returnData("Aliquota", "TabellaAliquoteIVA", itemWhere, "", new Dictionary<string, object> { { "@DataIn", dataIn } });
+                DataTable tb = _dataInterface.returnData("Aliquota", "TabellaAliquoteIVA", itemWhere, "", new Dictionary<string, object> { { "@DataIn", dataIn } });
 
                 if (tb.Rows.Count == 1)
                 {
@@ -1932,11 +1930,11 @@ namespace GarviZo
                     if (Convert.ToDecimal(aliquotapercentualecassa.Text) > 0)
                     {
                         decimal PerCas = Convert.ToDecimal(aliquotapercentualecassa.Text);
-                        decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text), 2, MidpointRounding.AwayFromZero);
+                        decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text), 2, MidpointRounding.AwayFromZero);
                         // Cassa amount = imponibile / 100 * rate, rounded to 2 decimals away from
                         // zero. Example: 1000.00 at 4 gives 1000.00 / 100 * 4 = 40.00.
-                        decimal ImpPerc = ImpOld / 100 * PerCas;
-                        percentualecassa.Text = Math.Round(Convert.ToDecimal(ImpPerc), 2, MidpointRounding.AwayFromZero).ToString();
+                        decimal ImpPerc = ImpBase / 100 * PerCas;
+                        percentualecassa.Text = Math.Round(ImpPerc, 2, MidpointRounding.AwayFromZero).ToString();
                     }
                 }
 
@@ -1950,9 +1948,9 @@ namespace GarviZo
                             // IVA is computed on imponibile plus the cassa amount, not on
                             // imponibile alone. Example: (1000.00 + 40.00) at 22 gives 1040.00 /
                             // 100 * 22 = 228.80.
-                            decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
-                            decimal ImpIva = ImpOld / 100 * PerIva;
-                            iva.Text = Math.Round(Convert.ToDecimal(ImpIva), 2, MidpointRounding.AwayFromZero).ToString();
+                            decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
+                            decimal ImpIva = ImpBase / 100 * PerIva;
+                            iva.Text = Math.Round(ImpIva, 2, MidpointRounding.AwayFromZero).ToString();
                         }
                         else iva.Text = "0,00";
                     }
@@ -1971,9 +1969,9 @@ namespace GarviZo
                 if (aliquotapercentualecassa.Text.Trim() != "" && Convert.ToDecimal(aliquotapercentualecassa.Text) > 0)
                 {
                     decimal PerCas = Convert.ToDecimal(aliquotapercentualecassa.Text);
-                    decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text), 2, MidpointRounding.AwayFromZero);
-                    decimal ImpPerc = ImpOld / 100 * PerCas;
-                    percentualecassa.Text = Math.Round(Convert.ToDecimal(ImpPerc), 2, MidpointRounding.AwayFromZero).ToString();
+                    decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text), 2, MidpointRounding.AwayFromZero);
+                    decimal ImpPerc = ImpBase / 100 * PerCas;
+                    percentualecassa.Text = Math.Round(ImpPerc, 2, MidpointRounding.AwayFromZero).ToString();
 
                     // With a positive cassa rate the amount is computed and locked. Clearing the
                     // rate, or setting it to zero, makes the amount editable again.
@@ -1991,9 +1989,9 @@ namespace GarviZo
                     if (Convert.ToDecimal(aliquotapercentualeiva.Text) > 0)
                     {
                         decimal PerIva = Convert.ToDecimal(aliquotapercentualeiva.Text);
-                        decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
-                        decimal ImpIva = ImpOld / 100 * PerIva;
-                        iva.Text = Math.Round(Convert.ToDecimal(ImpIva), 2, MidpointRounding.AwayFromZero).ToString();
+                        decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
+                        decimal ImpIva = ImpBase / 100 * PerIva;
+                        iva.Text = Math.Round(ImpIva, 2, MidpointRounding.AwayFromZero).ToString();
                     }
                 }
 
@@ -2017,9 +2015,9 @@ namespace GarviZo
                         if (Convert.ToDecimal(competenza.Text) > 0)
                         {
                             decimal PerIva = Convert.ToDecimal(aliquotapercentualeiva.Text);
-                            decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
-                            decimal ImpIva = ImpOld / 100 * PerIva;
-                            iva.Text = Math.Round(Convert.ToDecimal(ImpIva), 2, MidpointRounding.AwayFromZero).ToString();
+                            decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
+                            decimal ImpIva = ImpBase / 100 * PerIva;
+                            iva.Text = Math.Round(ImpIva, 2, MidpointRounding.AwayFromZero).ToString();
                         }
                         else iva.Text = "0,00";
                     }
@@ -2040,9 +2038,9 @@ namespace GarviZo
                     if (Convert.ToDecimal(competenza.Text) > 0)
                     {
                         decimal PerIva = Convert.ToDecimal(aliquotapercentualeiva.Text);
-                        decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
-                        decimal ImpIva = ImpOld / 100 * PerIva;
-                        iva.Text = Math.Round(Convert.ToDecimal(ImpIva), 2, MidpointRounding.AwayFromZero).ToString();
+                        decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
+                        decimal ImpIva = ImpBase / 100 * PerIva;
+                        iva.Text = Math.Round(ImpIva, 2, MidpointRounding.AwayFromZero).ToString();
 
                         // With a positive IVA rate and positive imponibile, IVA is computed and
                         // locked. An empty or zero rate makes it editable.

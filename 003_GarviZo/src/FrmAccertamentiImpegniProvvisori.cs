@@ -1929,10 +1929,10 @@ namespace GarviZo
                     if (Convert.ToDecimal(aliquotapercentualecassa.Text) > 0)
                     {
                         decimal PerCas = Convert.ToDecimal(aliquotapercentualecassa.Text);
-                        decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text), 2, MidpointRounding.AwayFromZero);
+                        decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text), 2, MidpointRounding.AwayFromZero);
                         // Cassa amount = imponibile / 100 * rate, rounded to 2 decimals away from
                         // zero. Example: 1000.00 at 4 gives 1000.00 / 100 * 4 = 40.00.
-                        decimal ImpPerc = ImpOld / 100 * PerCas;
+                        decimal ImpPerc = ImpBase / 100 * PerCas;
                         percentualecassa.Text = Math.Round(Convert.ToDecimal(ImpPerc), 2, MidpointRounding.AwayFromZero).ToString();
                     }
                 }
@@ -1947,8 +1947,8 @@ namespace GarviZo
                             // IVA is computed on imponibile plus the cassa amount, not on
                             // imponibile alone. Example: (1000.00 + 40.00) at 22 gives 1040.00 /
                             // 100 * 22 = 228.80.
-                            decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
-                            decimal ImpIva = ImpOld / 100 * PerIva;
+                            decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
+                            decimal ImpIva = ImpBase / 100 * PerIva;
                             iva.Text = Math.Round(Convert.ToDecimal(ImpIva), 2, MidpointRounding.AwayFromZero).ToString();
                         }
                         else iva.Text = "0,00";
@@ -1968,8 +1968,8 @@ namespace GarviZo
                 if (aliquotapercentualecassa.Text.Trim() != "" && Convert.ToDecimal(aliquotapercentualecassa.Text) > 0)
                 {
                     decimal PerCas = Convert.ToDecimal(aliquotapercentualecassa.Text);
-                    decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text), 2, MidpointRounding.AwayFromZero);
-                    decimal ImpPerc = ImpOld / 100 * PerCas;
+                    decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text), 2, MidpointRounding.AwayFromZero);
+                    decimal ImpPerc = ImpBase / 100 * PerCas;
                     percentualecassa.Text = Math.Round(Convert.ToDecimal(ImpPerc), 2, MidpointRounding.AwayFromZero).ToString();
 
                     // With a positive cassa rate the amount is computed and locked. Clearing the
@@ -1988,8 +1988,8 @@ namespace GarviZo
                     if (Convert.ToDecimal(aliquotapercentualeiva.Text) > 0)
                     {
                         decimal PerIva = Convert.ToDecimal(aliquotapercentualeiva.Text);
-                        decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
-                        decimal ImpIva = ImpOld / 100 * PerIva;
+                        decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
+                        decimal ImpIva = ImpBase / 100 * PerIva;
                         iva.Text = Math.Round(Convert.ToDecimal(ImpIva), 2, MidpointRounding.AwayFromZero).ToString();
                     }
                 }
@@ -2014,8 +2014,8 @@ namespace GarviZo
                         if (Convert.ToDecimal(competenza.Text) > 0)
                         {
                             decimal PerIva = Convert.ToDecimal(aliquotapercentualeiva.Text);
-                            decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
-                            decimal ImpIva = ImpOld / 100 * PerIva;
+                            decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
+                            decimal ImpIva = ImpBase / 100 * PerIva;
                             iva.Text = Math.Round(Convert.ToDecimal(ImpIva), 2, MidpointRounding.AwayFromZero).ToString();
                         }
                         else iva.Text = "0,00";
@@ -2037,8 +2037,8 @@ namespace GarviZo
                     if (Convert.ToDecimal(competenza.Text) > 0)
                     {
                         decimal PerIva = Convert.ToDecimal(aliquotapercentualeiva.Text);
-                        decimal ImpOld = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
-                        decimal ImpIva = ImpOld / 100 * PerIva;
+                        decimal ImpBase = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
+                        decimal ImpIva = ImpBase / 100 * PerIva;
                         iva.Text = Math.Round(Convert.ToDecimal(ImpIva), 2, MidpointRounding.AwayFromZero).ToString();
 
                         // With a positive IVA rate and positive imponibile, IVA is computed and

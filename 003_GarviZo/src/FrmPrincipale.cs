@@ -41,8 +41,7 @@ namespace GarviZo
 
         private TreeNode nodoGruppo(string testo)
         {
-            TreeNode nodo = treeFunzioni.Nodes.Add(testo);
-            return nodo;
+            return treeFunzioni.Nodes.Add(testo);
         }
 
         // nodo che apre una lista di frmGrid: il testo e' la voce che frmGrid riconosce

@@ -1666,7 +1666,7 @@ namespace GarviZo
 
                     // Cassa amount = taxable rounded to cents / 100 × rate, rounded to cents.
                     // Example: 1000.00 at 4 gives 40.00.
-                    percentualecassa.Text = Math.Round(Convert.ToDecimal(wCompetenzaArr / 100 * wAliqPercCassa), 2, MidpointRounding.AwayFromZero).ToString();
+                    percentualecassa.Text = Math.Round(wCompetenzaArr / 100 * wAliqPercCassa, 2, MidpointRounding.AwayFromZero).ToString();
                 }
 
                 if (aliquotapercentualeiva.Text.Trim() != "" && Convert.ToDecimal(aliquotapercentualeiva.Text) > 0)
@@ -1681,7 +1681,7 @@ namespace GarviZo
                         // Example: (1000.00 + 40.00) at 22 gives 228.80.
                         wImponibileArr = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
 
-                        iva.Text = Math.Round(Convert.ToDecimal(wImponibileArr / 100 * wAliqPercIva), 2, MidpointRounding.AwayFromZero).ToString();
+                        iva.Text = Math.Round(wImponibileArr / 100 * wAliqPercIva, 2, MidpointRounding.AwayFromZero).ToString();
                     }
                     else
                     {
@@ -1711,7 +1711,7 @@ namespace GarviZo
                     wAliqPercCassa = Convert.ToDecimal(aliquotapercentualecassa.Text);
                     wCompetenzaArr = Math.Round(Convert.ToDecimal(competenza.Text), 2, MidpointRounding.AwayFromZero);
 
-                    percentualecassa.Text = Math.Round(Convert.ToDecimal(wCompetenzaArr / 100 * wAliqPercCassa), 2, MidpointRounding.AwayFromZero).ToString();
+                    percentualecassa.Text = Math.Round(wCompetenzaArr / 100 * wAliqPercCassa, 2, MidpointRounding.AwayFromZero).ToString();
 
                     percentualecassa.Enabled = false;
                     percentualecassa.BackColor = _ColorOff;
@@ -1731,7 +1731,7 @@ namespace GarviZo
                     wAliqPercIva = Convert.ToDecimal(aliquotapercentualeiva.Text);
                     wImponibileArr = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
 
-                    iva.Text = Math.Round(Convert.ToDecimal(wImponibileArr / 100 * wAliqPercIva), 2, MidpointRounding.AwayFromZero).ToString();
+                    iva.Text = Math.Round(wImponibileArr / 100 * wAliqPercIva, 2, MidpointRounding.AwayFromZero).ToString();
                 }
 
                 totale.Text = SommaImportiDettaglio().ToString();
@@ -1756,7 +1756,7 @@ namespace GarviZo
                         wAliqPercIva = Convert.ToDecimal(aliquotapercentualeiva.Text);
                         wImponibileArr = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
 
-                        iva.Text = Math.Round(Convert.ToDecimal(wImponibileArr / 100 * wAliqPercIva), 2, MidpointRounding.AwayFromZero).ToString();
+                        iva.Text = Math.Round(wImponibileArr / 100 * wAliqPercIva, 2, MidpointRounding.AwayFromZero).ToString();
                     }
                     else
                     {
@@ -1787,7 +1787,7 @@ namespace GarviZo
                         wAliqPercIva = Convert.ToDecimal(aliquotapercentualeiva.Text);
                         wImponibileArr = Math.Round(Convert.ToDecimal(competenza.Text) + Convert.ToDecimal(percentualecassa.Text), 2, MidpointRounding.AwayFromZero);
 
-                        iva.Text = Math.Round(Convert.ToDecimal(wImponibileArr / 100 * wAliqPercIva), 2, MidpointRounding.AwayFromZero).ToString();
+                        iva.Text = Math.Round(wImponibileArr / 100 * wAliqPercIva, 2, MidpointRounding.AwayFromZero).ToString();
                         iva.Enabled = false;
                         iva.BackColor = _ColorOff;
                     }

@@ -71,7 +71,7 @@ namespace GarviZo
                     return;
 
                 List<MyCollection> lista = new List<MyCollection>();
-                lista.Add(new MyCollection((object)0, ""));
+                lista.Add(new MyCollection(0, ""));
                 foreach (DataRow rec in tb.Rows)
                     lista.Add(new MyCollection(rec["Id"], rec["Descrizione"].ToString().Trim()));
 

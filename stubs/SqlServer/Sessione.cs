@@ -416,7 +416,7 @@ namespace SqlServerStandIn
 				{
 					// numeric(p, s) dal tipo della colonna; senza, la scala massima dei valori
 					var ps = Regex.Match(rd.GetDataTypeName(i), @"\((\d+), *(\d+)\)");
-					int scala = ps.Success ? int.Parse(ps.Groups[2].Value) : righe.Select(x => x[i] is decimal d ? (int)d.Scale : 0).DefaultIfEmpty(0).Max();
+					int scala = ps.Success ? int.Parse(ps.Groups[2].Value) : righe.Select(x => x[i] is decimal d ? d.Scale : 0).DefaultIfEmpty(0).Max();
 					c.Scala = (byte)Math.Min(scala, 28);
 					c.Precisione = (byte)Math.Max(ps.Success ? int.Parse(ps.Groups[1].Value) : 38, c.Scala + 1);
 				}

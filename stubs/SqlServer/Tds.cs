@@ -121,7 +121,7 @@ namespace SqlServerStandIn
 							return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(d, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(d, 4) * 10 / 3.0));
 					}
 				}
-				case 0x30: return (object)Byte();        // INT1
+				case 0x30: return Byte();        // INT1
 				case 0x34: return BitConverter.ToInt16(Bytes(2), 0);
 				case 0x38: return Int();
 				case 0x7F: return Long();
