@@ -1,6 +1,6 @@
 # Funzioni comuni ai comandi del README (test e avvio). Da includere con: . scripts/common.sh
 RADICE="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
-BIN="$RADICE/003_GarviZo/bin/Debug/net48"
+BIN="$RADICE/GarviZo/bin/Debug/net48"
 export MONO_IOMAP=all
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
@@ -34,7 +34,7 @@ PG_DATI=${PG_DATI:-/tmp/garvizo-postgresql}
 PG_PORTA=${PG_PORTA:-54330}
 STANDIN="$RADICE/stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll"
 STANDIN_PID=$PG_DATI.standin.pid
-CONNESSIONE=$(grep -o 'connectionString="[^"]*"' "$RADICE/001_DataAccessTier/Connection.config")
+CONNESSIONE=$(grep -o 'connectionString="[^"]*"' "$RADICE/DataAccessTier/Connection.config")
 campo_connessione() { echo "$CONNESSIONE" | sed -E "s/.*[\";]$1=([^;\"]*).*/\1/"; }
 SORGENTE=$(campo_connessione "Data Source")
 export SQLSERVER_INDIRIZZO="${SORGENTE%%,*}" SQLSERVER_PORTA="${SORGENTE##*,}"
@@ -67,7 +67,7 @@ avvia_database() {
 crea_database() {
   psql_admin -c "DROP DATABASE IF EXISTS garvizo WITH (FORCE)" -c "DROP ROLE IF EXISTS garvizo" \
     -c "CREATE ROLE garvizo LOGIN SUPERUSER PASSWORD 'garvizo'" -c "CREATE DATABASE garvizo OWNER garvizo"
-  dotnet "$STANDIN" --script "$RADICE"/001_DataAccessTier/sql/GarviZo.sql "$RADICE"/001_DataAccessTier/sql/GarviZoDati.sql
+  dotnet "$STANDIN" --script "$RADICE"/DataAccessTier/sql/GarviZo.sql "$RADICE"/DataAccessTier/sql/GarviZoDati.sql
 }
 
 database_esiste() { [ "$(psql_admin -tAc "SELECT 1 FROM pg_database WHERE datname = 'garvizo'")" = 1 ]; }
@@ -99,10 +99,10 @@ ferma_servizi() {
 }
 
 # Stand-in del servizio web dell'albo fornitori (stubs/ServizioWeb), all'indirizzo dell'endpoint di
-# 003_GarviZo/app.config; salva i file caricati in $SERVIZIOWEB_CARTELLA
+# GarviZo/app.config; salva i file caricati in $SERVIZIOWEB_CARTELLA
 SERVIZIOWEB="$RADICE/stubs/ServizioWeb/bin/Debug/net10.0/ServizioWebStandIn.dll"
 SERVIZIOWEB_PID=/tmp/garvizo-servizioweb.pid
-export SERVIZIOWEB_INDIRIZZO=$(grep -o 'address="[^"]*"' "$RADICE/003_GarviZo/app.config" | head -1 | sed -E 's/address="(.*)"/\1/')
+export SERVIZIOWEB_INDIRIZZO=$(grep -o 'address="[^"]*"' "$RADICE/GarviZo/app.config" | head -1 | sed -E 's/address="(.*)"/\1/')
 export SERVIZIOWEB_CARTELLA="${SERVIZIOWEB_CARTELLA:-/tmp/garvizo-servizioweb}"
 
 compila_servizioweb() {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GarviZo.Tests
 {
-    // Database creato da 001_DataAccessTier/sql (GarviZo.sql e GarviZoDati.sql) tramite il
+    // Database creato da DataAccessTier/sql (GarviZo.sql e GarviZoDati.sql) tramite il
     // sostituto di SQL Server: accesso, anno contabile e viste come li usa il programma
     public class DatabaseTests
     {
