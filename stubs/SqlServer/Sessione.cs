@@ -264,7 +264,7 @@ namespace SqlServerStandIn
 						string nome = null;
 						if (a.Count >= 3 && a[0].Tipo == TipoToken.Variabile && a[1].Simbolo("=")) { nome = a[0].Testo; a.RemoveRange(0, 2); }
 						var k = a.Count > 0 ? a[a.Count - 1] : null;
-						object v = k == null || k.E("null") ? DBNull.Value : k.Tipo == TipoToken.Stringa ? k.Testo.Replace("''", "'")
+						object v = k == null || k.Parola("null") ? DBNull.Value : k.Tipo == TipoToken.Stringa ? k.Testo.Replace("''", "'")
 							: k.Tipo == TipoToken.Variabile && posizioni.TryGetValue(k.Testo, out int pos) ? valori[pos - 1]
 							: decimal.Parse((a.Count > 1 && a[0].Simbolo("-") ? "-" : "") + k.Testo, System.Globalization.CultureInfo.InvariantCulture);
 						arg.Add((nome, v));

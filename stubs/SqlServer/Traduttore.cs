@@ -20,7 +20,7 @@ namespace SqlServerStandIn
 
 		public Token(TipoToken tipo, string testo) { Tipo = tipo; Testo = testo; }
 		public string Min => Testo.ToLowerInvariant();
-		public bool E(string parola) => Tipo == TipoToken.Parola && string.Equals(Testo, parola, StringComparison.OrdinalIgnoreCase);
+		public bool Parola(string parola) => Tipo == TipoToken.Parola && string.Equals(Testo, parola, StringComparison.OrdinalIgnoreCase);
 		public bool Simbolo(string s) => Tipo == TipoToken.Simbolo && Testo == s;
 		public bool Nome => Tipo == TipoToken.Identificatore || (Tipo == TipoToken.Parola && !Traduttore.ParoleChiave.Contains(Testo));
 		public override string ToString() => Pg ?? Testo;
@@ -169,16 +169,16 @@ namespace SqlServerStandIn
 					bool nuova = false;
 					if (p == "insert" || p == "create" || p == "alter" || p == "drop" || p == "exec" || p == "execute" || p == "use" || p == "print")
 						nuova = true;
-					else if (p == "update" || p == "delete") nuova = !prec.E("on") && !prec.E("for");
+					else if (p == "update" || p == "delete") nuova = !prec.Parola("on") && !prec.Parola("for");
 					else if (p == "select")
-						nuova = !(prec.E("union") || prec.E("all") || prec.E("except") || prec.E("intersect") || prec.E("as") || prec.Simbolo("(")
+						nuova = !(prec.Parola("union") || prec.Parola("all") || prec.Parola("except") || prec.Parola("intersect") || prec.Parola("as") || prec.Simbolo("(")
 							|| ((tipo == "insert" || tipo == "create") && !haSelect));
 					else if (p == "set") nuova = !(tipo == "update" && !haSet);
 					if (nuova) { ris.Add(cur); cur = new List<Token>(); tipo = null; haSelect = haSet = false; }
 				}
 				if (cur.Count == 0) tipo = k.Min;
-				if (prof == 0 && (k.E("select") || k.E("values"))) haSelect = true;
-				if (prof == 0 && k.E("set")) haSet = true;
+				if (prof == 0 && (k.Parola("select") || k.Parola("values"))) haSelect = true;
+				if (prof == 0 && k.Parola("set")) haSet = true;
 				cur.Add(k);
 			}
 			if (cur.Count > 0) ris.Add(cur);
@@ -219,7 +219,7 @@ namespace SqlServerStandIn
 			else if ((primo == "create" || primo == "alter") && secondo == "function") TraduciFunzione(t);
 			else if ((primo == "create" || primo == "alter") && secondo == "view")
 			{
-				int @as = t.FindIndex(k => k.E("as"));
+				int @as = t.FindIndex(k => k.Parola("as"));
 				t.RemoveRange(0, 2);
 				t.InsertRange(0, new[] { Fisso("CREATE OR REPLACE VIEW") });
 				NomiSelect(t, @as - 1, r.NomiSchema);
@@ -227,7 +227,7 @@ namespace SqlServerStandIn
 			else if (primo == "alter" && secondo == "table")
 			{	// ALTER TABLE t WITH CHECK ADD CONSTRAINT ...: senza WITH CHECK/NOCHECK
 				for (int i = t.Count - 2; i >= 2; i--)
-					if (t[i].E("with") && (t[i + 1].E("check") || t[i + 1].E("nocheck"))) t.RemoveRange(i, 2);
+					if (t[i].Parola("with") && (t[i + 1].Parola("check") || t[i + 1].Parola("nocheck"))) t.RemoveRange(i, 2);
 				var pulito = TogliOpzioni(t);
 				t.Clear(); t.AddRange(pulito);
 			}
@@ -237,7 +237,7 @@ namespace SqlServerStandIn
 			var nomi = new List<string>();
 			if (primo == "select") NomiSelect(t, 0, nomi);
 			foreach (var n in nomi) r.NomiColonne.TryAdd(n.ToLowerInvariant(), n);
-			TraduciEspressioni(t, 0, t.Count, t.Count > 1 && t[1].E("index"));
+			TraduciEspressioni(t, 0, t.Count, t.Count > 1 && t[1].Parola("index"));
 			r.Sql = Componi(t);
 			return r;
 		}
@@ -260,9 +260,9 @@ namespace SqlServerStandIn
 			var r = new List<Token>();
 			for (int i = 0; i < t.Count; i++)
 			{
-				if (t[i].E("with") && i + 1 < t.Count && t[i + 1].Simbolo("(")) { i = Chiusa(t, i + 1); continue; }
-				if ((t[i].E("on") || t[i].E("textimage_on")) && i + 1 < t.Count && !t[i + 1].E("delete") && !t[i + 1].E("update")) { i++; continue; }
-				if (t[i].E("clustered") || t[i].E("nonclustered") || t[i].E("asc") || t[i].E("desc")) continue;
+				if (t[i].Parola("with") && i + 1 < t.Count && t[i + 1].Simbolo("(")) { i = Chiusa(t, i + 1); continue; }
+				if ((t[i].Parola("on") || t[i].Parola("textimage_on")) && i + 1 < t.Count && !t[i + 1].Parola("delete") && !t[i + 1].Parola("update")) { i++; continue; }
+				if (t[i].Parola("clustered") || t[i].Parola("nonclustered") || t[i].Parola("asc") || t[i].Parola("desc")) continue;
 				r.Add(t[i]);
 			}
 			return r;
@@ -279,7 +279,7 @@ namespace SqlServerStandIn
 		// I nomi nella lista di una SELECT (a partire dall'indice della SELECT), come li scrive la query
 		static void NomiSelect(List<Token> t, int da, List<string> nomi)
 		{
-			int i = t.FindIndex(Math.Max(da, 0), k => k.E("select"));
+			int i = t.FindIndex(Math.Max(da, 0), k => k.Parola("select"));
 			if (i < 0) return;
 			int prof = 0;
 			for (i++; i < t.Count; i++)
@@ -287,7 +287,7 @@ namespace SqlServerStandIn
 				var k = t[i];
 				if (k.Simbolo("(")) prof++;
 				else if (k.Simbolo(")")) prof--;
-				else if (prof == 0 && k.E("from")) break;
+				else if (prof == 0 && k.Parola("from")) break;
 				else if (k.Nome && !(i + 1 < t.Count && t[i + 1].Simbolo("("))) nomi.Add(k.Testo);
 			}
 		}
@@ -305,12 +305,12 @@ namespace SqlServerStandIn
 				var voce = voci[v];
 				if (v > 0) uscita.Add(Fisso(","));
 				if (voce.Count == 0) continue;
-				if (voce[0].Nome && !voce[0].E("constraint") && !voce[0].E("primary") && !voce[0].E("unique") && !voce[0].E("foreign") && !voce[0].E("check"))
+				if (voce[0].Nome && !voce[0].Parola("constraint") && !voce[0].Parola("primary") && !voce[0].Parola("unique") && !voce[0].Parola("foreign") && !voce[0].Parola("check"))
 				{
 					r.NomiSchema.Add(voce[0].Testo);
 					uscita.Add(voce[0]);
 					int i = 1;
-					if (i < voce.Count && voce[i].E("as"))
+					if (i < voce.Count && voce[i].Parola("as"))
 					{	// colonna calcolata: il tipo lo deduce PostgreSQL da una vista? qui resta testo
 						uscita.Add(Fisso("text GENERATED ALWAYS AS"));
 						uscita.AddRange(voce.Skip(i + 1));
@@ -321,7 +321,7 @@ namespace SqlServerStandIn
 					for (; i < voce.Count; i++)
 					{
 						var k = voce[i];
-						if (k.E("identity"))
+						if (k.Parola("identity"))
 						{
 							string inizio = "1", passo = "1";
 							if (i + 1 < voce.Count && voce[i + 1].Simbolo("("))
@@ -333,8 +333,8 @@ namespace SqlServerStandIn
 							}
 							uscita.Add(Fisso($"GENERATED BY DEFAULT AS IDENTITY (START WITH {inizio} INCREMENT BY {passo})"));
 						}
-						else if (k.E("clustered") || k.E("nonclustered") || k.E("rowguidcol") || k.E("sparse")) { }
-						else if (k.E("collate")) i++;
+						else if (k.Parola("clustered") || k.Parola("nonclustered") || k.Parola("rowguidcol") || k.Parola("sparse")) { }
+						else if (k.Parola("collate")) i++;
 						else uscita.Add(k);
 					}
 				}
@@ -416,10 +416,10 @@ namespace SqlServerStandIn
 				tipi.Add(TipoPg(p, ref j, false));
 				posizioni[p[0].Testo] = tipi.Count;
 			}
-			int i = t.FindIndex(ch, k => k.E("returns")) + 1;
+			int i = t.FindIndex(ch, k => k.Parola("returns")) + 1;
 			string ritorno = TipoPg(t, ref i, false);
-			int ret = t.FindIndex(i, k => k.E("return")), fine = t.Count - 1;
-			if (t[fine].E("end")) fine--;
+			int ret = t.FindIndex(i, k => k.Parola("return")), fine = t.Count - 1;
+			if (t[fine].Parola("end")) fine--;
 			var corpo = t.GetRange(ret + 1, fine - ret);
 			new Traduttore(colonneInserimento, posizioni).TraduciEspressioni(corpo, 0, corpo.Count, false);
 			string testo = $"CREATE OR REPLACE FUNCTION {Quota(t[2].Testo)}({string.Join(", ", tipi)}) RETURNS {ritorno} LANGUAGE sql STABLE AS $$ SELECT {Componi(corpo)} $$";
@@ -431,11 +431,11 @@ namespace SqlServerStandIn
 		static Procedura LeggiProcedura(List<Token> t)
 		{
 			var p = new Procedura { Nome = t[2].Min };
-			int @as = t.FindIndex(3, k => k.E("as"));
+			int @as = t.FindIndex(3, k => k.Parola("as"));
 			for (int i = 3; i < @as; i++)
 				if (t[i].Tipo == TipoToken.Variabile && (i == 3 || t[i - 1].Simbolo(",") || t[i - 1].Simbolo("("))) p.Parametri.Add(t[i].Testo);
 			int da = @as + 1, a = t.Count - 1;
-			if (t[da].E("begin") && t[a].E("end")) { da++; a--; }
+			if (t[da].Parola("begin") && t[a].Parola("end")) { da++; a--; }
 			p.Corpo = da <= a ? string.Join(" ", t.Skip(da).Take(a - da + 1).Select(TestoTSql)) : "";
 			return p;
 		}
@@ -451,10 +451,10 @@ namespace SqlServerStandIn
 		void TraduciInsert(List<Token> t)
 		{
 			int i = 1;
-			if (i < t.Count && t[i].E("into")) i++;
+			if (i < t.Count && t[i].Parola("into")) i++;
 			if (i >= t.Count) return;
 			var tabella = t[i];
-			if (i + 1 < t.Count && (t[i + 1].E("values") || t[i + 1].E("select")))
+			if (i + 1 < t.Count && (t[i + 1].Parola("values") || t[i + 1].Parola("select")))
 			{
 				var colonne = colonneInserimento?.Invoke(tabella.Min);
 				if (colonne != null)
@@ -498,7 +498,7 @@ namespace SqlServerStandIn
 				{
 					alias = tab[tab.Count - 1].Min;
 					tab.RemoveAt(tab.Count - 1);
-					if (tab[tab.Count - 1].E("as")) tab.RemoveAt(tab.Count - 1);
+					if (tab[tab.Count - 1].Parola("as")) tab.RemoveAt(tab.Count - 1);
 				}
 				elementi.Add((tab, alias, tipoJoin, new List<Token>(cond)));
 				corrente.Clear(); cond.Clear(); inOn = false;
@@ -508,16 +508,16 @@ namespace SqlServerStandIn
 				var k = t[j];
 				if (k.Simbolo("(")) prof++;
 				if (k.Simbolo(")")) prof--;
-				if (prof == 0 && (k.Simbolo(",") || k.E("join") || k.E("inner") || k.E("left") || k.E("right") || k.E("full") || k.E("cross") || k.E("outer")))
+				if (prof == 0 && (k.Simbolo(",") || k.Parola("join") || k.Parola("inner") || k.Parola("left") || k.Parola("right") || k.Parola("full") || k.Parola("cross") || k.Parola("outer")))
 				{
-					if (k.Simbolo(",") || k.E("inner") || k.E("left") || k.E("right") || k.E("full") || k.E("cross") || (k.E("join") && !(t[j - 1].E("inner") || t[j - 1].E("left") || t[j - 1].E("right") || t[j - 1].E("full") || t[j - 1].E("cross") || t[j - 1].E("outer"))))
+					if (k.Simbolo(",") || k.Parola("inner") || k.Parola("left") || k.Parola("right") || k.Parola("full") || k.Parola("cross") || (k.Parola("join") && !(t[j - 1].Parola("inner") || t[j - 1].Parola("left") || t[j - 1].Parola("right") || t[j - 1].Parola("full") || t[j - 1].Parola("cross") || t[j - 1].Parola("outer"))))
 					{
 						Chiudi();
-						tipoJoin = k.Simbolo(",") || k.E("inner") || k.E("join") || k.E("cross") ? "inner" : "outer";
+						tipoJoin = k.Simbolo(",") || k.Parola("inner") || k.Parola("join") || k.Parola("cross") ? "inner" : "outer";
 					}
 					continue;
 				}
-				if (prof == 0 && k.E("on")) { inOn = true; continue; }
+				if (prof == 0 && k.Parola("on")) { inOn = true; continue; }
 				(inOn ? cond : corrente).Add(k);
 			}
 			Chiudi();
@@ -572,19 +572,19 @@ namespace SqlServerStandIn
 		{
 			for (int i = t.Count - 2; i >= 0; i--)
 			{
-				if (!t[i].E("order") || !t[i + 1].E("by")) continue;
+				if (!t[i].Parola("order") || !t[i + 1].Parola("by")) continue;
 				var fini = new List<int>();
 				int prof = 0, j = i + 2;
 				for (; j < t.Count; j++)
 				{
 					if (t[j].Simbolo("(")) prof++;
 					else if (t[j].Simbolo(")") && --prof < 0) break;
-					else if (prof == 0 && (t[j].Simbolo(";") || t[j].E("union") || t[j].E("except") || t[j].E("intersect") || t[j].E("for") || t[j].Min == "option" || t[j].Min == "offset")) break;
+					else if (prof == 0 && (t[j].Simbolo(";") || t[j].Parola("union") || t[j].Parola("except") || t[j].Parola("intersect") || t[j].Parola("for") || t[j].Min == "option" || t[j].Min == "offset")) break;
 					else if (prof == 0 && t[j].Simbolo(",")) fini.Add(j);
 				}
 				fini.Add(j);
 				for (int f = fini.Count - 1; f >= 0; f--)
-					t.Insert(fini[f], Fisso(t[fini[f] - 1].E("desc") ? "NULLS LAST" : "NULLS FIRST"));
+					t.Insert(fini[f], Fisso(t[fini[f] - 1].Parola("desc") ? "NULLS LAST" : "NULLS FIRST"));
 			}
 		}
 
@@ -595,7 +595,7 @@ namespace SqlServerStandIn
 			{
 				if (t[i].Simbolo("(")) prof++;
 				else if (t[i].Simbolo(")")) prof--;
-				else if (prof == 0 && t[i].E(parola)) return i;
+				else if (prof == 0 && t[i].Parola(parola)) return i;
 			}
 			return -1;
 		}
@@ -648,7 +648,7 @@ namespace SqlServerStandIn
 							for (int j = i + 2; j < c; j++)
 							{
 								if (t[j].Simbolo("(")) prof++; else if (t[j].Simbolo(")")) prof--;
-								else if (prof == 0 && t[j].E("as")) @as = j;
+								else if (prof == 0 && t[j].Parola("as")) @as = j;
 							}
 							if (@as > 0)
 							{
@@ -671,7 +671,7 @@ namespace SqlServerStandIn
 							{
 								if (t[j].Simbolo("(")) prof++;
 								else if (t[j].Simbolo(")") && --prof < 0) break;
-								else if (prof == 0 && (t[j].E("union") || t[j].Simbolo(";"))) break;
+								else if (prof == 0 && (t[j].Parola("union") || t[j].Simbolo(";"))) break;
 							}
 							t.Insert(j, Fisso("LIMIT " + n));
 							i--;
@@ -681,12 +681,12 @@ namespace SqlServerStandIn
 						{
 							if (min == "like")
 							{
-								if (prec != null && prec.E("not")) { prec.Pg = ""; k.Pg = "!~~~"; }
+								if (prec != null && prec.Parola("not")) { prec.Pg = ""; k.Pg = "!~~~"; }
 								else k.Pg = "~~~";
 							}
 							else k.Pg = k.Testo.ToUpperInvariant();
 						}
-						else if (succ != null && succ.Simbolo("(") && !(prec != null && (prec.E("into") || prec.E("table") || prec.E("view") || prec.E("references") || prec.E("update") || (createIndex && prec.E("on")))))
+						else if (succ != null && succ.Simbolo("(") && !(prec != null && (prec.Parola("into") || prec.Parola("table") || prec.Parola("view") || prec.Parola("references") || prec.Parola("update") || (createIndex && prec.Parola("on")))))
 						{
 							k.Pg = Funzioni.TryGetValue(min, out var f) ? f : min;
 							if (FunzioniTesto.Contains(min))
