@@ -1922,6 +1922,7 @@ namespace GarviZo
                 cboTipoMovimento.SelectedValue.ToString() == "PI" &&
                 _bFornitore == true)
             {
+                if (competenza.Text.Trim() == "") competenza.Text = "0";
                 // The cassa amount is recomputed only for a positive rate. Otherwise the value the
                 // user typed is kept.
                 if (aliquotapercentualecassa.Text.Trim() != "")

@@ -1537,6 +1537,7 @@ namespace GarviZo
             // In every other case only the line total is refreshed.
             if (Modalita.ToLower() == "nuovo" && cboTipoMovimento.SelectedValue.ToString() == "SI" && _bFornitore)
             {
+                if (competenza.Text.Trim() == "") competenza.Text = "0";
                 if (aliquotapercentualecassa.Text.Trim() != "" && Convert.ToDecimal(aliquotapercentualecassa.Text) > 0)
                 {
                     decimal wAliqPercCassa;

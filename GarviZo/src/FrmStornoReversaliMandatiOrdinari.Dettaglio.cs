@@ -453,6 +453,7 @@ namespace GarviZo
         {
             if (Modalita.ToLower() == "nuovo" && cboTipoMovimento.SelectedValue.ToString() == "SM" && _bFornitore)
             {
+                if (competenza.Text.Trim() == "") competenza.Text = "0";
                 if (aliquotapercentualecassa.Text.Trim() != "" && Convert.ToDecimal(aliquotapercentualecassa.Text) > 0)
                 {
                     decimal aliquota = Convert.ToDecimal(aliquotapercentualecassa.Text);
