@@ -7,6 +7,7 @@ using System.Reflection;
 using DataEntityThier;
 using System.IO;
 using System.Diagnostics;
+using System.Linq;
 using Microsoft.Office.Interop.Word;
 using System.Threading;
 
@@ -138,7 +139,7 @@ namespace GarviZo
         public void CreaMailmerge(string where, string pathModello, bool seRegistro, bool SeAlbo, bool waitClose, bool documento, string tabella, string aliasItem, string OrderBY)
         {
             WordClass w;
-            System.Collections.Generic.List<int> wordPreesistenti = new System.Collections.Generic.List<int>(Array.ConvertAll(Process.GetProcessesByName("WinWord"), p => p.Id));
+            System.Collections.Generic.List<int> wordPreesistenti = Process.GetProcessesByName("WinWord").Select(p => p.Id).ToList();
 
             //Programma Protocollaione Automatizzata
             if (!_protocollAutomatica) 
