@@ -8,7 +8,7 @@
 -- Sicurezza, sessione e sistema
 -- ============================================================================================
 
--- Utenti.cs: insert posizionale di 12 valori, UserId da Select NewId(); password in chiaro
+-- Utenti.cs: insert posizionale di 12 valori, UserId da Select NewId(); password come hash PBKDF2 con sale
 CREATE TABLE Utenti (
     UserId uniqueidentifier NOT NULL PRIMARY KEY,
     UserName nvarchar(256) NOT NULL,

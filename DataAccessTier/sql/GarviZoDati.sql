@@ -1,7 +1,7 @@
 -- GarviZo: dati di riferimento per avviare e usare il programma su un database appena creato
 -- da GarviZo.sql. L'anno contabile e' quello corrente alla creazione (YEAR/MONTH di GETDATE()).
--- Accesso amministratore: utente admin, password garvizo (in chiaro, come la confronta
--- GetValidateUser), collegato a entrambi gli enti.
+-- Accesso amministratore: utente admin, password garvizo (salvata come hash PBKDF2, come la
+-- confronta GetValidateUser), collegato a entrambi gli enti.
 
 -- Enti: la sede centrale e una seconda sede
 INSERT INTO DatiEnte (Codice, RagioneSociale, Indirizzo, Cap, Citta, Provincia, CodiceFiscale, PartitaIVA,
@@ -26,7 +26,7 @@ GO
 -- Amministratore, collegato a entrambi gli enti
 INSERT INTO Utenti (UserId, UserName, Password, Cognome, Nome, Email, PasswordDomanda, PasswordRisposta,
                     UtenteBloccato, DataCreazione, UltimaModificaPassword, UltimoBloccoUtente)
-VALUES ('0c9e5d4b-7a2f-4b1c-8e3d-2f6a7b8c9d01', 'admin', 'garvizo', 'AMMINISTRATORE', 'SISTEMA', 'admin@ente.esempio',
+VALUES ('0c9e5d4b-7a2f-4b1c-8e3d-2f6a7b8c9d01', 'admin', 'PBKDF2:6vk6F2I2eIi9XSrDYGN86w==:0Pnxjfynl7ppm2dkmwmnR51SVjFfOBg2Y1UzwQ7jEBA=', 'AMMINISTRATORE', 'SISTEMA', 'admin@ente.esempio',
         NULL, NULL, 0, GETDATE(), GETDATE(), NULL)
 GO
 INSERT INTO UsersInRoles (UserId, RoleId) VALUES ('0c9e5d4b-7a2f-4b1c-8e3d-2f6a7b8c9d01', '6a1f3c2e-0d5b-4e8a-9c71-1b2d3e4f5a01')

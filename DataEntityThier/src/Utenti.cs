@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using DataAccessTier;
 
 
 namespace DataEntityThier
@@ -105,7 +106,7 @@ namespace DataEntityThier
                                 new XAttribute("type", "string")),
                             new XElement("itemvalue",
                                 new XAttribute("itemname", "Password"),
-                                new XAttribute("value", util.normalize(item["Password"].ToString(), "string")),
+                                new XAttribute("value", util.normalize(GetValidateUser.CalcolaHashPassword(item["Password"].ToString()), "string")),
                                 new XAttribute("type", "string")),
                              new XElement("itemvalue",
                                 new XAttribute("itemname", "Cognome"),
@@ -213,6 +214,8 @@ namespace DataEntityThier
         {
             try
             {
+                // la password cambiata si salva come hash, quella non toccata resta com'è
+                string password = item["Password"].ToString().Trim() != dr["Password"].ToString().Trim() ? GetValidateUser.CalcolaHashPassword(item["Password"].ToString()) : item["Password"].ToString();
                 xsql = new XDocument(
                      new XElement("row",
                          new XElement("table1",
@@ -228,7 +231,7 @@ namespace DataEntityThier
                                 new XAttribute("type", "string")),
                             new XElement("itemvalue",
                                 new XAttribute("itemname", "Password"),
-                                new XAttribute("value", util.normalize(item["Password"].ToString(), "string")),
+                                new XAttribute("value", util.normalize(password, "string")),
                                 new XAttribute("type", "string")),
                              new XElement("itemvalue",
                                 new XAttribute("itemname", "Cognome"),

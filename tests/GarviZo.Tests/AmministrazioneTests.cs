@@ -41,6 +41,7 @@ namespace GarviZo.Tests
             }
 
             Assert.True(Accedi(nome, "segreta1", IdSedeCentrale()));
+            Assert.NotEqual("segreta1", Password(idUtente));
             Assert.Equal("utente", GlobalEnvironment.UserRole);
             Assert.True(new LevelSecurityUser("codifica delibere", GlobalEnvironment.UserRole).UserEnable);
             Assert.True(new LevelSecurityUser("banche", GlobalEnvironment.UserRole).UserEnable);
@@ -54,6 +55,7 @@ namespace GarviZo.Tests
             FrmPrincipale principale = Sessione.Apri();
             string nome = "prova" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Guid idUtente = NuovoUtente(principale, nome, "utente", "codifica delibere");
+            string password = Password(idUtente);
 
             var f = new FrmUtenti();
             f.Modalita = "modifica";
@@ -77,6 +79,8 @@ namespace GarviZo.Tests
             DataRow utente = dati.returnData("UtenteBloccato, UltimoBloccoUtente", "Utenti", "UserId = @UserId", "", Parametri("@UserId", idUtente)).Rows[0];
             Assert.True(Convert.ToBoolean(utente["UtenteBloccato"]));
             Assert.NotEqual(DBNull.Value, utente["UltimoBloccoUtente"]);
+            // la password non toccata resta lo stesso hash
+            Assert.Equal(password, Password(idUtente));
             principale.Dispose();
         }
 
@@ -316,6 +320,11 @@ namespace GarviZo.Tests
             DataTable dt = dati.returnData("UserId", "Utenti", "UserName = @UserName", "", Parametri("@UserName", nome));
             Assert.Single(dt.Rows);
             return new Guid(dt.Rows[0][0].ToString());
+        }
+
+        private string Password(Guid idUtente)
+        {
+            return dati.returnData("Password", "Utenti", "UserId = @UserId", "", Parametri("@UserId", idUtente)).Rows[0][0].ToString();
         }
 
         private static void CompilaUtente(Form f, string nome, string password)
