@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Xml.Linq;
 
@@ -26,14 +27,15 @@ namespace DataEntityThier
                 warning = false;
                 DataTable dt = new DataTable();
                 // "0" in mEsercizio marks a new record, and it is refused when the selected body
-                // already has any fiscal year row.
+                // already has a row for the same fiscal year.
                 if (item["mEsercizio"].ToString() == "0")
                 {
                     int idEnte;
                     // A non-numeric body id parses as 0, so the check then looks at rows with
                     // IdEnte = 0.
                     int.TryParse(GlobalEnvironment.IdEnteSelezionato, out idEnte);
-                    dt = _dataInterface.returnData("*", "EsercizioContabile", "IdEnte = " + idEnte, "");
+                    dt = _dataInterface.returnData("*", "EsercizioContabile", "IdEnte = " + idEnte + " and Esercizio = @Esercizio", "",
+                        new Dictionary<string, object> { { "@Esercizio", util.valoreParametro(item["esercizio"].ToString(), "int32") } });
                     if (dt.Rows.Count != 0)
                     {
                         message = "Salvataggio non abilitato"+Environment.NewLine+"(esercizio già disponibile)";

@@ -174,7 +174,7 @@ namespace GarviZo.Tests
             Assert.Empty(dati.returnData("Esercizio", "EsercizioContabile", "IdEnte = @IdEnte", "", Parametri("@IdEnte", int.Parse(altroEnte))).Rows);
             Assert.NotNull(Esercizio(anno, IdSedeCentrale()));
 
-            // un ente senza esercizi può inserirne uno, uno che ne ha già no
+            // un ente può inserire un anno che non ha, non uno che ha già
             var nuovo = new FrmGestioneEsercizi();
             nuovo.Modalita = "nuovo";
             principale.ShowNewForm(nuovo);
@@ -189,18 +189,29 @@ namespace GarviZo.Tests
             Assert.Equal(originale["UltimoMeseChiuso"].ToString(), Esercizio(anno, altroEnte)["UltimoMeseChiuso"].ToString());
 
             GlobalEnvironment.IdEnteSelezionato = IdSedeCentrale();
-            nuovo = new FrmGestioneEsercizi();
-            nuovo.Modalita = "nuovo";
-            principale.ShowNewForm(nuovo);
-            using (var m = new Messaggi())
+            foreach (int altroAnno in new[] { anno, anno + 1 })
             {
-                Trova<TextBox>(nuovo, "esercizio").Text = (anno + 1).ToString();
-                Trova<Control>(nuovo, "dataapertura").Text = "01/01/" + (anno + 1);
-                nuovo.Salva();
-                Assert.Equal("Salvataggio non abilitato" + Environment.NewLine + "(esercizio già disponibile)", m.Ultimo);
+                nuovo = new FrmGestioneEsercizi();
+                nuovo.Modalita = "nuovo";
+                principale.ShowNewForm(nuovo);
+                using (var m = new Messaggi())
+                {
+                    Trova<TextBox>(nuovo, "esercizio").Text = altroAnno.ToString();
+                    Trova<Control>(nuovo, "dataapertura").Text = "01/01/" + altroAnno;
+                    nuovo.Salva();
+                    if (altroAnno == anno)
+                        Assert.Equal("Salvataggio non abilitato" + Environment.NewLine + "(esercizio già disponibile)", m.Ultimo);
+                }
+                nuovo.Dispose();
             }
-            Assert.Empty(dati.returnData("Esercizio", "EsercizioContabile", "Esercizio = @Esercizio", "", Parametri("@Esercizio", anno + 1)).Rows);
-            nuovo.Dispose();
+            try
+            {
+                Assert.Equal("01/01/" + (anno + 1), Convert.ToDateTime(Esercizio(anno + 1, IdSedeCentrale())["DataApertura"]).ToString("dd/MM/yyyy"));
+            }
+            finally
+            {
+                Sql("Delete from EsercizioContabile where Esercizio = @Esercizio and IdEnte = @IdEnte", "@Esercizio", anno + 1, "@IdEnte", int.Parse(IdSedeCentrale()));
+            }
             principale.Dispose();
         }
 
