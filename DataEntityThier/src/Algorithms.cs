@@ -533,6 +533,9 @@ namespace DataEntityThier
                                     {
                                         if (row[column.ColumnName].ToString() == string.Empty)
                                             value1 += divisioneCSV;
+                                        // un valore con il separatore (più indirizzi email) va tra virgolette
+                                        else if (row[column.ColumnName].ToString().IndexOf(divisioneCSV) >= 0)
+                                            value1 += "\"" + row[column.ColumnName].ToString().Trim().Replace("\"", "\"\"") + "\"" + divisioneCSV;
                                         else
                                             value1 += row[column.ColumnName].ToString().Trim() + divisioneCSV;
                                     }
